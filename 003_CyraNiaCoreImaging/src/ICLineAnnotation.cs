@@ -1,0 +1,16 @@
+namespace CyraNia.Core.Imaging
+{
+	/// <summary>
+    /// The ICLineAnnotation class.
+    /// Represents an line annotation.
+	/// </summary> 
+	public class ICLineAnnotation : ICShapeAnnotation
+	{
+		/// <summary>
+		/// Constructor.
+		/// </summary>
+		public ICLineAnnotation()
+		{
+		}
+	}
+}

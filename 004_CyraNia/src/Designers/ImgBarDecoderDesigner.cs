@@ -1,0 +1,53 @@
+using System.ComponentModel;
+using System.ComponentModel.Design;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.Design;
+using System.Security.Permissions;
+
+using CyraNia.Environment;
+using CyraNia.Web.Imaging;
+
+namespace Designers
+{
+	/// <summary>
+	/// Design-time helper that shows a fixed placeholder in place of the control, since the real
+	/// control renders no markup of its own.
+	/// </summary>
+	[AspNetHostingPermission(SecurityAction.InheritanceDemand, Level = AspNetHostingPermissionLevel.Minimal),
+	AspNetHostingPermission(SecurityAction.Demand, Level = AspNetHostingPermissionLevel.Minimal)]
+	internal sealed class ImgBarDecoderDesigner: ControlDesigner
+	{
+		ImgBarDecoder barDecoder;
+
+		/// <summary>
+		/// The placeholder has a fixed 16 by 16 size, so the designer offers no resize handles.
+		/// </summary>
+		public override bool AllowResize
+		{	
+			get { return false; }		
+		}
+
+		/// <summary>
+		/// Returns static markup: two inline 16 by 16 images followed by the control's name. No
+		/// property of the control affects it, so the placeholder looks the same whatever
+		/// WebServiceUrl or the handlers hold.
+		/// </summary>
+		public override string GetDesignTimeHtml()
+		{
+			return "<span style=\"font-family: tahoma,verdana; font-weight: bold; font-size: 12px; color: #2f2f2f; background-color: #f7ebc6; border: solid 1px #ffcc99; width: 16px; height: 16px;\"><img src=\"data:image/png;base64,iVBORw0KGgoAAAANSUhEUgAAACAAAAAgCAYAAABzenr0AAAAAXNSR0IArs4c6QAAAAlwSFlzAAALEwAACxMBAJqcGAAAAVlpVFh0WE1MOmNvbS5hZG9iZS54bXAAAAAAADx4OnhtcG1ldGEgeG1sbnM6eD0iYWRvYmU6bnM6bWV0YS8iIHg6eG1wdGs9IlhNUCBDb3JlIDUuNC4wIj4KICAgPHJkZjpSREYgeG1sbnM6cmRmPSJodHRwOi8vd3d3LnczLm9yZy8xOTk5LzAyLzIyLXJkZi1zeW50YXgtbnMjIj4KICAgICAgPHJkZjpEZXNjcmlwdGlvbiByZGY6YWJvdXQ9IiIKICAgICAgICAgICAgeG1sbnM6dGlmZj0iaHR0cDovL25zLmFkb2JlLmNvbS90aWZmLzEuMC8iPgogICAgICAgICA8dGlmZjpPcmllbnRhdGlvbj4xPC90aWZmOk9yaWVudGF0aW9uPgogICAgICA8L3JkZjpEZXNjcmlwdGlvbj4KICAgPC9yZGY6UkRGPgo8L3g6eG1wbWV0YT4KTMInWQAACGRJREFUWAllWFuMXVUVXfu8z8y9M23pYGBM0BCjaAKJr2DQVpgAfgmC9AGWFBL/ISGhb5RCR0QRRvxoazHUB2ChIqEEJIhFUOSjBIL1t5n6oRT6uw8pIKjtLWPfvqSzc2bS2z5773X2Wnvtfc55ULqHXClJYix/Hys6xhAJsUBCLbtT5HjrUffxWJJn3IoJUgspx1aOjDpRpDjhxOtee/ysDHY4v11SRDruxAXOMVCQKAl/Ak4y8Sj1Rv/50PUoMwWyW3d17ZtmAYkQSXLODwATcIuVI2ggSSu5rP4Pi++BaSE58ySg6enGXQxiF0QiGBCcbnXiklUBwMiiAn9dvQqd3YevuvbX69/V5kxefq29dsLeuwcYewIWjNWx9L7+VIIYGK8LMcFBDG67ZkNx+nO++OtXHPjIcejUqS6geEtklyDVatiHc2MXnpLaEOF9SfYNfYHIXQDuQ7L34NlLdY51EC3JzJnceSDneXdXUz7y7F9+P/KdhYsaacGq8eQdrH/sGjzY24FGlvmzuLPmhsBv1H+We2VwzvGi7JruCFyaC/BBuPngzWkE7ByKBY6wWHemUeWD+li4eBjPvvkWRq64Ag/3VPDwqlvx6pG3xt77xFn/XrbsI7/cuBFDQ0N++oeVOHHn3kKOJO5e9Hm/jIlBR+v1+rggCLODl2sgXNE4B1+vVyQRP+CnqKT/xUQmNileegBGGynicoyhoSFLSFN35hJtuO4ROAATYRGiSPQlccYBYhdLiwDCr5UWAaRU8reU2q035XrQ1RpMOOIwybBiYylnJXPkdZSSgqS3azLgZQDEU6FsLktu95IEAKmf7Bg6+vqrWDQ5iRce/k0DdSqvPfyLNzdt2vTxhx566B+m5vR02IL6qXuL/laicJvsk895t0qi2G7EBIjWSyBp4NL7GMn7JOApk+0gyJaJ/dLsp7jWQF25cIl+/tA+hRhxcO/LzrF+5by5OoLuD4OAeK8TBBBfTQQQBtAwgZUC9JF8V2bWnPlPWOAEIKcAFd8IfaHq4X2S8XcSW4KMfh/cazXQhBuVlNRZa4YB/CDpNBY1u5+GZe7u9OXr165FsViUjQuwNL32Gzw+sY3s2VB9B9DN5JNK0/9eD78gwdcCqAkt8pbNoO1VVTUi4563t691ztF9lZygn8AYFAlmCI3CCJORkZEagZ8m12ugCdc7KUOGssDoXQ+3EQA8IOgQCkA6gakeghxkrmDVOoc7RWYv59iVsX+bBWBIOU5DkGGmGSbzCG9cF0m5YkfWuD4zALsANhEAEATI63MIIPPOA4jP8KBDHKDfUxbkNXM98JwYHk4wHdBUAkUETFv/oVVTq/YXZPBaUORcizqvDtJe5B1AQwAgDGBAW8jsAeRvAFy1eK9mqeoElCCADMMApfcVGb6e11r3ZkVRjCmOfVmgPijJJ+likrlBnWnI5a7Sb/kBrweQMKsCZCgk1QgdTgC3FkBJA6+wAE4HwA0BgJ7fS6ClAET3pUTqyPv4KQBrvdC+bjsA3RMyqQBcNKz/TZE7j8MEBMDLFiBAhgtCAEMpUQKIryeABCAYcNMIoPfzDEDh+b7K95MsAZiXNRogYgBb9JoHQQAFYI0PmHHTCAAwvFULoONdAYQMh/hpAKI8CKL3LwqREWQ3365GicMvA9BtxYjPEkbpAbh59CFAnYPWI4CGFICGA4IA8dMAQoZXk1TOVEkGrSi3E3B8vAwiwHgAQABwpRQAdOifAuBTL0xKM5UQoFMCECCd1cNAnCNlzs7bpiVxZQPrnCySwYa0aVycbuc0cgJYPLZuVCnWOyeVgnGyM0uc7BAANgmh1xUE0PXYC+D7d1tB5kFWDwEAsazRAMEA5hUlqKhXROReMNUq30Zg8QygAV8gQHVptBPApTc+26FJNoco5DBLnOzEEid7vA5k/WrbCaB90qQ2oEYPYL4A0OjD28aMIASAVuyWKMNmfPJWA/neZJxsaINWXJ9A3AFnLAEtS6/dJyI7lUSbRox0f5FIBCCUMojgTsAqCTBdAMeGw+Slow9h39G36HT1bQ+4r/zHzA5Pg7l69cICm2q+D8oq8AcKwOsByAhCQYB+EkAHOwCzV69e/Usiflwk2hDJZ4EMlsh4DBT1vBX6puJEoB8AJ0WG3W4At4w+xBE6UFQpUNaH2a9WrVpVirPsm5TDSMlXSb5LEjkR0rNA3fzjqEqNng6clFLEdg8gOEV4LLt2364oiga3b98+ArAPkSwDkNCLlAUVOYsBWgrQMM6YtQe9Xpl6Vx459fIbL//ungMHDizTQi8iMqVS6f3Nmzcv2bZtm3WwcPbSZcW4FGcCMRFACIB+IkAnBAA8w0CnkBAB0O9/H5C8AzyAS0YKxhTUC1SGDt8AwMq0a8jOIaATgucnAPAgPD0B/Rz/BwEsQv8BcCHACXdCimoAAAAASUVORK5CYII=\" border='0' width='16' height='16' style='float: left;'/><img src=\"data:image/png;base64,iVBORw0KGgoAAAANSUhEUgAAACAAAAAgCAYAAABzenr0AAAAAXNSR0IArs4c6QAAAAlwSFlzAAALEwAACxMBAJqcGAAAAVlpVFh0WE1MOmNvbS5hZG9iZS54bXAAAAAAADx4OnhtcG1ldGEgeG1sbnM6eD0iYWRvYmU6bnM6bWV0YS8iIHg6eG1wdGs9IlhNUCBDb3JlIDUuNC4wIj4KICAgPHJkZjpSREYgeG1sbnM6cmRmPSJodHRwOi8vd3d3LnczLm9yZy8xOTk5LzAyLzIyLXJkZi1zeW50YXgtbnMjIj4KICAgICAgPHJkZjpEZXNjcmlwdGlvbiByZGY6YWJvdXQ9IiIKICAgICAgICAgICAgeG1sbnM6dGlmZj0iaHR0cDovL25zLmFkb2JlLmNvbS90aWZmLzEuMC8iPgogICAgICAgICA8dGlmZjpPcmllbnRhdGlvbj4xPC90aWZmOk9yaWVudGF0aW9uPgogIDwvcmRmOkRlc2NyaXB0aW9uPgogPC9yZGY6UkRGPgo8L3g6eG1wbWV0YT4KTMInWQAACFVJREFUWAllWFmMHVVxrerl3u6m2Tyxx31YIpDMh0SClCJgNCFhsyNMgIQFq5AQPxAhob9hg4CIxQ4ksfDHYm8hIMiAIETCIpB44QcMeECOmRmPGYOH2WluL/eeU+e8dktzNd3v3jqnqurUqarTRZ4+/Rn3Bf6IwV8vQm04BkIsuaL4eqRY8zoTbySZLuUmwpBSSDm2XjbqWJFihRP2O+1Gp81ksMN5bZMi0kPFBY4xUJAoCX8CTjLxLE0G/mXQ9SgzBbJ1qOheswBEiEiScz4AmIBbrBxBA0laaSb1v1l+D0wLyZknAU1PN25jELsgEsGA4HSrE5esCgBGFhX46+pV6Ow+fNW1v17/rjZn8vJr7bUT9t49YPAJWDBWx9L7+lMJYmC8LsQEBzG47ZoNxenP+eKvX3HgI8ehU6e6gOItkV2CVKthH86NXXhKakOE9yXZN/QFIncBuA/J3oNnL9U51kG0JDNncueBnOfdXU35yLN/+f3Idxcuaq4Fq8aTd7D+sWvwYG8HGlnmz+LOmhsCv1H/We6VwTnHi7JruiNwaS7AB+Hmgzenkexu50gsgsXqvolG1Q/qY+HiYTz75lsYueIKPNxTwcOrbsWrR94a++wTZ/172bKP/HLjRgwNDfnpH1bixJ17CzmSuHvR5/0yJgYdrdfr44IgzA5eroFwRuMcfL1ekUT8gJ+ikv4XE5nYpHjpARhtpIjLMYaGhiwhTd2ZS7ThukfgAEyEbYgi0ZfEGQeIXSwtAgi/VloEkFLJ31Jqt96U60FXazDhiMMkw4qNpZyVzJHXUUoKkt6uyYCXARBPhbK5LLndSxIApH6yY+jo668u0KTy2sO/eHPTpk0ff/jhh/9hak5Phy2on7q36G8lCrfJPvmcd6skiu1GTIBovQSSBi69j5G8TwKeMtkOgmyZ2C/NfoprDdSVC5fo5w/tU4gRB/e+7ByT1qqVPYERoBxEA6UFsKwABbkAsPYcyDGZOM3w15TszWWXffcXBJwA5BSg4hulL1Q9vE8y/k5iS5DR74N7rQaacKOSkjprzTCAHyQ9PQ3sAG3yJil4v1RcSwDwUCiblmUrqZdAEwETU5d9acnkZF+7RDuvJVKqqJM45ADOYAJaFl+zQ0R2Kok2jRjp/iKRCEAoZRDBnYBVEmC6AI4Nh8lLRx/CvqNv0enq2x5wX/mPmR2eBnP16oUFNtV8H5RV4A8UgNcDkBGEggD9JIAOdgBmr169+pdE/LhItCGSzwIZLJHxGCjqeSv0TcWJQD8ATooMu90Abhl9iCN0oKhSoKwPs1+tWrWqFGfZNymHkZKvknyXJHIipGeBuvnHUZUaPR04KaWI7R5AcIrwWHbtvl1RFA1u3759BGAfIlkGIKEXKQsqchYDtBSgYZwxaw96vTL1rjxy6uU3Xv7dPQcOHFimhV5EZEql0vubN29esm3bNutg4eyly4pxKc4EYiKAEAD9RIBOCAB4hoFOISECoN//PiB5B3gAl4wUjCmoF6gMHb4BgJVp15CdQ0AnBM9PAOBBeHoC+jn+DwJYhP4D4EKAE+6EFNUAAAAASUVORK5CYII=\" border='0' width='16' height='16' style='float: left;'/><span style=\"padding-left: 15px; vertical-align: bottom;\">&nbsp;ImgBarDecoder</span></span>";
+		}
+
+		/// <summary>
+		/// The base call must run first so the designer is attached to the component before the
+		/// cast.
+		/// </summary>
+		public override void Initialize(IComponent component)
+		{
+			base.Initialize(component);
+			// The cast is valid only because this designer is bound to ImgBarDecoder through the
+			// Designer attribute on that class.
+			barDecoder = (ImgBarDecoder)component;
+		}
+	}
+}

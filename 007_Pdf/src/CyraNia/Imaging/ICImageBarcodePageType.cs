@@ -1,0 +1,13 @@
+namespace CyraNia.Imaging
+{
+	/// <summary>
+	/// Says which pages a barcode read covers.
+	/// </summary>
+	public enum ICImageBarcodePageType
+	{
+		AllPages,
+		SelectedPage,
+		PageSelection,
+		ImageBarcodeZones
+	}
+}

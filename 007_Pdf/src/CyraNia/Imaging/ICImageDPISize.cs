@@ -1,0 +1,17 @@
+namespace CyraNia.Imaging
+{
+	/// <summary>
+	/// The values are the dots per inch themselves; NONE is -1.
+	/// </summary>
+	public enum ICImageDPISize
+	{
+		NONE = (-1),
+		DPI_96 = 96,
+		DPI_100 = 100,
+		DPI_150 = 150,
+		DPI_200 = 200,
+		DPI_300 = 300,
+		DPI_600 = 600,
+		DPI_1200 = 1200
+	}
+}

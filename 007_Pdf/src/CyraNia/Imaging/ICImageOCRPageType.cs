@@ -1,0 +1,13 @@
+namespace CyraNia.Imaging
+{
+	/// <summary>
+	/// Says which pages a text read covers.
+	/// </summary>
+	public enum ICImageOCRPageType
+	{
+		AllPages,
+		SelectedPage,
+		PageSelection,
+		ImageZoneOCR
+	}
+}

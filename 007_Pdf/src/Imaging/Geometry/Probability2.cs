@@ -1,0 +1,11 @@
+namespace Imaging.Geometry
+{
+  /// <summary>
+  /// Mutable struct: copies are independent, so edit the stored value, not a copy.
+  /// </summary>
+  internal struct Probability2
+  {
+    public int Width;
+    public int Height;
+  }
+}

@@ -1,0 +1,63 @@
+using System;
+using System.Collections.Concurrent;
+using System.Runtime.CompilerServices;
+
+namespace Native.Field
+{
+    internal partial class NativeField : object
+    {
+        /// <summary>
+        /// Address of the native field this wrapper stands for; only the pointer constructor
+        /// assigns it.
+        /// </summary>
+        private nint handle;
+        protected int Kind;
+        /// <summary>
+        /// Shared per-process map from native address to field wrapper, built once in the static
+        /// constructor and safe for concurrent access.
+        /// </summary>
+        internal static readonly ConcurrentDictionary<nint, NativeField> Instances;
+        static NativeField()
+        {
+            Instances = new ConcurrentDictionary<nint, NativeField>();
+        }
+        protected unsafe void*[] Pointers;
+        /// <summary>
+        /// Records the flag passed to the pointer constructor, telling whether this wrapper owns
+        /// the native field.
+        /// </summary>
+        protected bool IsOwned;
+        [MethodImpl(MethodImplOptions.NoInlining), SpecialName]
+        public nint GetHandle()
+        {
+            return handle;
+        }
+        [MethodImpl(MethodImplOptions.NoInlining), SpecialName]
+        protected void SetHandle(nint s)
+        {
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static NativeField FromHandle(nint i, bool b = false)
+        {
+            return null;
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static NativeField Create(NativeField.NativeFieldTag a1, bool b = false)
+        {
+            return null;
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private unsafe NativeField(NativeField.NativeFieldTag a1, bool b = false)
+        {
+            this.Pointers = new void*[5];
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected unsafe NativeField(void* pv, bool b = false)
+        {
+            this.Pointers = new void*[5];
+            handle = new IntPtr(pv);
+            IsOwned = b;
+            Kind = 1;
+        }
+    }
+}

@@ -1,0 +1,36 @@
+namespace CyraNia.Web.Imaging.Mvc
+{
+    using System;
+    using System.Web.Mvc;
+    public static class HtmlHelperExtensions
+    {
+        private static ImgEdit _currentImgEdit = null;
+        /// <summary>
+        /// Set once, when the type initializer runs.
+        /// </summary>
+        private static readonly Func<Type, string, bool, string> HtmlHelpergetResourceWithLics = GetResourceWithLics();
+
+        /// <summary>
+        /// As written, both overloads return null, so callers must check for null before use.
+        /// </summary>
+        public static ImgEdit ImgEditManager(this HtmlHelper helper)
+        {
+            return null;
+        }
+
+        public static ImgEdit ImgEditManager(this HtmlHelper helper, bool validateLicense)
+        {
+            return null;
+        }
+
+        private static Func<Type, string, bool, string> GetResourceWithLics()
+        {
+            return null;
+        }
+
+        static internal string GetResourceName(this HtmlHelper This, Type type, string file)
+        {
+            return null;
+        }
+    }
+}

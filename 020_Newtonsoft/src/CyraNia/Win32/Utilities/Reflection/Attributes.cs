@@ -1,0 +1,350 @@
+using System;
+using System.Collections.Generic;
+using System.Xml.Serialization;
+using System.Reflection;
+using System.IO;
+using System.Diagnostics;
+
+namespace CyraNia.Win32.Utilities.Reflection
+{
+    public class Helper
+    {
+        #region Attribute
+        /// <summary>
+        /// Every handler attached through AddEventHandler is recorded here so it can be removed
+        /// later; the list is static and shared by all callers.
+        /// </summary>
+        private static List<AttachedEventHandlers> _handlers = new List<AttachedEventHandlers>();
+        #region string LastError
+        /// <summary>
+        /// Set to an empty string on success and to the exception message on failure by most
+        /// members here, so read it right after the call.
+        /// </summary>
+        private static string _lastError;
+        public static string LastError
+        {
+            get { return _lastError; }
+            set { _lastError = value; }
+        }
+        #endregion
+        /// <summary>
+        /// Looks for AssemblyName plus ".DLL" in the folder of StartupPath, so StartupPath is
+        /// expected to be a file path, not a folder; returns null when the file is absent.
+        /// </summary>
+        public static object LoadAssembly(string StartupPath, string AssemblyName, string TypeName)
+        {
+            string FullFilename = AssemblyName + ".DLL";
+            string DirectoryPath = Path.GetDirectoryName(StartupPath);
+            string SearchFile = Path.Combine(DirectoryPath, FullFilename);
+            if (File.Exists(SearchFile))
+            {
+                return LoadAssemblyType(Assembly.LoadFile(SearchFile), TypeName, null);
+            }
+            return null;
+        }
+
+        public static object LoadAssembly(byte[] stream, string TypeName)
+        {
+            return LoadAssemblyType(Assembly.Load(stream), TypeName, null);
+        }
+
+        /// <summary>
+        /// A type name not found in the assembly makes GetType return null, and CreateInstance then
+        /// throws; a null args array selects the parameterless constructor.
+        /// </summary>
+        public static object LoadAssemblyType(Assembly asm, string TypeName, object[] args)
+        {
+            if (asm != null)
+            {
+                Type type = asm.GetType(TypeName);
+                return Activator.CreateInstance(type, args);
+            }
+            return null;
+        }
+
+
+        /// <summary>
+        /// Public instance properties only; any failure, including a missing property or a null
+        /// obj, returns null and records the message in LastError.
+        /// </summary>
+        public static object GetPropertyValue(object obj, string Name)
+        {
+            try
+            {
+                Type type = obj.GetType();
+                PropertyInfo prop = type.GetProperty(Name);
+                object value = prop.GetValue(obj, null);
+                _lastError = "";
+                return value;
+            }
+            catch (Exception ex)
+            {
+                _lastError = ex.Message;
+                Debug.Print("Reflection: GetPropertyValue('" + Name + "') Exception = " + ex.Message);
+                return null;
+            }
+        }
+
+        public static void SetPropertyValue(object obj, string Name, object Value)
+        {
+            try
+            {
+                Type type = obj.GetType();
+                PropertyInfo prop = type.GetProperty(Name);
+                prop.SetValue(obj, Value, null);
+                _lastError = "";
+            }
+            catch (Exception ex)
+            {
+                _lastError = ex.Message;
+                Debug.Print("Reflection: SetPropertyValue('" + Name + "') Exception = " + ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// Wraps the single argument in a one-element array.
+        /// </summary>
+        public static object InvokeMember(object obj, string Name, object param)
+        {
+            return InvokeMember(obj, Name, new object[] { param });
+        }
+
+        public static object InvokeMember(object obj, string Name, object[] param)
+        {
+            try
+            {
+                Type type = obj.GetType();
+                MethodInfo method = type.GetMethod(Name);
+                object value = null;
+                value = method.Invoke(obj, param);
+                _lastError = "";
+                return value;
+            }
+            catch (Exception ex)
+            {
+                _lastError = ex.Message;
+                Debug.Print("Reflection: InvokeMember('" + Name + "') Exception = " + ex.Message);
+            }
+            return null;
+        }
+
+        public static object InvokeStaticMember(System.Type type, string Name, object[] param)
+        {
+            try
+            {
+                // Finds only non-public static methods.
+                MethodInfo method = type.GetMethod(Name, BindingFlags.NonPublic | BindingFlags.Static);
+                object value = null;
+                value = method.Invoke(type, param);
+                _lastError = "";
+                return value;
+            }
+            catch (Exception ex)
+            {
+                _lastError = ex.Message;
+                Debug.Print("Reflection: InvokeStaticMember('" + Name + "') Exception = " + ex.Message);
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Leaves LastError null whether or not the call succeeds.
+        /// </summary>
+        public static object InvokeMemberNoEx(object obj, string Name, object[] param)
+        {
+            try
+            {
+                Type type = obj.GetType();
+                MethodInfo method = type.GetMethod(Name);
+                return method.Invoke(obj, param);
+            }
+            catch (Exception ex)
+            {
+                Debug.Print("Reflection: InvokeMemberNoEx('" + Name + "') Exception = " + ex.Message);
+            }
+            _lastError = null;
+            return null;
+        }
+
+        public static void AddEventHandler(object parentObj, string eventName, object childObj, string callbackMember)
+        {
+            try
+            {
+                // The callback is bound by name to an instance method of childObj and must match
+                // the event's delegate signature.
+                Delegate myDelegate = Delegate.CreateDelegate(parentObj.GetType().GetEvent(eventName).EventHandlerType, childObj, callbackMember);
+                MethodInfo addHandler = parentObj.GetType().GetEvent(eventName).GetAddMethod();
+                Object[] addHandlerArgs = { myDelegate };
+                addHandler.Invoke(parentObj, addHandlerArgs);
+                _lastError = "";
+
+                // Record the exact delegate, because removing a handler needs that same delegate
+                // instance.
+                AttachedEventHandlers ehList = new AttachedEventHandlers();
+                ehList.ParentObject = parentObj;
+                ehList.ObjectEvent = parentObj.GetType().GetEvent(eventName);
+                ehList.ObjectDelegate = myDelegate;
+                _handlers.Add(ehList);
+            }
+            catch (Exception ex)
+            {
+                _lastError = ex.Message;
+                Debug.Print("Reflection: AddEventHandler(" + eventName + ") Exception = " + ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// Matches by the parent's type, not its instance, and removes only the first matching
+        /// record; leaving the loop right after Remove keeps the enumerator from being used after
+        /// the list changes.
+        /// </summary>
+        public static void RemoveEventHandler(object parentObj, string eventName)
+        {
+            try
+            {
+                foreach (AttachedEventHandlers ehnd in _handlers)
+                {
+                    if (ehnd.ParentObject.GetType() == parentObj.GetType() && ehnd.ObjectEvent.Name == eventName)
+                    {
+                        EventInfo eventinfo = ehnd.ParentObject.GetType().GetEvent(eventName);
+                        MethodInfo removeHandler = eventinfo.GetRemoveMethod();
+                        Object[] removeHandlerArgs = { ehnd.ObjectDelegate };
+                        removeHandler.Invoke(ehnd.ParentObject, removeHandlerArgs);
+                        _handlers.Remove(ehnd);
+                        break;
+                    }
+                }
+                _lastError = "";
+            }
+            catch (Exception ex)
+            {
+                _lastError = ex.Message;
+                Debug.Print("Reflection: RemoveEventHandler(" + eventName + ") Exception = " + ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// Records to drop are collected first and removed after the loop, since removing while
+        /// enumerating would throw.
+        /// </summary>
+        public static void RemoveEventHandlers(object parentObj)
+        {
+            try
+            {
+                List<AttachedEventHandlers> rQueue = new List<AttachedEventHandlers>();
+                foreach (AttachedEventHandlers ehnd in _handlers)
+                {
+                    if (ehnd.ParentObject.GetType() == parentObj.GetType())
+                    {
+                        EventInfo eventinfo = ehnd.ParentObject.GetType().GetEvent(ehnd.ObjectEvent.Name);
+                        MethodInfo removeHandler = eventinfo.GetRemoveMethod();
+                        Object[] removeHandlerArgs = { ehnd.ObjectDelegate };
+                        removeHandler.Invoke(ehnd.ParentObject, removeHandlerArgs);
+                        rQueue.Add(ehnd);
+                    }
+                }
+                foreach (AttachedEventHandlers ehnd in rQueue)
+                    _handlers.Remove(ehnd);
+                rQueue.Clear();
+                _lastError = "";
+            }
+            catch (Exception ex)
+            {
+                _lastError = ex.Message;
+                Debug.Print("Reflection: RemoveEventHandlers() Exception = " + ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// Copies only properties declared on the child's own type, not inherited ones; value types
+        /// and strings are assigned directly.
+        /// </summary>
+        public static void CopyObject(object parent, object child)
+        {
+            PropertyInfo[] pi = child.GetType().GetProperties();
+            foreach (PropertyInfo p in pi)
+            {
+                if (p.DeclaringType == child.GetType())
+                {
+                    object value = p.GetValue(child, null);
+                    Type valType = p.PropertyType;
+                    if (valType.IsValueType || valType == typeof(string))
+                    {
+                        p.SetValue(parent, value, null);
+                        continue;
+                    }
+                    // Reference-typed properties get a fresh instance and are copied recursively,
+                    // so the property type needs a parameterless constructor.
+                    object copyValue = Activator.CreateInstance(valType);
+                    if (value != null)
+                        CopyObject(copyValue, value);
+                    p.SetValue(parent, copyValue, null);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Assumes parent is a List of object and child enumerates as objects; other types fail the
+        /// casts.
+        /// </summary>
+        public static void CopyListObject(object parent, object child)
+        {
+            object pCopy = Activator.CreateInstance(parent.GetType());
+            int indx = 0;
+            // First pass makes a blank item of each source item's type at the same index.
+            foreach (object item in (IEnumerable<object>)child)
+            {
+                ((List<object>)pCopy).Insert(indx,Activator.CreateInstance(item.GetType()));
+                ++indx;
+            }
+            indx = 0;
+            // Second pass fills each blank item from the source item at that index.
+            foreach (object item in (IEnumerable<object>)child)
+            {
+                object child2 = ((List<object>)pCopy)[indx];
+                PropertyInfo[] pi = child2.GetType().GetProperties();
+                foreach (PropertyInfo p in pi)
+                {
+                    if (p.DeclaringType == child2.GetType())
+                    {
+                        object value = p.GetValue(item, null);
+                        Type valType = p.PropertyType;
+                        if (valType.IsValueType || valType == typeof(string))
+                        {
+                            p.SetValue(child2, value, null);
+                            continue;
+                        }
+                        object copyValue = Activator.CreateInstance(valType);
+                        if (value != null)
+                            CopyObject(copyValue, value);
+                        p.SetValue(child2, copyValue, null);
+                    }
+                }
+                ++indx;
+            }
+        }
+        #endregion
+    }
+
+    public class AttachedEventHandlers
+    {
+        private object _parentObject;
+        public object ParentObject
+        {
+            get { return _parentObject; }
+            set { _parentObject = value; }
+        }
+        private EventInfo _childEvent;
+        public EventInfo ObjectEvent
+        {
+            get { return _childEvent; }
+            set { _childEvent = value; }
+        }
+        private Delegate _childDelegate;
+        public Delegate ObjectDelegate
+        {
+            get { return _childDelegate; }
+            set { _childDelegate = value; }
+        }
+    }
+}

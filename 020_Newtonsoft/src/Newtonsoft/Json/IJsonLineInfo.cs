@@ -1,0 +1,42 @@
+namespace Newtonsoft.Json
+{
+	/// <summary>
+	/// Provides an interface to enable a class to return line and position information.
+	/// </summary>
+	public interface IJsonLineInfo
+	{
+		/// <summary>
+		/// Gets a value indicating whether the class can return line information.
+		/// </summary>
+		/// <returns>
+		///     <c>true</c> if <see cref="P:Newtonsoft.Json.IJsonLineInfo.LineNumber" /> and <see cref="P:Newtonsoft.Json.IJsonLineInfo.LinePosition" /> can be provided; otherwise, <c>false</c>.
+		/// </returns>
+		bool HasLineInfo();
+
+		/// <summary>
+		/// Gets the current line number.
+		/// </summary>
+		/// <value>
+		/// The current line number or 0 if no line information is available (for example, <see cref="M:Newtonsoft.Json.IJsonLineInfo.HasLineInfo" /> returns <c>false</c>).
+		/// </value>
+		int LineNumber
+		{
+			// Returns 0 rather than failing when HasLineInfo is false, so check HasLineInfo before
+			// treating 0 as a line.
+			get;
+		}
+
+		/// <summary>
+		/// Gets the current line position.
+		/// </summary>
+		/// <value>
+		/// The current line position or 0 if no line information is available (for example, <see cref="M:Newtonsoft.Json.IJsonLineInfo.HasLineInfo" /> returns <c>false</c>).
+		/// </value>
+		int LinePosition
+		{
+			// Also 0 without line information, which cannot be told apart from a real position by
+			// value alone.
+			get;
+		}
+	}
+}

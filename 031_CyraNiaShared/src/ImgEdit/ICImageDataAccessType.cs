@@ -1,0 +1,12 @@
+namespace CyraNia.Shared.ImgEdit
+{
+  /// <summary>
+  /// MSSQL is 0 and is the default.
+  /// </summary>
+  public enum ICImageDataAccessType
+  {
+    MSSQL,
+    MySQL,
+    SQLite,
+  }
+}

@@ -1,0 +1,58 @@
+namespace CyraNia.Shared.ImgEdit
+{
+  /// <summary>
+  /// The values are implicit and follow declaration order. Add new filters at the end so existing
+  /// values stay the same. Rotation is last at 47.
+  /// </summary>
+  public enum ICImageFilterType
+  {
+    Invert,
+    GrayScale,
+    Brightness,
+    Contrast,
+    Gamma,
+    Color,
+    Smooth,
+    GaussianBlur,
+    MeanRemoval,
+    Sharpen,
+    EmbossLaplacian,
+    EdgeDetectQuick,
+    EdgeDetectConvolution,
+    EdgeDetectHorizontal,
+    EdgeDetectVertical,
+    EdgeDetectHomogeneity,
+    EdgeDetectDifference,
+    EdgeEnhance,
+    OffsetFilterAbs,
+    OffsetFilter,
+    OffsetFilterAntiAlias,
+    Flip,
+    RandomJitter,
+    Swirl,
+    Sphere,
+    TimeWarp,
+    Moire,
+    Water,
+    Pixelate,
+    Median,
+    BlackAndWhite,
+    BorderRemoval,
+    AutoCrop,
+    Deskew,
+    CharImprovement,
+    FloydSteinbergDithering,
+    OrderedDithering,
+    BayerDithering,
+    Despeckle,
+    AutoThreshold,
+    Cartoon,
+    Crop,
+    OpenMorphology,
+    CloseMorphology,
+    DilateAndErode,
+    HolePunchRemoval,
+    OilPaint,
+    Rotation,
+  }
+}

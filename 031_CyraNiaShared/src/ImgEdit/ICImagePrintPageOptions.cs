@@ -1,0 +1,13 @@
+namespace CyraNia.Shared.ImgEdit
+{
+  /// <summary>
+  /// Page is 0 and is the default.
+  /// </summary>
+  public enum ICImagePrintPageOptions
+  {
+    Page,
+    Range,
+    All,
+    Selected,
+  }
+}

@@ -1,0 +1,124 @@
+using System.Windows;
+
+using CyraNia.Shared.ImgAnnotations;
+using CyraNia.Shared.Common;
+
+namespace CyraNia.Imaging.Annotations.Objects
+{
+    [System.Runtime.Serialization.DataContract(IsReference = true)]
+    public class ICOCRZoneAnnotation : ICZoneAnnotation
+    {
+        /// <summary>
+        /// The result and both lists start empty rather than null, so a new zone can be sent
+        /// without setting them.
+        /// </summary>
+        private string m_OCRResult = string.Empty;
+        /// <summary>
+        /// OCRType defaults to OEM_DEFAULT; OCRLanguage keeps the enum's zero value unless set.
+        /// </summary>
+        private ICImageOCRType m_OCRType = ICImageOCRType.OEM_DEFAULT;
+        private ICImageOCRLanguages m_OCRLanguage;
+        /// <summary>
+        /// Defaults to true, so a new zone uses its own OCR settings unless this is turned off.
+        /// </summary>
+        private bool m_ApplyAnnotationOCRSettings = true;
+        /// <summary>
+        /// AppendData defaults to false; its effect is decided by the service that reads this
+        /// value.
+        /// </summary>
+        private bool m_AppendData = false;
+        private string m_WhiteList = string.Empty;
+        private string m_BlackList = string.Empty;
+
+        public ICOCRZoneAnnotation()
+            : base()
+        {
+            this.AnnotationObjectType = AnnotationType.OCRZoneAnnotation;
+        }
+
+        [System.Runtime.Serialization.DataMember()]
+        public string OCRResult
+        {
+            get
+            {
+                return this.m_OCRResult;
+            }
+            set
+            {
+                this.m_OCRResult = value;
+            }
+        }
+        [System.Runtime.Serialization.DataMember()]
+        public bool ApplyAnnotationOCRSettings
+        {
+            get
+            {
+                return this.m_ApplyAnnotationOCRSettings;
+            }
+            set
+            {
+                this.m_ApplyAnnotationOCRSettings = value;
+            }
+        }
+        [System.Runtime.Serialization.DataMember()]
+        public ICImageOCRLanguages OCRLanguage
+        {
+            get
+            {
+                return this.m_OCRLanguage;
+            }
+            set
+            {
+                this.m_OCRLanguage = value;
+            }
+        }
+        [System.Runtime.Serialization.DataMember()]
+        public ICImageOCRType OCRType
+        {
+            get
+            {
+                return this.m_OCRType;
+            }
+            set
+            {
+                this.m_OCRType = value;
+            }
+        }
+        [System.Runtime.Serialization.DataMember()]
+        public bool AppendData
+        {
+            get
+            {
+                return this.m_AppendData;
+            }
+            set
+            {
+                this.m_AppendData = value;
+            }
+        }
+        [System.Runtime.Serialization.DataMember()]
+        public string WhiteList
+        {
+            get
+            {
+                return this.m_WhiteList;
+            }
+            set
+            {
+                this.m_WhiteList = value;
+            }
+        }
+        [System.Runtime.Serialization.DataMember()]
+        public string BlackList
+        {
+            get
+            {
+                return this.m_BlackList;
+            }
+            set
+            {
+                this.m_BlackList = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,114 @@
+using System.Windows;
+
+namespace CyraNia.Imaging.Annotations.Objects
+{
+    /// <summary>
+    /// Every concrete shape must be listed as a KnownType, or the serializer rejects it when it is
+    /// sent through a field typed as this base class.
+    /// </summary>
+    [System.Runtime.Serialization.DataContract]
+    [System.Runtime.Serialization.KnownType(typeof(ICArrowAnnotation))]
+    [System.Runtime.Serialization.KnownType(typeof(ICEllipseAnnotation))]
+    [System.Runtime.Serialization.KnownType(typeof(ICFreeDrawAnnotation))]
+    [System.Runtime.Serialization.KnownType(typeof(ICHideAnnotation))]
+    [System.Runtime.Serialization.KnownType(typeof(ICHighlightAnnotation))]
+    [System.Runtime.Serialization.KnownType(typeof(ICLineAnnotation))]
+    public abstract class ICShapeAnnotation : ICAnnotationObject
+    {
+        /// <summary>
+        /// Defaults give a one-unit black outline over an opaque white fill.
+        /// </summary>
+        private double m_lineWidth = 1;
+        private ICColor m_lineColor = new ICColor(System.Windows.Media.Colors.Black);
+        private ICColor m_fillColor = new ICColor(System.Windows.Media.Colors.White);
+        private bool m_fill = true;
+        /// <summary>
+        /// 255 is the byte maximum; the name suggests it controls transparency, but the range
+        /// meaning is set by the renderer, not here.
+        /// </summary>
+        private byte m_fillTransparency = 255;
+        private string m_Data = string.Empty;
+
+        protected ICShapeAnnotation()
+            : base()
+        {
+        }
+
+        [System.Runtime.Serialization.DataMember()]
+        public virtual double LineWidth
+        {
+            get
+            {
+                return this.m_lineWidth;
+            }
+            set
+            {
+                this.m_lineWidth = value;
+            }
+        }
+        [System.Runtime.Serialization.DataMember()]
+        public virtual ICColor LineColor
+        {
+            get
+            {
+                return this.m_lineColor;
+            }
+            set
+            {
+                this.m_lineColor = value;
+            }
+        }
+        [System.Runtime.Serialization.DataMember()]
+        public virtual bool Fill
+        {
+            get
+            {
+                return this.m_fill;
+            }
+            set
+            {
+                this.m_fill = value;
+            }
+        }
+        [System.Runtime.Serialization.DataMember()]
+        public virtual ICColor FillColor
+        {
+            get
+            {
+                return this.m_fillColor;
+            }
+            set
+            {
+                this.m_fillColor = value;
+            }
+        }
+        [System.Runtime.Serialization.DataMember()]
+        public virtual byte FillTransparency
+        {
+            get
+            {
+                return this.m_fillTransparency;
+            }
+            set
+            {
+                this.m_fillTransparency = value;
+            }
+        }
+
+        /// <summary>
+        /// Data starts empty rather than null; its format is not defined in this class.
+        /// </summary>
+        [System.Runtime.Serialization.DataMember()]
+        public virtual string Data
+        {
+            get
+            {
+                return this.m_Data;
+            }
+            set
+            {
+                this.m_Data = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,186 @@
+using System;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+
+namespace CyraNia.Win32.Imaging.Annotations.Objects
+{
+    /// <summary>
+    /// Barcode settings live as named entries behind AnnotationPropertyAccessor, not in fields. The
+    /// getter and setter of each property must use the same key string.
+    /// </summary>
+    public class ICBarcodeZoneAnnotation : ICZoneAnnotation
+    {
+        #region s_method
+
+        /// <summary>
+        /// Get or sets the annotation Barcode result.
+        /// </summary>
+        [System.ComponentModel.Description("Get or sets the annotation Barcode result.")]
+        [System.ComponentModel.Category("ICBarcodeZoneAnnotation")]
+        public string BarcodeResult
+        {
+            get
+            {
+                // "as string" yields null rather than throwing when the stored value is missing or
+                // is not a string.
+                return AnnotationPropertyAccessor.GetAnnotationProperty(ew(), "BarcodeResult") as string;
+            }
+            set
+            {
+                // Only when __ne8e794b9d14dc11e0d1ff4c0() is true is the old value compared. If it
+                // differs, __ne582fbc129e66b4025ad116b(true) runs before the new value is stored.
+                // Assigning an equal value skips that call. A null stored value makes Equals throw
+                // NullReferenceException.
+                if (__ne8e794b9d14dc11e0d1ff4c0() && !AnnotationPropertyAccessor.GetAnnotationProperty(ew(), "BarcodeResult").Equals(value))
+                    __ne582fbc129e66b4025ad116b(true);
+
+                AnnotationPropertyAccessor.SetAnnotationProperty(ew(), "BarcodeResult", value);
+            }
+        }
+
+        /// <summary>
+        /// Get or sets the application of the configured annotation Barcode settings.
+        /// </summary>
+        [System.ComponentModel.Description("Get or sets the application of the configured annotation Barcode settings.")]
+        [System.ComponentModel.Category("ICBarcodeZoneAnnotation")]
+        public bool ApplyAnnotationBarcodeSettings
+        {
+            get
+            {
+                // Unboxing cast: it throws NullReferenceException if nothing is stored, and
+                // InvalidCastException if the stored value is not a bool.
+                return (bool)AnnotationPropertyAccessor.GetAnnotationProperty(ew(), "ApplyAnnotationBarcodeSettings");
+            }
+            set
+            {
+                // The new value is boxed, so Equals compares by value: assigning true over a
+                // stored true does not call __ne582fbc129e66b4025ad116b.
+                if (__ne8e794b9d14dc11e0d1ff4c0() && !AnnotationPropertyAccessor.GetAnnotationProperty(ew(), "ApplyAnnotationBarcodeSettings").Equals(value))
+                    __ne582fbc129e66b4025ad116b(true);
+
+                AnnotationPropertyAccessor.SetAnnotationProperty(ew(), "ApplyAnnotationBarcodeSettings", value);
+            }
+        }
+
+        /// <summary>
+        /// Get or sets the annotation Barcode type.
+        /// </summary>
+        [System.ComponentModel.Description("Get or sets the annotation Barcode type.")]
+        [System.ComponentModel.Category("ICBarcodeZoneAnnotation")]
+        public ICImageBarcodeType BarcodeType
+        {
+            get
+            {
+                // Unboxing cast: it throws if nothing of the enum type is stored under
+                // "BarcodeType".
+                return (ICImageBarcodeType)AnnotationPropertyAccessor.GetAnnotationProperty(ew(), "BarcodeType");
+            }
+            set
+            {
+                // A boxed enum compares by value, so re-assigning the current type leaves
+                // __ne582fbc129e66b4025ad116b uncalled.
+                if (__ne8e794b9d14dc11e0d1ff4c0() && !AnnotationPropertyAccessor.GetAnnotationProperty(ew(), "BarcodeType").Equals(value))
+                    __ne582fbc129e66b4025ad116b(true);
+
+                AnnotationPropertyAccessor.SetAnnotationProperty(ew(), "BarcodeType", value);
+            }
+        }
+
+        /// <summary>
+        /// Get or sets the annotation Barcode orientation.
+        /// </summary>
+        [System.ComponentModel.Description("Get or sets the annotation Barcode orientation.")]
+        [System.ComponentModel.Category("ICBarcodeZoneAnnotation")]
+        public ICImageBarcodeOrientation BarcodeOrientation
+        {
+            get
+            {
+                return (ICImageBarcodeOrientation)AnnotationPropertyAccessor.GetAnnotationProperty(ew(), "BarcodeOrientation");
+            }
+            set
+            {
+                if (__ne8e794b9d14dc11e0d1ff4c0() && !AnnotationPropertyAccessor.GetAnnotationProperty(ew(), "BarcodeOrientation").Equals(value))
+                    __ne582fbc129e66b4025ad116b(true);
+
+                AnnotationPropertyAccessor.SetAnnotationProperty(ew(), "BarcodeOrientation", value);
+            }
+        }
+
+        /// <summary>
+        /// Get or sets the stop on first result.
+        /// </summary>
+        [System.ComponentModel.Description("Get or sets the stop on first result.")]
+        [System.ComponentModel.Category("ICBarcodeZoneAnnotation")]
+        public bool StopOnFirstResult
+        {
+            get
+            {
+                return (bool)AnnotationPropertyAccessor.GetAnnotationProperty(ew(), "StopOnFirstResult");
+            }
+            set
+            {
+                if (__ne8e794b9d14dc11e0d1ff4c0() && !AnnotationPropertyAccessor.GetAnnotationProperty(ew(), "StopOnFirstResult").Equals(value))
+                    __ne582fbc129e66b4025ad116b(true);
+
+                AnnotationPropertyAccessor.SetAnnotationProperty(ew(), "StopOnFirstResult", value);
+            }
+        }
+
+        /// <summary>
+        /// Get or sets the append annotation Barcode result.
+        /// </summary>
+        [System.ComponentModel.Description("Get or sets the append annotation Barcode result.")]
+        [System.ComponentModel.Category("ICBarcodeZoneAnnotation")]
+        public bool AppendData
+        {
+            get
+            {
+                return (bool)AnnotationPropertyAccessor.GetAnnotationProperty(ew(), "AppendData");
+            }
+            set
+            {
+                if (__ne8e794b9d14dc11e0d1ff4c0() && !AnnotationPropertyAccessor.GetAnnotationProperty(ew(), "AppendData").Equals(value))
+                    __ne582fbc129e66b4025ad116b(true);
+
+                AnnotationPropertyAccessor.SetAnnotationProperty(ew(), "AppendData", value);
+            }
+        }
+        #endregion
+        #region o_method
+
+        internal override void Draw(CyraNia.Win32.ImgEdit.ImgEditCanvas ct)
+        {
+            if (!IsVisible)
+                return;
+
+            System.Drawing.Point pt = fb(ct, ct.Scale);
+            System.Drawing.Size sz = fa(ct.Scale);
+            System.Drawing.Drawing2D.GraphicsContainer backedUpState = ct.Canvas.BeginContainer();
+            System.Drawing.Drawing2D.Matrix saveMatrix = ct.Canvas.Transform;
+            System.Drawing.Rectangle Rect = new Rectangle(pt, sz);
+
+            // The fill is drawn before the outline so it cannot cover the border. FillTransparency
+            // becomes the alpha after an int cast, and FromArgb throws ArgumentException unless
+            // that alpha is within 0 to 255.
+            if (Fill)
+                ct.Canvas.FillRectangle(new System.Drawing.SolidBrush(Color.FromArgb((int)FillTransparency, FillColor)), Rect);
+
+            System.Drawing.Pen p = new System.Drawing.Pen(this.LineColor, (float)(this.LineWidth * ct.Scale));
+            ct.Canvas.DrawRectangle(p, Rect);
+            
+            ct.Canvas.EndContainer(backedUpState);
+            p.Dispose();
+
+            // Handles are drawn last, so they sit above both the fill and the outline.
+            es().DrawHandles(ct, ct.Scale, pt, sz, IsSelected);
+            __n301e96220dd5191dc1f3b634(true);
+        }
+
+        internal override void Reset()
+        {
+
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,42 @@
+using System.Drawing;
+using System.Drawing.Drawing2D;
+
+namespace CyraNia.Win32.Imaging.Annotations.Objects
+{
+    /// <summary>
+    /// Ellipse inscribed in the rectangle from pt with size sz, optionally filled.
+    /// </summary>
+    public class ICEllipseAnnotation : ICShapeAnnotation
+    {
+        internal override void Draw(CyraNia.Win32.ImgEdit.ImgEditCanvas ct)
+        {
+            if (!IsVisible)
+                return;
+
+            System.Drawing.Point pt = fb(ct, ct.Scale);
+            System.Drawing.Size sz = fa(ct.Scale);
+            System.Drawing.Drawing2D.GraphicsContainer backedUpState = ct.Canvas.BeginContainer();
+            System.Drawing.Drawing2D.Matrix saveMatrix = ct.Canvas.Transform;
+            System.Drawing.Rectangle Rect = new Rectangle(pt, sz);
+
+            // Fill first, then outline, so the border stays visible. The alpha taken from
+            // FillTransparency must be within 0 to 255, or FromArgb throws ArgumentException.
+            if (Fill)
+                ct.Canvas.FillEllipse(new System.Drawing.SolidBrush(Color.FromArgb((int)FillTransparency, FillColor)), Rect);
+
+            System.Drawing.Pen p = new System.Drawing.Pen(this.LineColor, (float)(this.LineWidth * ct.Scale));
+            ct.Canvas.DrawEllipse(p, Rect);
+            
+            ct.Canvas.EndContainer(backedUpState);
+            p.Dispose();
+
+            es().DrawHandles(ct, ct.Scale, pt, sz, IsSelected);
+            __n301e96220dd5191dc1f3b634(true);
+        }
+
+        internal override void Reset()
+        {
+
+        }
+    }
+}

@@ -1,0 +1,293 @@
+using System;
+using System.ComponentModel;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using CyraNia.Imaging;
+using CyraNia.Shared;
+using CyraNia.Environment;
+using CyraNia.WPF;
+using CyraNia.WPF.AppResources;
+using CyraNia.WPF.Imaging;
+using CyraNia.WPF.Utilities;
+
+
+namespace CyraNia.WPF.Imaging
+{
+	#region ImgEdit class
+	public partial class ImgEdit : System.Windows.Controls.Control, IDisposable
+	{
+		#region Event handlers
+
+		/// <summary>
+		/// Occurs every changed image.
+		/// </summary>
+		[Category("ImgEdit")]
+		[Description("Occurs every changed image.")]
+		public event ImageChangedEventHandler ImageChanged
+		{
+			// Each event in this region forwards its accessors to a delegate field of the same
+			// delegate type, so a handler is only called where code invokes that field. Adding a
+			// null handler leaves the field unchanged. Adding the same handler twice means it is
+			// called twice.
+			add { le += value; }
+			// Removing a handler that was never added does nothing and does not throw. When the
+			// same handler was added more than once, one remove takes away only the last copy.
+			remove { le -= value; }
+		}
+
+		/// <summary>
+		/// Occurs every saved image.
+		/// </summary>
+		[Category("ImgEdit")]
+		[Description("Occurs every saved image.")]
+		public event ImageSavedEventHandler ImageSaved
+		{
+			add { lf += value; }
+			remove { lf -= value; }
+		}
+
+		/// <summary>
+		/// Occurs every closed image.
+		/// </summary>
+		[Category("ImgEdit")]
+		[Description("Occurs every closed image.")]
+		public event ImageClosedEventHandler ImageClosed
+		{
+			add { lg += value; }
+			remove { lg -= value; }
+		}
+
+		/// <summary>
+		/// Occurs every loaded image page.
+		/// </summary>
+		[Category("ImgEdit")]
+		[Description("Occurs every loaded image page.")]
+		public event PageLoadedEventHandler PageLoaded
+		{
+			add { lh += value; }
+			remove { lh -= value; }
+		}
+
+		/// <summary>
+		/// Occurs every saved image page.
+		/// </summary>
+		[Category("ImgEdit")]
+		[Description("Occurs every saved image page.")]
+		public event PageSavedEventHandler PageSaved
+		{
+			add { li += value; }
+			remove { li -= value; }
+		}
+
+		/// <summary>
+		/// Occurs every changed image page.
+		/// </summary>
+		[Category("ImgEdit")]
+		[Description("Occurs every changed image page.")]
+		public event PageChangedEventHandler PageChanged
+		{
+			add { lj += value; }
+			remove { lj -= value; }
+		}
+
+		/// <summary>
+		/// Occurs every requested image page.
+		/// </summary>
+		[Category("ImgEdit")]
+		[Description("Occurs every requested image page.")]
+		public event PageRequestedEventHandler PageRequested
+		{
+			// Each request event has its own field, so handlers for PageRequested never receive
+			// PagePreviewRequested notices.
+			add { lk += value; }
+			remove { lk -= value; }
+		}
+
+		/// <summary>
+		/// Occurs every requested image page preview.
+		/// </summary>
+		[Category("ImgEdit")]
+		[Description("Occurs every requested image page preview.")]
+		public event PagePreviewRequestedEventHandler PagePreviewRequested
+		{
+			add { ll += value; }
+			remove { ll -= value; }
+		}
+
+		/// <summary>
+		/// Occurs every displayed image page.
+		/// </summary>
+		[Category("ImgEdit")]
+		[Description("Occurs every displayed image page.")]
+		public event PageDisplayedEventHandler PageDisplayed
+		{
+			add { lm += value; }
+			remove { lm -= value; }
+		}
+
+		/// <summary>
+		/// Occurs every time a page redraw has finished.
+		/// </summary>
+		[Category("ImgEdit")]
+		[Description("Occurs every time a page redraw has finished.")]
+		public event PageRepaintedEventHandler PageRepainted
+		{
+			add { ln += value; }
+			remove { ln -= value; }
+		}
+
+		/// <summary>
+		/// Occurs every successfully navigated page.
+		/// </summary>
+		[Category("ImgEdit")]
+		[Description(" Occurs every successfully navigated page.")]
+		public event PageNavigatedEventHandler PageNavigated
+		{
+			add { lo += value; }
+			remove { lo -= value; }
+		}
+
+		/// <summary>
+		/// Occurs when a image selection is started.
+		/// </summary>
+		[Category("ImgEdit")]
+		[Description("Occurs when a image selection is started.")]
+		public event SelectionStartedEventHandler SelectionStarted
+		{
+			// SelectionStarted, SelectionChanged and SelectionFinished each have their own field,
+			// so a host that wants the whole selection gesture must subscribe to all three.
+			add { lp += value; }
+			remove { lp -= value; }
+		}
+
+		/// <summary>
+		/// Occurs when a image selection is in progress.
+		/// </summary>
+		[Category("ImgEdit")]
+		[Description("Occurs when a image selection is in progress.")]
+		public event SelectionEventHandler SelectionChanged
+		{
+			add { lq += value; }
+			remove { lq -= value; }
+		}
+
+		/// <summary>
+		/// Occurs when a image selection is completed.
+		/// </summary>
+		[Category("ImgEdit")]
+		[Description("Occurs when a image selection is completed.")]
+		public event SelectionFinishedEventHandler SelectionFinished
+		{
+			add { lr += value; }
+			remove { lr -= value; }
+		}
+
+		/// <summary>
+		/// Occurs for every image selection mouse down.
+		/// </summary>
+		[Category("ImgEdit")]
+		[Description("Occurs for every image selection mouse down.")]
+		public event SelectionMouseDownEventHandler SelectionMouseDown
+		{
+			// The selection mouse events use fields separate from the MouseDown and
+			// MouseLeftButtonDown events, so a handler on one set is not called for the other.
+			add { ls += value; }
+			remove { ls -= value; }
+		}
+
+		/// <summary>
+		/// Occurs for every image selection mouse move.
+		/// </summary>
+		[Category("ImgEdit")]
+		[Description("Occurs for every image selection mouse move.")]
+		public event SelectionMouseMoveEventHandler SelectionMouseMove
+		{
+			add { lt += value; }
+			remove { lt -= value; }
+		}
+
+		/// <summary>
+		/// Occurs for every image selection mouse up.
+		/// </summary>
+		[Category("ImgEdit")]
+		[Description("Occurs for every image selection mouse up.")]
+		public event SelectionMouseUpEventHandler SelectionMouseUp
+		{
+			add { lu += value; }
+			remove { lu -= value; }
+		}
+
+		/// <summary>
+		/// Occurs in every successful completed page OCR.
+		/// </summary>
+		[Category("ImgEdit")]
+		[Description("Occurs in every successful completed page OCR.")]
+		public event OCRCompletedEventHandler OCRCompleted
+		{
+			// OCRCompleted and OCRZoneCompleted each have their own field, so a handler on one is
+			// not called for the other.
+			add { lv += value; }
+			remove { lv -= value; }
+		}
+
+		/// <summary>
+		/// Occurs in every successful completed page zone OCR.
+		/// </summary>
+		[Category("ImgEdit")]
+		[Description("Occurs in every successful completed page zone OCR.")]
+		public event OCRZoneCompletedEventHandler OCRZoneCompleted
+		{
+			add { lw += value; }
+			remove { lw -= value; }
+		}
+
+		/// <summary>
+		/// Occurs in every completed page text search.
+		/// </summary>
+		[Category("ImgEdit")]
+		[Description("Occurs in every completed page text search.")]
+		public event TextSearchCompletedEventHandler TextSearchCompleted
+		{
+			add { lx += value; }
+			remove { lx -= value; }
+		}
+
+		/// <summary>
+		/// Occurs when the screen capture function is completed.
+		/// </summary>
+		[Category("ImgEdit")]
+		[Description("Occurs when the screen capture function is completed.")]
+		public event ScreenCaptureCompletedEventHandler ScreenCaptureCompleted
+		{
+			add { ly += value; }
+			remove { ly -= value; }
+		}
+
+		/// <summary>
+		/// This hides the routed MouseLeftButtonDown inherited from UIElement instead of overriding
+		/// it. Code holding an ImgEdit reference subscribes to lz. Code holding a UIElement or
+		/// Control reference still reaches the routed event. Handlers are kept per reference type,
+		/// so one path never sees subscribers added through the other.
+		/// </summary>
+		public new event MouseButtonEventHandler MouseLeftButtonDown
+		{
+			add { lz += value; }
+			remove { lz -= value; }
+		}
+
+		/// <summary>
+		/// Same hiding as MouseLeftButtonDown: a handler added through an ImgEdit reference goes
+		/// into ma, while a handler added through a base-class reference attaches to the inherited
+		/// routed MouseDown event.
+		/// </summary>
+		public new event MouseButtonEventHandler MouseDown
+		{
+			add { ma += value; }
+			remove { ma -= value; }
+		}
+
+		#endregion Event handlers
+	}
+	#endregion ImgEdit class
+}

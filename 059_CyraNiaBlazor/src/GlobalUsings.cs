@@ -1,0 +1,10 @@
+global using Microsoft.AspNetCore.Components;
+global using Microsoft.JSInterop;
+global using System;
+global using System.Collections.Generic;
+global using System.ComponentModel;
+global using System.Drawing;
+global using System.Threading.Tasks;
+global using System.Text.Json;
+global using System.Text;
+global using CyraNia.Blazor.ImgBarCoder;
