@@ -39,6 +39,11 @@ namespace CyraNia.Win32.Controls
 
         #endregion Fields
 
+        public AnnotationsToolbar()
+        {
+            InitializeComponent();
+        }
+
         #region Methods (13)
 
         // Protected Methods (1) 

@@ -21,6 +21,19 @@ namespace CyraNia.Win32.Controls
 
         #endregion Variables
 
+        #region Constructor
+
+        /// <summary>
+        /// Constructor
+        /// </summary>
+        public WorkProgress()
+        {
+            //Control initialize
+            InitializeComponent();
+        }
+
+        #endregion Constructor
+
         #region Methods
 
         /// <summary>
