@@ -518,9 +518,9 @@ namespace CyraNia.Imaging.Wrappers
                         {
                             FIBitmap fIBitmap3 = new FIBitmap(FreeImage_ConvertTo24Bits(dib.ToPointer()));
                             // Reduces to a 2-entry palette at 1 bpp by way of 24 bits. The
-                            // argument order here does not match the ColorQuantizeEx signature
+                            // arguments follow the ColorQuantizeEx signature
                             // (PaletteSize, ReserveSize, ReservePalette).
-                            fIBitmap2 = ColorQuantizeEx(fIBitmap3, quantizationMethod, 2, palette, 1);
+                            fIBitmap2 = ColorQuantizeEx(fIBitmap3, quantizationMethod, 2, 1, palette);
                             // The 24-bit intermediate belongs to this method and is released here.
                             // Unload also closes the shared memoryBitmap stream.
                             Unload(fIBitmap3);
@@ -543,7 +543,7 @@ namespace CyraNia.Imaging.Wrappers
                         else
                         {
                             FIBitmap fIBitmap4 = new FIBitmap(FreeImage_ConvertTo24Bits(dib.ToPointer()));
-                            fIBitmap2 = ColorQuantizeEx(fIBitmap4, quantizationMethod, 2, palette, 1);
+                            fIBitmap2 = ColorQuantizeEx(fIBitmap4, quantizationMethod, 2, 1, palette);
                             Unload(fIBitmap4);
                         }
                         break;
@@ -569,7 +569,7 @@ namespace CyraNia.Imaging.Wrappers
                         {
                             FIBitmap fIBitmap7 = new FIBitmap(FreeImage_ConvertTo24Bits(dib.ToPointer()));
                             // Quantizes to 16 colours for a 4-bpp result.
-                            fIBitmap2 = ColorQuantizeEx(fIBitmap7, quantizationMethod, 16, palette, 4);
+                            fIBitmap2 = ColorQuantizeEx(fIBitmap7, quantizationMethod, 16, 4, palette);
                             Unload(fIBitmap7);
                         }
                         break;
