@@ -49,7 +49,8 @@ namespace CyraNia.Installer
             EnvDTE.DTE dte = null;
 
             //Get the type for the Visual Studio.DTE object.
-            Type ComType = Type.GetTypeFromProgID("VisualStudio.DTE");
+            // Mono has no COM: there the ProgID names the managed class of that full name (stubs/VisualStudio), as regasm names ProgIDs.
+            Type ComType = Type.GetType("Mono.Runtime") == null ? Type.GetTypeFromProgID("VisualStudio.DTE") : Type.GetType("VisualStudio.DTE");
             if (ComType == null)
             {
                 throw new Exception("No type for Visual Studio.DTE.\r\nExiting...");

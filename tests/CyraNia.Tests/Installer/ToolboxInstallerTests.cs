@@ -1,0 +1,87 @@
+using System;
+using System.IO;
+using System.Linq;
+using CyraNia.Installer;
+using EnvDTE;
+using VisualStudio;
+using Xunit;
+
+namespace CyraNia.Tests.Installer
+{
+    /// <summary>
+    /// Runs the toolbox manager's own Main against the Visual Studio stand-in and reads the toolbox it leaves.
+    /// </summary>
+    public class ToolboxInstallerTests
+    {
+        private const string Tab = "All Windows Forms";
+
+        private static void RunInstaller(params string[] args)
+        {
+            TextReader stdin = Console.In;
+            TextWriter stdout = Console.Out;
+            // An error would wait for Enter: give it none, and keep the program's progress lines out of the runner's output.
+            Console.SetIn(new StringReader(string.Empty));
+            Console.SetOut(new StringWriter());
+            try
+            {
+                typeof(ToolboxManager).Assembly.EntryPoint.Invoke(null, new object[] { args });
+            }
+            finally
+            {
+                Console.SetIn(stdin);
+                Console.SetOut(stdout);
+            }
+        }
+
+        private static ToolBoxTabs ClearedToolBox()
+        {
+            ToolBoxTabs tabs = VisualStudio.DTE.SavedToolBox.ToolBoxTabs;
+            foreach (ToolBoxTab tab in tabs)
+            {
+                tab.Delete();
+            }
+            return tabs;
+        }
+
+        private static DTEToolBoxItem[] Items(ToolBoxTabs tabs)
+        {
+            return tabs.Item(Tab).ToolBoxItems.Cast<DTEToolBoxItem>().ToArray();
+        }
+
+        [Fact]
+        public void Win32Sdk_InstallAddsTheControlsFromTheirFolder_UninstallRemovesThem()
+        {
+            ToolBoxTabs tabs = ClearedToolBox();
+
+            RunInstaller("-win32", "-sdk", "-i");
+
+            DTEToolBoxItem[] items = Items(tabs);
+            Assert.Equal(new[] { "Pointer", "ImgAnnotations", "ImgBarDecoder", "ImgEdit", "ImgThumbnails", "ImgScan" }, items.Select(i => i.Name));
+            DTEToolBoxItem edit = items.Single(i => i.Name == "ImgEdit");
+            Assert.Contains(@"CyraNia\Assemblies\Win32V4\", (string)edit.Data);
+            Assert.EndsWith("CyraNia.Win32.ImgEdit.dll", (string)edit.Data);
+            Assert.Equal(vsToolBoxItemFormat.vsToolBoxItemFormatDotNETComponent, edit.Format);
+
+            RunInstaller("-win32", "-sdk", "-u");
+
+            Assert.Equal(new[] { "Pointer" }, Items(tabs).Select(i => i.Name));
+        }
+
+        [Fact]
+        public void Install_IntoAnExistingTab_ReplacesStaleEntriesAndKeepsOthers()
+        {
+            ToolBoxTabs tabs = ClearedToolBox();
+            ToolBoxItems existing = tabs.Add(Tab).ToolBoxItems;
+            existing.Add("Button", "System.Windows.Forms.Button", vsToolBoxItemFormat.vsToolBoxItemFormatDotNETComponent);
+            existing.Add("ImgScan", @"old\CyraNia.Win32.ImgScan.dll", vsToolBoxItemFormat.vsToolBoxItemFormatDotNETComponent);
+
+            RunInstaller("-win32", "-demo", "-i");
+
+            Assert.Equal(1, tabs.Count);
+            DTEToolBoxItem[] items = Items(tabs);
+            Assert.Contains(items, i => i.Name == "Button");
+            DTEToolBoxItem scan = items.Single(i => i.Name == "ImgScan");
+            Assert.Contains(@"CyraNia\Examples\Assemblies\Win32V4\", (string)scan.Data);
+        }
+    }
+}
