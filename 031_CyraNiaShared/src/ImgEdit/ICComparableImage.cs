@@ -13,7 +13,7 @@ namespace CyraNia.Shared.ImgEdit
     private byte[] m_ImageSource;
     private string m_ImageID = string.Empty;
     private string m_ImageFingerPrint = string.Empty;
-    private ICRectangle m_ImageZone = new ICRectangle();
+    private ICRectangle m_ImageZone = new ICRectangle(0, 0, 0, 0);
     private string m_ImageZoneFingerPrint = string.Empty;
     private bool m_IsVisualCompare = false;
     private int m_AcceptedPercent = 100;
@@ -94,14 +94,14 @@ namespace CyraNia.Shared.ImgEdit
       get
       {
         if (m_ParentObject != null)
-          return new ICRectangle(m_ParentObject.GetType().InvokeMember("ImageZone", System.Reflection.BindingFlags.GetField, null, m_ParentObject, null));
+          return new ICRectangle(m_ParentObject.GetType().InvokeMember("ImageZone", System.Reflection.BindingFlags.GetProperty, null, m_ParentObject, null));
         else
           return m_ImageZone;
       }
       set
       {
         if (m_ParentObject != null)
-          m_ParentObject.GetType().InvokeMember("ImageZone", System.Reflection.BindingFlags.SetField, null, m_ParentObject, new object[] { value });
+          m_ParentObject.GetType().InvokeMember("ImageZone", System.Reflection.BindingFlags.SetProperty, null, m_ParentObject, new object[] { value });
         else
           m_ImageZone = value;
       }

@@ -414,7 +414,7 @@ namespace CyraNia.Shared.ImgEdit {
 				// or not the open succeeded. The next call then builds a new one from the current
 				// ConnectionString.
 				if (CloseConnection) {
-					if (Convert.ToInt32(Reflection.Helper.GetPropertyValue(this.m_Connection, "State")) != 0)
+					if (this.m_Connection != null && Convert.ToInt32(Reflection.Helper.GetPropertyValue(this.m_Connection, "State")) != 0)
 						Reflection.Helper.InvokeMember(this.m_Connection, "Close", null);
 
 					if (this.m_Connection != null) {
@@ -476,7 +476,7 @@ namespace CyraNia.Shared.ImgEdit {
 			finally {
 				// Every call ends by closing and disposing the connection, so no connection is
 				// kept between reads.
-				if (Convert.ToInt32(Reflection.Helper.GetPropertyValue(this.m_Connection, "State")) != 0)
+				if (this.m_Connection != null && Convert.ToInt32(Reflection.Helper.GetPropertyValue(this.m_Connection, "State")) != 0)
 					Reflection.Helper.InvokeMember(this.m_Connection, "Close", null);
 
 				if (this.m_Connection != null) {
@@ -530,7 +530,7 @@ namespace CyraNia.Shared.ImgEdit {
 			finally {
 				// The connection is closed and disposed on every exit path, so each write uses a
 				// fresh connection.
-				if (Convert.ToInt32(Reflection.Helper.GetPropertyValue(this.m_Connection, "State")) != 0)
+				if (this.m_Connection != null && Convert.ToInt32(Reflection.Helper.GetPropertyValue(this.m_Connection, "State")) != 0)
 					Reflection.Helper.InvokeMember(this.m_Connection, "Close", null);
 
 				if (this.m_Connection != null) {

@@ -20,6 +20,10 @@ namespace CyraNia.Shared.ImgScan.Twain
         float bottom;
         float right;
 
+        public AreaSettings()
+        {
+        }
+
         /// <summary>
         /// Constructor of the class
         /// </summary>
@@ -225,6 +229,14 @@ namespace CyraNia.Shared.ImgScan.Twain
         private TWON _container;
         private TWTY _value;
         private System.Type _enumType;
+
+        public CapAttrib(bool bReadOnly, TWON container, TWTY value, System.Type enumType)
+        {
+            _bReadOnly = bReadOnly;
+            _container = container;
+            _value = value;
+            _enumType = enumType;
+        }
 
         public bool ReadOnly
         {

@@ -1633,6 +1633,14 @@ namespace CyraNia.Shared.ImgScan.WIA
 
 
         /// <summary>
+        /// The design-mode flag that the constructors take as isChangeable.
+        /// </summary>
+        internal void SetDesignMode(bool value)
+        {
+            _isChangeable = value;
+        }
+
+        /// <summary>
         /// Decides whether a setter must ignore its value. It returns true only when the instance
         /// is not in cache mode and the named property of this class carries [ReadOnly(true)]. The
         /// name is looked up on this class by exact, case-sensitive match, and a name with no

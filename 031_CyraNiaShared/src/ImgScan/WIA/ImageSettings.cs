@@ -2269,6 +2269,14 @@ namespace CyraNia.Shared.ImgScan.WIA
 		}
 
 		/// <summary>
+		/// The design-mode flag that the constructors take as readOnly.
+		/// </summary>
+		internal void SetDesignMode(bool value)
+		{
+			m_bReadOnly = value;
+		}
+
+		/// <summary>
 		/// Returns true only when a write must be refused: no internal change is in progress, the
 		/// instance is read-only, and the named property carries ReadOnly(true). Every other case
 		/// returns false, including an empty key, an unknown name, or a missing attribute, so the

@@ -5,7 +5,7 @@ using System.Reflection;
 using System.IO;
 using System.Diagnostics;
 
-namespace CyraNia.Win32.Utilities.Reflection
+namespace CyraNia.Utilities.Reflection
 {
     public class Helper
     {
@@ -43,6 +43,14 @@ namespace CyraNia.Win32.Utilities.Reflection
             return null;
         }
 
+        /// <summary>
+        /// The assembly itself, for callers that create its types later with LoadAssemblyType.
+        /// </summary>
+        public static object LoadAssembly(string StartupPath, string AssemblyName)
+        {
+            return LoadAssembly(StartupPath, AssemblyName, null);
+        }
+
         public static object LoadAssembly(byte[] stream, string TypeName)
         {
             return LoadAssemblyType(Assembly.Load(stream), TypeName, null);
@@ -56,6 +64,8 @@ namespace CyraNia.Win32.Utilities.Reflection
         {
             if (asm != null)
             {
+                if (string.IsNullOrEmpty(TypeName))
+                    return asm;
                 Type type = asm.GetType(TypeName);
                 return Activator.CreateInstance(type, args);
             }
@@ -83,6 +93,60 @@ namespace CyraNia.Win32.Utilities.Reflection
                 Debug.Print("Reflection: GetPropertyValue('" + Name + "') Exception = " + ex.Message);
                 return null;
             }
+        }
+
+        /// <summary>
+        /// Like GetPropertyValue; with a type given, the value is converted to it (an enum from
+        /// its number, a nullable to its underlying type).
+        /// </summary>
+        public static object GetProperty(object obj, string Name)
+        {
+            return GetProperty(obj, Name, null);
+        }
+
+        public static object GetProperty(object obj, string Name, Type type)
+        {
+            return ConvertValue(GetPropertyValue(obj, Name), type);
+        }
+
+        /// <summary>
+        /// Like SetPropertyValue; the value is first converted to the property's own type, so an
+        /// enum can be written to an int property and back.
+        /// </summary>
+        public static void SetProperty(object obj, string Name, object Value)
+        {
+            try
+            {
+                PropertyInfo prop = obj.GetType().GetProperty(Name);
+                prop.SetValue(obj, ConvertValue(Value, prop.PropertyType), null);
+                _lastError = "";
+            }
+            catch (Exception ex)
+            {
+                _lastError = ex.Message;
+                Debug.Print("Reflection: SetProperty('" + Name + "') Exception = " + ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// The declared type of a public property; null when obj has no such property.
+        /// </summary>
+        public static Type GetType(object obj, string Name)
+        {
+            PropertyInfo prop = obj.GetType().GetProperty(Name);
+            return prop == null ? null : prop.PropertyType;
+        }
+
+        private static object ConvertValue(object value, Type type)
+        {
+            if (value == null || type == null || type.IsInstanceOfType(value))
+                return value;
+            Type target = Nullable.GetUnderlyingType(type) ?? type;
+            if (target.IsEnum)
+                return Enum.ToObject(target, value);
+            if (value is IConvertible && typeof(IConvertible).IsAssignableFrom(target))
+                return Convert.ChangeType(value, target);
+            return value;
         }
 
         public static void SetPropertyValue(object obj, string Name, object Value)
