@@ -30,6 +30,15 @@ namespace CyraNia.Utilities
         }
 
         /// <summary>
+        /// The folder of the 32-bit system files: SysWOW64 on a 64-bit Windows, else System32.
+        /// </summary>
+        public static string GetX86SystemDirectory()
+        {
+            string folder = System.Environment.GetFolderPath(System.Environment.SpecialFolder.SystemX86);
+            return string.IsNullOrEmpty(folder) ? System.Environment.SystemDirectory : folder;
+        }
+
+        /// <summary>
         /// Reads an embedded resource of the calling assembly by its full manifest name; null when
         /// the assembly holds no such resource.
         /// </summary>
