@@ -61,12 +61,12 @@ namespace CyraNia.Blazor.Utilities.Reflection
                                 {
                                     // 1. List
                                     CopyCollection(parentValue, childValue);
-                                    
+                                    childProperty.SetValue(child, childValue, null);
                                 }
                                 else
                                 {
                                     childProperty.SetValue(child, childValue, null);
-                                    childValue = Copy<object>(parentValue);
+                                    parentValue.Copy(childValue);
                                 }
                             }
                         }
@@ -88,7 +88,7 @@ namespace CyraNia.Blazor.Utilities.Reflection
             foreach (var objItem in toCopy)
             {
                 var item = Activator.CreateInstance(type);
-                item = Copy<object>(objItem);
+                objItem.Copy(item);
                 list.Add(item);
             }
         }
@@ -182,7 +182,7 @@ namespace CyraNia.Blazor.Utilities.Reflection
                                 {
                                     // Class-typed members receive a new deep copy, so parent and
                                     // child do not share that reference.
-                                    childValue = Copy<object>(parentValue);
+                                    parentValue.Copy(childValue);
                                     // Exceptions from this setter are swallowed, and the child
                                     // property then keeps its previous value.
                                     try 

@@ -63,7 +63,7 @@ namespace CyraNia.Blazor.Utilities.Services
                 }
                 var value = str.Substring(offset, length);
                 // Offset holds the chunk index, not a character position.
-                var request = new ICRequestChunk() { ID = id, Offset = i, Value = value, State = 0, Length = value.Length, IsBinary = false, TotalLength = 0, TotalChunks = chunks.Count - 1 };
+                var request = new ICRequestChunk() { ID = id, Offset = i, Value = value, State = 0, Length = value.Length, IsBinary = false, TotalLength = str.Length, TotalChunks = totalChunks };
                   
                 chunks.Add(request);
             }
