@@ -15,7 +15,6 @@ using Microsoft.Web.Administration;
 
 using IC.Installer;
 using IC.Installer.InteropServices;
-using CyraNia.Installer.StartupActions;
 using CyraNia.Installer.CustomActions.Dialogs;
 
 namespace CyraNia.Installer.CustomActions

@@ -27,6 +27,12 @@ internal sealed partial class CropForm : Form
         _toolForm.textSource = new MainForm.TextProvider(showPreview);
     }
 
+    // Status text of the caption window: the size of the region being snipped.
+    private string showPreview()
+    {
+        return string.Format("{0} x {1}", System.Math.Abs(_snipEnd.X - _snipStart.X), System.Math.Abs(_snipEnd.Y - _snipStart.Y));
+    }
+
     protected override void Dispose(bool disposing)
     {
         if (disposing && (components != null))
