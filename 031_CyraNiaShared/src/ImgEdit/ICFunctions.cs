@@ -509,7 +509,7 @@ namespace CyraNia.Shared.ImgEdit {
 							// The parameter name must match the placeholder in SetValueScript. The
 							// default script inserts one new row per call with the bytes as
 							// ImageData.
-							Reflection.Helper.InvokeMember(Reflection.Helper.GetPropertyValue(this.m_Command, "Parameters"), "Add", new object[] { "@p1", ImageData });
+							Reflection.Helper.InvokeMember(Reflection.Helper.GetPropertyValue(this.m_Command, "Parameters"), "AddWithValue", new object[] { "@p1", ImageData });
 							Reflection.Helper.InvokeMember(this.m_Command, "ExecuteNonQuery", null);
 
 							// As in ExecuteGet, a non-empty LastError becomes an exception, and

@@ -33,7 +33,7 @@ namespace CyraNia.Utilities.Reflection
         /// </summary>
         public static object LoadAssembly(string StartupPath, string AssemblyName, string TypeName)
         {
-            string FullFilename = AssemblyName + ".DLL";
+            string FullFilename = AssemblyName + ".dll";
             string DirectoryPath = Path.GetDirectoryName(StartupPath);
             string SearchFile = Path.Combine(DirectoryPath, FullFilename);
             if (File.Exists(SearchFile))
@@ -82,7 +82,7 @@ namespace CyraNia.Utilities.Reflection
             try
             {
                 Type type = obj.GetType();
-                PropertyInfo prop = type.GetProperty(Name);
+                PropertyInfo prop = FindProperty(type, Name);
                 object value = prop.GetValue(obj, null);
                 _lastError = "";
                 return value;
@@ -117,7 +117,7 @@ namespace CyraNia.Utilities.Reflection
         {
             try
             {
-                PropertyInfo prop = obj.GetType().GetProperty(Name);
+                PropertyInfo prop = FindProperty(obj.GetType(), Name);
                 prop.SetValue(obj, ConvertValue(Value, prop.PropertyType), null);
                 _lastError = "";
             }
@@ -133,8 +133,24 @@ namespace CyraNia.Utilities.Reflection
         /// </summary>
         public static Type GetType(object obj, string Name)
         {
-            PropertyInfo prop = obj.GetType().GetProperty(Name);
+            PropertyInfo prop = FindProperty(obj.GetType(), Name);
             return prop == null ? null : prop.PropertyType;
+        }
+
+        /// <summary>
+        /// The public instance property of that name nearest to the object's own type, so that a
+        /// property hidden with "new" (DbCommand.Parameters in the ADO.NET drivers) is no
+        /// ambiguous match.
+        /// </summary>
+        private static PropertyInfo FindProperty(Type type, string Name)
+        {
+            for (Type t = type; t != null; t = t.BaseType)
+            {
+                PropertyInfo prop = t.GetProperty(Name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+                if (prop != null)
+                    return prop;
+            }
+            return null;
         }
 
         private static object ConvertValue(object value, Type type)
@@ -154,7 +170,7 @@ namespace CyraNia.Utilities.Reflection
             try
             {
                 Type type = obj.GetType();
-                PropertyInfo prop = type.GetProperty(Name);
+                PropertyInfo prop = FindProperty(type, Name);
                 prop.SetValue(obj, Value, null);
                 _lastError = "";
             }
@@ -178,9 +194,10 @@ namespace CyraNia.Utilities.Reflection
             try
             {
                 Type type = obj.GetType();
-                MethodInfo method = type.GetMethod(Name);
+                // The binder picks the overload that fits the arguments (GetMethod(Name) alone
+                // fails on overloaded methods such as ExecuteScalar()/ExecuteScalar(behavior)).
                 object value = null;
-                value = method.Invoke(obj, param);
+                value = type.InvokeMember(Name, BindingFlags.InvokeMethod | BindingFlags.Public | BindingFlags.Instance, null, obj, param);
                 _lastError = "";
                 return value;
             }
