@@ -3,9 +3,11 @@ using System.IO;
 using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
+using System.Runtime.Serialization;
+using System.Xml;
 
 
-namespace CyraNia.Resources
+namespace CyraNia.Environment
 {
     /// <summary>
     /// HINT: This copy is for Silverlight
@@ -188,6 +190,18 @@ namespace CyraNia.Resources
                   return UTF8Encoding.UTF8.GetString(data, 0, data.Length);
                 }
             }                    
+        }
+
+        /// <summary>
+        /// Reads an object from its DataContract XML text (the licence values the licence
+        /// connection sends); its strings stay as sent, for DecryptObject.
+        /// </summary>
+        /// <param name="xml">Serialized object</param>
+        /// <returns>Object read</returns>
+        public T DeserializeObject<T>(string xml)
+        {
+            using (XmlReader reader = XmlReader.Create(new StringReader(xml)))
+                return (T)new DataContractSerializer(typeof(T)).ReadObject(reader);
         }
 
         #endregion

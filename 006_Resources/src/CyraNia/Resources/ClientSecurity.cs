@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using System.ServiceModel;
 using CyraNia.Resources.LicenseManager;
 
-namespace CyraNia.Resources
+namespace CyraNia.Environment
 {
     /// <summary>
     /// Client security data.
@@ -258,9 +258,9 @@ namespace CyraNia.Resources
 
                 Value = Value.Replace("}", string.Empty);
 
-                char[] LineSeparator = { Convert.ToChar("\r\n") };
+                string[] LineSeparator = { "\r\n" };
 
-                Array LineParts = Value.Split(LineSeparator);
+                Array LineParts = Value.Split(LineSeparator, StringSplitOptions.None);
 
                 string LicProducts = LineParts.GetValue(0).ToString().Substring(9, LineParts.GetValue(0).ToString().Length - 9);
 
@@ -372,7 +372,7 @@ namespace CyraNia.Resources
             Value = (ClientSecurity)dr.DecryptObject(Value);
 
             // Apply values
-            LicenseInstance.SetRegistrationKey(Value.CPUKeyCode);
+            LicenseInstance.SetCPUKey(Value.CPUKeyCode);
             LicenseInstance.SetEMail(Value.EMail);
             LicenseInstance.SetRegDate(Value.RegDate);           
             LicenseInstance.SetCompany(Value.Company);
@@ -387,9 +387,9 @@ namespace CyraNia.Resources
                 {
                     LicenseInstance.Products.Add(item);
                 }
-                LicenseInstance.SetLicenseStatus(true);
+                LicenseInstance.SetPresent(true);
             }
-            else { LicenseInstance.SetLicenseStatus(false); }
+            else { LicenseInstance.SetPresent(false); }
         }
     }    
 }

@@ -1,4 +1,4 @@
-namespace CyraNia.Resources {
+namespace CyraNia.Environment {
     using System;
     using System.Collections.Generic;
     using System.Runtime.Serialization;

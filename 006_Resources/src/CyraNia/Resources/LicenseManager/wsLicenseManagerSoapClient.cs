@@ -49,6 +49,10 @@ namespace CyraNia.Resources.LicenseManager {
 
         public event System.EventHandler<ISRCompletedEventArgs> ISRCompleted;
 
+        public wsLicenseManagerSoapClient(System.ServiceModel.Channels.Binding binding, System.ServiceModel.EndpointAddress remoteAddress) : 
+                base(binding, remoteAddress) {
+        }
+
         public bool TestService() {
         return base.Channel.TestService();
 }

@@ -1,6 +1,7 @@
 using System;
 using System.CodeDom.Compiler;
 using System.ServiceModel;
+using global::LicenseManager;
 
 namespace CyraNia.Environment.LicenseManager
 {

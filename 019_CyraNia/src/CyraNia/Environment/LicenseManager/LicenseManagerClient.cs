@@ -1,15 +1,14 @@
 namespace CyraNia.Environment.LicenseManager {
     using System;
     using System.Windows.Forms;
-    using CyraNia.Utilities.Compression;
     using System.Management;
-    using CyraNia.Utilities;
     using System.ServiceProcess;
     using Microsoft.Win32;
     using System.Security.Principal;
     using System.Security.AccessControl;
     using System.ServiceModel;
     using System.ServiceModel.Configuration;
+    using global::LicenseManager;
 
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]

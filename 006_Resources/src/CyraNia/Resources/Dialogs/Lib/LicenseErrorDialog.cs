@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-namespace CyraNia.Resources.Dialogs.Lib
+namespace CyraNia.Environment.Dialogs.Win32
 {
     /// <summary>
     /// License error dialog.

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Reflection;
 using System.Resources;
+using CyraNia.Environment;
 
 namespace CyraNia.Resources.Dialogs.Lib
 {

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Reflection;
+using CyraNia.Environment;
 
 namespace CyraNia.Resources.Dialogs.Lib
 {
@@ -389,7 +390,7 @@ namespace CyraNia.Resources.Dialogs.Lib
 
          renderProductStatus();
       }
-      private void validateRegistration(Boolean isRegistered,string registrationCode)
+      private void validateRegistration(object sender, Boolean isRegistered,string registrationCode)
       {
          // Unsubscribes first so each Re-register click leaves at most one handler attached.
          // Without this, repeated clicks would stack handlers, and one activation would fire

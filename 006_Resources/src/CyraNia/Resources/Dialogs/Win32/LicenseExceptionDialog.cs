@@ -1,6 +1,7 @@
 using CyraNia.Resources.Dialogs.Win32;
 using System;
 using System.Windows.Forms;
+using CyraNia.Environment;
 
 namespace CyraNia.Resources.Dialogs.Win32
 {

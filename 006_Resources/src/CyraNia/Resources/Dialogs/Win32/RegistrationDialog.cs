@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Resources;
 using System.Reflection;
+using CyraNia.Environment;
 
 namespace CyraNia.Resources.Dialogs.Win32 {
     /// <summary>
@@ -121,7 +122,7 @@ namespace CyraNia.Resources.Dialogs.Win32 {
             UpdateControls();
         }
 
-        private void RegistrationDialog_ActivationCompleted(bool succeeded, string message) {
+        private void RegistrationDialog_ActivationCompleted(object sender, bool succeeded, string message) {
             // The handler unsubscribes itself because ActivateButton_Click adds a new subscription
             // on every click. Without this, a second click would run the completion logic twice.
             Registration.ActivationCompleted -= new ApplicationSecurity.ActivationCompletedDelegate(RegistrationDialog_ActivationCompleted);
@@ -153,13 +154,13 @@ namespace CyraNia.Resources.Dialogs.Win32 {
                 System.ServiceProcess.ServiceController serviceController = new System.ServiceProcess.ServiceController(u.dx(558310300));
                 try {
                     int timeoutMilliseconds = 10 * 1000;
-                    int start = Environment.TickCount;
+                    int start = System.Environment.TickCount;
 
                     TimeSpan timeout = TimeSpan.FromMilliseconds(timeoutMilliseconds);
                     serviceController.Stop();
                     serviceController.WaitForStatus(System.ServiceProcess.ServiceControllerStatus.Stopped, timeout);
 
-                    int startCount = Environment.TickCount;
+                    int startCount = System.Environment.TickCount;
                     // Stop and start share one 10-second budget. For example, if stopping took
                     // 3000 ms, the start wait gets 10000 - 3000 = 7000 ms.
                     timeout = TimeSpan.FromMilliseconds(timeoutMilliseconds - (startCount - start));

@@ -6,6 +6,7 @@ namespace CyraNia.Resources.Dialogs.Win32 {
     using System.Reflection;
     using System.Windows.Forms;
     using CyraNia.Resources;
+    using CyraNia.Environment;
 
     /// <summary>
     /// Notice that lists six product modules as licensed or not and refuses to close until its

@@ -8,7 +8,7 @@ using System.Windows.Forms;
 
 #endregion //Using directives
 
-namespace CyraNia.Environment.Dialogs.Lib
+namespace CyraNia.Environment.Dialogs.Win32
 {
     /// <summary>
     /// Summary description for RegistrationDialog.
@@ -68,7 +68,7 @@ namespace CyraNia.Environment.Dialogs.Lib
         }
 
         /// <summary>
-        /// Compares the 31 characters that start at the last "TOKEN_MARKER" in the full name of the
+        /// Compares the 31 characters that start at the last "PublicKeyToken=" in the full name of the
         /// assembly that calls this method with the same span in the given assembly's name. Any
         /// exception counts as a mismatch, so the method returns false.
         /// </summary>
@@ -78,8 +78,8 @@ namespace CyraNia.Environment.Dialogs.Lib
             {
                 string refAsmFull = assembly.FullName;
                 string realFull = Assembly.GetCallingAssembly().FullName;
-                int tokenIndex1 = realFull.LastIndexOf("TOKEN_MARKER");
-                int tokenIndex2 = refAsmFull.LastIndexOf("TOKEN_MARKER");
+                int tokenIndex1 = realFull.LastIndexOf("PublicKeyToken=");
+                int tokenIndex2 = refAsmFull.LastIndexOf("PublicKeyToken=");
                 // If the marker is missing, LastIndexOf gives -1 and Substring throws. It also
                 // throws when fewer than 31 characters follow the marker. Both cases end in the
                 // catch.

@@ -1,4 +1,4 @@
-namespace CyraNia.Environment.Dialogs.Lib
+namespace CyraNia.Environment.Dialogs.Win32
 {
     using System;
     using System.ComponentModel;
@@ -72,8 +72,8 @@ namespace CyraNia.Environment.Dialogs.Lib
             {
                 string requestName = requestAssembly.FullName;
                 string callerName = Assembly.GetCallingAssembly().FullName;
-                int callerIndex = callerName.LastIndexOf("");
-                int requestIndex = requestName.LastIndexOf("");
+                int callerIndex = callerName.LastIndexOf("PublicKeyToken=");
+                int requestIndex = requestName.LastIndexOf("PublicKeyToken=");
                 string callerPart = callerName.Substring(callerIndex, 0x1f);
                 string requestPart = requestName.Substring(requestIndex, 0x1f);
                 return (callerPart.Equals(requestPart) ? true : false);
