@@ -20,7 +20,7 @@ namespace CyraNia.Imaging.Models
         /// Any is the default type, so a request built with new and not changed names no specific
         /// symbology to encode.
         /// </summary>
-        private ICImageBarcodeType encodeBarcodeType = ICImageBarcodeType.Any;
+        private CyraNia.Shared.ImgBarcodes.ICImageBarcodeType encodeBarcodeType = CyraNia.Shared.ImgBarcodes.ICImageBarcodeType.Any;
         /// <summary>
         /// Result and conversion are plain strings alongside the inputs, so one object can carry
         /// both the request and its output.
@@ -89,7 +89,7 @@ namespace CyraNia.Imaging.Models
         /// The type of the encode barcode.
         /// </value>
         [DataMember]
-        public ICImageBarcodeType EncodeBarcodeType
+        public CyraNia.Shared.ImgBarcodes.ICImageBarcodeType EncodeBarcodeType
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get { return encodeBarcodeType; }

@@ -30,8 +30,8 @@ namespace CyraNia.Imaging.Models
         /// Any is the default type and orientation of a new result, so a result that was never
         /// filled in does not name a specific type.
         /// </summary>
-        private ICImageBarcodeType barcodeResultType = ICImageBarcodeType.Any;
-        private ICImageBarcodeOrientation barcodeResultOrientation = ICImageBarcodeOrientation.Any;
+        private CyraNia.Shared.ImgBarcodes.ICImageBarcodeType barcodeResultType = CyraNia.Shared.ImgBarcodes.ICImageBarcodeType.Any;
+        private CyraNia.Shared.ImgBarcodes.ICImageBarcodeOrientation barcodeResultOrientation = CyraNia.Shared.ImgBarcodes.ICImageBarcodeOrientation.Any;
 
         /// <summary>
         /// Gets or sets the barcode position in the document.
@@ -102,7 +102,7 @@ namespace CyraNia.Imaging.Models
         /// The value of the barcode result type.
         /// </value>
         [DataMember]
-        public ICImageBarcodeType BarcodeResultType
+        public CyraNia.Shared.ImgBarcodes.ICImageBarcodeType BarcodeResultType
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get { return barcodeResultType; }
@@ -117,7 +117,7 @@ namespace CyraNia.Imaging.Models
         /// The value of the barcode result orientation.
         /// </value>
         [DataMember]
-        public ICImageBarcodeOrientation BarcodeResultOrientation
+        public CyraNia.Shared.ImgBarcodes.ICImageBarcodeOrientation BarcodeResultOrientation
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get { return barcodeResultOrientation; }

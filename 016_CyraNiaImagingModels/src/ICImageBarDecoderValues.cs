@@ -15,13 +15,13 @@ namespace CyraNia.Imaging.Models
         /// Initializers do not run when DataContractSerializer builds this object, so a
         /// deserialized instance whose payload omits a list gets null here, not an empty list.
         /// </summary>
-        private List<ICImageBarcodeType> imageBarcodeTypes = new List<ICImageBarcodeType>();
-        private List<ICImageBarcodeOrientation> imageBarcodeOrientations = new List<ICImageBarcodeOrientation>();
+        private List<CyraNia.Shared.ImgBarcodes.ICImageBarcodeType> imageBarcodeTypes = new List<CyraNia.Shared.ImgBarcodes.ICImageBarcodeType>();
+        private List<CyraNia.Shared.ImgBarcodes.ICImageBarcodeOrientation> imageBarcodeOrientations = new List<CyraNia.Shared.ImgBarcodes.ICImageBarcodeOrientation>();
         /// <summary>
         /// The first-page default holds only for objects created with new; a deserialized instance
         /// missing this member gets the enum's zero value instead.
         /// </summary>
-        private ICImageBarcodePageType imageBarcodePageType = ICImageBarcodePageType.FirstPage;
+        private CyraNia.Shared.ImgBarcodes.ICImageBarcodePageType imageBarcodePageType = CyraNia.Shared.ImgBarcodes.ICImageBarcodePageType.FirstPage;
         /// <summary>
         /// The default rectangle comes from its own constructor, so its extent depends on
         /// ICRectangle and not on the page being read.
@@ -48,7 +48,7 @@ namespace CyraNia.Imaging.Models
         /// The list of barcode type to detect.
         /// </value>
         [DataMember]
-        public List<ICImageBarcodeType> ImageBarcodeTypes
+        public List<CyraNia.Shared.ImgBarcodes.ICImageBarcodeType> ImageBarcodeTypes
         {
             // NoInlining keeps every accessor in this class a real method call, so each one shows
             // up in stack traces and profiles; it does not change what the accessor returns.
@@ -65,7 +65,7 @@ namespace CyraNia.Imaging.Models
         /// The list of barcode orientation to detect.
         /// </value>
         [DataMember]
-        public List<ICImageBarcodeOrientation> ImageBarcodeOrientations
+        public List<CyraNia.Shared.ImgBarcodes.ICImageBarcodeOrientation> ImageBarcodeOrientations
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get { return imageBarcodeOrientations; }
@@ -80,7 +80,7 @@ namespace CyraNia.Imaging.Models
         /// The Pages to detect barcodes.
         /// </value>
         [DataMember]
-        public ICImageBarcodePageType ImageBarcodePageType
+        public CyraNia.Shared.ImgBarcodes.ICImageBarcodePageType ImageBarcodePageType
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get { return imageBarcodePageType; }

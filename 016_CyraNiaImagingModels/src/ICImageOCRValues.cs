@@ -27,19 +27,19 @@ namespace CyraNia.Imaging.Models
         /// Set OCR language to use
         /// </summary>
         [DataMember]
-        public ICImageOCRLanguages ImageOCRLanguage { get; set; }
+        public CyraNia.Shared.Common.ICImageOCRLanguages ImageOCRLanguage { get; set; }
 
         /// <summary>
         /// Set OCR engine mode to use
         /// </summary>
         [DataMember]
-        public ICImageOCRType ImageOCRType { get; set; }
+        public CyraNia.Shared.Common.ICImageOCRType ImageOCRType { get; set; }
 
 		/// <summary>
 		/// Set OCR page mode to use
 		/// </summary>
 		[DataMember]
-		public ICImageOCRPageType ImageOCRPageType { get; set; }
+		public CyraNia.Shared.ImgEdit.ICImageOCRPageType ImageOCRPageType { get; set; }
 
 		/// <summary>
 		/// Disables the text reader

@@ -19,7 +19,7 @@ namespace CyraNia.Imaging.Models
         [DataMember]
         public bool PrintWithAnnotations { get; set; } = true;
         [DataMember]
-        public ICImagePrintOptions ImagePrintFitOptions { get; set; }
+        public CyraNia.Shared.ImgEdit.ICImagePrintOptions ImagePrintFitOptions { get; set; }
         [DataMember]
         public ICImagePrintPageOptions ImagePrintPageOptions { get; set; }
         [DataMember]

@@ -75,7 +75,7 @@ namespace CyraNia.Imaging.Models
         /// Format in which the file will be saved
         /// </summary>
         [DataMember]
-        public ICImageOutputType SaveOutputType { get; set; }
+        public CyraNia.Shared.Common.ICImageOutputType SaveOutputType { get; set; }
         #region Annotations Output
         /// <summary>
         /// Set if the document is going to be searchable or not

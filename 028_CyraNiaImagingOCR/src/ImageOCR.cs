@@ -240,6 +240,7 @@ namespace CyraNia.Imaging.OCR
                                 if (ImageObject != null)
                                 {
                                         this.OCRImageObject = ImageObject;
+                                        this.OCREngine.ProgressEvent -= new OCREngine.Tesseract.ProgressHandler(this.OCREngine_ProgressEvent);
                                         this.OCREngine.ProgressEvent += new OCREngine.Tesseract.ProgressHandler(this.OCREngine_ProgressEvent);
                                         OCREngine.OcrDone = new OCREngine.Tesseract.OcrDoneHandler(this.DonePage);
                                         this.DoOCR();
@@ -278,6 +279,7 @@ namespace CyraNia.Imaging.OCR
                                         OCREngine.Init(this.OCRLanguagesPath, OCRLanguage, this.ImageOCRType == ICImageOCRType.Contrast);
 
 
+                                        this.OCREngine.ProgressEvent -= new OCREngine.Tesseract.ProgressHandler(this.OCREngine_ProgressEvent);
                                         this.OCREngine.ProgressEvent += new OCREngine.Tesseract.ProgressHandler(this.OCREngine_ProgressEvent);
                                         OCREngine.OcrDone = new OCREngine.Tesseract.OcrDoneHandler(this.Done);
                                         this.OCREngine.DoOCR(ImagePage.Page, this.PrivateImageRectangle);
@@ -306,6 +308,7 @@ namespace CyraNia.Imaging.OCR
                                         this.PrivateItemIndex += 1;
                                         this.ImageOCRZones = ImageOCRZones;
                                         this.OCRImageObject = ImageObject;
+                                        this.OCREngine.ProgressEvent -= new OCREngine.Tesseract.ProgressHandler(this.OCREngine_ProgressEvent);
                                         this.OCREngine.ProgressEvent += new OCREngine.Tesseract.ProgressHandler(this.OCREngine_ProgressEvent);
                                         // OcrDone is assigned and not added, so each mode replaces
                                         // the callback of the previous mode.
@@ -375,14 +378,15 @@ namespace CyraNia.Imaging.OCR
                                 }
 
                                 bool IsContrastDocument = false;
-                                // When a zone carries its own settings, its language replaces the
-                                // shared OCRLanguage field. That language then also applies to
-                                // later zones that do not carry their own settings.
+                                // When a zone carries its own settings, its language is used for
+                                // that zone only; later zones without their own settings keep the
+                                // shared OCRLanguage. Both enums convert through their integer
+                                // values, as in ImageOCRLanguage.
                                 if (OCRZoneObject.OCRZoneAnnotation.ApplyAnnotationOCRSettings)
                                 {
-                                        OCRLanguage = OCRZoneObject.OCRZoneAnnotation.OCRLanguage;
-                                        IsContrastDocument = (OCRZoneObject.OCRZoneAnnotation.OCRType == ICImageOCRType.Contrast) ? true : false;
-                                        OCREngine.Init(this.OCRLanguagesPath, OCRLanguage.ToString(), IsContrastDocument);
+                                        ImageOCR.Languages ZoneLanguage = (ImageOCR.Languages)Convert.ToInt32(OCRZoneObject.OCRZoneAnnotation.OCRLanguage);
+                                        IsContrastDocument = ((ICImageOCRType)Convert.ToInt32(OCRZoneObject.OCRZoneAnnotation.OCRType) == ICImageOCRType.Contrast) ? true : false;
+                                        OCREngine.Init(this.OCRLanguagesPath, ZoneLanguage.ToString(), IsContrastDocument);
                                 }
                                 else
                                 {

@@ -51,6 +51,10 @@ namespace CyraNia.Imaging {
         TextAnnotation = 10,
         
         ZoomToZoneAnnotation = 11,
+        
+        LinkedImageAnnotation = 12,
+        
+        LineSegmentsAnnotation = 14,
     }
     
     public enum ICImageAcquireMode : int {
@@ -169,6 +173,8 @@ namespace CyraNia.Imaging {
     /// for example DPI_300 gives 300.
     /// </summary>
     public enum ICImageDPISize : int {
+        
+        NONE = -1,
         
         DPI_96 = 96,
         
@@ -299,6 +305,8 @@ namespace CyraNia.Imaging {
         Alfanumeric = 0,
         
         Numeric = 1,
+        
+        Contrast = 2,
     }
     
     public enum ICImageOutputType : int {

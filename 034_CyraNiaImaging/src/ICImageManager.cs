@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.ServiceModel.PollingDuplex;
 using System.Text;
 using System.Windows;
 using System.Windows.Controls;
@@ -13,8 +12,6 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Media.Imaging;
 using CyraNia.Shared.Common;
 using CyraNia.Imaging;
-using CyraNia.Shared.ImgLoader;
-using CyraNia.Shared.ImgUtilities;
 using CyraNia.Shared.ImgEdit;
 using System.Runtime.Serialization;
 
@@ -28,7 +25,7 @@ namespace CyraNia.Imaging {
   /// an image at a page level.
   /// </summary>
   [DataContract(Namespace = "urn:icm.cyrania.net", Name = "ICImageManager")]
-  public class ICImageManager : IDisposable {
+  public partial class ICImageManager : IDisposable {
 
     #region Class Private Fields
     private static readonly object m_Locker = new object();
@@ -152,6 +149,7 @@ namespace CyraNia.Imaging {
     [DataMember]
     public string ImageFileName {
       get { return m_ImageFileName; }
+      private set { m_ImageFileName = value; }
     }
 
     /// <summary>
@@ -160,6 +158,7 @@ namespace CyraNia.Imaging {
     [DataMember]
     public string ImageFileExtension {
       get { return m_ImageFileExtension; }
+      private set { m_ImageFileExtension = value; }
     }
 
     /// <summary>
@@ -168,6 +167,7 @@ namespace CyraNia.Imaging {
     [DataMember]
     public long ImageFileSize {
       get { return m_ImageFileSize; }
+      private set { m_ImageFileSize = value; }
     }
 
     /// <summary>
@@ -176,6 +176,7 @@ namespace CyraNia.Imaging {
     [DataMember]
     public ICImage ICImage {
       get { return m_ICImage; }
+      private set { m_ICImage = value; }
     }
 
     /// <summary>

@@ -52,10 +52,12 @@ namespace CyraNia.Win32.Imaging
 		[System.ComponentModel.ReadOnly(true)]
 		public string PaperName
 		{
-			// A null PaperSizeValue throws here and in the centimetre getters, but not in the inch
-			// getters, which do not go through it.
+			// With no paper size set (PaperSizeValue null) the name is empty and the centimetre
+			// values are 0; the inch getters do not go through it.
 			get
 			{
+				if (_imagePaperSize.PaperSizeValue == null)
+					return string.Empty;
 				return _imagePaperSize.PaperSizeValue.Name;
 			}
 		}
@@ -69,6 +71,8 @@ namespace CyraNia.Win32.Imaging
 		{
 			get
 			{
+				if (_imagePaperSize.PaperSizeValue == null)
+					return 0;
 				return _imagePaperSize.PaperSizeValue.cmX;
 			}
 		}
@@ -82,6 +86,8 @@ namespace CyraNia.Win32.Imaging
 		{
 			get
 			{
+				if (_imagePaperSize.PaperSizeValue == null)
+					return 0;
 				return _imagePaperSize.PaperSizeValue.cmY;
 			}
 		}

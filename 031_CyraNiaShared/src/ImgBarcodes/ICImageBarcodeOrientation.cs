@@ -10,5 +10,6 @@ namespace CyraNia.Shared.ImgBarcodes
     TopToBottom = 270,
     RightToLeft = 180,
     BottomToTop = 90,
+    Any = Auto,
   }
 }

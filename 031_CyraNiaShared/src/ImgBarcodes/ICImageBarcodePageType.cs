@@ -9,5 +9,6 @@ namespace CyraNia.Shared.ImgBarcodes
     SelectedPage,
     PageSelection,
     ImageBarcodeZones,
+    FirstPage,
   }
 }

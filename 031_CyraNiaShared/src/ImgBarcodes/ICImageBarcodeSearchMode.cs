@@ -9,5 +9,6 @@ namespace CyraNia.Shared.ImgBarcodes
     SpeedUp,
     Accuracy,
     TwoPassAccuracy,
+    SearchAll,
   }
 }

@@ -19,5 +19,6 @@ namespace CyraNia.Shared.ImgBarcodes
     QRCODE = 2048,
     UPCA = 16384,
     UPCE = 32768,
+    Any = AUTO,
   }
 }

@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.Serialization;
-using System.Windows.Media;
+using System.Drawing;
 
 namespace CyraNia.Imaging.Annotations
 {
@@ -43,14 +43,18 @@ namespace CyraNia.Imaging.Annotations
 			set { m_ColorB = value; }
 		}
 
+		public ICColor()
+		{
+		}
+
+		public ICColor(Color color)
+		{
+			FromColor(color);
+		}
+
 		public Color ToColor()
 		{
-			var result = new Color();
-			result.A = A;
-			result.R = R;
-			result.G = G;
-			result.B = B;
-			return result;
+			return Color.FromArgb(A, R, G, B);
 		}
 
 		/// <summary>

@@ -33,7 +33,7 @@ namespace CyraNia.Imaging.Annotations
         private string m_EmbeddedImageBase64 = string.Empty;
 		private bool m_IsTransparent = true;
 		private string m_OCRResult = string.Empty;		
-		private ICImageOCRType m_OCRType = ICImageOCRType.OEM_DEFAULT;
+		private CyraNia.Shared.Common.ICImageOCRType m_OCRType = CyraNia.Shared.Common.ICImageOCRType.OEM_DEFAULT;
         private string m_BarcodeResult = string.Empty;        
         private ICImageBarcodeOrientation m_BarcodeOrientation = ICImageBarcodeOrientation.Auto;
         private string m_WhiteList = string.Empty;
@@ -51,7 +51,7 @@ namespace CyraNia.Imaging.Annotations
         private int m_ZoneID;
         private bool m_ApplyAnnotationOCRSettings;
         private bool m_AppendData;
-        private ICImageOCRLanguages m_OCRLanguage;        
+        private CyraNia.Shared.Common.ICImageOCRLanguages m_OCRLanguage;        
         private bool m_ApplyAnnotationBarcodeSettings;
         private ICImageBarcodeType m_BarcodeType;
         private bool m_StopOnFirstResult;
@@ -504,7 +504,7 @@ namespace CyraNia.Imaging.Annotations
         /// </summary>
         [Description("Get or sets the annotation OCR language.")]
         [DataMember]
-        public ICImageOCRLanguages OCRLanguage
+        public CyraNia.Shared.Common.ICImageOCRLanguages OCRLanguage
         {
             get { return m_OCRLanguage; }
             set
@@ -521,7 +521,7 @@ namespace CyraNia.Imaging.Annotations
         /// </summary>
         [Description("Get or sets the annotation OCR type.")]
         [DataMember]
-        public ICImageOCRType OCRType
+        public CyraNia.Shared.Common.ICImageOCRType OCRType
         {
             get { return m_OCRType; }
             set

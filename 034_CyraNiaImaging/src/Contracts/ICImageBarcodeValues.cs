@@ -14,16 +14,16 @@ namespace CyraNia.Imaging.Contracts {
         
         private string BarcodeResultField;
         
-        private CyraNia.Imaging.Contracts.ICImageBarcodeOrientation ImageBarcodeOrientationField;
+        private CyraNia.Imaging.ICImageBarcodeOrientation ImageBarcodeOrientationField;
         
         /// <summary>
         /// Page type starts as SelectedPage rather than AllPages (0), but under Data Contract
         /// serialization field initializers do not run on deserialization, so an incoming object
         /// lacking this member gets 0, which is AllPages.
         /// </summary>
-        private CyraNia.Imaging.Contracts.ICImageBarcodePageType ImageBarcodePageTypeField = CyraNia.Imaging.Contracts.ICImageBarcodePageType.SelectedPage;
+        private CyraNia.Imaging.ICImageBarcodePageType ImageBarcodePageTypeField = CyraNia.Imaging.ICImageBarcodePageType.SelectedPage;
         
-        private CyraNia.Imaging.Contracts.ICImageBarcodeType ImageBarcodeTypeField;
+        private CyraNia.Imaging.ICImageBarcodeType ImageBarcodeTypeField;
         
         private int ProcessedItemField;
         
@@ -45,7 +45,7 @@ namespace CyraNia.Imaging.Contracts {
         /// explicitly, and renaming a property changes its wire name.
         /// </summary>
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        public CyraNia.Imaging.Contracts.ICImageBarcodeType ImageBarcodeType {
+        public CyraNia.Imaging.ICImageBarcodeType ImageBarcodeType {
             get {
                 return this.ImageBarcodeTypeField;
             }
@@ -55,7 +55,7 @@ namespace CyraNia.Imaging.Contracts {
         }
         
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        public CyraNia.Imaging.Contracts.ICImageBarcodeOrientation ImageBarcodeOrientation {
+        public CyraNia.Imaging.ICImageBarcodeOrientation ImageBarcodeOrientation {
             get {
                 return this.ImageBarcodeOrientationField;
             }
@@ -69,7 +69,7 @@ namespace CyraNia.Imaging.Contracts {
         /// members still travel on the wire either way.
         /// </summary>
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        public CyraNia.Imaging.Contracts.ICImageBarcodePageType ImageBarcodePageType {
+        public CyraNia.Imaging.ICImageBarcodePageType ImageBarcodePageType {
             get {
                 return this.ImageBarcodePageTypeField;
             }

@@ -14,17 +14,17 @@ namespace CyraNia.Imaging.Contracts
 		/// <summary>
 		/// m_ImageOCRLanguage field
 		/// </summary>
-		private ICImageOCRLanguages m_ImageOCRLanguage;
+		private CyraNia.Shared.Common.ICImageOCRLanguages m_ImageOCRLanguage;
 
 		/// <summary>
 		/// m_ImageOCRType field
 		/// </summary>
-		private ICImageOCRType m_ImageOCRType = ICImageOCRType.OEM_DEFAULT;
+		private CyraNia.Shared.Common.ICImageOCRType m_ImageOCRType = CyraNia.Shared.Common.ICImageOCRType.OEM_DEFAULT;
 
 		/// <summary>
 		/// m_ImageOCRPageType field
 		/// </summary>
-		private ICImageOCRPageType m_ImageOCRPageType = ICImageOCRPageType.SelectedPage;
+		private CyraNia.Shared.ImgEdit.ICImageOCRPageType m_ImageOCRPageType = CyraNia.Shared.ImgEdit.ICImageOCRPageType.SelectedPage;
 
 		/// <summary>
 		/// m_bOCRNumericOnly field
@@ -96,7 +96,7 @@ namespace CyraNia.Imaging.Contracts
 		/// </summary>
 		/// <value>The image OCR language.</value>
 		[DataMember]
-		public ICImageOCRLanguages ImageOCRLanguage
+		public CyraNia.Shared.Common.ICImageOCRLanguages ImageOCRLanguage
 		{
 			// The wire name comes from the property name, because DataMember sets no Name.
 			// Renaming this property breaks the contract with the service, as does renaming any
@@ -110,7 +110,7 @@ namespace CyraNia.Imaging.Contracts
 		/// </summary>
 		/// <value>The image OCR type.</value>
 		[DataMember]
-		public ICImageOCRType ImageOCRType
+		public CyraNia.Shared.Common.ICImageOCRType ImageOCRType
 		{
 			// A newly constructed instance starts at OEM_DEFAULT, but the data contract serializer
 			// does not run field initializers when it builds an object from a message. A message
@@ -124,7 +124,7 @@ namespace CyraNia.Imaging.Contracts
 		/// </summary>
 		/// <value>The type of the image OCR page.</value>
 		[DataMember]
-		public ICImageOCRPageType ImageOCRPageType
+		public CyraNia.Shared.ImgEdit.ICImageOCRPageType ImageOCRPageType
 		{
 			// A new instance defaults to SelectedPage. As with the OCR type, that default only
 			// holds for locally constructed objects and is skipped when the object is

@@ -27,6 +27,26 @@ namespace CyraNia.Imaging.Layers
         private ICImageLoadPageOptions m_ImageLoadPageOptions;
         #endregion
 
+        #region Constructors
+
+        protected ICLayerObject()
+        {
+        }
+
+        /// <summary>
+        /// Position, size and rotation as the drawing layers pass them.
+        /// </summary>
+        protected ICLayerObject(double posX, double posY, double width, double height, double rotation)
+        {
+            X = posX;
+            Y = posY;
+            Width = width;
+            Height = height;
+            Rotation = rotation;
+        }
+
+        #endregion
+
         #region Properties
 
         [DataMember]

@@ -70,6 +70,17 @@ namespace CyraNia.Imaging.Annotations.Objects
                 }
             }
         }
+        /// <summary>
+        /// The picture held in EmbeddedImage; null when no bytes are held.
+        /// </summary>
+        public override System.Drawing.Image GetImage()
+        {
+            if (this.EmbeddedImage == null || this.EmbeddedImage.Length == 0)
+                return null;
+
+            return System.Drawing.Image.FromStream(new System.IO.MemoryStream(this.EmbeddedImage));
+        }
+
         [System.Runtime.Serialization.DataMember()]
         public bool IsTransparent
         {

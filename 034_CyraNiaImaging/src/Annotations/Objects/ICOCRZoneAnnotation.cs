@@ -16,8 +16,8 @@ namespace CyraNia.Imaging.Annotations.Objects
         /// <summary>
         /// OCRType defaults to OEM_DEFAULT; OCRLanguage keeps the enum's zero value unless set.
         /// </summary>
-        private ICImageOCRType m_OCRType = ICImageOCRType.OEM_DEFAULT;
-        private ICImageOCRLanguages m_OCRLanguage;
+        private CyraNia.Shared.Common.ICImageOCRType m_OCRType = CyraNia.Shared.Common.ICImageOCRType.OEM_DEFAULT;
+        private CyraNia.Shared.Common.ICImageOCRLanguages m_OCRLanguage;
         /// <summary>
         /// Defaults to true, so a new zone uses its own OCR settings unless this is turned off.
         /// </summary>
@@ -61,7 +61,7 @@ namespace CyraNia.Imaging.Annotations.Objects
             }
         }
         [System.Runtime.Serialization.DataMember()]
-        public ICImageOCRLanguages OCRLanguage
+        public CyraNia.Shared.Common.ICImageOCRLanguages OCRLanguage
         {
             get
             {
@@ -73,7 +73,7 @@ namespace CyraNia.Imaging.Annotations.Objects
             }
         }
         [System.Runtime.Serialization.DataMember()]
-        public ICImageOCRType OCRType
+        public CyraNia.Shared.Common.ICImageOCRType OCRType
         {
             get
             {

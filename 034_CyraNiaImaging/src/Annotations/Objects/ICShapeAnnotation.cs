@@ -6,7 +6,7 @@ namespace CyraNia.Imaging.Annotations.Objects
     /// Every concrete shape must be listed as a KnownType, or the serializer rejects it when it is
     /// sent through a field typed as this base class.
     /// </summary>
-    [System.Runtime.Serialization.DataContract]
+    [System.Runtime.Serialization.DataContract(IsReference = true)]
     [System.Runtime.Serialization.KnownType(typeof(ICArrowAnnotation))]
     [System.Runtime.Serialization.KnownType(typeof(ICEllipseAnnotation))]
     [System.Runtime.Serialization.KnownType(typeof(ICFreeDrawAnnotation))]
@@ -19,8 +19,8 @@ namespace CyraNia.Imaging.Annotations.Objects
         /// Defaults give a one-unit black outline over an opaque white fill.
         /// </summary>
         private double m_lineWidth = 1;
-        private ICColor m_lineColor = new ICColor(System.Windows.Media.Colors.Black);
-        private ICColor m_fillColor = new ICColor(System.Windows.Media.Colors.White);
+        private ICColor m_lineColor = new ICColor(System.Drawing.Color.Black);
+        private ICColor m_fillColor = new ICColor(System.Drawing.Color.White);
         private bool m_fill = true;
         /// <summary>
         /// 255 is the byte maximum; the name suggests it controls transparency, but the range
@@ -31,6 +31,32 @@ namespace CyraNia.Imaging.Annotations.Objects
 
         protected ICShapeAnnotation()
             : base()
+        {
+        }
+
+        /// <summary>
+        /// Position, size and rotation as the drawing classes pass them.
+        /// </summary>
+        protected ICShapeAnnotation(System.Drawing.Point AnnotationPosition) : base(AnnotationPosition.X, AnnotationPosition.Y, 0, 0, 0) { }
+        protected ICShapeAnnotation(int posX, int posY) : base(posX, posY, 0, 0, 0) { }
+        protected ICShapeAnnotation(System.Drawing.Point AnnotationPosition, System.Drawing.Size AnnotationSize) : base(AnnotationPosition.X, AnnotationPosition.Y, AnnotationSize.Width, AnnotationSize.Height, 0) { }
+        protected ICShapeAnnotation(int posX, int posY, System.Drawing.Size AnnotationSize) : base(posX, posY, AnnotationSize.Width, AnnotationSize.Height, 0) { }
+        protected ICShapeAnnotation(int posX, int posY, int width, int height) : base(posX, posY, width, height, 0) { }
+        protected ICShapeAnnotation(System.Drawing.Point AnnotationPosition, float Rotation) : base(AnnotationPosition.X, AnnotationPosition.Y, 0, 0, Rotation) { }
+        protected ICShapeAnnotation(int posX, int posY, float Rotation) : base(posX, posY, 0, 0, Rotation) { }
+        protected ICShapeAnnotation(System.Drawing.Point AnnotationPosition, System.Drawing.Size AnnotationSize, float Rotation) : base(AnnotationPosition.X, AnnotationPosition.Y, AnnotationSize.Width, AnnotationSize.Height, Rotation) { }
+        protected ICShapeAnnotation(int posX, int posY, System.Drawing.Size AnnotationSize, float Rotation) : base(posX, posY, AnnotationSize.Width, AnnotationSize.Height, Rotation) { }
+        protected ICShapeAnnotation(int posX, int posY, int width, int height, float Rotation) : base(posX, posY, width, height, Rotation) { }
+
+        /// <summary>
+        /// Draws the shape; each drawing class renders itself.
+        /// </summary>
+        internal override void Draw(System.Drawing.Graphics DrawGraphics)
+        {
+            Render(DrawGraphics);
+        }
+
+        internal virtual void Render(System.Drawing.Graphics DrawGraphics)
         {
         }
 

@@ -20,8 +20,8 @@ namespace CyraNia.Imaging.Annotations.Objects
         /// </summary>
         private double m_TextAngle = 0;
         private string m_Text = string.Empty;
-        private ICColor m_TextColor = new ICColor(System.Windows.Media.Colors.Black);
-        private ICColor m_lineColor = new ICColor(System.Windows.Media.Colors.Black);
+        private ICColor m_TextColor = new ICColor(System.Drawing.Color.Black);
+        private ICColor m_lineColor = new ICColor(System.Drawing.Color.Black);
         public ICStampAnnotation()
             : base()
         {

@@ -16,13 +16,13 @@ namespace CyraNia.Imaging.Annotations.Objects
         /// </summary>
         private ICFont m_TextFont = new ICFont();
         private string m_Text = string.Empty;
-        private ICColor m_TextColor = new ICColor(System.Windows.Media.Colors.Black);
-        private ICColor m_lineColor = new ICColor(System.Windows.Media.Colors.Black);
+        private ICColor m_TextColor = new ICColor(System.Drawing.Color.Black);
+        private ICColor m_lineColor = new ICColor(System.Drawing.Color.Black);
         /// <summary>
         /// Defaults give a one-unit black outline over an opaque white fill, matching shape and
         /// zone annotations.
         /// </summary>
-        private ICColor m_fillColor = new ICColor(System.Windows.Media.Colors.White);
+        private ICColor m_fillColor = new ICColor(System.Drawing.Color.White);
         private double m_lineWidth = 1;
         private bool m_fill = true;
         private byte m_fillTransparency = 255;

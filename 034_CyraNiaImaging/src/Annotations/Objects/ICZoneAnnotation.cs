@@ -23,8 +23,8 @@ namespace CyraNia.Imaging.Annotations.Objects
         /// Defaults give a one-unit black outline over an opaque white fill, matching the shape
         /// base.
         /// </summary>
-        private ICColor m_lineColor = new ICColor(System.Windows.Media.Colors.Black);
-        private ICColor m_fillColor = new ICColor(System.Windows.Media.Colors.White);
+        private ICColor m_lineColor = new ICColor(System.Drawing.Color.Black);
+        private ICColor m_fillColor = new ICColor(System.Drawing.Color.White);
         private double m_lineWidth = 1;
         private bool m_fill = true;
         private byte m_fillTransparency = 255;
@@ -33,6 +33,20 @@ namespace CyraNia.Imaging.Annotations.Objects
             : base()
         {
         }
+
+        /// <summary>
+        /// Position, size and rotation as the drawing classes pass them.
+        /// </summary>
+        protected ICZoneAnnotation(System.Drawing.Point AnnotationPosition) : base(AnnotationPosition.X, AnnotationPosition.Y, 0, 0, 0) { }
+        protected ICZoneAnnotation(int posX, int posY) : base(posX, posY, 0, 0, 0) { }
+        protected ICZoneAnnotation(System.Drawing.Point AnnotationPosition, System.Drawing.Size AnnotationSize) : base(AnnotationPosition.X, AnnotationPosition.Y, AnnotationSize.Width, AnnotationSize.Height, 0) { }
+        protected ICZoneAnnotation(int posX, int posY, System.Drawing.Size AnnotationSize) : base(posX, posY, AnnotationSize.Width, AnnotationSize.Height, 0) { }
+        protected ICZoneAnnotation(int posX, int posY, int width, int height) : base(posX, posY, width, height, 0) { }
+        protected ICZoneAnnotation(System.Drawing.Point AnnotationPosition, float Rotation) : base(AnnotationPosition.X, AnnotationPosition.Y, 0, 0, Rotation) { }
+        protected ICZoneAnnotation(int posX, int posY, float Rotation) : base(posX, posY, 0, 0, Rotation) { }
+        protected ICZoneAnnotation(System.Drawing.Point AnnotationPosition, System.Drawing.Size AnnotationSize, float Rotation) : base(AnnotationPosition.X, AnnotationPosition.Y, AnnotationSize.Width, AnnotationSize.Height, Rotation) { }
+        protected ICZoneAnnotation(int posX, int posY, System.Drawing.Size AnnotationSize, float Rotation) : base(posX, posY, AnnotationSize.Width, AnnotationSize.Height, Rotation) { }
+        protected ICZoneAnnotation(int posX, int posY, int width, int height, float Rotation) : base(posX, posY, width, height, Rotation) { }
 
         /// <summary>
         /// ZoneID defaults to zero until assigned.

@@ -25,5 +25,16 @@ namespace CyraNia.Imaging.Layers.Objects
             get { return this.m_EmbeddedImage; }
             set { this.m_EmbeddedImage = value; }
         }
+
+        /// <summary>
+        /// The picture held in EmbeddedImage; null when no bytes are held.
+        /// </summary>
+        public override System.Drawing.Image GetImage()
+        {
+            if (this.EmbeddedImage == null || this.EmbeddedImage.Length == 0)
+                return null;
+
+            return System.Drawing.Image.FromStream(new System.IO.MemoryStream(this.EmbeddedImage));
+        }
     }
 }

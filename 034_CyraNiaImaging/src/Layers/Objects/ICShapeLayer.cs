@@ -2,7 +2,7 @@ namespace CyraNia.Imaging.Layers.Objects
 {
     using System.Runtime.Serialization;
   
-    [DataContract]
+    [DataContract(IsReference = true)]
     [KnownType(typeof(ICHighlightLayer))]
     public abstract class ICShapeLayer : ICLayerObject
     {
@@ -32,6 +32,20 @@ namespace CyraNia.Imaging.Layers.Objects
 
         protected ICShapeLayer()
         {}
+
+        /// <summary>
+        /// Position, size and rotation as the drawing layers pass them.
+        /// </summary>
+        protected ICShapeLayer(System.Drawing.Point AnnotationPosition) : base(AnnotationPosition.X, AnnotationPosition.Y, 0, 0, 0) { }
+        protected ICShapeLayer(int posX, int posY) : base(posX, posY, 0, 0, 0) { }
+        protected ICShapeLayer(System.Drawing.Point AnnotationPosition, System.Drawing.Size AnnotationSize) : base(AnnotationPosition.X, AnnotationPosition.Y, AnnotationSize.Width, AnnotationSize.Height, 0) { }
+        protected ICShapeLayer(int posX, int posY, System.Drawing.Size AnnotationSize) : base(posX, posY, AnnotationSize.Width, AnnotationSize.Height, 0) { }
+        protected ICShapeLayer(int posX, int posY, int width, int height) : base(posX, posY, width, height, 0) { }
+        protected ICShapeLayer(System.Drawing.Point AnnotationPosition, float Rotation) : base(AnnotationPosition.X, AnnotationPosition.Y, 0, 0, Rotation) { }
+        protected ICShapeLayer(int posX, int posY, float Rotation) : base(posX, posY, 0, 0, Rotation) { }
+        protected ICShapeLayer(System.Drawing.Point AnnotationPosition, System.Drawing.Size AnnotationSize, float Rotation) : base(AnnotationPosition.X, AnnotationPosition.Y, AnnotationSize.Width, AnnotationSize.Height, Rotation) { }
+        protected ICShapeLayer(int posX, int posY, System.Drawing.Size AnnotationSize, float Rotation) : base(posX, posY, AnnotationSize.Width, AnnotationSize.Height, Rotation) { }
+        protected ICShapeLayer(int posX, int posY, int width, int height, float Rotation) : base(posX, posY, width, height, Rotation) { }
 
         #endregion
        
@@ -73,5 +87,12 @@ namespace CyraNia.Imaging.Layers.Objects
         }
 
         #endregion
+
+        /// <summary>
+        /// Draws the layer; each drawing layer renders itself.
+        /// </summary>
+        internal virtual void RenderLayer(System.Drawing.Graphics DrawGraphics)
+        {
+        }
     }
 }

@@ -71,7 +71,7 @@ namespace CyraNia.Imaging.Annotations.Objects
 					this.Height = (int) scaleHeight;
 					this.Width = (int) scaleWidth;
 				}
-				g.DrawImage(rotatedImage, (float) this.X, (float) this.Y, this.Width, this.Height);
+				g.DrawImage(rotatedImage, (float) this.X, (float) this.Y, (float) this.Width, (float) this.Height);
 
 			}
 

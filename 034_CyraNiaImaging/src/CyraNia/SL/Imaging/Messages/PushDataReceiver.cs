@@ -150,11 +150,14 @@ namespace CyraNia.SL.Imaging.Messages
       binding.MaxReceivedMessageSize = Int32.MaxValue;
       binding.MaxBufferSize = Int32.MaxValue;
 
-      // CreateBindingElements returns a new collection, so this added encoder never reaches the
-      // binding used below; the channel keeps the binding's own encoding.
-      binding.CreateBindingElements().Add(new BinaryMessageEncodingBindingElement());
+      // CreateBindingElements returns a new collection, so the binary encoder takes the place of
+      // the binding's own encoder in that collection (before the transport), and the channel
+      // factory is built from it.
+      BindingElementCollection bindingElements = binding.CreateBindingElements();
+      bindingElements.Remove<MessageEncodingBindingElement>();
+      bindingElements.Insert(bindingElements.Count - 1, new BinaryMessageEncodingBindingElement());
 
-      IChannelFactory<IDuplexSessionChannel> channelFactory = binding.BuildChannelFactory<IDuplexSessionChannel>(new BindingParameterCollection());
+      IChannelFactory<IDuplexSessionChannel> channelFactory = new CustomBinding(bindingElements).BuildChannelFactory<IDuplexSessionChannel>(new BindingParameterCollection());
       // Each Begin call below can complete on the calling thread; then the callback returns at
       // once and the caller finishes the step, so every step runs exactly once.
       IAsyncResult result = channelFactory.BeginOpen(OpenChannelFactoryCallback, channelFactory);
