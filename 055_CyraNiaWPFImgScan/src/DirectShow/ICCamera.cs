@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using CyraNia.WPF.Utilities.Reflection;
+using Reflection = CyraNia.WPF.Utilities.Reflection;
 using System.Xml.Schema;
 using CyraNia.WPF.Utilities;
 using System.Resources;

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using CyraNia.Imaging.WIAService;
+using ListLinkHelper = CyraNia.Utilities.ObjectExtensions;
 
 
 
@@ -41,7 +41,7 @@ namespace CyraNia.WPF.ImgScan.Twain
             {
                 // The property name passed here must match this property for CheckInit to report
                 // or check the right member; each setter below follows the same pattern.
-                ListLinkHelper.CheckInit(value, "ImageXferMechs", _ListLink);
+                ListLinkHelper.RaisePropertyChanged(value, "ImageXferMechs", _ListLink);
                 _ImageXferMechs = value;
             }
         }
@@ -54,7 +54,7 @@ namespace CyraNia.WPF.ImgScan.Twain
             }
             set
             {
-                ListLinkHelper.CheckInit(value, "ImageFileFormats", _ListLink);
+                ListLinkHelper.RaisePropertyChanged(value, "ImageFileFormats", _ListLink);
                 _ImageFileFormats = value;
             }
         }
@@ -67,7 +67,7 @@ namespace CyraNia.WPF.ImgScan.Twain
             }
             set
             {
-                ListLinkHelper.CheckInit(value, "PaperSizes", _ListLink);
+                ListLinkHelper.RaisePropertyChanged(value, "PaperSizes", _ListLink);
                 _PaperSizes = value;
             }
         }
@@ -80,7 +80,7 @@ namespace CyraNia.WPF.ImgScan.Twain
             }
             set
             {
-                ListLinkHelper.CheckInit(value, "PixelTypes", _ListLink);
+                ListLinkHelper.RaisePropertyChanged(value, "PixelTypes", _ListLink);
                 _PixelTypes = value;
             }
         }
@@ -93,7 +93,7 @@ namespace CyraNia.WPF.ImgScan.Twain
             }
             set
             {
-                ListLinkHelper.CheckInit(value, "PaperOrientations", _ListLink);
+                ListLinkHelper.RaisePropertyChanged(value, "PaperOrientations", _ListLink);
                 _PaperOrientations = value;
             }
         }

@@ -67,11 +67,11 @@ public class WIAValues
 	{
 		if (deviceSettings != null)
 		{
-			deviceSettings.NotifySettingsChanged(value);
+			deviceSettings.IsInitializeSetting(value);
 		}
 		if (imageSettings != null)
 		{
-			imageSettings.SetNotifySettingsChanged(value);
+			imageSettings.IsReadOnly = value;
 		}
 	}
 }
