@@ -1,5 +1,4 @@
 using System.Windows.Markup;
-using Microsoft.Windows.Design.PropertyEditing;
 
 namespace CyraNia.WPF.Imaging.Design
 {

@@ -47,8 +47,9 @@ namespace CyraNia.WPF.PropertyGrid.Converters
                     if (result != null) return result;
                 }
             }
-            // Reached when every supported type equals the input type, for example a plain bool.
-            return false;
+            // Reached when every supported type equals the input type, for example a plain bool,
+            // which is written back as it is.
+            return etValue;
         }
 
         protected override IList<Type> GetSupportTypes()
