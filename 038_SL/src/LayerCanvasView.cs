@@ -110,7 +110,7 @@ internal sealed class LayerCanvasView : LayerContainerBase
       SetFillColor(Colors.Transparent);
     }
 
-    myNewLayerContainercs.SetRotation(LayerContainer.Rotation.None);
+    myNewLayerContainercs.SetRotation(Degrees.None);
     myNewLayerContainercs.SetBackground(new SolidColorBrush(color));
     myNewLayerContainercs.SetResizeEnabled(false);
 

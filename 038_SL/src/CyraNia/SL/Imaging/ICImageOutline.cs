@@ -26,7 +26,7 @@ namespace CyraNia.SL.Imaging
         /// <summary>
         ///  sub-item
         /// </summary>
-        private List<ICImageOutline> m_Item;
+        private List<ICImageOutline> m_Item = new List<ICImageOutline>();
 
         /// <summary>
         /// Outline's Title.

@@ -34,7 +34,7 @@ namespace CyraNia.SL.Imaging
         public void Undo()
         {
             // When IsReadyToSelect returns false the call does nothing at all. ResetSelection is
-            // not called, no message is sent and kd is not invoked. The caller gets no sign of
+            // not called, no message is sent and workingStartedHandler is not invoked. The caller gets no sign of
             // this.
             if (IsReadyToSelect() == false)
                 return;
@@ -44,11 +44,11 @@ namespace CyraNia.SL.Imaging
             ResetSelection();
 
             MessageData messageData = new MessageData();
-            messageData.SelectedPage = hk;
-            messageData.SecurityValues = this.jb;
-            // hk must be a valid index into ImagePages. Otherwise the indexer throws here, before
-            // anything is sent and before kd runs.
-            messageData.ImagePageAnnotationObjects = this.hi.ImagePages[hk].ImageAnnotations;
+            messageData.SelectedPage = currentPage;
+            messageData.SecurityValues = this.securityValues;
+            // currentPage must be a valid index into ImagePages. Otherwise the indexer throws here, before
+            // anything is sent and before workingStartedHandler runs.
+            messageData.ImagePageAnnotationObjects = this.image.ImagePages[currentPage].ImageAnnotations;
 
             // The resolved string is passed as the SOAP action, and it is the only thing that
             // tells this request from the others built the same way, such as Redo. Every method
@@ -58,13 +58,13 @@ namespace CyraNia.SL.Imaging
             Message m = Message.CreateMessage(MessageVersion.Soap12WSAddressing10, StringResolver.ResolveString(-1070889103), messageData,
             new DataContractSerializer(typeof(CyraNia.Imaging.Contracts.MessageData)));
             
-            gw.Send(m);
+            pushReceiver.Send(m);
             
-            // This runs only after gw.Send has returned. If Send throws, kd is not invoked.
-            if (kd != null)			//if a function is assigned to the delegate then execute it. Its a standard. 
+            // This runs only after pushReceiver.Send has returned. If Send throws, workingStartedHandler is not invoked.
+            if (workingStartedHandler != null)			//if a function is assigned to the delegate then execute it. Its a standard. 
             {
-                // kd always receives this control as its argument.
-                kd(this);			//its used because delegate is esentially a pointer
+                // workingStartedHandler always receives this control as its argument.
+                workingStartedHandler(this);			//its used because delegate is esentially a pointer
             }
         }
 
@@ -90,16 +90,16 @@ namespace CyraNia.SL.Imaging
             ResetSelection();
             
             MessageData messageData = new MessageData();
-            messageData.SelectedPage = hk;
-            messageData.SecurityValues = this.jb; 
-            messageData.ImagePageAnnotationObjects = this.hi.ImagePages[hk].ImageAnnotations; 
+            messageData.SelectedPage = currentPage;
+            messageData.SecurityValues = this.securityValues; 
+            messageData.ImagePageAnnotationObjects = this.image.ImagePages[currentPage].ImageAnnotations; 
                                                                                    
             Message m = Message.CreateMessage(MessageVersion.Soap12WSAddressing10, StringResolver.ResolveString(-1070889183), messageData,
             new DataContractSerializer(typeof(CyraNia.Imaging.Contracts.MessageData)));
-            gw.Send(m);
-            if (kd != null)			//if a function is assigned to the delegate then execute it. Its a standard. 
+            pushReceiver.Send(m);
+            if (workingStartedHandler != null)			//if a function is assigned to the delegate then execute it. Its a standard. 
             {
-                kd(this);			//its used because delegate is esentially a pointer
+                workingStartedHandler(this);			//its used because delegate is esentially a pointer
             }
         }
 
@@ -116,7 +116,7 @@ namespace CyraNia.SL.Imaging
         /// </example>
         public void FilterMedian()
         {
-            // The request carries no RequestValues and no region, only hk, jb and the page's
+            // The request carries no RequestValues and no region, only currentPage, securityValues and the page's
             // annotations.
             if (IsReadyToSelect() == false)
                 return;
@@ -124,16 +124,16 @@ namespace CyraNia.SL.Imaging
             ResetSelection();
 
             MessageData messageData = new MessageData();
-            messageData.SelectedPage = hk;
-            messageData.SecurityValues = this.jb;
-            messageData.ImagePageAnnotationObjects = this.hi.ImagePages[hk].ImageAnnotations;
+            messageData.SelectedPage = currentPage;
+            messageData.SecurityValues = this.securityValues;
+            messageData.ImagePageAnnotationObjects = this.image.ImagePages[currentPage].ImageAnnotations;
 
             Message m = Message.CreateMessage(MessageVersion.Soap12WSAddressing10, StringResolver.ResolveString(-1070889775), messageData,
             new DataContractSerializer(typeof(CyraNia.Imaging.Contracts.MessageData)));
-            gw.Send(m);
-            if (kd != null)			//if a function is assigned to the delegate then execute it. Its a standard. 
+            pushReceiver.Send(m);
+            if (workingStartedHandler != null)			//if a function is assigned to the delegate then execute it. Its a standard. 
             {
-                kd(this);			//its used because delegate is esentially a pointer
+                workingStartedHandler(this);			//its used because delegate is esentially a pointer
             }
         }
 
@@ -150,7 +150,7 @@ namespace CyraNia.SL.Imaging
         /// </example>
         public void FilterBlackAndWhite(float Value)
         {
-            // Not region-aware: gp and gq are never read, so SelectionRectangle is always null.
+            // Not region-aware: selectionArgs and hasSelection are never read, so SelectionRectangle is always null.
             if (IsReadyToSelect() == false)
                 return;
 
@@ -160,17 +160,17 @@ namespace CyraNia.SL.Imaging
             // The float is sent unchanged in FloatValue. Example: 0.9 is sent as 0.9f. No range
             // check is made here.
             vals.FloatValue = Value;
-            MessageData messageData = new MessageData() { SelectedPage = hk, RequestValues = vals, SecurityValues = this.jb };
-            // Attached after the initializer, like every other method, so ImagePages[hk] is
+            MessageData messageData = new MessageData() { SelectedPage = currentPage, RequestValues = vals, SecurityValues = this.securityValues };
+            // Attached after the initializer, like every other method, so ImagePages[currentPage] is
             // indexed only after the guard has passed.
-            messageData.ImagePageAnnotationObjects = this.hi.ImagePages[hk].ImageAnnotations;  
+            messageData.ImagePageAnnotationObjects = this.image.ImagePages[currentPage].ImageAnnotations;  
             Message m = Message.CreateMessage(MessageVersion.Soap12WSAddressing10, StringResolver.ResolveString(-1070889847), messageData,
             new DataContractSerializer(typeof(CyraNia.Imaging.Contracts.MessageData)));
-            gw.Send(m);
+            pushReceiver.Send(m);
 
-            if (kd != null)			//if a function is assigned to the delegate then execute it. Its a standard. 
+            if (workingStartedHandler != null)			//if a function is assigned to the delegate then execute it. Its a standard. 
             {
-                kd(this);			//its used because delegate is esentially a pointer
+                workingStartedHandler(this);			//its used because delegate is esentially a pointer
             }
         }
 
@@ -189,42 +189,42 @@ namespace CyraNia.SL.Imaging
         /// </example>
         public void FilterInvert()
         {
-            // Region-aware. The region is taken only if gq is set, and the request has no
+            // Region-aware. The region is taken only if hasSelection is set, and the request has no
             // RequestValues.
             if (IsReadyToSelect() == false)
                 return;
 
             ICRectangle RectRegion = null;
 
-            // When gq is false, RectRegion stays null and SelectionRectangle is sent as null. When
-            // gq is true, gp must be non-null, because all four fields are read from it.
-            if (gq)
+            // When hasSelection is false, RectRegion stays null and SelectionRectangle is sent as null. When
+            // hasSelection is true, selectionArgs must be non-null, because all four fields are read from it.
+            if (hasSelection)
             {
                 RectRegion = new ICRectangle();
 
-                // The four values are copied from gp here, before ResetSelection is called below,
+                // The four values are copied from selectionArgs here, before ResetSelection is called below,
                 // so the request carries the selection as it was when the call started. Moving
-                // ResetSelection above this block would send whatever gp holds after it runs.
+                // ResetSelection above this block would send whatever selectionArgs holds after it runs.
                 // Example: a selection starting at (10, 20) and sized 100 by 50 gives X = 10, Y =
                 // 20, Width = 100 and Height = 50.
-                RectRegion.X = gp.StartSelectionLocation.X;
-                RectRegion.Y = gp.StartSelectionLocation.Y;
-                RectRegion.Width = gp.SelectionSize.Width;
-                RectRegion.Height = gp.SelectionSize.Height;
+                RectRegion.X = selectionArgs.StartSelectionLocation.X;
+                RectRegion.Y = selectionArgs.StartSelectionLocation.Y;
+                RectRegion.Width = selectionArgs.SelectionSize.Width;
+                RectRegion.Height = selectionArgs.SelectionSize.Height;
             }
 
             // This runs only after RectRegion has been filled in, and the message below uses that
-            // local copy, not gp.
+            // local copy, not selectionArgs.
             ResetSelection();
-            MessageData messageData = new MessageData() { SelectedPage = hk, SecurityValues = this.jb, SelectionRectangle = RectRegion };
-            messageData.ImagePageAnnotationObjects = this.hi.ImagePages[hk].ImageAnnotations;  
+            MessageData messageData = new MessageData() { SelectedPage = currentPage, SecurityValues = this.securityValues, SelectionRectangle = RectRegion };
+            messageData.ImagePageAnnotationObjects = this.image.ImagePages[currentPage].ImageAnnotations;  
             Message m = Message.CreateMessage(MessageVersion.Soap12WSAddressing10, StringResolver.ResolveString(-1070889912), messageData,
             new DataContractSerializer(typeof(CyraNia.Imaging.Contracts.MessageData)));
             
-            gw.Send(m);
-            if (kd != null)			//if a function is assigned to the delegate then execute it. Its a standard. 
+            pushReceiver.Send(m);
+            if (workingStartedHandler != null)			//if a function is assigned to the delegate then execute it. Its a standard. 
             {
-                kd(this);			//its used because delegate is esentially a pointer
+                workingStartedHandler(this);			//its used because delegate is esentially a pointer
             }
         }
 
@@ -250,26 +250,26 @@ namespace CyraNia.SL.Imaging
 
             ICRectangle RectRegion = null;
 
-            if (gq)
+            if (hasSelection)
             {
                 RectRegion = new ICRectangle();
 
-                RectRegion.X = gp.StartSelectionLocation.X;
-                RectRegion.Y = gp.StartSelectionLocation.Y;
-                RectRegion.Width = gp.SelectionSize.Width;
-                RectRegion.Height = gp.SelectionSize.Height;
+                RectRegion.X = selectionArgs.StartSelectionLocation.X;
+                RectRegion.Y = selectionArgs.StartSelectionLocation.Y;
+                RectRegion.Width = selectionArgs.SelectionSize.Width;
+                RectRegion.Height = selectionArgs.SelectionSize.Height;
             }
 
             ResetSelection();
-            MessageData messageData = new MessageData() { SelectedPage = hk, SecurityValues = this.jb, SelectionRectangle = RectRegion };
-            messageData.ImagePageAnnotationObjects = this.hi.ImagePages[hk].ImageAnnotations;  
+            MessageData messageData = new MessageData() { SelectedPage = currentPage, SecurityValues = this.securityValues, SelectionRectangle = RectRegion };
+            messageData.ImagePageAnnotationObjects = this.image.ImagePages[currentPage].ImageAnnotations;  
             Message m = Message.CreateMessage(MessageVersion.Soap12WSAddressing10, StringResolver.ResolveString(-1070889984), messageData,
             new DataContractSerializer(typeof(CyraNia.Imaging.Contracts.MessageData)));
-            gw.Send(m);
+            pushReceiver.Send(m);
 
-            if (kd != null)			//if a function is assigned to the delegate then execute it. Its a standard. 
+            if (workingStartedHandler != null)			//if a function is assigned to the delegate then execute it. Its a standard. 
             {
-                kd(this);			//its used because delegate is esentially a pointer
+                workingStartedHandler(this);			//its used because delegate is esentially a pointer
             }
         }
 
@@ -294,14 +294,14 @@ namespace CyraNia.SL.Imaging
 
             ICRectangle RectRegion = null;
 
-            if (gq)
+            if (hasSelection)
             {
                 RectRegion = new ICRectangle();
 
-                RectRegion.X = gp.StartSelectionLocation.X;
-                RectRegion.Y = gp.StartSelectionLocation.Y;
-                RectRegion.Width = gp.SelectionSize.Width;
-                RectRegion.Height = gp.SelectionSize.Height;
+                RectRegion.X = selectionArgs.StartSelectionLocation.X;
+                RectRegion.Y = selectionArgs.StartSelectionLocation.Y;
+                RectRegion.Width = selectionArgs.SelectionSize.Width;
+                RectRegion.Height = selectionArgs.SelectionSize.Height;
             }
 
             ResetSelection();
@@ -309,15 +309,15 @@ namespace CyraNia.SL.Imaging
             // FilterInvert and the edge filters leave RequestValues unset instead, so the two
             // shapes of request differ on the wire.
             ICRequestValues valuesRequest = new ICRequestValues();
-            MessageData messageData = new MessageData() { SelectedPage = hk, RequestValues = valuesRequest, SecurityValues = this.jb, SelectionRectangle = RectRegion };
-            messageData.ImagePageAnnotationObjects = this.hi.ImagePages[hk].ImageAnnotations;  
+            MessageData messageData = new MessageData() { SelectedPage = currentPage, RequestValues = valuesRequest, SecurityValues = this.securityValues, SelectionRectangle = RectRegion };
+            messageData.ImagePageAnnotationObjects = this.image.ImagePages[currentPage].ImageAnnotations;  
             Message m = Message.CreateMessage(MessageVersion.Soap12WSAddressing10, StringResolver.ResolveString(-1070889921), messageData,
             new DataContractSerializer(typeof(CyraNia.Imaging.Contracts.MessageData)));
-            gw.Send(m);
+            pushReceiver.Send(m);
 
-            if (kd != null)			//if a function is assigned to the delegate then execute it. Its a standard. 
+            if (workingStartedHandler != null)			//if a function is assigned to the delegate then execute it. Its a standard. 
             {
-                kd(this);			//its used because delegate is esentially a pointer
+                workingStartedHandler(this);			//its used because delegate is esentially a pointer
             }
         }
 
@@ -342,14 +342,14 @@ namespace CyraNia.SL.Imaging
 
             ICRectangle RectRegion = null;
 
-            if (gq)
+            if (hasSelection)
             {
                 RectRegion = new ICRectangle();
 
-                RectRegion.X = gp.StartSelectionLocation.X;
-                RectRegion.Y = gp.StartSelectionLocation.Y;
-                RectRegion.Width = gp.SelectionSize.Width;
-                RectRegion.Height = gp.SelectionSize.Height;
+                RectRegion.X = selectionArgs.StartSelectionLocation.X;
+                RectRegion.Y = selectionArgs.StartSelectionLocation.Y;
+                RectRegion.Width = selectionArgs.SelectionSize.Width;
+                RectRegion.Height = selectionArgs.SelectionSize.Height;
             }
 
             ResetSelection();
@@ -357,15 +357,15 @@ namespace CyraNia.SL.Imaging
             ICRequestValues vals = new ICRequestValues();
             // The full int range is passed on, with no check here. Example: 51 is sent as 51.
             vals.Int32Value = Value;
-            MessageData messageData = new MessageData() { SelectedPage = hk, RequestValues = vals, SecurityValues = this.jb, SelectionRectangle = RectRegion };
-            messageData.ImagePageAnnotationObjects = this.hi.ImagePages[hk].ImageAnnotations;  
+            MessageData messageData = new MessageData() { SelectedPage = currentPage, RequestValues = vals, SecurityValues = this.securityValues, SelectionRectangle = RectRegion };
+            messageData.ImagePageAnnotationObjects = this.image.ImagePages[currentPage].ImageAnnotations;  
             Message m = Message.CreateMessage(MessageVersion.Soap12WSAddressing10, StringResolver.ResolveString(-1070889481), messageData,
                        new DataContractSerializer(typeof(CyraNia.Imaging.Contracts.MessageData)));
-            gw.Send(m);
+            pushReceiver.Send(m);
 
-            if (kd != null)			//if a function is assigned to the delegate then execute it. Its a standard. 
+            if (workingStartedHandler != null)			//if a function is assigned to the delegate then execute it. Its a standard. 
             {
-                kd(this);			//its used because delegate is esentially a pointer
+                workingStartedHandler(this);			//its used because delegate is esentially a pointer
             }
         }
 
@@ -390,14 +390,14 @@ namespace CyraNia.SL.Imaging
 
             ICRectangle RectRegion = null;
 
-            if (gq)
+            if (hasSelection)
             {
                 RectRegion = new ICRectangle();
 
-                RectRegion.X = gp.StartSelectionLocation.X;
-                RectRegion.Y = gp.StartSelectionLocation.Y;
-                RectRegion.Width = gp.SelectionSize.Width;
-                RectRegion.Height = gp.SelectionSize.Height;
+                RectRegion.X = selectionArgs.StartSelectionLocation.X;
+                RectRegion.Y = selectionArgs.StartSelectionLocation.Y;
+                RectRegion.Width = selectionArgs.SelectionSize.Width;
+                RectRegion.Height = selectionArgs.SelectionSize.Height;
             }
 
             ResetSelection();
@@ -406,15 +406,15 @@ namespace CyraNia.SL.Imaging
             // sbyte limits the value to -128 through 127. A caller holding an int must cast, and
             // an unchecked cast wraps. Example: (sbyte)200 becomes -56.
             vals.sbyteValue = Value;
-            MessageData messageData = new MessageData() { SelectedPage = hk, RequestValues = vals, SecurityValues = this.jb, SelectionRectangle = RectRegion };
-            messageData.ImagePageAnnotationObjects = this.hi.ImagePages[hk].ImageAnnotations;  
+            MessageData messageData = new MessageData() { SelectedPage = currentPage, RequestValues = vals, SecurityValues = this.securityValues, SelectionRectangle = RectRegion };
+            messageData.ImagePageAnnotationObjects = this.image.ImagePages[currentPage].ImageAnnotations;  
             Message m = Message.CreateMessage(MessageVersion.Soap12WSAddressing10, StringResolver.ResolveString(-1070889549), messageData,
             new DataContractSerializer(typeof(CyraNia.Imaging.Contracts.MessageData)));
-            gw.Send(m);
+            pushReceiver.Send(m);
 
-            if (kd != null)			//if a function is assigned to the delegate then execute it. Its a standard. 
+            if (workingStartedHandler != null)			//if a function is assigned to the delegate then execute it. Its a standard. 
             {
-                kd(this);			//its used because delegate is esentially a pointer
+                workingStartedHandler(this);			//its used because delegate is esentially a pointer
             }
         }
 
@@ -439,14 +439,14 @@ namespace CyraNia.SL.Imaging
 
             ICRectangle RectRegion = null;
 
-            if (gq)
+            if (hasSelection)
             {
                 RectRegion = new ICRectangle();
 
-                RectRegion.X = gp.StartSelectionLocation.X;
-                RectRegion.Y = gp.StartSelectionLocation.Y;
-                RectRegion.Width = gp.SelectionSize.Width;
-                RectRegion.Height = gp.SelectionSize.Height;
+                RectRegion.X = selectionArgs.StartSelectionLocation.X;
+                RectRegion.Y = selectionArgs.StartSelectionLocation.Y;
+                RectRegion.Width = selectionArgs.SelectionSize.Width;
+                RectRegion.Height = selectionArgs.SelectionSize.Height;
             }
 
             ResetSelection();
@@ -458,15 +458,15 @@ namespace CyraNia.SL.Imaging
             vals.Green = GreenValue;
             vals.Blue = BlueValue;
 
-            MessageData messageData = new MessageData() { SelectedPage = hk, RequestValues = vals, SecurityValues = this.jb, SelectionRectangle = RectRegion };
-            messageData.ImagePageAnnotationObjects = this.hi.ImagePages[hk].ImageAnnotations;  
+            MessageData messageData = new MessageData() { SelectedPage = currentPage, RequestValues = vals, SecurityValues = this.securityValues, SelectionRectangle = RectRegion };
+            messageData.ImagePageAnnotationObjects = this.image.ImagePages[currentPage].ImageAnnotations;  
             Message m = Message.CreateMessage(MessageVersion.Soap12WSAddressing10, StringResolver.ResolveString(-1070889623), messageData,
             new DataContractSerializer(typeof(CyraNia.Imaging.Contracts.MessageData)));
-            gw.Send(m);
+            pushReceiver.Send(m);
 
-            if (kd != null)			//if a function is assigned to the delegate then execute it. Its a standard. 
+            if (workingStartedHandler != null)			//if a function is assigned to the delegate then execute it. Its a standard. 
             {
-                kd(this);			//its used because delegate is esentially a pointer
+                workingStartedHandler(this);			//its used because delegate is esentially a pointer
             }
         }
 
@@ -491,14 +491,14 @@ namespace CyraNia.SL.Imaging
 
             ICRectangle RectRegion = null;
 
-            if (gq)
+            if (hasSelection)
             {
                 RectRegion = new ICRectangle();
 
-                RectRegion.X = gp.StartSelectionLocation.X;
-                RectRegion.Y = gp.StartSelectionLocation.Y;
-                RectRegion.Width = gp.SelectionSize.Width;
-                RectRegion.Height = gp.SelectionSize.Height;
+                RectRegion.X = selectionArgs.StartSelectionLocation.X;
+                RectRegion.Y = selectionArgs.StartSelectionLocation.Y;
+                RectRegion.Width = selectionArgs.SelectionSize.Width;
+                RectRegion.Height = selectionArgs.SelectionSize.Height;
             }
 
             ResetSelection();
@@ -512,15 +512,15 @@ namespace CyraNia.SL.Imaging
             vals.Green = (double)GreenValue;
             vals.Blue = (double)BlueValue;
 
-            MessageData messageData = new MessageData() { SelectedPage = hk, RequestValues = vals, SecurityValues = this.jb, SelectionRectangle = RectRegion };
-            messageData.ImagePageAnnotationObjects = this.hi.ImagePages[hk].ImageAnnotations;  
+            MessageData messageData = new MessageData() { SelectedPage = currentPage, RequestValues = vals, SecurityValues = this.securityValues, SelectionRectangle = RectRegion };
+            messageData.ImagePageAnnotationObjects = this.image.ImagePages[currentPage].ImageAnnotations;  
             Message m = Message.CreateMessage(MessageVersion.Soap12WSAddressing10, StringResolver.ResolveString(-1070889696), messageData,
             new DataContractSerializer(typeof(CyraNia.Imaging.Contracts.MessageData)));
-            gw.Send(m);
+            pushReceiver.Send(m);
 
-            if (kd != null)			//if a function is assigned to the delegate then execute it. Its a standard. 
+            if (workingStartedHandler != null)			//if a function is assigned to the delegate then execute it. Its a standard. 
             {
-                kd(this);			//its used because delegate is esentially a pointer
+                workingStartedHandler(this);			//its used because delegate is esentially a pointer
             }
         }
 
@@ -544,19 +544,19 @@ namespace CyraNia.SL.Imaging
             ICRequestValues vals = new ICRequestValues();
             // The full int range is passed on, with no check here. Example: 50 is sent as 50.
             vals.Int32Value = Value;
-            MessageData messageData = new MessageData() { SelectedPage = hk, RequestValues = vals, SecurityValues = this.jb };
-            // This method never reads gp or gq, so building messageData before ResetSelection does
+            MessageData messageData = new MessageData() { SelectedPage = currentPage, RequestValues = vals, SecurityValues = this.securityValues };
+            // This method never reads selectionArgs or hasSelection, so building messageData before ResetSelection does
             // not change what is sent. SelectionRectangle is always null here, whatever was
             // selected.
             ResetSelection();
-            messageData.ImagePageAnnotationObjects = this.hi.ImagePages[hk].ImageAnnotations;  
+            messageData.ImagePageAnnotationObjects = this.image.ImagePages[currentPage].ImageAnnotations;  
             Message m = Message.CreateMessage(MessageVersion.Soap12WSAddressing10, StringResolver.ResolveString(-1070890277), messageData,
             new DataContractSerializer(typeof(CyraNia.Imaging.Contracts.MessageData)));
-            gw.Send(m);
+            pushReceiver.Send(m);
 
-            if (kd != null)			//if a function is assigned to the delegate then execute it. Its a standard. 
+            if (workingStartedHandler != null)			//if a function is assigned to the delegate then execute it. Its a standard. 
             {
-                kd(this);			//its used because delegate is esentially a pointer
+                workingStartedHandler(this);			//its used because delegate is esentially a pointer
             }
         }
 
@@ -579,18 +579,18 @@ namespace CyraNia.SL.Imaging
 
             ICRequestValues vals = new ICRequestValues();
             vals.Int32Value = Value;
-            MessageData messageData = new MessageData() { SelectedPage = hk, RequestValues = vals, SecurityValues = this.jb };
+            MessageData messageData = new MessageData() { SelectedPage = currentPage, RequestValues = vals, SecurityValues = this.securityValues };
             // As in FilterGaussianBlur, no selection is read, so SelectionRectangle is always null
             // and calling ResetSelection after the initializer does not affect the message.
             ResetSelection();
-            messageData.ImagePageAnnotationObjects = this.hi.ImagePages[hk].ImageAnnotations;  
+            messageData.ImagePageAnnotationObjects = this.image.ImagePages[currentPage].ImageAnnotations;  
             Message m = Message.CreateMessage(MessageVersion.Soap12WSAddressing10, StringResolver.ResolveString(-1070890347), messageData,
             new DataContractSerializer(typeof(CyraNia.Imaging.Contracts.MessageData)));
-            gw.Send(m);
+            pushReceiver.Send(m);
 
-            if (kd != null)			//if a function is assigned to the delegate then execute it. Its a standard. 
+            if (workingStartedHandler != null)			//if a function is assigned to the delegate then execute it. Its a standard. 
             {
-                kd(this);			//its used because delegate is esentially a pointer
+                workingStartedHandler(this);			//its used because delegate is esentially a pointer
             }
         }
 
@@ -615,28 +615,28 @@ namespace CyraNia.SL.Imaging
 
             ICRectangle RectRegion = null;
 
-            if (gq)
+            if (hasSelection)
             {
                 RectRegion = new ICRectangle();
 
-                RectRegion.X = gp.StartSelectionLocation.X;
-                RectRegion.Y = gp.StartSelectionLocation.Y;
-                RectRegion.Width = gp.SelectionSize.Width;
-                RectRegion.Height = gp.SelectionSize.Height;
+                RectRegion.X = selectionArgs.StartSelectionLocation.X;
+                RectRegion.Y = selectionArgs.StartSelectionLocation.Y;
+                RectRegion.Width = selectionArgs.SelectionSize.Width;
+                RectRegion.Height = selectionArgs.SelectionSize.Height;
             }
 
             ResetSelection();
             // Same as FilterSmooth: an empty ICRequestValues is sent rather than null.
             ICRequestValues valuesRequest = new ICRequestValues();
-            MessageData messageData = new MessageData() { SelectedPage = hk, RequestValues = valuesRequest, SecurityValues = this.jb, SelectionRectangle = RectRegion };
-            messageData.ImagePageAnnotationObjects = this.hi.ImagePages[hk].ImageAnnotations;  
+            MessageData messageData = new MessageData() { SelectedPage = currentPage, RequestValues = valuesRequest, SecurityValues = this.securityValues, SelectionRectangle = RectRegion };
+            messageData.ImagePageAnnotationObjects = this.image.ImagePages[currentPage].ImageAnnotations;  
             Message m = Message.CreateMessage(MessageVersion.Soap12WSAddressing10, StringResolver.ResolveString(-1070890410), messageData,
             new DataContractSerializer(typeof(CyraNia.Imaging.Contracts.MessageData)));
-            gw.Send(m);
+            pushReceiver.Send(m);
 
-            if (kd != null)			//if a function is assigned to the delegate then execute it. Its a standard. 
+            if (workingStartedHandler != null)			//if a function is assigned to the delegate then execute it. Its a standard. 
             {
-                kd(this);			//its used because delegate is esentially a pointer
+                workingStartedHandler(this);			//its used because delegate is esentially a pointer
             }
         }
 
@@ -660,16 +660,16 @@ namespace CyraNia.SL.Imaging
             ResetSelection();
 
             MessageData messageData = new MessageData();
-            messageData.SelectedPage = hk;
-            messageData.SecurityValues = this.jb;
-            messageData.ImagePageAnnotationObjects = this.hi.ImagePages[hk].ImageAnnotations;
+            messageData.SelectedPage = currentPage;
+            messageData.SecurityValues = this.securityValues;
+            messageData.ImagePageAnnotationObjects = this.image.ImagePages[currentPage].ImageAnnotations;
 
             Message m = Message.CreateMessage(MessageVersion.Soap12WSAddressing10, StringResolver.ResolveString(-1070890481), messageData,
             new DataContractSerializer(typeof(CyraNia.Imaging.Contracts.MessageData)));
-            gw.Send(m);
-            if (kd != null)			//if a function is assigned to the delegate then execute it. Its a standard. 
+            pushReceiver.Send(m);
+            if (workingStartedHandler != null)			//if a function is assigned to the delegate then execute it. Its a standard. 
             {
-                kd(this);			//its used because delegate is esentially a pointer
+                workingStartedHandler(this);			//its used because delegate is esentially a pointer
             }
         }
 
@@ -693,16 +693,16 @@ namespace CyraNia.SL.Imaging
             ResetSelection();
 
             MessageData messageData = new MessageData();
-            messageData.SelectedPage = hk;
-            messageData.SecurityValues = this.jb;
-            messageData.ImagePageAnnotationObjects = this.hi.ImagePages[hk].ImageAnnotations;
+            messageData.SelectedPage = currentPage;
+            messageData.SecurityValues = this.securityValues;
+            messageData.ImagePageAnnotationObjects = this.image.ImagePages[currentPage].ImageAnnotations;
 
             Message m = Message.CreateMessage(MessageVersion.Soap12WSAddressing10, StringResolver.ResolveString(-1070890036), messageData,
             new DataContractSerializer(typeof(CyraNia.Imaging.Contracts.MessageData)));
-            gw.Send(m);
-            if (kd != null)			//if a function is assigned to the delegate then execute it. Its a standard. 
+            pushReceiver.Send(m);
+            if (workingStartedHandler != null)			//if a function is assigned to the delegate then execute it. Its a standard. 
             {
-                kd(this);			//its used because delegate is esentially a pointer
+                workingStartedHandler(this);			//its used because delegate is esentially a pointer
             }
         }
 
@@ -725,14 +725,14 @@ namespace CyraNia.SL.Imaging
 
             ICRectangle RectRegion = null;
 
-            if (gq)
+            if (hasSelection)
             {
                 RectRegion = new ICRectangle();
 
-                RectRegion.X = gp.StartSelectionLocation.X;
-                RectRegion.Y = gp.StartSelectionLocation.Y;
-                RectRegion.Width = gp.SelectionSize.Width;
-                RectRegion.Height = gp.SelectionSize.Height;
+                RectRegion.X = selectionArgs.StartSelectionLocation.X;
+                RectRegion.Y = selectionArgs.StartSelectionLocation.Y;
+                RectRegion.Width = selectionArgs.SelectionSize.Width;
+                RectRegion.Height = selectionArgs.SelectionSize.Height;
             }
 
             ResetSelection();
@@ -741,15 +741,15 @@ namespace CyraNia.SL.Imaging
             // Int16 limits the value to -32768 through 32767. Example: an unchecked (short)40000
             // wraps to -25536.
             vals.shortValue = Value;
-            MessageData messageData = new MessageData() { SelectedPage = hk, RequestValues = vals, SecurityValues = this.jb, SelectionRectangle = RectRegion };
-            messageData.ImagePageAnnotationObjects = this.hi.ImagePages[hk].ImageAnnotations;  
+            MessageData messageData = new MessageData() { SelectedPage = currentPage, RequestValues = vals, SecurityValues = this.securityValues, SelectionRectangle = RectRegion };
+            messageData.ImagePageAnnotationObjects = this.image.ImagePages[currentPage].ImageAnnotations;  
             Message m = Message.CreateMessage(MessageVersion.Soap12WSAddressing10, StringResolver.ResolveString(-1070890099), messageData,
             new DataContractSerializer(typeof(CyraNia.Imaging.Contracts.MessageData)));
-            gw.Send(m);
+            pushReceiver.Send(m);
 
-            if (kd != null)			//if a function is assigned to the delegate then execute it. Its a standard. 
+            if (workingStartedHandler != null)			//if a function is assigned to the delegate then execute it. Its a standard. 
             {
-                kd(this);			//its used because delegate is esentially a pointer
+                workingStartedHandler(this);			//its used because delegate is esentially a pointer
             }
         }
 
@@ -774,14 +774,14 @@ namespace CyraNia.SL.Imaging
 
             ICRectangle RectRegion = null;
 
-            if (gq)
+            if (hasSelection)
             {
                 RectRegion = new ICRectangle();
 
-                RectRegion.X = gp.StartSelectionLocation.X;
-                RectRegion.Y = gp.StartSelectionLocation.Y;
-                RectRegion.Width = gp.SelectionSize.Width;
-                RectRegion.Height = gp.SelectionSize.Height;
+                RectRegion.X = selectionArgs.StartSelectionLocation.X;
+                RectRegion.Y = selectionArgs.StartSelectionLocation.Y;
+                RectRegion.Width = selectionArgs.SelectionSize.Width;
+                RectRegion.Height = selectionArgs.SelectionSize.Height;
             }
 
             ResetSelection();
@@ -789,15 +789,15 @@ namespace CyraNia.SL.Imaging
             // The double is passed on unchanged. Example: 1.3 is sent as 1.3. No range check is
             // made here.
             valuesRequest.DoubleValue = Value;
-            MessageData messageData = new MessageData() { SelectedPage = hk, RequestValues = valuesRequest, SecurityValues = this.jb, SelectionRectangle = RectRegion };
-            messageData.ImagePageAnnotationObjects = this.hi.ImagePages[hk].ImageAnnotations;  
+            MessageData messageData = new MessageData() { SelectedPage = currentPage, RequestValues = valuesRequest, SecurityValues = this.securityValues, SelectionRectangle = RectRegion };
+            messageData.ImagePageAnnotationObjects = this.image.ImagePages[currentPage].ImageAnnotations;  
             Message m = Message.CreateMessage(MessageVersion.Soap12WSAddressing10, StringResolver.ResolveString(-1070890161), messageData,
                         new DataContractSerializer(typeof(CyraNia.Imaging.Contracts.MessageData)));
-            gw.Send(m);
+            pushReceiver.Send(m);
 
-            if (kd != null)			//if a function is assigned to the delegate then execute it. Its a standard. 
+            if (workingStartedHandler != null)			//if a function is assigned to the delegate then execute it. Its a standard. 
             {
-                kd(this);			//its used because delegate is esentially a pointer
+                workingStartedHandler(this);			//its used because delegate is esentially a pointer
             }
         }
 
@@ -822,26 +822,26 @@ namespace CyraNia.SL.Imaging
 
             ICRectangle RectRegion = null;
 
-            if (gq)
+            if (hasSelection)
             {
                 RectRegion = new ICRectangle();
 
-                RectRegion.X = gp.StartSelectionLocation.X;
-                RectRegion.Y = gp.StartSelectionLocation.Y;
-                RectRegion.Width = gp.SelectionSize.Width;
-                RectRegion.Height = gp.SelectionSize.Height;
+                RectRegion.X = selectionArgs.StartSelectionLocation.X;
+                RectRegion.Y = selectionArgs.StartSelectionLocation.Y;
+                RectRegion.Width = selectionArgs.SelectionSize.Width;
+                RectRegion.Height = selectionArgs.SelectionSize.Height;
             }
 
             ResetSelection();
-            MessageData messageData = new MessageData() { SelectedPage = hk, SecurityValues = this.jb, SelectionRectangle = RectRegion };
-            messageData.ImagePageAnnotationObjects = this.hi.ImagePages[hk].ImageAnnotations;  
+            MessageData messageData = new MessageData() { SelectedPage = currentPage, SecurityValues = this.securityValues, SelectionRectangle = RectRegion };
+            messageData.ImagePageAnnotationObjects = this.image.ImagePages[currentPage].ImageAnnotations;  
             Message m = Message.CreateMessage(MessageVersion.Soap12WSAddressing10, StringResolver.ResolveString(-1070890234), messageData,
                         new DataContractSerializer(typeof(CyraNia.Imaging.Contracts.MessageData)));
-                gw.Send(m);
+                pushReceiver.Send(m);
 
-            if (kd != null)			//if a function is assigned to the delegate then execute it. Its a standard. 
+            if (workingStartedHandler != null)			//if a function is assigned to the delegate then execute it. Its a standard. 
             {
-                kd(this);			//its used because delegate is esentially a pointer
+                workingStartedHandler(this);			//its used because delegate is esentially a pointer
             }
         }
 
@@ -867,26 +867,26 @@ namespace CyraNia.SL.Imaging
 
             ICRectangle RectRegion = null;
 
-            if (gq)
+            if (hasSelection)
             {
                 RectRegion = new ICRectangle();
 
-                RectRegion.X = gp.StartSelectionLocation.X;
-                RectRegion.Y = gp.StartSelectionLocation.Y;
-                RectRegion.Width = gp.SelectionSize.Width;
-                RectRegion.Height = gp.SelectionSize.Height;
+                RectRegion.X = selectionArgs.StartSelectionLocation.X;
+                RectRegion.Y = selectionArgs.StartSelectionLocation.Y;
+                RectRegion.Width = selectionArgs.SelectionSize.Width;
+                RectRegion.Height = selectionArgs.SelectionSize.Height;
             }
 
             ResetSelection();
-            MessageData messageData = new MessageData() { SelectedPage = hk, SecurityValues = this.jb, SelectionRectangle = RectRegion };
-            messageData.ImagePageAnnotationObjects = this.hi.ImagePages[hk].ImageAnnotations;  
+            MessageData messageData = new MessageData() { SelectedPage = currentPage, SecurityValues = this.securityValues, SelectionRectangle = RectRegion };
+            messageData.ImagePageAnnotationObjects = this.image.ImagePages[currentPage].ImageAnnotations;  
             Message m = Message.CreateMessage(MessageVersion.Soap12WSAddressing10, StringResolver.ResolveString(-1070890810), messageData,
             new DataContractSerializer(typeof(CyraNia.Imaging.Contracts.MessageData)));
-            gw.Send(m);
+            pushReceiver.Send(m);
 
-            if (kd != null)			//if a function is assigned to the delegate then execute it. Its a standard. 
+            if (workingStartedHandler != null)			//if a function is assigned to the delegate then execute it. Its a standard. 
             {
-                kd(this);			//its used because delegate is esentially a pointer
+                workingStartedHandler(this);			//its used because delegate is esentially a pointer
             }
         }
 
@@ -913,14 +913,14 @@ namespace CyraNia.SL.Imaging
             // byte limits the value to 0 through 255. Example: 165 fits, while an unchecked
             // (byte)300 wraps to 44.
             vals.ByteValue = Value;
-            MessageData messageData = new MessageData() { SelectedPage = hk, RequestValues = vals, SecurityValues = this.jb };
-            messageData.ImagePageAnnotationObjects = this.hi.ImagePages[hk].ImageAnnotations;  
+            MessageData messageData = new MessageData() { SelectedPage = currentPage, RequestValues = vals, SecurityValues = this.securityValues };
+            messageData.ImagePageAnnotationObjects = this.image.ImagePages[currentPage].ImageAnnotations;  
             Message m = Message.CreateMessage(MessageVersion.Soap12WSAddressing10, StringResolver.ResolveString(-1070890880), messageData,
             new DataContractSerializer(typeof(CyraNia.Imaging.Contracts.MessageData)));
-            gw.Send(m);
-            if (kd != null)			//if a function is assigned to the delegate then execute it. Its a standard. 
+            pushReceiver.Send(m);
+            if (workingStartedHandler != null)			//if a function is assigned to the delegate then execute it. Its a standard. 
             {
-                kd(this);			//its used because delegate is esentially a pointer
+                workingStartedHandler(this);			//its used because delegate is esentially a pointer
             }
         }
 
@@ -946,14 +946,14 @@ namespace CyraNia.SL.Imaging
             ICRequestValues vals = new ICRequestValues();
             // Same byte range as FilterEdgeKirsh, 0 through 255.
             vals.ByteValue = Value;
-            MessageData messageData = new MessageData() { SelectedPage = hk, RequestValues = vals, SecurityValues = this.jb };
-            messageData.ImagePageAnnotationObjects = this.hi.ImagePages[hk].ImageAnnotations;  
+            MessageData messageData = new MessageData() { SelectedPage = currentPage, RequestValues = vals, SecurityValues = this.securityValues };
+            messageData.ImagePageAnnotationObjects = this.image.ImagePages[currentPage].ImageAnnotations;  
             Message m = Message.CreateMessage(MessageVersion.Soap12WSAddressing10, StringResolver.ResolveString(-1070890817), messageData,
             new DataContractSerializer(typeof(CyraNia.Imaging.Contracts.MessageData)));
-            gw.Send(m);
-            if (kd != null)			//if a function is assigned to the delegate then execute it. Its a standard. 
+            pushReceiver.Send(m);
+            if (workingStartedHandler != null)			//if a function is assigned to the delegate then execute it. Its a standard. 
             {
-                kd(this);			//its used because delegate is esentially a pointer
+                workingStartedHandler(this);			//its used because delegate is esentially a pointer
             }
         }
 
@@ -979,14 +979,14 @@ namespace CyraNia.SL.Imaging
             ICRequestValues vals = new ICRequestValues();
             // Same byte range as FilterEdgeKirsh, 0 through 255.
             vals.ByteValue = Value;
-            MessageData messageData = new MessageData() { SelectedPage = hk, RequestValues = vals, SecurityValues = this.jb };
-            messageData.ImagePageAnnotationObjects = this.hi.ImagePages[hk].ImageAnnotations;  
+            MessageData messageData = new MessageData() { SelectedPage = currentPage, RequestValues = vals, SecurityValues = this.securityValues };
+            messageData.ImagePageAnnotationObjects = this.image.ImagePages[currentPage].ImageAnnotations;  
             Message m = Message.CreateMessage(MessageVersion.Soap12WSAddressing10, StringResolver.ResolveString(-1070890888), messageData,
             new DataContractSerializer(typeof(CyraNia.Imaging.Contracts.MessageData)));
-            gw.Send(m);
-            if (kd != null)			//if a function is assigned to the delegate then execute it. Its a standard. 
+            pushReceiver.Send(m);
+            if (workingStartedHandler != null)			//if a function is assigned to the delegate then execute it. Its a standard. 
             {
-                kd(this);			//its used because delegate is esentially a pointer
+                workingStartedHandler(this);			//its used because delegate is esentially a pointer
             }
         }
         #endregion

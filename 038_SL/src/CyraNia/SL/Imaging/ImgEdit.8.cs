@@ -982,6 +982,15 @@ namespace CyraNia.SL.Imaging {
             AnnotationSelection = 7,
             
             TextSelection = 8,
+            
+            // The names ImgEdit and ImgAnnotations also use for these modes.
+            Default = None,
+            
+            Dynamic = None,
+            
+            AnnotationSelect = AnnotationSelection,
+            
+            Rectangle = AnnotationSelection,
         }
 
         public delegate void ImageChangedDelegate(object sender);
