@@ -1,4 +1,5 @@
 using CyraNia.Utilities.Reflection;
+using Helper = CyraNia.Utilities.Reflection.Helper;
 using CyraNia.Utilities;
 using System.Drawing.Imaging;
 

@@ -1,5 +1,6 @@
 using CyraNia.Utilities;
 using CyraNia.Utilities.Reflection;
+using Helper = CyraNia.Utilities.Reflection.Helper;
 
 namespace CyraNia.Imaging.Plugins
 {

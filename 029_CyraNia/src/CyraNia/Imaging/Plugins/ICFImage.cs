@@ -1,6 +1,7 @@
 using System;
 using CyraNia.Utilities;
 using CyraNia.Utilities.Reflection;
+using Helper = CyraNia.Utilities.Reflection.Helper;
 
 namespace CyraNia.Imaging.Plugins
 {

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Collections;
 using System.Collections.Generic;
 using CyraNia.Utilities.Reflection;
+using Helper = CyraNia.Utilities.Reflection.Helper;
 
 namespace CyraNia.Imaging.Plugins
 {
@@ -112,7 +113,7 @@ namespace CyraNia.Imaging.Plugins
             {
                 // The engine is created by type name from WinOCREngine.dll. It stays null if
                 // loading fails, and every member then returns its default.
-                _ocrControl = Helper.LoadAssembly(_assemblyPath, fileName, "CyraNia.Imaging.WinOcr.WOCostReader");
+                _ocrControl = Helper.LoadAssembly(_assemblyPath, System.IO.Path.GetFileNameWithoutExtension(fileName), "CyraNia.Imaging.WinOcr.WOCostReader");
             }
 
             if (_ocrControl != null)

@@ -2,6 +2,7 @@ namespace CyraNia.Imaging.Plugins
 {
     using CyraNia.Utilities;
     using CyraNia.Utilities.Reflection;
+    using Helper = CyraNia.Utilities.Reflection.Helper;
     using System;
     using System.Collections;
     using System.Drawing;
@@ -36,7 +37,7 @@ namespace CyraNia.Imaging.Plugins
             }
             if (this.icpdf_mupdfAsm == null)
             {
-                this.icpdf_mupdfAsm = Helper.LoadAssembly(icpdf_mupdfAsmPath, assemblyName, "CyraNia.ThirdParty.MuPDF.ICPDF");
+                this.icpdf_mupdfAsm = Helper.LoadAssembly(icpdf_mupdfAsmPath, System.IO.Path.GetFileNameWithoutExtension(assemblyName), "CyraNia.ThirdParty.MuPDF.ICPDF");
             }
         }
 
