@@ -1,7 +1,5 @@
 using System.ComponentModel;
 
-using CyraNia.Blazor.ImgCommon;
-using CyraNia.Blazor.ImgOCR;
 using CyraNia.Blazor.Models;
 
 namespace CyraNia.Blazor.ImgAnnotations

@@ -10,6 +10,7 @@ namespace CyraNia.Blazor.ImgEdit
         CONNECTED,
         CONNECTIONPING,
         CONNECTIONERROR,
-        RECONNECTING
+        RECONNECTING,
+        PAGE_NOT_SUPPORTED
     }
 }

@@ -243,16 +243,17 @@ namespace CyraNia.Blazor.UI
             {
                 // Both imports are awaited before the field is assigned and InitializeControl
                 // runs, so the control is set up only once the interface module has loaded.
-                await this.JsRuntimeObjectRef.InvokeAsync<IJSObjectReference>(
+                await this.JSRuntime.InvokeAsync<IJSObjectReference>(
                     JSIAction.ImportModule.ToString(),
                     "{\"name\":\"cyrania-1.0.21\",\"lib\":\".\"}");
-                var isr = await this.JsRuntimeObjectRef.InvokeAsync<IJSObjectReference>(
+                var isr = await this.JSRuntime.InvokeAsync<IJSObjectReference>(
                     JSIAction.Import.ToString(), 
                     "./_content/CyraNia.Blazor.UI/scripts/imgEditInterface.js?v=2.9.8");
                 // Until this line runs, axj is null, and the property setters only store their
                 // values. That means values set before the first render never reach the client
                 // unless InitializeControl sends them.
                 this.axj = isr;
+                this._module = isr;
 
                 // This runs only on the first render. Later renders do not set up the control
                 // again.

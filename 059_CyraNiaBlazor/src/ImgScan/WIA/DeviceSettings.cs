@@ -1392,5 +1392,12 @@ namespace CyraNia.Blazor.ImgScan.WIA
             // protection later.
             this.isReadOnly = isReadOnly;
         }
+        /// <summary>
+        /// WIAValues.SetInternalValue: while true, internal updates write every property.
+        /// </summary>
+        internal void SetInternal(bool value)
+        {
+            this.IsConnectedSettings = value;
+        }
     }
 }

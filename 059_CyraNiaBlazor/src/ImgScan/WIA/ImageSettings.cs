@@ -1846,6 +1846,14 @@ namespace CyraNia.Blazor.ImgScan.WIA
             _isReadOnly = isReadOnly;
         }
 
+        /// <summary>
+        /// WIAValues.SetInternalValue: while true, internal updates write every property.
+        /// </summary>
+        internal void SetInternal(bool value)
+        {
+            holdIsReadOnly = value;
+        }
+
 
 
 
