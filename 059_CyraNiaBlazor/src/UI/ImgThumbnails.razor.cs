@@ -22,7 +22,7 @@ namespace CyraNia.Blazor.UI
     /// Defines the <see cref="ImgThumbnails" />
     /// </summary>
     [Description("CyraNia Image Thumbnails Component.")]
-    public class ImgThumbnails : ComponentBase, IDisposable
+    public class ImgThumbnails : ComponentBase, IAsyncDisposable
     {
         /// <summary>
         /// Gets or sets the JavaScript
@@ -998,10 +998,12 @@ namespace CyraNia.Blazor.UI
         /// <summary>
         /// The Dispose
         /// </summary>
-        public async void Dispose()
+        public async ValueTask DisposeAsync()
         {
-            // Finalization is suppressed for this instance. No other cleanup happens here.
+            // Finalization is suppressed for this instance, and the script module is released.
             GC.SuppressFinalize(this);
+            if (JavaScriptModule != null)
+                await JavaScriptModule.DisposeAsync();
         }
         #endregion
 
