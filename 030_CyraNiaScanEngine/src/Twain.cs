@@ -624,7 +624,7 @@ namespace CyraNia.ScanEngine
                 }
                 else
                 {
-                    return m_Manager.GetState() == TWSTATE.SourceManagerOpen;
+                    return m_Manager.GetState() == TWSTATE.STATE_2;
                 }
             }
             
@@ -678,7 +678,7 @@ namespace CyraNia.ScanEngine
                     {
                         // LoadSource may already leave the session at SourceOpen. Returning here
                         // avoids a second OpenSource call.
-                        if (m_Manager.GetState() == TWSTATE.SourceOpen)
+                        if (m_Manager.GetState() == TWSTATE.STATE_3)
                         {
                             return true;
                         }
@@ -915,7 +915,7 @@ namespace CyraNia.ScanEngine
             {
                 // Disabling is done by moving the state back to SourceOpen. CloseDS and CloseDSM
                 // below target SourceManagerOpen and PreSession in the same way.
-                this.m_Manager.SetState(TWSTATE.SourceOpen);
+                this.m_Manager.SetState(TWSTATE.STATE_3);
             }
         }
 
@@ -926,7 +926,7 @@ namespace CyraNia.ScanEngine
         {
             if (this.m_Manager != null && this.m_Manager.IsReady())
             {
-                this.m_Manager.SetState(TWSTATE.SourceManagerOpen);
+                this.m_Manager.SetState(TWSTATE.STATE_2);
             }
         }
 

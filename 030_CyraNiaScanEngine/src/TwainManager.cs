@@ -7,8 +7,6 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
-using CyraNia.ScanEngine.DataStructures;
-using CyraNia.ScanEngine.Enumerations;
 using CyraNia.Shared.ImgScan.Twain;
 using CyraNia.Utilities;
 
@@ -40,10 +38,10 @@ namespace CyraNia.ScanEngine
         private EventHandler<NativeScanFinishedEventArgs> _onNativeScanFinished;
         private EventHandler<FileScanFinishedEventArgs> _onFileScanFinished;
         private EventHandler<ErrorMessageEventArgs> _onErrorEvent;
-        private AcquireErrorHandler _onAcquireError;
-        private StateChangeHandler _onStateChange;
-        private XferDoneHandler _onXferDone;
-        private TwainMessageHandler _onTWAINMessage;
+        private DeviceEventHandler _onAcquireError;
+        private TransferReadyHandler _onStateChange;
+        private CloseRequestedHandler _onXferDone;
+        private DataSourceEventHandler _onTWAINMessage;
         private Identity _appId;
         private TwainSource _source;
         internal static readonly Identity DefaultAppId;
@@ -227,24 +225,24 @@ namespace CyraNia.ScanEngine
         /// <summary>
         /// Handler that is invoked when the source reports a device event.
         /// </summary>
-        public event AcquireErrorHandler OnAcquireError
+        public event DeviceEventHandler OnAcquireError
         {
             add
             {
-                AcquireErrorHandler comparand, newValue;
+                DeviceEventHandler comparand, newValue;
                 do
                 {
                     comparand = _onAcquireError;
-                    newValue = (AcquireErrorHandler)Delegate.Combine(comparand, value);
+                    newValue = (DeviceEventHandler)Delegate.Combine(comparand, value);
                 } while (comparand != System.Threading.Interlocked.CompareExchange(ref _onAcquireError, newValue, comparand));
             }
             remove
             {
-                AcquireErrorHandler comparand, newValue;
+                DeviceEventHandler comparand, newValue;
                 do
                 {
                     comparand = _onAcquireError;
-                    newValue = (AcquireErrorHandler)Delegate.Remove(comparand, value);
+                    newValue = (DeviceEventHandler)Delegate.Remove(comparand, value);
                 } while (comparand != System.Threading.Interlocked.CompareExchange(ref _onAcquireError, newValue, comparand));
             }
         }
@@ -252,24 +250,24 @@ namespace CyraNia.ScanEngine
         /// <summary>
         /// Handler that is invoked upon a state change.
         /// </summary>
-        internal event StateChangeHandler OnStateChange
+        internal event TransferReadyHandler OnStateChange
         {
             add
             {
-                StateChangeHandler comparand, newValue;
+                TransferReadyHandler comparand, newValue;
                 do
                 {
                     comparand = _onStateChange;
-                    newValue = (StateChangeHandler)Delegate.Combine(comparand, value);
+                    newValue = (TransferReadyHandler)Delegate.Combine(comparand, value);
                 } while (comparand != System.Threading.Interlocked.CompareExchange(ref _onStateChange, newValue, comparand));
             }
             remove
             {
-                StateChangeHandler comparand, newValue;
+                TransferReadyHandler comparand, newValue;
                 do
                 {
                     comparand = _onStateChange;
-                    newValue = (StateChangeHandler)Delegate.Remove(comparand, value);
+                    newValue = (TransferReadyHandler)Delegate.Remove(comparand, value);
                 } while (comparand != System.Threading.Interlocked.CompareExchange(ref _onStateChange, newValue, comparand));
             }
         }
@@ -277,24 +275,24 @@ namespace CyraNia.ScanEngine
         /// <summary>
         /// Handler that is invoked when a transfer has ended.
         /// </summary>
-        public event XferDoneHandler OnXferDone
+        public event CloseRequestedHandler OnXferDone
         {
             add
             {
-                XferDoneHandler comparand, newValue;
+                CloseRequestedHandler comparand, newValue;
                 do
                 {
                     comparand = _onXferDone;
-                    newValue = (XferDoneHandler)Delegate.Combine(comparand, value);
+                    newValue = (CloseRequestedHandler)Delegate.Combine(comparand, value);
                 } while (comparand != System.Threading.Interlocked.CompareExchange(ref _onXferDone, newValue, comparand));
             }
             remove
             {
-                XferDoneHandler comparand, newValue;
+                CloseRequestedHandler comparand, newValue;
                 do
                 {
                     comparand = _onXferDone;
-                    newValue = (XferDoneHandler)Delegate.Remove(comparand, value);
+                    newValue = (CloseRequestedHandler)Delegate.Remove(comparand, value);
                 } while (comparand != System.Threading.Interlocked.CompareExchange(ref _onXferDone, newValue, comparand));
             }
         }
@@ -302,24 +300,24 @@ namespace CyraNia.ScanEngine
         /// <summary>
         /// Handler that is invoked when a TWAIN message is received.
         /// </summary>
-        public event TwainMessageHandler OnTWAINMessage
+        public event DataSourceEventHandler OnTWAINMessage
         {
             add
             {
-                TwainMessageHandler comparand, newValue;
+                DataSourceEventHandler comparand, newValue;
                 do
                 {
                     comparand = _onTWAINMessage;
-                    newValue = (TwainMessageHandler)Delegate.Combine(comparand, value);
+                    newValue = (DataSourceEventHandler)Delegate.Combine(comparand, value);
                 } while (comparand != System.Threading.Interlocked.CompareExchange(ref _onTWAINMessage, newValue, comparand));
             }
             remove
             {
-                TwainMessageHandler comparand, newValue;
+                DataSourceEventHandler comparand, newValue;
                 do
                 {
                     comparand = _onTWAINMessage;
-                    newValue = (TwainMessageHandler)Delegate.Remove(comparand, value);
+                    newValue = (DataSourceEventHandler)Delegate.Remove(comparand, value);
                 } while (comparand != System.Threading.Interlocked.CompareExchange(ref _onTWAINMessage, newValue, comparand));
             }
         }
@@ -405,7 +403,7 @@ namespace CyraNia.ScanEngine
                 String modulePath = String.Empty;
 
                 // unless twaindsm is required, try twain_32 first
-                if (!Twain.UseTwain32Manager)
+                if (Twain.UseTwain32Manager)
                 {
                     modulePath = twain32;
 
@@ -433,9 +431,9 @@ namespace CyraNia.ScanEngine
                     }
                 }
 
-                // The twaindsm fallback applies only in a 32-bit process. A successful load there
-                // switches Twain.UseTwain32Manager to true for all later calls.
-                if (_twainModuleHandle == IntPtr.Zero && IntPtr.Size == 4)
+                // twaindsm is the manager of a 64-bit process and the fallback of a 32-bit one. A
+                // successful load switches Twain.UseTwain32Manager to false for all later calls.
+                if (_twainModuleHandle == IntPtr.Zero)
                 {
                     if (File.Exists(twaindsm))
                     {
@@ -444,7 +442,7 @@ namespace CyraNia.ScanEngine
                         if (_twainModuleHandle != IntPtr.Zero)
                         {
                             _onErrorEvent(this, new ErrorMessageEventArgs(ErrorLevelWarning, "Setting force to use twaindsm"));
-                            Twain.UseTwain32Manager = true;
+                            Twain.UseTwain32Manager = false;
                         }
                     }
                     else
@@ -1916,7 +1914,7 @@ namespace CyraNia.ScanEngine
                         ReleaseMessageFilter();
                         if (Source != null)
                         {
-                            TwainUserInterface userInterface = new TwainUserInterface();
+                            ControlDS_INPUT_ENABLE userInterface = new ControlDS_INPUT_ENABLE();
 
                             twrc = TwainNative.DSM_Entry(
                                 Twain.UseTwain32Manager,
@@ -2058,12 +2056,140 @@ namespace CyraNia.ScanEngine
         }
         #endregion
 
+        #region Calls of the Twain scan manager
+
+        // Twain (the public scan manager) names the members above in its own words.
+
+        internal static Identity WndMessageRecipient
+        {
+            get { return DefaultAppId; }
+        }
+
+        internal bool IsReady()
+        {
+            return IsTwainInitialized;
+        }
+
+        internal TWSTATE GetState()
+        {
+            return State;
+        }
+
+        internal void SetState(TWSTATE state)
+        {
+            CloseDownToState(state);
+        }
+
+        internal bool OpenSourceManager()
+        {
+            return ValidateCurrentIdentity();
+        }
+
+        internal Identity GetApplicationIdentity()
+        {
+            return AppId;
+        }
+
+        /// <summary>
+        /// The window the sources are given as parent (the third argument of TwainSource's factories).
+        /// </summary>
+        internal IWindowsMessageHook GetEntryPoint()
+        {
+            return WindowHook;
+        }
+
+        internal TwainSource GetCurrentSource()
+        {
+            return Source;
+        }
+
+        internal bool LoadSource(TwainSource source)
+        {
+            return SetDataSource(source);
+        }
+
+        internal bool OpenSource()
+        {
+            return Source != null && Source.OpenSource();
+        }
+
+        internal bool EnableSource(bool isBlocking)
+        {
+            return StartAcquire(isBlocking);
+        }
+
+        internal bool EnableSourceUIOnly(bool isBlocking)
+        {
+            return ShowSourceSettings(isBlocking);
+        }
+
+        internal bool Acquire(ScanSettings settings)
+        {
+            CurrentScanSettings = settings;
+            return StartAcquire(settings.ShowUi);
+        }
+
+        /// <summary>
+        /// The source manager's selection dialog; the chosen source becomes current.
+        /// </summary>
+        internal string ShowSourceSelector()
+        {
+            TwainSource source = TwainSource.OpenUserSelected(AppId, _windowHook);
+            if (source != null && SetDataSource(source))
+                return source.Identity.ProductName;
+            return string.Empty;
+        }
+
+        internal void SetSettings(ScanSettings settings)
+        {
+            CurrentScanSettings = settings;
+        }
+
+        internal CapabilityValues ManageCapabilities(CapabilityValues capability)
+        {
+            return GetCurrentTwtCapabilitiesValues(capability);
+        }
+
+        internal List<CapabilityValues> ManageCapabilities(List<CapabilityValues> capability)
+        {
+            return GetCurrentTwtCapabilitiesValues(capability);
+        }
+
+        internal List<CapabilityValues> ProcessCapabilities(List<CapabilityValues> capability, CAPMSG capMsg)
+        {
+            return GetCurrentTwtCapabilitiesValues(capability, capMsg);
+        }
+
+        internal static TWCC ReturnStatusFromDS(Identity appId, Identity sourceId)
+        {
+            return FillErrorInfo(appId, sourceId);
+        }
+
+        internal void AddHandler(EventHandler<ScanningCompleteEventArgs> handler) { AddOnScanningCompleteHandler(handler); }
+        internal void AddHandler(EventHandler<NativeScanFinishedEventArgs> handler) { AddOnNativeScanFinishedHandler(handler); }
+        internal void AddHandler(EventHandler<FileScanFinishedEventArgs> handler) { AddOnFileScanFinishedHandler(handler); }
+        internal void AddHandler(EventHandler<ErrorMessageEventArgs> handler) { AddOnErrorHandler(handler); }
+        internal void AddHandler(CloseRequestedHandler handler) { OnXferDone += handler; }
+        internal void AddHandler(TransferReadyHandler handler) { OnStateChange += handler; }
+        internal void AddHandler(DataSourceEventHandler handler) { OnTWAINMessage += handler; }
+        internal void AddHandler(DeviceEventHandler handler) { OnAcquireError += handler; }
+        internal void RemoveHandler(EventHandler<ScanningCompleteEventArgs> handler) { RemoveOnScanningCompleteHandler(handler); }
+        internal void RemoveHandler(EventHandler<NativeScanFinishedEventArgs> handler) { RemoveOnNativeScanFinishedHandler(handler); }
+        internal void RemoveHandler(EventHandler<FileScanFinishedEventArgs> handler) { RemoveOnFileScanFinishedHandler(handler); }
+        internal void RemoveHandler(EventHandler<ErrorMessageEventArgs> handler) { RemoveOnErrorHandler(handler); }
+        internal void RemoveHandler(CloseRequestedHandler handler) { OnXferDone -= handler; }
+        internal void RemoveHandler(TransferReadyHandler handler) { OnStateChange -= handler; }
+        internal void RemoveHandler(DataSourceEventHandler handler) { OnTWAINMessage -= handler; }
+        internal void RemoveHandler(DeviceEventHandler handler) { OnAcquireError -= handler; }
+
+        #endregion
+
         #region delegates
 
-        public delegate void XferDoneHandler(object sender, MSG message);
-        public delegate void TwainMessageHandler(object sender, MSG message);
-        public delegate void AcquireErrorHandler(object sender);
-        internal delegate void StateChangeHandler(object sender);
+        public delegate void CloseRequestedHandler(object sender, MSG message);
+        public delegate void DataSourceEventHandler(object sender, MSG message);
+        public delegate void DeviceEventHandler(object sender);
+        internal delegate void TransferReadyHandler(object sender);
 
         #endregion
     }

@@ -4,10 +4,10 @@ using System.Collections;
 using System.Drawing;
 
 using CyraNia;
-using CyraNia.ScanEngine.DataStructures;
 using CyraNia.Shared.ImgScan.Twain;
 using CyraNia.Utilities.Reflection;
 using CyraNia.Utilities;
+using Helper = CyraNia.Utilities.Reflection.Helper;
 
 namespace CyraNia.ScanEngine
 {
@@ -343,7 +343,7 @@ namespace CyraNia.ScanEngine
                 // This relies on TWSTATE values rising in session order. Only states before Open
                 // lead to an open. A failed open stops the load before any capability is queried,
                 // and the loaded flag stays unset.
-                if (TwainController.State < TWSTATE.Open && !OpenSource())
+                if (TwainController.State < TWSTATE.STATE_3 && !OpenSource())
                     return false;
 
                 // The supported-value lists are only refreshed when forced. Otherwise the lists
@@ -2170,12 +2170,9 @@ namespace CyraNia.ScanEngine
             if (area == null)
                 return false;
              
-            // Zero on any edge marks the area as unset. The area is applied only when all four
-            // edges are non-zero. For example, (0.5, 1, 8, 11) passes and (0, 0, 8.5, 11) does
-            // not.
-            if (area.Left == 0 ||
-                area.Top == 0 ||
-                area.Bottom == 0 ||
+            // A zero right or bottom edge marks the area as unset; left and top may be zero, the
+            // page's corner. For example, (0, 0, 8.5, 11) passes and (0, 0, 0, 0) does not.
+            if (area.Bottom == 0 ||
                 area.Right == 0)
             {
                 Log_Message(3, "CAP_IMAGEAREA Settings Not Valid (" + area.Left.ToString() + "," + area.Top.ToString() + "," + area.Right.ToString() + "," + area.Bottom.ToString() + ")");
@@ -2193,9 +2190,9 @@ namespace CyraNia.ScanEngine
         /// <returns></returns>
         private ICAP_PIXELTYPE DeterminePixelType(ScanSettings settings)
         {
-            // The requested pixel type is read from Settings.Values. BW, GRAY and RGB map to
+            // The requested pixel type is read from the settings' values. BW, GRAY and RGB map to
             // themselves, and every other value falls through to RGB.
-            switch (Settings.Values.TwainICapabilities.PixelTypeValue)
+            switch (settings.Values.TwainICapabilities.PixelTypeValue)
             {
                 default:
                     break;
@@ -2218,7 +2215,7 @@ namespace CyraNia.ScanEngine
         /// <returns></returns>
         private short GetBitsPerPixel(ScanSettings settings)
         {
-            switch (Settings.Values.TwainICapabilities.PixelTypeValue)
+            switch (settings.Values.TwainICapabilities.PixelTypeValue)
             {
                 default:
                     break;
@@ -2227,11 +2224,11 @@ namespace CyraNia.ScanEngine
                 case ICAP_PIXELTYPE.TWPT_GRAY:
                     return 8;
                 case ICAP_PIXELTYPE.TWPT_RGB:
-                    return 16;
+                    return 24;
             }
 
             //default value.
-            return 16;
+            return 24;
         }
 
         /// <summary>
@@ -2291,7 +2288,7 @@ namespace CyraNia.ScanEngine
         internal bool OpenSource()
         {
             //Open the source.
-            if (TwainController.State == TWSTATE.SourceManagerLoaded)
+            if (TwainController.State == TWSTATE.STATE_2)
             {
                 // MSG.OPENDS is addressed to the source manager, so the destination is IntPtr.Zero
                 // and the source identity travels as the data to open.
@@ -2307,13 +2304,13 @@ namespace CyraNia.ScanEngine
 
                 // The state is kept on TwainController, not on this object. Other code reading the
                 // controller sees the session as open.
-                TwainController.State = TWSTATE.Open;
+                TwainController.State = TWSTATE.STATE_3;
                 return true;
             }
 
             // An already open source counts as success, so callers need not check first. Any other
             // state, including SourceEnabled, fails.
-            if (TwainController.State == TWSTATE.Open)
+            if (TwainController.State == TWSTATE.STATE_3)
             {
                 Log_Message(3, "Data source is already open.");
                 return true;
@@ -2331,7 +2328,7 @@ namespace CyraNia.ScanEngine
         {
             // Only an open source can be enabled. From any other state, including already enabled,
             // this returns false without contacting the device.
-            if (TwainController.State == TWSTATE.Open)
+            if (TwainController.State == TWSTATE.STATE_3)
             {
                 try
                 {
@@ -2370,7 +2367,7 @@ namespace CyraNia.ScanEngine
 
                     // SourceEnabled makes OpenSource, CapabilityGet and CapabilitySet refuse until
                     // SourceClose disables the source.
-                    TwainController.State = TWSTATE.SourceEnabled;
+                    TwainController.State = TWSTATE.STATE_4;
                     return true;                       
                 }
                 catch (Exception ex)
@@ -2391,7 +2388,7 @@ namespace CyraNia.ScanEngine
         /// <returns></returns>
         internal bool EnableUserInterfaceOnly()
         {
-            if (TwainController.State == TWSTATE.Open)
+            if (TwainController.State == TWSTATE.STATE_3)
             {
                 try
                 {
@@ -2419,7 +2416,7 @@ namespace CyraNia.ScanEngine
 
                     NativeMethods.PostMessage(enableIn.hParent, NativeMethods.WM_PAINT, 0, 0, 0, 0, 3u);
 
-                    TwainController.State = TWSTATE.SourceEnabled;
+                    TwainController.State = TWSTATE.STATE_4;
                     return true;
                 }
                 catch (Exception ex)
@@ -2441,7 +2438,7 @@ namespace CyraNia.ScanEngine
             // closes only what it opened and leaves an already open session open.
             bool isClosing = false;
 
-            if (TwainController.State < TWSTATE.Open)
+            if (TwainController.State < TWSTATE.STATE_3)
             {
                 if (!OpenSource())
                 {
@@ -2456,7 +2453,7 @@ namespace CyraNia.ScanEngine
 
             // Capabilities are negotiated only while the source is open. Once it is enabled, every
             // request is answered with OperationError without contacting the device.
-            if (TwainController.State != TWSTATE.Open)
+            if (TwainController.State != TWSTATE.STATE_3)
             {
                 ((CapabilityResult)capRequest).ConditionCode = TWCC.OperationError;
                 return capRequest;
@@ -2564,7 +2561,7 @@ namespace CyraNia.ScanEngine
             // an enabled source is refused.
             bool isClosing = false;
 
-            if (TwainController.State < TWSTATE.Open)
+            if (TwainController.State < TWSTATE.STATE_3)
             {
                 if (!OpenSource())
                 {
@@ -2575,7 +2572,7 @@ namespace CyraNia.ScanEngine
                 isClosing = true;
             }
 
-            if (TwainController.State != TWSTATE.Open)
+            if (TwainController.State != TWSTATE.STATE_3)
             {
                 ((CapabilityResult)capRequest).ConditionCode = TWCC.OperationError;
                 return capRequest;
@@ -2648,7 +2645,7 @@ namespace CyraNia.ScanEngine
                 {
                     // An enabled source is disabled first. The state drops to Open even when
                     // MSG.DISABLEDS fails, so the close below is still attempted.
-                    if (TwainController.State == TWSTATE.SourceEnabled)
+                    if (TwainController.State == TWSTATE.STATE_4)
                     {
                         ControlDS_INPUT_ENABLE disableIn = new ControlDS_INPUT_ENABLE();
                         TWRC twainReturnCode = DsmPassThrough.Call(Twain.UseTwain32Manager, logicalIdentity, GetSourceIdentity(), DG.CONTROL, DAT.USERINTERFACE, MSG.DISABLEDS, disableIn);
@@ -2658,10 +2655,10 @@ namespace CyraNia.ScanEngine
                             Log_Message(2, "Twain DisableAPI Failed.");
                         }
 
-                        TwainController.State = TWSTATE.Open;
+                        TwainController.State = TWSTATE.STATE_3;
                     }
 
-                    if (TwainController.State == TWSTATE.Open)
+                    if (TwainController.State == TWSTATE.STATE_3)
                     {
                         TWRC twainReturnCode = DsmPassThrough.Call(Twain.UseTwain32Manager, logicalIdentity, IntPtr.Zero, DG.CONTROL, DAT.IDENTITY, MSG.CLOSEDS, GetSourceIdentity());
                         if (twainReturnCode != TWRC.Success)
@@ -2672,7 +2669,7 @@ namespace CyraNia.ScanEngine
 
                         // The state returns to SourceManagerLoaded even when the close failed.
                         // Only the return value reports the failure.
-                        TwainController.State = TWSTATE.SourceManagerLoaded;
+                        TwainController.State = TWSTATE.STATE_2;
                         return closed;
                     }
                 }
@@ -2795,6 +2792,136 @@ namespace CyraNia.ScanEngine
                 SourceClose();
             }
         }       
+
+        #endregion
+
+        #region Calls of the manager and of Twain
+
+        // TwainManager and Twain name the members above in their own words.
+
+        internal Identity Identity
+        {
+            get { return GetSourceIdentity(); }
+        }
+
+        internal ScanSettings ScanSettings
+        {
+            get { return CurrentScanSettings; }
+        }
+
+        internal void Log(int level, string message)
+        {
+            Log_Message(level, message);
+        }
+
+        internal void AddOnErrorHandler(EventHandler<ErrorMessageEventArgs> handler)
+        {
+            SetErrorHandler(handler);
+        }
+
+        internal void RemoveOnErrorHandler(EventHandler<ErrorMessageEventArgs> handler)
+        {
+            RemoveErrorHandler(handler);
+        }
+
+        internal void SetManager(TwainManager manager)
+        {
+            TwainController = manager;
+        }
+
+        internal void SetWindowHook(IWindowsMessageHook hook)
+        {
+            SetHookManager(hook);
+        }
+
+        internal void UpdateScanSettings(ScanSettings settings)
+        {
+            CurrentScanSettings = settings;
+        }
+
+        internal bool ApplyScanSettings(ScanSettings settings, bool force)
+        {
+            return InitSource(settings, force);
+        }
+
+        internal bool UpdateSettingsFromDataSourceCurrentlyEnabled()
+        {
+            return InitSource();
+        }
+
+        internal bool EnableSource(ScanSettings settings)
+        {
+            return Enable(settings);
+        }
+
+        internal bool EnableScanSourceUI(ScanSettings settings)
+        {
+            return EnableImageTransfer(settings);
+        }
+
+        internal bool EnableSourceUIOnly()
+        {
+            return EnableUserInterfaceOnly();
+        }
+
+        /// <summary>
+        /// Takes an enabled source back to open (MSG.DISABLEDS).
+        /// </summary>
+        internal bool DisableScanSourceUI()
+        {
+            if (TwainController.State != TWSTATE.STATE_4)
+                return false;
+            ControlDS_INPUT_ENABLE disableIn = new ControlDS_INPUT_ENABLE();
+            if (DsmPassThrough.Call(Twain.UseTwain32Manager, logicalIdentity, GetSourceIdentity(), DG.CONTROL, DAT.USERINTERFACE, MSG.DISABLEDS, disableIn) != TWRC.Success)
+                return false;
+            TwainController.State = TWSTATE.STATE_3;
+            return true;
+        }
+
+        internal bool ReleaseTwainResources()
+        {
+            return SourceClose();
+        }
+
+        internal CapabilityValues GetCapability(CapabilityValues capRequest)
+        {
+            return CapabilityGet(capRequest);
+        }
+
+        internal CapabilityValues SetCapability(CapabilityValues capRequest)
+        {
+            return CapabilitySet(capRequest);
+        }
+
+        internal Identity GetIdentity()
+        {
+            return GetSourceIdentity();
+        }
+
+        internal bool SupportsDuplex()
+        {
+            return IsDuplexEnabled();
+        }
+
+        internal static TwainSource EstablishDefaultSource(Identity logicalIdentity, IWindowsMessageHook hookManager)
+        {
+            return Open(logicalIdentity, hookManager);
+        }
+
+        internal static TwainSource GetDefaultSource(Identity logicalIdentity, IWindowsMessageHook hookManager)
+        {
+            return Open(logicalIdentity, hookManager);
+        }
+
+        internal static TwainSource GetSource(string DeviceName, Identity logicalIdentity, IWindowsMessageHook hookManager)
+        {
+            return LookFor(DeviceName, logicalIdentity, hookManager);
+        }
+
+        internal static List<TwainSource> GetSources(Identity logicalIdentity, IWindowsMessageHook hookManager)
+        {
+            return OpenEnumeration(logicalIdentity, hookManager);
+        }
 
         #endregion
     }

@@ -85,5 +85,13 @@ namespace CyraNia.ScanEngine
         }
 
         #endregion
+
+        /// <summary>
+        /// Stops filtering; the window stays its owner's.
+        /// </summary>
+        public void Dispose()
+        {
+            UseFilter = false;
+        }
     }
 }

@@ -168,7 +168,7 @@ static uint16_t cap_get(TW_CAPABILITY *cap, uint16_t msg)
         cap->ConType = TWON_ONEVALUE; cap->hContainer = one;
         return TWCC_SUCCESS;
     }
-    if (msg == MSG_GET && c->count > 1) {
+    if (msg == MSG_GET && c->count >= 1) {
         int n = c->count, size = item_size(c->type);
         TW_ENUMERATION *e = mem_alloc(sizeof(TW_ENUMERATION) + n * size);
         e->ItemType = c->type; e->NumItems = n; e->CurrentIndex = 0; e->DefaultIndex = 0;
