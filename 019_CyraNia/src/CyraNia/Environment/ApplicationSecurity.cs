@@ -3,6 +3,7 @@ namespace CyraNia.Environment
     using System;
     using System.Collections;
     using System.Collections.Generic;
+    using System.ComponentModel;
     using System.IO;
     using System.Reflection;
     using CyraNia.Environment.Asp;
@@ -55,7 +56,7 @@ namespace CyraNia.Environment
         }
 
         /// <summary>
-        /// Licence of the given assembly, read from the machine's licence file.
+        /// Licence of the given assembly, read from the machine's licence file (one licence covers every assembly).
         /// </summary>
         /// <param name="AssemblyName">Full name of the licensed assembly.</param>
         public ApplicationSecurity(string AssemblyName)
@@ -205,14 +206,19 @@ namespace CyraNia.Environment
 
         /// <summary>
         /// Asks the licence server to activate the licence of this machine; ActivationCompleted
-        /// gives its answer.
+        /// gives its answer, on the caller's thread (the dialog's) whichever thread the client
+        /// completes on.
         /// </summary>
         public void ActivateLicense()
         {
+            AsyncOperation operation = AsyncOperationManager.CreateOperation(null);
             try
             {
                 LicenseManagerClient client = new LicenseManagerClient();
-                client.VALCompleted += new EventHandler<VALCompletedEventArgs>(OnActivation);
+                client.VALCompleted += delegate (object sender, VALCompletedEventArgs e)
+                {
+                    operation.PostOperationCompleted(delegate { OnActivation(e); }, null);
+                };
                 client.VALAsync(CreateMessage());
             }
             catch (Exception ex)
@@ -294,7 +300,7 @@ namespace CyraNia.Environment
             return Answer != null && Answer.R is bool && (bool)Answer.R;
         }
 
-        void OnActivation(object sender, VALCompletedEventArgs e)
+        void OnActivation(VALCompletedEventArgs e)
         {
             if (e.Error != null)
             {
