@@ -637,7 +637,7 @@ namespace CyraNia.Imaging {
   /// from this component that may respond synchroniously and 
   /// that has to respond asynchroniously.
   /// </summary>
-  public class ICImageOutputResult : IDisposable {
+  public partial class ICImageOutputResult : IDisposable {
 
     public void Dispose() {
     }

@@ -21,7 +21,7 @@ namespace CyraNia.Tests.Setup
 
         static AppPoolConfigTests()
         {
-            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Path.GetTempPath(), "CyraNia.Setup.registry"));
+            System.Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Path.GetTempPath(), "CyraNia.Setup.registry"));
             using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\InetStp"))
                 key.SetValue("MajorVersion", 10);
         }
@@ -31,8 +31,8 @@ namespace CyraNia.Tests.Setup
             Directory.CreateDirectory(ConfigPath("inetsrv", "config"));
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "IIS", "applicationHost.config"), ConfigPath("inetsrv", "config", "applicationHost.config"));
             Directory.CreateDirectory(Path.Combine(_root, "inetpub", "wwwroot"));
-            Environment.SetEnvironmentVariable("windir", _root);
-            Environment.SetEnvironmentVariable("SystemDrive", _root);
+            System.Environment.SetEnvironmentVariable("windir", _root);
+            System.Environment.SetEnvironmentVariable("SystemDrive", _root);
         }
 
         public void Dispose()
