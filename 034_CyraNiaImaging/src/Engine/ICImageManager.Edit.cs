@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using CyraNia.Imaging.Annotations;
+using CyraNia.Shared.ImgEdit;
 
 namespace CyraNia.Imaging {
   /// <summary>
@@ -334,5 +335,183 @@ namespace CyraNia.Imaging {
         }
       }
     }
+
+    #region Pixels and Page Checks
+    /// <summary>
+    /// Reduces a page's colors to a pixel format (1, 4, 8, 16, 24 or 32 bits).
+    /// </summary>
+    public void ChangeImagePagePixelFormat(int pageIndex, ICImageBitFormat pixelFormat) {
+      ReduceColors("ChangeImagePagePixelFormat", pageIndex, Image.GetPixelFormatSize((PixelFormat)(int)pixelFormat));
+    }
+
+    /// <summary>
+    /// Reduces a page's colors to a color depth.
+    /// </summary>
+    public void ChangeImagePageColorDepth(int pageIndex, ICImageColorDepth colorDepth) {
+      int[] bits = { 1, 4, 8, 16, 24, 32 };
+      ReduceColors("ChangeImagePageColorDepth", pageIndex, bits[(int)colorDepth]);
+    }
+
+    /// <summary>
+    /// 1 bit: black and white; 4 bits: 16 grays; 8 bits: the 6 × 6 × 6 color cube; 16 bits: 5
+    /// bits a channel; 24 bits: opaque. The page properties record the depth.
+    /// </summary>
+    private void ReduceColors(string method, int pageIndex, int bits) {
+      ApplyFilter(method, pageIndex, null, false, (source, width, height) => {
+        byte[] result = (byte[])source.Clone();
+        for (int i = 0; i < result.Length; i += 4) {
+          int gray = Luminance(source[i + 2], source[i + 1], source[i]);
+          for (int c = 0; c < 3; c++) {
+            int v = source[i + c];
+            result[i + c] = bits == 1 ? (byte)(gray >= 128 ? 255 : 0)
+              : bits == 4 ? (byte)(gray / 17 * 17)
+              : bits == 8 ? (byte)((v * 5 + 127) / 255 * 51)
+              : bits == 16 ? (byte)((v >> 3) * 255 / 31)
+              : (byte)v;
+          }
+          if (bits < 32) result[i + 3] = 255;
+        }
+        return result;
+      });
+      RunWork(method, false, () => {
+        ICImageProperties properties = GetPage(pageIndex).ImagePageProperties;
+        properties.BitsPerSample = bits >= 24 ? 8 : bits == 16 ? 5 : bits;
+        properties.SamplesPerPixel = bits >= 16 ? bits / 8 : 1;
+      });
+    }
+
+    /// <summary>
+    /// The color of a pixel of a page, none outside it.
+    /// </summary>
+    public Color? GetPixelColor(int pageIndex, Point point) {
+      Color? color = null;
+      RunWork("GetPixelColor", false, () => {
+        Bitmap picture = PageBitmap(pageIndex);
+        if (point.X >= 0 && point.Y >= 0 && point.X < picture.Width && point.Y < picture.Height) {
+          color = picture.GetPixel(point.X, point.Y);
+        }
+      });
+      return color;
+    }
+
+    /// <summary>
+    /// The ARGB values of the pixels in a rectangle of a page, row after row.
+    /// </summary>
+    public int[] GetPixelColorInt(int pageIndex, Rectangle selection) {
+      int[] values = null;
+      RunWork("GetPixelColorInt", false, () => {
+        using (Bitmap part = Cropped(PageBitmap(pageIndex), selection)) {
+          byte[] pixels = ReadPixels(part);
+          values = new int[pixels.Length / 4];
+          Buffer.BlockCopy(pixels, 0, values, 0, pixels.Length);
+        }
+      });
+      return values;
+    }
+
+    /// <summary>
+    /// Writes ARGB values (row after row) into a rectangle of a page.
+    /// </summary>
+    public void SetPixelColor(int pageIndex, int[] imageData, Rectangle selection) {
+      EditPage("SetPixelColor", pageIndex, false, picture => {
+        Bitmap result = (Bitmap)picture.Clone();
+        byte[] pixels = ReadPixels(result);
+        for (int y = 0; y < selection.Height; y++) {
+          for (int x = 0; x < selection.Width; x++) {
+            int px = selection.X + x, py = selection.Y + y, i = y * selection.Width + x;
+            if (px >= 0 && py >= 0 && px < picture.Width && py < picture.Height && i < imageData.Length) {
+              Buffer.BlockCopy(BitConverter.GetBytes(imageData[i]), 0, pixels, (py * picture.Width + px) * 4, 4);
+            }
+          }
+        }
+        WritePixels(result, pixels);
+        return result;
+      });
+    }
+
+    /// <summary>
+    /// Whether a page is blank: at most 0.1 % of its pixels are dark.
+    /// </summary>
+    public bool? IsBlankPage(int pageIndex, bool ignoreBorders, bool removeEmptyData) {
+      return IsBlankPage(pageIndex, 0.1, ignoreBorders, removeEmptyData);
+    }
+
+    /// <summary>
+    /// Whether a page is blank: at most tolerance percent of its pixels are dark (a 5 % margin
+    /// left out with ignoreBorders). removeEmptyData deletes a blank page.
+    /// </summary>
+    public bool? IsBlankPage(int pageIndex, double tolerance, bool ignoreBorders, bool removeEmptyData) {
+      bool? blank = null;
+      RunWork("IsBlankPage", false, () => {
+        Bitmap picture = PageBitmap(pageIndex);
+        Rectangle area = new Rectangle(0, 0, picture.Width, picture.Height);
+        if (ignoreBorders) {
+          area.Inflate(-picture.Width / 20, -picture.Height / 20);
+        }
+        blank = DarkShare(picture, area) * 100 <= tolerance;
+      });
+      if (blank == true && removeEmptyData) {
+        DeletePage(pageIndex);
+      }
+      return blank;
+    }
+
+    /// <summary>
+    /// Whether a page is a negative: more than half of it dark.
+    /// </summary>
+    public bool? IsInvertedPage(int pageIndex) {
+      bool? inverted = null;
+      RunWork("IsInvertedPage", false, () => {
+        Bitmap picture = PageBitmap(pageIndex);
+        inverted = DarkShare(picture, new Rectangle(0, 0, picture.Width, picture.Height)) > 0.5;
+      });
+      return inverted;
+    }
+
+    private static double DarkShare(Bitmap picture, Rectangle area) {
+      byte[] pixels = ReadPixels(picture);
+      int dark = 0;
+      for (int y = area.Top; y < area.Bottom; y++) {
+        for (int x = area.Left; x < area.Right; x++) {
+          int i = (y * picture.Width + x) * 4;
+          if (Luminance(pixels[i + 2], pixels[i + 1], pixels[i]) < 128) dark++;
+        }
+      }
+      return dark / (double)Math.Max(1, area.Width * area.Height);
+    }
+
+    /// <summary>
+    /// A page scaled by a factor, as PNG.
+    /// </summary>
+    public byte[] GetImageThumbnail(int pageIndex, double scale, bool burnAnnotations) {
+      byte[] result = null;
+      RunWork("GetImageThumbnail", false, () => {
+        using (Bitmap picture = PagePicture(pageIndex, burnAnnotations, null))
+        using (Bitmap thumbnail = Resized(picture, Math.Max(1, (int)(picture.Width * scale)), Math.Max(1, (int)(picture.Height * scale)), false)) {
+          result = ToPng(thumbnail);
+        }
+      });
+      return result;
+    }
+
+    /// <summary>
+    /// Hands a page fitted in PagePreviewSize (PNG) to PagePreviewRequested.
+    /// </summary>
+    public void GetImagePagePreview(int pageIndex) {
+      RunWork("GetImagePagePreview", false, () => {
+        byte[] preview;
+        using (Bitmap picture = PagePicture(pageIndex, true, null))
+        using (Bitmap fitted = PagePreviewSize.IsEmpty ? (Bitmap)picture.Clone() : Resized(picture, PagePreviewSize.Width, PagePreviewSize.Height, true)) {
+          preview = ToPng(fitted);
+        }
+        if (PagePreviewRequested != null) {
+          ImageRequestedEventArgs arguments = new ImageRequestedEventArgs();
+          arguments.ImageByteArray = preview;
+          arguments.IsRequestFinished = true;
+          PagePreviewRequested(this, arguments);
+        }
+      });
+    }
+    #endregion
   }
 }

@@ -46,6 +46,7 @@ namespace CyraNia.Imaging {
     public delegate void TextReaderCompletedEventHandler(object sender, int totalPages, int currentPageIndex, ICImageWordList pageWords, bool pdfTextInterpreted);
     public delegate void TextZoneReaderCompletedEventHandler(object sender, int totalZones, int currentZoneIndex, int zoneID, ICImageWordList pageWords, bool pdfTextInterpreted);
     public delegate void TextSearchCompletedEventHandler(object sender, int maximumPage, int pagePosition, ICImageWordList wordList, bool isFinished);
+    public delegate void ScreenCaptureCompletedEventHandler(object sender, bool captureActive);
     #endregion
 
     #region Events
@@ -77,6 +78,10 @@ namespace CyraNia.Imaging {
     public event TextReaderCompletedEventHandler TextReaderCompleted;
     public event TextZoneReaderCompletedEventHandler TextZoneReaderCompleted;
     public event TextSearchCompletedEventHandler TextSearchCompleted;
+    /// <summary>
+    /// The end of a screen capture into the image (no capture is started through this manager here).
+    /// </summary>
+    public event ScreenCaptureCompletedEventHandler ScreenCaptureCompleted;
     #endregion
 
     #region Engine Fields
@@ -85,6 +90,7 @@ namespace CyraNia.Imaging {
     private string m_ProductID;
     private bool m_DesignTime;
     private bool m_EnableAsynchronousWork = false;
+    private bool m_IsImageDirty;
     private int m_SelectedPage;
     private string m_ErrorFilePath;
     private ICTraceOutputType m_ErrorTraceOutputType = ICTraceOutputType.None;
@@ -159,6 +165,28 @@ namespace CyraNia.Imaging {
       get { return m_FTPSettings; }
       set { m_FTPSettings = value; }
     }
+
+    /// <summary>
+    /// Whether pages changed since the image was loaded or saved.
+    /// </summary>
+    public bool IsImageDirty {
+      get { return m_IsImageDirty; }
+    }
+
+    /// <summary>
+    /// Whether the image is a frame a camera delivered.
+    /// </summary>
+    public bool IsCameraFrame { get; set; }
+
+    /// <summary>
+    /// The password and permissions asked for PDF output (PdfPig writes PDFs without encryption).
+    /// </summary>
+    public ICPDFSecurity PDFSecurity { get; set; }
+
+    /// <summary>
+    /// The size GetImagePagePreview fits a page into.
+    /// </summary>
+    public Size PagePreviewSize { get; set; }
 
     /// <summary>
     /// The full path of the loaded file.
@@ -283,6 +311,7 @@ namespace CyraNia.Imaging {
     }
 
     private void RaisePageCollectionChanged(int pagePosition) {
+      m_IsImageDirty = true;
       if (PageCollectionChanged != null) {
         ImageCollectionChangedEventArgs arguments = new ImageCollectionChangedEventArgs();
         arguments.TotalPages = PageCount;
@@ -331,6 +360,7 @@ namespace CyraNia.Imaging {
       }
       page.Page = result;
       page.ImagePageLoaded = true;
+      m_IsImageDirty = true;
       m_ClosedPages.Remove(page);
       SetPageProperties(page, null);
       FirePageChangedEvent(pageIndex);
@@ -406,6 +436,7 @@ namespace CyraNia.Imaging {
       }
       PushChange(to, page, (Bitmap)page.Page);
       page.Page = stack.Pop();
+      m_IsImageDirty = true;
       SetPageProperties(page, null);
       FirePageChangedEvent(pageIndex);
     }

@@ -5,6 +5,7 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Net;
 using CyraNia.Shared.Common;
+using CyraNia.Shared.ImgEdit;
 
 namespace CyraNia.Imaging {
   /// <summary>
@@ -59,15 +60,24 @@ namespace CyraNia.Imaging {
     /// Loads an image from a file or web address.
     /// </summary>
     public void LoadImage(Uri imageUri, bool async = false) {
-      RunWork("LoadImage", async, () => {
-        if (imageUri.IsFile) {
-          LoadFromBytes(File.ReadAllBytes(imageUri.LocalPath), imageUri.LocalPath);
+      RunWork("LoadImage", async, () => LoadFromBytes(ReadUri(imageUri), imageUri.IsFile ? imageUri.LocalPath : null));
+    }
+
+    /// <summary>
+    /// The database the image is read from by LoadImage(IDataAccess).
+    /// </summary>
+    public IDataAccess DataSettings { get; set; }
+
+    /// <summary>
+    /// Loads the image that the database settings' get script returns.
+    /// </summary>
+    public void LoadImage(IDataAccess dataSettings) {
+      RunWork("LoadImage", false, () => {
+        byte[] data = dataSettings.ExecuteGet() as byte[];
+        if (data == null) {
+          throw dataSettings.DataAccessException ?? new InvalidOperationException("The database returned no image.");
         }
-        else {
-          using (WebClient client = new WebClient()) {
-            LoadFromBytes(client.DownloadData(imageUri), null);
-          }
-        }
+        LoadFromBytes(data, null);
       });
     }
 
@@ -113,6 +123,7 @@ namespace CyraNia.Imaging {
       m_SelectedPage = 0;
       RaiseStatus(ICProcessingStatusEventArgs.ProcessingStatusType.End, pictures.Count, pictures.Count);
       RaisePageCollectionChanged(0);
+      m_IsImageDirty = false;
       if (LoadFinished != null) {
         LoadFinished(this);
       }
@@ -220,15 +231,10 @@ namespace CyraNia.Imaging {
     /// </summary>
     public void CreateNewImage(int pixelWidth, int pixelHeight, ICImageDPISize dpiSize, Color backColor) {
       RunWork("CreateNewImage", false, () => {
-        int dpi = dpiSize == ICImageDPISize.NONE ? 96 : (int)dpiSize;
-        Bitmap picture = new Bitmap(pixelWidth, pixelHeight, PixelFormat.Format32bppArgb);
-        picture.SetResolution(dpi, dpi);
-        using (Graphics g = Graphics.FromImage(picture)) {
-          g.Clear(backColor);
-        }
         m_ImageFilePath = string.Empty;
-        LoadFromBytes(ToPng(picture), null);
-        picture.Dispose();
+        using (Bitmap picture = Blank(pixelWidth, pixelHeight, dpiSize, backColor)) {
+          LoadFromBytes(ToPng(picture), null);
+        }
       });
     }
 
@@ -269,11 +275,27 @@ namespace CyraNia.Imaging {
     #endregion
 
     #region Page Operations
+    public void AppendPage(string fileName, bool async) {
+      AppendPage(fileName, -1, -1, async);
+    }
+
+    public void AppendPage(string fileName, int startPage, int endPage, bool async) {
+      AppendPage(ReadFile(fileName), startPage, endPage, async);
+    }
+
+    public void AppendPage(Uri imageUri, int startPage, int endPage, bool async) {
+      AppendPage(ReadUri(imageUri), startPage, endPage, async);
+    }
+
+    public void AppendPage(byte[] image, bool async) {
+      AppendPage(image, -1, -1, async);
+    }
+
     /// <summary>
     /// Appends pages of another image (start to end page, zero-based; -1, -1 for all).
     /// </summary>
-    public void AppendPage(byte[] image, int startPage, int endPage) {
-      RunWork("AppendPage", false, () => {
+    public void AppendPage(byte[] image, int startPage, int endPage, bool async = false) {
+      RunWork("AppendPage", async, () => {
         List<Bitmap> pictures = PagesOf(image, startPage, endPage);
         EnsureImage();
         foreach (Bitmap picture in pictures) {
@@ -300,8 +322,62 @@ namespace CyraNia.Imaging {
     /// <summary>
     /// Inserts pages of another image (start to end page) at a position.
     /// </summary>
-    public void InsertPage(byte[] image, int beginPosition, int startPage, int endPage) {
-      InsertPages(image, beginPosition, startPage, endPage, false);
+    public void InsertPage(byte[] image, int beginPosition, int startPage, int endPage, bool async = false) {
+      InsertPages(image, beginPosition, startPage, endPage, async);
+    }
+
+    public void InsertPage(string fileName, int beginPosition, bool async) {
+      InsertPages(ReadFile(fileName), beginPosition, -1, -1, async);
+    }
+
+    public void InsertPage(string fileName, int beginPosition, int startPage, int endPage, bool async) {
+      InsertPages(ReadFile(fileName), beginPosition, startPage, endPage, async);
+    }
+
+    public void InsertPage(Uri imageUri, int beginPosition, int startPage, int endPage, bool async) {
+      InsertPages(ReadUri(imageUri), beginPosition, startPage, endPage, async);
+    }
+
+    /// <summary>
+    /// Adds a blank page of a paper size at the end of the image.
+    /// </summary>
+    public void CreateNewImagePage(CyraNia.Shared.Common.ICImageSizeTemplate imageTemplate, ICImageDPISize dpiSize, Color backColor) {
+      SizeF millimetres = TemplateSize(imageTemplate);
+      int dpi = dpiSize == ICImageDPISize.NONE ? 96 : (int)dpiSize;
+      CreateNewImagePage((int)Math.Round(millimetres.Width * dpi / 25.4), (int)Math.Round(millimetres.Height * dpi / 25.4), dpiSize, backColor);
+    }
+
+    /// <summary>
+    /// Adds a blank page of a size in pixels at the end of the image.
+    /// </summary>
+    public void CreateNewImagePage(int pixelWidth, int pixelHeight, ICImageDPISize dpiSize, Color backColor) {
+      AppendPage(ToPng(Blank(pixelWidth, pixelHeight, dpiSize, backColor)), -1, -1);
+    }
+
+    private static Bitmap Blank(int pixelWidth, int pixelHeight, ICImageDPISize dpiSize, Color backColor) {
+      int dpi = dpiSize == ICImageDPISize.NONE ? 96 : (int)dpiSize;
+      Bitmap picture = new Bitmap(pixelWidth, pixelHeight, PixelFormat.Format32bppArgb);
+      picture.SetResolution(dpi, dpi);
+      using (Graphics g = Graphics.FromImage(picture)) {
+        g.Clear(backColor);
+      }
+      return picture;
+    }
+
+    private static byte[] ReadFile(string fileName) {
+      if (string.IsNullOrEmpty(fileName) || !File.Exists(fileName)) {
+        throw new FileNotFoundException("The image file does not exist.", fileName);
+      }
+      return File.ReadAllBytes(fileName);
+    }
+
+    private static byte[] ReadUri(Uri imageUri) {
+      if (imageUri.IsFile) {
+        return ReadFile(imageUri.LocalPath);
+      }
+      using (WebClient client = new WebClient()) {
+        return client.DownloadData(imageUri);
+      }
     }
 
     private void InsertPages(byte[] image, int beginPosition, int startPage, int endPage, bool async) {
@@ -326,14 +402,21 @@ namespace CyraNia.Imaging {
     }
 
     /// <summary>
-    /// Replaces the picture of a page by a page of another image.
+    /// Replaces the picture of a page by a page of another image; false when it failed.
     /// </summary>
-    public void ReplacePage(byte[] image, int sourcePage, int targetPage) {
+    public bool ReplacePage(byte[] image, int sourcePage, int targetPage) {
+      bool replaced = false;
       RunWork("ReplacePage", false, () => {
         GetPage(targetPage);
         List<Bitmap> pictures = PagesOf(image, sourcePage, sourcePage);
         SetPageBitmap(targetPage, pictures[0], true);
+        replaced = true;
       });
+      return replaced;
+    }
+
+    public bool ReplacePage(string fileName, int sourcePage, int targetPage) {
+      return ReplacePage(ReadFile(fileName), sourcePage, targetPage);
     }
 
     /// <summary>

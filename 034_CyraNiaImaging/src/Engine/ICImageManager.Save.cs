@@ -77,6 +77,7 @@ namespace CyraNia.Imaging {
           // Reloading frees the stored changes and reads the pages as they were written.
           LoadFromBytes(outputs[0].Value, outputs[0].Key);
         }
+        m_IsImageDirty = false;
         if (SaveFinished != null) {
           SaveFinished(this, result);
         }
