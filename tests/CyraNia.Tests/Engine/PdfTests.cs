@@ -1,0 +1,56 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using CyraNia.Imaging;
+using CyraNia.Shared.Common;
+using UglyToad.PdfPig.Content;
+using UglyToad.PdfPig.Core;
+using UglyToad.PdfPig.Fonts.Standard14Fonts;
+using UglyToad.PdfPig.Writer;
+using Xunit;
+
+namespace CyraNia.Tests.Engine
+{
+    public class PdfTests
+    {
+        [Fact]
+        public void PdfPagesRender_TheirTextIsRead_AndPagesSaveAsPdf()
+        {
+            PdfDocumentBuilder builder = new PdfDocumentBuilder();
+            PdfDocumentBuilder.AddedFont font = builder.AddStandard14Font(Standard14Font.Helvetica);
+            builder.AddPage(PageSize.A6).AddText("Hello engine", 24, new PdfPoint(20, 300), font);
+            string path = Path.Combine(Path.GetTempPath(), "engine-" + Guid.NewGuid().ToString("N") + ".pdf");
+            File.WriteAllBytes(path, builder.Build());
+            try
+            {
+                ICImageManager manager = new ICImageManager(null, "key", "product");
+                manager.PDFViewDPISize = ICImageDPISize.DPI_150;
+                manager.LoadImage(path);
+                Assert.Equal(ICImageFormat.PDF, manager.ImageFileFormat);
+                Bitmap page = (Bitmap)manager.ICImage.ImagePages[0].Page;
+                Assert.Equal((int)Math.Round(298 * 150 / 72.0), page.Width);
+                Assert.True(page.Width > 0 && Enumerable.Range(0, page.Width).Any(x => page.GetPixel(x, (int)((420 - 305) * 150 / 72.0)).R < 128));
+
+                ICImageWordList read = null;
+                manager.TextReaderCompleted += (s, total, index, words, fromPdf) => read = words;
+                Assert.True(manager.IsPDFReadable(0));
+                manager.GetPDFImageText(0);
+                Assert.Equal(new[] { "Hello", "engine" }, read.ICImageWordItems.Select(w => w.Word));
+                Assert.InRange(read.ICImageWordItems[0].X, 35, 50);
+
+                string saved = Path.ChangeExtension(path, ".out.pdf");
+                manager.SaveImageAs(saved, ICImageOutputFormat.PDF, ICPritaRiaression.DEFAULT, false);
+                ICImageManager reloaded = new ICImageManager(null, "key", "product");
+                reloaded.LoadImage(saved);
+                Assert.Equal(1, reloaded.PageCount);
+                Assert.False(reloaded.IsPDFReadable(0));
+                File.Delete(saved);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+    }
+}
