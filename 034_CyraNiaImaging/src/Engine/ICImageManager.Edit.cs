@@ -89,7 +89,7 @@ namespace CyraNia.Imaging {
         return null;
       }
       byte[] result = null;
-      RunWork("ResizeImage", false, () => {
+      RunNow("ResizeImage", () => {
         using (Bitmap resized = Resized(PageBitmap(pageIndex), width, height, maintainRatio)) {
           result = ToPng(resized);
         }
@@ -385,7 +385,7 @@ namespace CyraNia.Imaging {
     /// </summary>
     public Color? GetPixelColor(int pageIndex, Point point) {
       Color? color = null;
-      RunWork("GetPixelColor", false, () => {
+      RunNow("GetPixelColor", () => {
         Bitmap picture = PageBitmap(pageIndex);
         if (point.X >= 0 && point.Y >= 0 && point.X < picture.Width && point.Y < picture.Height) {
           color = picture.GetPixel(point.X, point.Y);
@@ -399,7 +399,7 @@ namespace CyraNia.Imaging {
     /// </summary>
     public int[] GetPixelColorInt(int pageIndex, Rectangle selection) {
       int[] values = null;
-      RunWork("GetPixelColorInt", false, () => {
+      RunNow("GetPixelColorInt", () => {
         using (Bitmap part = Cropped(PageBitmap(pageIndex), selection)) {
           byte[] pixels = ReadPixels(part);
           values = new int[pixels.Length / 4];
@@ -442,7 +442,7 @@ namespace CyraNia.Imaging {
     /// </summary>
     public bool? IsBlankPage(int pageIndex, double tolerance, bool ignoreBorders, bool removeEmptyData) {
       bool? blank = null;
-      RunWork("IsBlankPage", false, () => {
+      RunNow("IsBlankPage", () => {
         Bitmap picture = PageBitmap(pageIndex);
         Rectangle area = new Rectangle(0, 0, picture.Width, picture.Height);
         if (ignoreBorders) {
@@ -461,7 +461,7 @@ namespace CyraNia.Imaging {
     /// </summary>
     public bool? IsInvertedPage(int pageIndex) {
       bool? inverted = null;
-      RunWork("IsInvertedPage", false, () => {
+      RunNow("IsInvertedPage", () => {
         Bitmap picture = PageBitmap(pageIndex);
         inverted = DarkShare(picture, new Rectangle(0, 0, picture.Width, picture.Height)) > 0.5;
       });
@@ -485,7 +485,7 @@ namespace CyraNia.Imaging {
     /// </summary>
     public byte[] GetImageThumbnail(int pageIndex, double scale, bool burnAnnotations) {
       byte[] result = null;
-      RunWork("GetImageThumbnail", false, () => {
+      RunNow("GetImageThumbnail", () => {
         using (Bitmap picture = PagePicture(pageIndex, burnAnnotations, null))
         using (Bitmap thumbnail = Resized(picture, Math.Max(1, (int)(picture.Width * scale)), Math.Max(1, (int)(picture.Height * scale)), false)) {
           result = ToPng(thumbnail);

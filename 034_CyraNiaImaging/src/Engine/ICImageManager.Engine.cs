@@ -244,15 +244,39 @@ namespace CyraNia.Imaging {
       }
     }
 
+    /// <summary>
+    /// Runs a job whose result the caller waits for, after the jobs queued before it.
+    /// </summary>
+    private void RunNow(string method, Action work) {
+      if (!t_InWork) {
+        try {
+          m_WorkChain.Wait();
+        }
+        catch (AggregateException) {
+        }
+      }
+      DoWork(method, work, true);
+    }
+
+    [ThreadStatic]
+    private static bool t_InWork;
+
     private void DoWork(string method, Action work, bool rethrow) {
+      bool outer = !t_InWork;
       try {
         lock (m_WorkLock) {
+          t_InWork = true;
           work();
         }
       }
       catch (Exception ex) {
         if (!ReportError(method, ex) && rethrow) {
           throw;
+        }
+      }
+      finally {
+        if (outer) {
+          t_InWork = false;
         }
       }
     }

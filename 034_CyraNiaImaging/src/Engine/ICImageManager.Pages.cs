@@ -406,7 +406,7 @@ namespace CyraNia.Imaging {
     /// </summary>
     public bool ReplacePage(byte[] image, int sourcePage, int targetPage) {
       bool replaced = false;
-      RunWork("ReplacePage", false, () => {
+      RunNow("ReplacePage", () => {
         GetPage(targetPage);
         List<Bitmap> pictures = PagesOf(image, sourcePage, sourcePage);
         SetPageBitmap(targetPage, pictures[0], true);
@@ -559,7 +559,7 @@ namespace CyraNia.Imaging {
     /// </summary>
     public byte[] GetImagePageStream(int pageIndex, bool burnAnnotations, bool requestEvent) {
       byte[] result = null;
-      RunWork("GetImagePageStream", false, () => {
+      RunNow("GetImagePageStream", () => {
         using (Bitmap picture = PagePicture(pageIndex, burnAnnotations, null)) {
           result = ToPng(picture);
         }
@@ -579,7 +579,7 @@ namespace CyraNia.Imaging {
     /// </summary>
     public System.Windows.Media.Imaging.BitmapSource GetPageBitmapSource(int pageIndex, bool drawAnnotations, ICImageSelection selection, bool freeze) {
       System.Windows.Media.Imaging.BitmapSource result = null;
-      RunWork("GetPageBitmapSource", false, () => {
+      RunNow("GetPageBitmapSource", () => {
         using (Bitmap picture = PagePicture(pageIndex, drawAnnotations, selection)) {
           result = System.Windows.Media.Imaging.BitmapSource.Create(picture.Width, picture.Height,
             picture.HorizontalResolution, picture.VerticalResolution, System.Windows.Media.PixelFormats.Bgra32, null,
