@@ -574,21 +574,12 @@ namespace CyraNia.Imaging {
     }
 
     /// <summary>
-    /// A page (or a selection of it) as a WPF BitmapSource, annotations drawn when asked; freeze
-    /// makes it usable from other threads.
+    /// A copy of a page (or a selection of it), annotations drawn when asked; GetPageBitmapSource
+    /// makes the WPF picture from it.
     /// </summary>
-    public System.Windows.Media.Imaging.BitmapSource GetPageBitmapSource(int pageIndex, bool drawAnnotations, ICImageSelection selection, bool freeze) {
-      System.Windows.Media.Imaging.BitmapSource result = null;
-      RunNow("GetPageBitmapSource", () => {
-        using (Bitmap picture = PagePicture(pageIndex, drawAnnotations, selection)) {
-          result = System.Windows.Media.Imaging.BitmapSource.Create(picture.Width, picture.Height,
-            picture.HorizontalResolution, picture.VerticalResolution, System.Windows.Media.PixelFormats.Bgra32, null,
-            ReadPixels(picture), picture.Width * 4);
-        }
-        if (freeze) {
-          result.Freeze();
-        }
-      });
+    internal Bitmap PageCopy(int pageIndex, bool drawAnnotations, ICImageSelection selection) {
+      Bitmap result = null;
+      RunNow("GetPageBitmapSource", () => result = PagePicture(pageIndex, drawAnnotations, selection));
       return result;
     }
 
@@ -637,5 +628,30 @@ namespace CyraNia.Imaging {
       ClearStack(m_RedoChanges, page);
     }
     #endregion
+  }
+
+  /// <summary>
+  /// The WPF picture of a page. It stands outside ICImageManager so that the manager, a data
+  /// contract, names no WPF type (Mono has no PresentationCore to resolve one).
+  /// </summary>
+  public static class ICImagePageSource {
+    /// <summary>
+    /// A page (or a selection of it) as a WPF BitmapSource, annotations drawn when asked; freeze
+    /// makes it usable from other threads.
+    /// </summary>
+    public static System.Windows.Media.Imaging.BitmapSource GetPageBitmapSource(this ICImageManager manager, int pageIndex, bool drawAnnotations, ICImageSelection selection, bool freeze) {
+      using (Bitmap picture = manager.PageCopy(pageIndex, drawAnnotations, selection)) {
+        if (picture == null) {
+          return null;
+        }
+        System.Windows.Media.Imaging.BitmapSource result = System.Windows.Media.Imaging.BitmapSource.Create(picture.Width, picture.Height,
+          picture.HorizontalResolution, picture.VerticalResolution, System.Windows.Media.PixelFormats.Bgra32, null,
+          ICImageManager.ReadPixels(picture), picture.Width * 4);
+        if (freeze) {
+          result.Freeze();
+        }
+        return result;
+      }
+    }
   }
 }
