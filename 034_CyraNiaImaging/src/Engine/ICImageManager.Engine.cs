@@ -236,7 +236,7 @@ namespace CyraNia.Imaging {
     private void RunWork(string method, bool async, Action work) {
       if (async || m_EnableAsynchronousWork) {
         lock (this) {
-          m_WorkChain = m_WorkChain.ContinueWith(t => DoWork(method, work, false));
+          m_WorkChain = m_WorkChain.ContinueWith(t => DoWork(method, work, false), TaskScheduler.Default);
         }
       }
       else {
