@@ -258,25 +258,10 @@ namespace CyraNia.Imaging {
     }
 
     /// <summary>
-    /// A copy of the page, or of the area of it, to read.
+    /// A copy of the page, or of the area of it, to read (the manager reopens a closed page).
     /// </summary>
     private Bitmap PageImage(int page, Rectangle area) {
-      Image pageImage = m_ImageManager.ICImage.ImagePages[page].Page;
-      if (pageImage == null) {
-        throw new InvalidOperationException("The page is not loaded.");
-      }
-      if (area.IsEmpty) {
-        return new Bitmap(pageImage);
-      }
-      area.Intersect(new Rectangle(0, 0, pageImage.Width, pageImage.Height));
-      if (area.Width <= 0 || area.Height <= 0) {
-        throw new ArgumentOutOfRangeException("area", "The area lies outside the page.");
-      }
-      Bitmap part = new Bitmap(area.Width, area.Height);
-      using (Graphics g = Graphics.FromImage(part)) {
-        g.DrawImage(pageImage, new Rectangle(0, 0, area.Width, area.Height), area, GraphicsUnit.Pixel);
-      }
-      return part;
+      return m_ImageManager.PageCopy(page, false, area.IsEmpty ? null : new ICImageSelection(area.Location, area.Size));
     }
 
     /// <summary>
