@@ -39,7 +39,7 @@ namespace CyraNia.SL.ImageEditor
 
             ItemInfo.Visibility = Visibility.Visible;
             ToolTipService.SetToolTip(ItemInfo, ErrorMessage);
-            AlertInfoError.Begin();
+            ((System.Windows.Media.Animation.Storyboard)Resources["AlertInfoError"]).Begin();
         }
 
         public void Close()

@@ -183,6 +183,9 @@ namespace CyraNia.SL.ImageEditor {
             this.AlertText = ((TextBlock)(this.FindName("AlertText")));
             this.OKButton = ((Button)(this.FindName("OKButton")));
             this.CancelButton = ((Button)(this.FindName("CancelButton")));
+            // The loaded XAML names the handlers nowhere: they are attached here.
+            this.OKButton.Click += new RoutedEventHandler(this.OKButton_Click);
+            this.CancelButton.Click += new RoutedEventHandler(this.CancelButton_Click);
         }
     }
 }

@@ -166,7 +166,7 @@ namespace CyraNia.SL.ImageEditor
 
 		public void SetConnectionPing()
 		{
-			ConnectionPing.Begin();
+			((System.Windows.Media.Animation.Storyboard)Resources["ConnectionPing"]).Begin();
 		}
 
 		public void SetPageStatus(int SelectedPage)
