@@ -5,7 +5,7 @@ using System.Reflection;
 using System.IO;
 using System.Diagnostics;
 
-namespace CyraNia.Win32.Utilities.Reflection
+namespace CyraNia.Utilities.Reflection
 {
     public class Helper
     {
@@ -33,7 +33,7 @@ namespace CyraNia.Win32.Utilities.Reflection
         /// </summary>
         public static object LoadAssembly(string StartupPath, string AssemblyName, string TypeName)
         {
-            string FullFilename = AssemblyName + ".DLL";
+            string FullFilename = AssemblyName + ".dll";
             string DirectoryPath = Path.GetDirectoryName(StartupPath);
             string SearchFile = Path.Combine(DirectoryPath, FullFilename);
             if (File.Exists(SearchFile))
@@ -41,6 +41,14 @@ namespace CyraNia.Win32.Utilities.Reflection
                 return LoadAssemblyType(Assembly.LoadFile(SearchFile), TypeName, null);
             }
             return null;
+        }
+
+        /// <summary>
+        /// The assembly itself, for callers that create its types later with LoadAssemblyType.
+        /// </summary>
+        public static object LoadAssembly(string StartupPath, string AssemblyName)
+        {
+            return LoadAssembly(StartupPath, AssemblyName, null);
         }
 
         public static object LoadAssembly(byte[] stream, string TypeName)
@@ -56,6 +64,8 @@ namespace CyraNia.Win32.Utilities.Reflection
         {
             if (asm != null)
             {
+                if (string.IsNullOrEmpty(TypeName))
+                    return asm;
                 Type type = asm.GetType(TypeName);
                 return Activator.CreateInstance(type, args);
             }
@@ -72,7 +82,7 @@ namespace CyraNia.Win32.Utilities.Reflection
             try
             {
                 Type type = obj.GetType();
-                PropertyInfo prop = type.GetProperty(Name);
+                PropertyInfo prop = FindProperty(type, Name);
                 object value = prop.GetValue(obj, null);
                 _lastError = "";
                 return value;
@@ -85,12 +95,82 @@ namespace CyraNia.Win32.Utilities.Reflection
             }
         }
 
+        /// <summary>
+        /// Like GetPropertyValue; with a type given, the value is converted to it (an enum from
+        /// its number, a nullable to its underlying type).
+        /// </summary>
+        public static object GetProperty(object obj, string Name)
+        {
+            return GetProperty(obj, Name, null);
+        }
+
+        public static object GetProperty(object obj, string Name, Type type)
+        {
+            return ConvertValue(GetPropertyValue(obj, Name), type);
+        }
+
+        /// <summary>
+        /// Like SetPropertyValue; the value is first converted to the property's own type, so an
+        /// enum can be written to an int property and back.
+        /// </summary>
+        public static void SetProperty(object obj, string Name, object Value)
+        {
+            try
+            {
+                PropertyInfo prop = FindProperty(obj.GetType(), Name);
+                prop.SetValue(obj, ConvertValue(Value, prop.PropertyType), null);
+                _lastError = "";
+            }
+            catch (Exception ex)
+            {
+                _lastError = ex.Message;
+                Debug.Print("Reflection: SetProperty('" + Name + "') Exception = " + ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// The declared type of a public property; null when obj has no such property.
+        /// </summary>
+        public static Type GetType(object obj, string Name)
+        {
+            PropertyInfo prop = FindProperty(obj.GetType(), Name);
+            return prop == null ? null : prop.PropertyType;
+        }
+
+        /// <summary>
+        /// The public instance property of that name nearest to the object's own type, so that a
+        /// property hidden with "new" (DbCommand.Parameters in the ADO.NET drivers) is no
+        /// ambiguous match.
+        /// </summary>
+        private static PropertyInfo FindProperty(Type type, string Name)
+        {
+            for (Type t = type; t != null; t = t.BaseType)
+            {
+                PropertyInfo prop = t.GetProperty(Name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+                if (prop != null)
+                    return prop;
+            }
+            return null;
+        }
+
+        private static object ConvertValue(object value, Type type)
+        {
+            if (value == null || type == null || type.IsInstanceOfType(value))
+                return value;
+            Type target = Nullable.GetUnderlyingType(type) ?? type;
+            if (target.IsEnum)
+                return Enum.ToObject(target, value);
+            if (value is IConvertible && typeof(IConvertible).IsAssignableFrom(target))
+                return Convert.ChangeType(value, target);
+            return value;
+        }
+
         public static void SetPropertyValue(object obj, string Name, object Value)
         {
             try
             {
                 Type type = obj.GetType();
-                PropertyInfo prop = type.GetProperty(Name);
+                PropertyInfo prop = FindProperty(type, Name);
                 prop.SetValue(obj, Value, null);
                 _lastError = "";
             }
@@ -114,9 +194,10 @@ namespace CyraNia.Win32.Utilities.Reflection
             try
             {
                 Type type = obj.GetType();
-                MethodInfo method = type.GetMethod(Name);
+                // The binder picks the overload that fits the arguments (GetMethod(Name) alone
+                // fails on overloaded methods such as ExecuteScalar()/ExecuteScalar(behavior)).
                 object value = null;
-                value = method.Invoke(obj, param);
+                value = type.InvokeMember(Name, BindingFlags.InvokeMethod | BindingFlags.Public | BindingFlags.Instance, null, obj, param);
                 _lastError = "";
                 return value;
             }
