@@ -23,12 +23,19 @@ namespace CyraNia.Imaging {
 
     public int ImagePagesCount {
       get {
+        // A client that receives the pages one by one sets the whole document's count.
+        if (m_ImagePagesCount >= 0) {
+          return m_ImagePagesCount;
+        }
         if (m_ImagePages != null) {
           return m_ImagePages.Count;
         }
         return 0;
       }
+      set { m_ImagePagesCount = value; }
     }
+
+    private int m_ImagePagesCount = -1;
 
     public void Dispose() {
       if (m_ImagePages != null) {
@@ -45,7 +52,7 @@ namespace CyraNia.Imaging {
     /// with the page.
     /// </summary>
     [DataContract(Namespace = "urn:icm.cyrania.net", Name = "ICImagePage")]
-    public class ICImagePage : IDisposable {
+    public partial class ICImagePage : IDisposable {
 
       private Image m_Page;
       private int m_PagePosition;

@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.Serialization;
 using CyraNia.Shared.Common;
 
@@ -234,6 +235,11 @@ namespace CyraNia.Imaging
                 m_IsSelected = value;
             }
         }
+
+        /// <summary>
+        /// This side's identity of the word, that copies of it keep (no DataMember: local like Tag).
+        /// </summary>
+        public Guid WordGuid { get; } = Guid.NewGuid();
 
         /// <summary>
         /// Tag has no DataMember, so it stays local to the side that set it and arrives as null

@@ -248,7 +248,10 @@ namespace CyraNia.Imaging.Contracts
             PageToPrint,
             CancelPrint,
             ThumbnailsLoading,
-            ThumbnailsRefreshing
+            ThumbnailsRefreshing,
+            // The names the Silverlight controls read the loaded image under.
+            OpenImage = ImageLoaded,
+            OpenLocal = ImageLoaded
         }
 
         /// <summary>
@@ -261,7 +264,12 @@ namespace CyraNia.Imaging.Contracts
             LoadImage,
             LoadRemote,
             CreateImage,
-            CreateBarcode
+            CreateBarcode,
+            // The names the Silverlight controls set these under.
+            ImageSource = LoadImage,
+            RemoteFilePath = LoadRemote,
+            NewImage = CreateImage,
+            BarcoderDirectService = CreateBarcode
         }
 
         public enum InformationType
@@ -273,7 +281,13 @@ namespace CyraNia.Imaging.Contracts
             BarcodeResultInformation,
             ThumbnailsResultInformation,
             BarCoderResultInformation,
-            TextSearchResultInformation
+            TextSearchResultInformation,
+            // The names the Silverlight controls read these under.
+            Error = ErrorInformation,
+            Exception = ErrorInformation,
+            SingleImage = BarcodeResultInformation,
+            RequestedInformation = ThumbnailsResultInformation,
+            WorkingFinished = BarCoderResultInformation
         }
 
         public enum ManagementType
@@ -295,7 +309,14 @@ namespace CyraNia.Imaging.Contracts
             SLImgEdit,
             SLImgBarDecoder,
             SLImgThumbnails,
-            SLImgBarCoder
+            SLImgBarCoder,
+            // The names the Silverlight controls read these under, and the senders they also accept.
+            GlobalClass = All,
+            ImageThumbnails = SLImgThumbnails,
+            ImageBarcoder = SLImgBarCoder,
+            None = -1,
+            Service = 5,
+            Unknown = 6
         }
     }
 }

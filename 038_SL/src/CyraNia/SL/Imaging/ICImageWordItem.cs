@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.Serialization;
 
 namespace CyraNia.SL.Imaging
@@ -160,6 +161,16 @@ namespace CyraNia.SL.Imaging
         /// confidence
         /// </summary>
         public int Confidence { get { return m_Confidence; } set { m_Confidence = value; } }
+
+        /// <summary>
+        /// The identity of the word this item was copied from.
+        /// </summary>
+        public Guid WordGuid { get; set; }
+
+        /// <summary>
+        /// Set on an item added to the selected words.
+        /// </summary>
+        public bool IsAdded { get; set; }
 
 	}
 }

@@ -403,7 +403,7 @@ namespace CyraNia.SL.Imaging
             {
                 // The value is returned as the nested enum below, so its numbering has to match
                 // the wrapped data's compression values.
-                return(this.mData.Compression);
+                return((PageProperties.ICPritaRiaression)this.mData.Compression);
             }
         }
 

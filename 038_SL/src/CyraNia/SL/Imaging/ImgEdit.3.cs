@@ -9,12 +9,11 @@ using CyraNia.Environment;
 using CyraNia.Imaging;
 using CyraNia.Imaging.Contracts;
 using CyraNia.LicenseConnection;
-using CyraNia.SL.Framework.PDF;
 using CyraNia.SL.Imaging.Messages;
 using CyraNia.SL.Utilities;
+using CyraNia.SL.AppResources;
 using ICAlertsCommon = CyraNia.SL.AppResources.Common.PDF.ICAlertsCommon;
 using CyraNia.Shared.Common;
-using CyraNia.Shared.Common.Documents;
 
 
 namespace CyraNia.SL.Imaging
@@ -639,6 +638,9 @@ namespace CyraNia.SL.Imaging
             tempWordItem.Y = wordItem.Y;
             tempWordItem.Confidence = wordItem.Confidence;
             tempWordItem.WordIndex = wordItem.WordIndex;
+            // The copy is the word's entry in the selected words, found again by this identity.
+            tempWordItem.WordGuid = wordItem.WordGuid;
+            tempWordItem.IsAdded = true;
             return tempWordItem;
         }
 
@@ -755,7 +757,7 @@ namespace CyraNia.SL.Imaging
                     // does for empty input or a null list.
                     if (tempWordList != null && tempWordList.ICImageWordItems.Count > 0)
                     {
-                        foreach (var items in tempWordList)
+                        foreach (CyraNia.Imaging.ICImageWordItem items in tempWordList)
                         {
                             IntQuad rect = new IntQuad(items.X, items.Y, items.Width, items.Height);
                             if (temWordList.IsOCRSource == false)
@@ -836,7 +838,7 @@ namespace CyraNia.SL.Imaging
         {
             // Uses the same scaling as selection but with no padding, so search highlights fit the
             // word box exactly apart from the OCR width.
-            foreach (var items in images)
+            foreach (CyraNia.Imaging.ICImageWordItem items in images)
             {
                 IntQuad rect = new IntQuad(items.X, items.Y, items.Width, items.Height);
                 if (images.IsOCRSource == false)

@@ -7,7 +7,6 @@ using System.Windows.Ink;
 using CyraNia.SL.Imaging.Messages;
 using CyraNia.SL.Utilities;
 using CyraNia.Imaging.Contracts;
-using CyraNia.Imaging.Serve;
 using System.ServiceModel.Channels;
 using System.Runtime.Serialization;
 

@@ -10,6 +10,7 @@ using System.ServiceModel;
 using CyraNia.Imaging.Contracts;
 using CyraNia.Shared.ImgEdit;
 using ICImageMetadata = CyraNia.Imaging.ICImageMetadata;
+using ICRectangle = CyraNia.Imaging.Contracts.ICRectangle;
 
 namespace CyraNia.SL.Imaging
 {

@@ -169,8 +169,8 @@ namespace CyraNia.SL.Imaging {
                 try {
                     int p = 0;
                     for (; (p < this.image.ImagePagesCount); p = (p + 1)) {
-                        System.Collections.Generic.List<CyraNia.Imaging.ICImageLayer> pageLayers;
-                        pageLayers = this.image.ImagePages[p].ImageLayers;
+                        System.Collections.Generic.List<CyraNia.Imaging.Layers.ICLayerObject> pageLayers;
+                        pageLayers = this.image.ImagePages[p].ImageLayers.Items;
                         int lIndex;
                         // Walks backwards so RemoveAt does not shift a layer not yet checked into
                         // the slot just examined.
@@ -807,6 +807,9 @@ namespace CyraNia.SL.Imaging {
         }
 
         public enum ICImageSizeTemplate {
+            
+            // No template: the image takes the pixel size given.
+            Custom = 0,
             
             Template_9x11 = 1,
             

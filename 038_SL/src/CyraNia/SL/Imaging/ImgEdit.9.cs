@@ -510,10 +510,18 @@ namespace CyraNia.SL.Imaging
         /// <summary>
         /// A page other than the displayed one has changed.
         /// </summary>
-        private void HandlePageChange(ICImage sender)
+        private void HandlePageChange(object sender, int PagePosition)
         {
             if (this.imageChangedHandler != null)
                 this.imageChangedHandler(this);
+        }
+
+        /// <summary>
+        /// The image's page-changed notice hooks the page again.
+        /// </summary>
+        private void HookImageEvents(object sender, int PagePosition)
+        {
+            this.HookImageEvents(sender as ICImage);
         }
 
         /// <summary>

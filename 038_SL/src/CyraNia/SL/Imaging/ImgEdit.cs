@@ -11,9 +11,6 @@ using System.Windows.Shapes;
 using CyraNia.Imaging;
 using CyraNia.Imaging.Contracts;
 using CyraNia.LicenseConnection;
-using CyraNia.SL.Imaging.AnnotationsService;
-using CyraNia.SL.Imaging.FileCommandService;
-using CyraNia.SL.Imaging.FileDataService;
 using CyraNia.SL.Imaging.Messages;
 using CyraNia.Utilities;
 
@@ -321,7 +318,7 @@ namespace CyraNia.SL.Imaging
         /// <summary>
         /// Gets or sets the displayed image fit.
         /// </summary>
-        [Category("ImgEdit"), Description("Gets or sets the displayed image fit."), DefaultValue(ICImageFit.ICImgFitToWidth)]
+        [Category("ImgEdit"), Description("Gets or sets the displayed image fit."), DefaultValue(ICImageFit.FitToWidth)]
         public ICImageFit Fit
         {
             get { return imageFit; }
