@@ -16,6 +16,7 @@ using CyraNia.SL.Utilities;
 using CyraNia.SL.Imaging.Messages;
 using CyraNia.Imaging.Contracts;
 using CyraNia.LicenseConnection;
+using Message = System.ServiceModel.Channels.Message;
 
 namespace CyraNia.SL.Imaging
 {
@@ -887,7 +888,7 @@ namespace CyraNia.SL.Imaging
             mMessageData.ImageBarCoderValues.BarcodeHeight = this.BarcodeHeight;
             mMessageData.ImageBarCoderValues.BarcodeValue = this.BarcodeValue;
             mMessageData.ImageBarCoderValues.BarcodeWidth = this.BarcodeWidth;
-            mMessageData.ImageBarCoderValues.EncodeBarcodeType = this.EncodeBarcodeType;
+            mMessageData.ImageBarCoderValues.EncodeBarcodeType = (CyraNia.Shared.ImgBarcodes.ICImageBarcodeType)this.EncodeBarcodeType;
             mMessageData.ImageBarCoderValues.EncodeForeColor = Helper.ConvertToHex(this.ForeColor);
             mMessageData.ImageBarCoderValues.HeaderValue = this.HeaderValue;
             mMessageData.ImageBarCoderValues.ShowFooter = this.ShowFooter;

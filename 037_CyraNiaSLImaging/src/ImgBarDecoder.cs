@@ -15,7 +15,6 @@ using System.Collections.Generic;
 using CyraNia.SL.Imaging.Messages;
 using CyraNia.SL.Utilities;
 using System.Net;
-using CyraNia.SL.Imaging.Primitives;
 
 namespace CyraNia.SL.Imaging
 {
@@ -171,7 +170,7 @@ namespace CyraNia.SL.Imaging
 
 			this.imgImageBarReadHelp = GetTemplateChild("imgImageBarReadHelp") as Image;
 			if (this.imgImageBarReadHelp != null)
-				this.imgImageBarReadHelp.Source = Helper.GetResourceImage("ImageBarDecoder_Help.png", "CyraNia.SL.ImgBarDecoder");
+				this.imgImageBarReadHelp.Source = Helper.GetResourceImage("CyraNia.SL.ImgBarDecoder", "ImageBarDecoder_Help.png");
 		}
 
 		/// <summary>
@@ -290,8 +289,8 @@ namespace CyraNia.SL.Imaging
 						// Count is the length of the decoded text, not a number of barcodes. For
 						// example, "ABC123" gives 6.
 						result.SetCount(obj.ImageBarDecoderValues.BarcodeResult.Length);
-						result.SetBarcodeType(obj.ImageBarDecoderValues.BarcodeResultType);
-						result.SetBarcodeOrientation(obj.ImageBarDecoderValues.BarcodeResultOrientation);
+						result.SetBarcodeType((ImgBarDecoder.ICImageBarcodeType)obj.ImageBarDecoderValues.BarcodeResultType);
+						result.SetBarcodeOrientation((ImgBarDecoder.ICImageBarcodeOrientation)obj.ImageBarDecoderValues.BarcodeResultOrientation);
 						result.SetPage(obj.ImageBarDecoderValues.SelectedPage);
 						result.SetZoneID(obj.ImageBarDecoderValues.ZoneID);
 
@@ -740,7 +739,7 @@ namespace CyraNia.SL.Imaging
 				foreach (ICImageBarcodeType ty in this._imageBarcodeTypes)
 					barCodeDecoderOPT.ImageBarcodeTypes.Add((CyraNia.Shared.ImgBarcodes.ICImageBarcodeType)ty);
 
-			barCodeDecoderOPT.ImageBarcodePageType = (CyraNia.Shared.ICImageBarcodePageType)_imageBarcodePageType;
+			barCodeDecoderOPT.ImageBarcodePageType = (CyraNia.Shared.ImgBarcodes.ICImageBarcodePageType)_imageBarcodePageType;
 			barCodeDecoderOPT.SelectedPage = this.SelectedPage;
 
 			// The rectangle is always sent. Without ImagePageSelection it keeps the default values
@@ -939,7 +938,7 @@ namespace CyraNia.SL.Imaging
 				foreach (ICImageBarcodeType ty in this._imageBarcodeTypes)
 					barCodeDecoderOPT.ImageBarcodeTypes.Add((CyraNia.Shared.ImgBarcodes.ICImageBarcodeType)ty);
 
-			barCodeDecoderOPT.ImageBarcodePageType = (CyraNia.Shared.ICImageBarcodePageType)_imageBarcodePageType;
+			barCodeDecoderOPT.ImageBarcodePageType = (CyraNia.Shared.ImgBarcodes.ICImageBarcodePageType)_imageBarcodePageType;
 			// On this path the page comes from the editor's selection, not from SelectedPage.
 			barCodeDecoderOPT.SelectedPage = this._imgEdit.SelectedPage;
 
@@ -1226,7 +1225,7 @@ namespace CyraNia.SL.Imaging
 				foreach (ICImageBarcodeType ty in this._imageBarcodeTypes)
 					barCodeDecoderOPT.ImageBarcodeTypes.Add((CyraNia.Shared.ImgBarcodes.ICImageBarcodeType)ty);
 
-			barCodeDecoderOPT.ImageBarcodePageType = (CyraNia.Shared.ICImageBarcodePageType)_imageBarcodePageType;
+			barCodeDecoderOPT.ImageBarcodePageType = (CyraNia.Shared.ImgBarcodes.ICImageBarcodePageType)_imageBarcodePageType;
 			barCodeDecoderOPT.SelectedPage = this.SelectedPage;
 
 			barCodeDecoderOPT.SelectionRectangle = new ICRectangle();

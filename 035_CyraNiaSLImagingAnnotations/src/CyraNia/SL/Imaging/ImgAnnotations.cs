@@ -84,7 +84,7 @@ namespace CyraNia.SL.Imaging
 			this.m_LayoutRoot = GetTemplateChild("LayoutRoot") as Grid;
 			if (null == this.m_LayoutRoot) { throw new Exception("Please re-install the CyraNia control."); }
 			this.m_PageImage = GetTemplateChild("m_PageImage") as Image;
-			if (null != m_PageImage) { m_PageImage.Source = Helper.GetResourceImage("CyraNia.Resources.Images.bar_nav_buttons_annotation_add.png", "m_PageImage"); }
+			if (null != m_PageImage) { m_PageImage.Source = Helper.GetResourceImage("m_PageImage", "CyraNia.Resources.Images.bar_nav_buttons_annotation_add.png"); }
 		}
 
 		#endregion
