@@ -94,7 +94,7 @@ namespace CyraNia.SL.Imaging
         {
             // The template dictionary is merged into application resources on every construction,
             // so each new thumbnail adds another entry to MergedDictionaries.
-            var resourceDictionary = new Uri("/ImgThumbnails;component/Themes/Controls.xaml", UriKind.Relative);
+            var resourceDictionary = new Uri("/CyraNia.SL.ImgThumbnails;component/Themes/Controls.xaml", UriKind.Relative);
             var resourceManager = new ResourceDictionary
                                       {
                                           Source = resourceDictionary
@@ -208,50 +208,50 @@ namespace CyraNia.SL.Imaging
 
         #region Events
 
-        internal delegate void ThumbDoubleClickedEventHandler(object sender);
+        internal delegate void ThumbnailDoubleClickDow(object sender);
 
-        internal delegate void ThumbKeyUpEventHandler(object sender);
+        internal delegate void ThumbnailMouseDow(object sender);
 
-        internal delegate void ThumbImageOpenEventHandler(object sender);
+        internal delegate void ThumbnailMoveLeftMouseButtonUp(object sender);
 
-        internal delegate void ThumbDragEventHandler(object sender);
+        internal delegate void ThumbnailMoveLeftMouseButtonDown(object sender);
 
-        internal delegate void ThumbSelectEventHandler(object sender);
+        internal delegate void ThumbnailLeftMouseButtonDown(object sender);
 
         /// <summary>
         /// Occurs when the thumbnail is selected.
         /// </summary>
-        internal event ThumbSelectEventHandler OnThumbnailSelect;
+        internal event ThumbnailLeftMouseButtonDown ThumbnailLeftMouseDown;
 
         /// <summary>
         /// Occurs when the selected thumbnail is clicked again.
         /// </summary>
-        internal event ThumbDragEventHandler OnThumbnailDrag;
+        internal event ThumbnailMoveLeftMouseButtonDown ThumbnailDrag;
 
-        internal event ThumbDoubleClickedEventHandler OnThumbnailDoubleClicked;
+        internal event ThumbnailDoubleClickDow ThumbnailDoubleClick;
 
-        internal event ThumbKeyUpEventHandler OnThumbnailKeyUp;
+        internal event ThumbnailMouseDow ThumbnailMouseDown;
 
-        internal event ThumbImageOpenEventHandler OnThumbnailImageOpenComplete;
+        internal event ThumbnailMoveLeftMouseButtonUp ThumbnailDrop;
 
         #endregion Events
 
         #region ThumbnailSelectedions
         /// <summary>
         /// A click on the canvas toggles the selection. The first click selects and raises
-        /// OnThumbnailSelect; a click on an already selected thumbnail clears it and raises
-        /// OnThumbnailDrag.
+        /// ThumbnailLeftMouseDown; a click on an already selected thumbnail clears it and raises
+        /// ThumbnailDrag.
         /// </summary>
         void ThumbnailSelection_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            // OnThumbnailKeyUp is raised for every left-button press, before the selection
+            // ThumbnailMouseDown is raised for every left-button press, before the selection
             // changes.
-            if (OnThumbnailKeyUp != null)
+            if (ThumbnailMouseDown != null)
             {
-                OnThumbnailKeyUp(this);
+                ThumbnailMouseDown(this);
             }
 
-            // This needs SetParent to have been called; with no parent control the comparison
+            // This needs ThumbnailOwner to have been called; with no parent control the comparison
             // throws.
             if (_callingControl.SelectedThumbnail != _thumbnailIndex)
             {
@@ -262,48 +262,48 @@ namespace CyraNia.SL.Imaging
 
             if (!_isSelectedImage)
             {
-                IsSelectedImage = true;
-                if (OnThumbnailSelect != null)
+                ThumbnailIsSelected = true;
+                if (ThumbnailLeftMouseDown != null)
                 {
-                    OnThumbnailSelect(this);
+                    ThumbnailLeftMouseDown(this);
                 }
             }
             else
             {
-                IsSelectedImage = false;
-                if (OnThumbnailDrag != null)
+                ThumbnailIsSelected = false;
+                if (ThumbnailDrag != null)
                 {
-                    OnThumbnailDrag(this);
+                    ThumbnailDrag(this);
                 }
             }
         }
 
         private void _helperDoubleClick_DoubleClicked(FrameworkElement element)
         {
-            if (OnThumbnailDoubleClicked != null)
+            if (ThumbnailDoubleClick != null)
             {
-                OnThumbnailDoubleClicked(this);
+                ThumbnailDoubleClick(this);
             }
         }
 
         private void _helperPressedElement_ElementPressed(FrameworkElement element)
         {
-            if (OnThumbnailImageOpenComplete != null)
+            if (ThumbnailDrop != null)
             {
-                OnThumbnailImageOpenComplete(this);
+                ThumbnailDrop(this);
             }
         }
 
         /// <summary>
         /// The border reflects only the selection state; keyboard-style focus is shown separately
-        /// through the canvas background in IsFocused.
+        /// through the canvas background in ThumbnailIsHighlighted.
         /// </summary>
         private void FocusThumbnail()
         {
             if (_thumbnailBorder == null)
                 return;
 
-            if (IsSelectedImage)
+            if (ThumbnailIsSelected)
             {
                 _thumbnailBorder.BorderThickness = _borderFocusedBorderThickness;
                 _thumbnailBorder.BorderBrush = _borderFocusedBorderBrush;
@@ -330,7 +330,7 @@ namespace CyraNia.SL.Imaging
             get { return _callingControl; }
         }
 
-        internal void SetParent(ImgThumbnails parent)
+        internal void ThumbnailOwner(ImgThumbnails parent)
         {
             _callingControl = parent;
         }
@@ -380,7 +380,7 @@ namespace CyraNia.SL.Imaging
         /// ThumbnailObject.UpdateThumbnailPosition sets them. Edges are excluded: with margin
         /// (10,20) and size 100x80, the point (10,50) misses and (11,50) hits.
         /// </summary>
-        internal bool ContainsPoint(Point point)
+        internal bool ThumbnailContains(Point point)
         {
             if (point.X > Margin.Left
                 && point.X < Margin.Left + ActualWidth
@@ -470,7 +470,7 @@ namespace CyraNia.SL.Imaging
         /// Gets or sets a value indicating whether the image is selected.
         /// </summary>
         /// <value><c>true</c> if the image is selected; otherwise, <c>false</c>.</value>
-        internal bool IsSelectedImage
+        internal bool ThumbnailIsSelected
         {
             get
             {
@@ -479,6 +479,8 @@ namespace CyraNia.SL.Imaging
             set
             {
                 _isSelectedImage = value;
+                // A thumbnail shown as loading is shown whole again once it is selected.
+                Opacity = 1;
                 FocusThumbnail();
             }
         }
@@ -487,7 +489,7 @@ namespace CyraNia.SL.Imaging
         /// Gets or sets a value indicating whether the thumbnail has the focus.
         /// </summary>
         /// <value><c>true</c> if focused; otherwise, <c>false</c>.</value>
-        internal bool IsFocused
+        internal bool ThumbnailIsHighlighted
         {
             get
             {
@@ -568,7 +570,7 @@ namespace CyraNia.SL.Imaging
             }
         }
 
-        internal ThumbnailObject ThumbnailProperties
+        internal ThumbnailObject ThumbnailObject
         {
             get
             {
@@ -684,6 +686,43 @@ namespace CyraNia.SL.Imaging
         /// </summary>
         private SolidColorBrush _captionTextBrush = new SolidColorBrush(Colors.Black);
         #endregion Private fields
+
+        /// <summary>
+        /// The picture of the thumbnail: the bytes it was last given.
+        /// </summary>
+        internal byte[] ThumbnailImage
+        {
+            get { return ImageByteArray; }
+            set { UpdateImageURL(value); }
+        }
+
+        /// <summary>
+        /// Set once the thumbnail has come into view (and its picture been asked for).
+        /// </summary>
+        internal bool ThumbnailIsVisible
+        {
+            get { return _isVisible; }
+            set { _isVisible = value; }
+        }
+
+        /// <summary>
+        /// Shows the thumbnail dimmed while the editor loads its page.
+        /// </summary>
+        internal void ThumbnailLoading()
+        {
+            Opacity = 0.5;
+        }
+
+        // The colours ImgThumbnails gives each thumbnail: the highlight, the background, the
+        // selection thickness, the plain and the selected border, and the caption.
+        internal void ThumbnailBorderBrush(SolidColorBrush value) { FocusedBackgroundBrush = value; }
+        internal void ThumbnailBackground(SolidColorBrush value) { NotSelectionBackgroundBrush = value; }
+        internal void ThumbnailBorderThickness(Thickness value) { FocusedBorderThickness = value; }
+        internal void ThumbnailBorderSelectedBrush(SolidColorBrush value) { NotSelectedBorderBrushProperty = value; }
+        internal void ThumbnailSelectedBrush(SolidColorBrush value) { FocusedBorderBrushProperty = value; }
+        internal void ThumbnailCaptionForeground(SolidColorBrush value) { CaptionTextBrushProperty = value; }
+
+        private bool _isVisible;
 
         private Point _hitPosition;
 

@@ -37,6 +37,15 @@ namespace CyraNia.SL.Imaging
 
         #endregion private fields
 
+        /// <summary>
+        /// A thumbnail object for a thumbnail placed at the given point.
+        /// </summary>
+        internal ThumbnailObject(Thumbnail thumbnail, Point thumbnailPoint)
+        {
+            _thumbnail = thumbnail;
+            _hitPosition = thumbnailPoint;
+        }
+
         #region Methods
         /// <summary>
         /// Gets or sets the current thumbnail object.
@@ -74,7 +83,7 @@ namespace CyraNia.SL.Imaging
         /// Gets or sets the hit position .
         /// </summary> 
         /// <value>The hit position.</value>
-        internal Point HitPosition
+        internal Point ThumbnailPoint
         {
             get
             {
@@ -84,6 +93,12 @@ namespace CyraNia.SL.Imaging
             {
                 _hitPosition = value;
             }
+        }
+
+        internal bool ThumbnailIsVisible
+        {
+            get { return _thumbnail.ThumbnailIsVisible; }
+            set { _thumbnail.ThumbnailIsVisible = value; }
         }
 
         internal bool IsCurrentlySelected
@@ -155,13 +170,13 @@ namespace CyraNia.SL.Imaging
         /// top-left margin, which ContainsPoint then uses as the origin: a hit at (30,40) gives
         /// Margin (30,40,0,0).
         /// </summary>
-        internal void UpdateThumbnailPosition()
+        internal void SetThumbnailPoint()
         {
-            var startPosition = HitPosition;
+            var startPosition = ThumbnailPoint;
 
             _thumbnail.Margin = new Thickness(startPosition.X, startPosition.Y, 0, 0);
 
-            _thumbnail.HitPosition = HitPosition;
+            _thumbnail.HitPosition = ThumbnailPoint;
         }
 
         #endregion Methods
