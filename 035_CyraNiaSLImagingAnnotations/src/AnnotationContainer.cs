@@ -1160,6 +1160,17 @@ namespace CyraNia.SL.Imaging.Annotations {
         }
 
         /// <summary>
+        /// Shows the resize handles of a selected annotation and hides them otherwise.
+        /// </summary>
+        internal void SetSelected(bool selected) {
+            this.ShowControlParts = selected;
+        }
+
+        internal void SetAnnotationSelection(bool selected) {
+            this.SetSelected(selected);
+        }
+
+        /// <summary>
         /// Releases the event handlers.
         /// </summary>
         public void Dispose() {

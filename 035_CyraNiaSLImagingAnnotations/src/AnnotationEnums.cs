@@ -121,4 +121,25 @@ namespace CyraNia.SL.Imaging.Annotations
         UPCA = 16384,
         UPCE = 32768
     }
+
+    /// <summary>
+    /// The quarter turns an annotation container takes; a full turn is kept as No.
+    /// </summary>
+    internal enum AnnotationRotation
+    {
+        No,
+        Right,
+        Flipped,
+        Left,
+        Full
+    }
+
+    /// <summary>
+    /// The arrow heads a line container draws.
+    /// </summary>
+    internal enum ArrowStyleEnum
+    {
+        None,
+        StdArrow2D
+    }
 }

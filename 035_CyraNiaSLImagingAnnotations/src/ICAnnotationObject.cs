@@ -158,11 +158,11 @@ namespace CyraNia.SL.Imaging.Annotations {
         [System.ComponentModel.ReadOnly(true), System.ComponentModel.Category("ICAnnotationObject"), System.ComponentModel.Description("Gets the annotation object type.")]
         public AnnotationType AnnotationObjectType
         {
-            get { return BaseItem.AnnotationObjectType; }
+            get { return (AnnotationType)BaseItem.AnnotationObjectType; }
         }
         internal void SetAnnotationObjectType(AnnotationType value)
         {
-            BaseItem.AnnotationObjectType = value;
+            BaseItem.AnnotationObjectType = (global::CyraNia.Imaging.AnnotationType)value;
         }
 
         /// <summary>
@@ -511,6 +511,165 @@ namespace CyraNia.SL.Imaging.Annotations {
                     drawPolyline.SetSelected(IsSelected);
                 }
             }
+        }
+
+        #endregion
+
+        #region Collection side ++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++
+
+        /// <summary>
+        /// What the owning collection (ICAnnotationObjects) hears from an annotation: it was
+        /// selected, moved or resized, dropped after an edit, or double clicked.
+        /// </summary>
+        internal delegate void SelectionChangedEventHandler(ICAnnotationObject abstractedObj);
+        internal delegate void ObjectChangedEventHandler(ICAnnotationObject abstractedObj, System.Windows.Point pointPos, ICSize sizePos);
+        internal delegate void ObjectPasteEventHandler(ICAnnotationObject abstractedObj);
+        internal delegate void ObjectDeletedEventHandler(ICAnnotationObject abstractedObj);
+
+        private SelectionChangedEventHandler m_SelectionChanged;
+        private ObjectChangedEventHandler m_ObjectChanged;
+        private ObjectPasteEventHandler m_ObjectPaste;
+        private ObjectDeletedEventHandler m_ObjectDeleted;
+
+        /// <summary>
+        /// The drawn shape's four notices (press, release, double click, move or resize) are
+        /// handed on to the collection: press selects, a move or resize is applied and reported,
+        /// release reports the finished edit, a double click is reported as such.
+        /// </summary>
+        protected ICAnnotationObject()
+        {
+            AddHandler(new MouseDownDelegate(OnShapeMouseDown));
+            AddHandler(new MouseUpDelegate(OnShapeMouseUp));
+            AddHandler(new MouseMoveDelegate(OnShapeDoubleClick));
+            AddHandler(new SizeUpdateReqDelegate(OnShapeSizeUpdate));
+        }
+
+        private void OnShapeMouseDown(ICAnnotationObject sender)
+        {
+            if (m_SelectionChanged != null)
+                m_SelectionChanged(this);
+        }
+
+        private void OnShapeMouseUp(ICAnnotationObject sender)
+        {
+            if (m_ObjectPaste != null)
+                m_ObjectPaste(this);
+        }
+
+        private void OnShapeDoubleClick(ICAnnotationObject sender)
+        {
+            if (m_ObjectDeleted != null)
+                m_ObjectDeleted(this);
+        }
+
+        private void OnShapeSizeUpdate(ICAnnotationObject item, System.Windows.Point position, ICSize size)
+        {
+            SetPosition(position);
+            SetSize(size);
+            if (m_ObjectChanged != null)
+                m_ObjectChanged(this, position, size);
+        }
+
+        internal void AddSelectionChangedEvent(SelectionChangedEventHandler fn) { m_SelectionChanged += fn; }
+        internal void RemoveSelectionChangedEvent(SelectionChangedEventHandler fn) { m_SelectionChanged -= fn; }
+        internal void AddObjectChangedEvent(ObjectChangedEventHandler fn) { m_ObjectChanged += fn; }
+        internal void RemoveObjectChangedEvent(ObjectChangedEventHandler fn) { m_ObjectChanged -= fn; }
+        internal void AddObjectPasteEvent(ObjectPasteEventHandler fn) { m_ObjectPaste += fn; }
+        internal void RemoveObjectPasteEvent(ObjectPasteEventHandler fn) { m_ObjectPaste -= fn; }
+        internal void AddObjectDeletedEvent(ObjectDeletedEventHandler fn) { m_ObjectDeleted += fn; }
+        internal void RemoveObjectDeletedEvent(ObjectDeletedEventHandler fn) { m_ObjectDeleted -= fn; }
+
+        internal void SetAnnotationsObjectsCollection(ICAnnotationObjects collection)
+        {
+            annotationObjects = collection;
+        }
+
+        /// <summary>
+        /// The collection this annotation belongs to.
+        /// </summary>
+        [System.ComponentModel.Browsable(false)]
+        public ICAnnotationObjects Parent
+        {
+            get { return annotationObjects; }
+        }
+
+        /// <summary>
+        /// The annotation data (the core object) this annotation shows.
+        /// </summary>
+        internal global::CyraNia.Imaging.Annotations.ICAnnotationObject GetAnnotationObject()
+        {
+            return BaseItem;
+        }
+
+        /// <summary>
+        /// Takes over the data of a core annotation object of the same kind.
+        /// </summary>
+        internal void CloneFrom(global::CyraNia.Imaging.Annotations.ICAnnotationObject source)
+        {
+            BaseItem = source;
+        }
+
+        /// <summary>
+        /// The visual (AnnotationContainer or LineContainer) last drawn for this annotation.
+        /// </summary>
+        internal object GetAnnotationElement()
+        {
+            return GetItemTag();
+        }
+
+        /// <summary>
+        /// Gets whether the annotation was changed since it was last committed.
+        /// </summary>
+        [System.ComponentModel.Browsable(false)]
+        public bool IsDirty
+        {
+            get { return m_InValidState; }
+        }
+
+        internal bool IsChanged()
+        {
+            return m_InValidState;
+        }
+
+        internal void SetIsDirty(bool value)
+        {
+            m_InValidState = value;
+        }
+
+        internal void SetSelected(bool value)
+        {
+            SetIsSelected(value);
+        }
+
+        /// <summary>
+        /// Gets or sets the automatic size to the text.
+        /// </summary>
+        [System.ComponentModel.Category("ICAnnotationObject"), System.ComponentModel.Description("Gets or sets the automatic size to the text.")]
+        public bool AutoSize
+        {
+            get { return GetAutoSize(); }
+            set { SetAutoSize(value); }
+        }
+
+        /// <summary>
+        /// Gets or sets the annotation rotation, in degrees.
+        /// </summary>
+        [System.ComponentModel.Category("ICAnnotationObject"), System.ComponentModel.Description("Gets or sets the annotation rotation.")]
+        public double Rotation
+        {
+            get { return GetRotation(); }
+            set { SetRotation(value); }
+        }
+
+        /// <summary>
+        /// A property grid has changed the annotation: its visual is brought up to date and the
+        /// collection is told the layout changed.
+        /// </summary>
+        public void RaisePropertyChanged()
+        {
+            UpdateCollectionStrings();
+            if (m_ObjectChanged != null)
+                m_ObjectChanged(this, GetPosition(), GetSize());
         }
 
         #endregion

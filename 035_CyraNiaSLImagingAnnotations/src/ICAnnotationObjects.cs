@@ -7,12 +7,7 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Ink;
 
-using CyraNia.SL.Imaging.Formats;
-using FormatsType = CyraNia.SL.Imaging.Formats.Types;
-using CyraNia.SL.Imaging.Document;
 using CyraNia.SL.Imaging.Annotations.Objects;
-using Utils = CyraNia.SL.Imaging.Utilities;
-using AppMessages = CyraNia.SL.AppResources.Messages;
 
 namespace CyraNia.SL.Imaging.Annotations
 {
@@ -127,6 +122,10 @@ namespace CyraNia.SL.Imaging.Annotations
 			{
 				return m_AnnotationObjects.PageIndex;
 			}
+			set
+			{
+				m_AnnotationObjects.PageIndex = value;
+			}
 		}
 
 		internal void SetPageIndex(int pageIndex)
@@ -148,6 +147,10 @@ namespace CyraNia.SL.Imaging.Annotations
 			get
 			{
 				return m_AnnotationObjects.PageSize;
+			}
+			set
+			{
+				m_AnnotationObjects.PageSize = value;
 			}
 		}
 
@@ -248,24 +251,32 @@ namespace CyraNia.SL.Imaging.Annotations
 
 			if (SelectionChanged != null)
 				SelectionChanged(abstractedObj);
+			if (!m_EventsSuspended && SelectedAnnotation != null)
+				SelectedAnnotation(abstractedObj);
 		}
 
 		private void OnObjectChanged(ICAnnotationObject abstractedObj, Point pointPos, ICSize sizePos)
 		{
 			if (ObjectChanged != null)
 				ObjectChanged(abstractedObj, pointPos, sizePos);
+			if (!m_EventsSuspended && AnnotationLayoutChanged != null)
+				AnnotationLayoutChanged(abstractedObj, pointPos, sizePos);
 		}
 
         private void OnObjectDeleted(ICAnnotationObject abstractedObj)
         {
             if (m_objectDeleted != null)
                 m_objectDeleted(abstractedObj);
+            if (!m_EventsSuspended && AnnotationDoubleClick != null)
+                AnnotationDoubleClick(abstractedObj);
         }
 
         private void OnObjectPaste(ICAnnotationObject abstractedObj)
         {
             if (m_objectPaste != null)
                 m_objectPaste(abstractedObj);
+            if (!m_EventsSuspended && AnnotationLoaded != null)
+                AnnotationLoaded(abstractedObj);
         }
 		#region Events
 		internal void AddSelectionChangedEvent(SelectionChangedEventHandler changed)
@@ -310,6 +321,95 @@ namespace CyraNia.SL.Imaging.Annotations
 		#endregion Events
 
 		#endregion Deligates
+
+		#region ImgAnnotations side
+
+		/// <summary>
+		/// What ImgAnnotations hears from a page's annotations.
+		/// </summary>
+		public delegate void SelectedAnnotationEventHandler(ICAnnotationObject AnnotationObject);
+		public delegate void AnnotationDoubleClickEventHandler(ICAnnotationObject AnnotationObject);
+		public delegate void AnnotationLayoutChangedEventHandler(ICAnnotationObject AnnotationObject, Point AnnotationPosition, ICSize AnnotationSize);
+		public delegate void AnnotationLoadedEventHandler(ICAnnotationObject AnnotationObject);
+
+		public event SelectedAnnotationEventHandler SelectedAnnotation;
+		public event AnnotationDoubleClickEventHandler AnnotationDoubleClick;
+		public event AnnotationLayoutChangedEventHandler AnnotationLayoutChanged;
+		public event AnnotationLoadedEventHandler AnnotationLoaded;
+
+		private bool m_EventsSuspended;
+
+		/// <summary>
+		/// While suspended, the annotations' notices are not handed on to ImgAnnotations.
+		/// </summary>
+		internal void SuspendAnnotationEvents(bool suspend)
+		{
+			m_EventsSuspended = suspend;
+		}
+
+		/// <summary>
+		/// A press on the page outside the annotations: none stays selected.
+		/// </summary>
+		internal void ReorderAnnotationEvents()
+		{
+			OnSelectionChanged(false);
+		}
+
+		internal void Add(ICAnnotationObject o)
+		{
+			AddObject(o);
+		}
+
+		/// <summary>
+		/// Draws the annotations of the given kind on the page's canvas at the given zoom.
+		/// </summary>
+		internal void InvalidateAnnotations(Canvas DrawCanvas, double Scale, DrawAnnotationsType AnnotationsType)
+		{
+			DrawObjects(DrawCanvas, Scale, AnnotationsType);
+		}
+
+		/// <summary>
+		/// Keeps the page's annotation data (the core collection) behind these annotations; what
+		/// is added or removed here is added to or removed from it.
+		/// </summary>
+		internal void CloneTo(CyraNia.Imaging.Annotations.ICAnnotationObjects annotationObjects)
+		{
+			m_AnnotationObjects = annotationObjects;
+		}
+
+		/// <summary>
+		/// Writes these annotations back to the page's annotation data and marks them unchanged.
+		/// </summary>
+		internal void CommitChanges()
+		{
+			if (m_AnnotationObjects != null)
+			{
+				m_AnnotationObjects.Clear();
+				foreach (ICAnnotationObject item in m_Items)
+					m_AnnotationObjects.Add(item.GetAnnotationObject());
+			}
+			IsDirty = false;
+		}
+
+		/// <summary>
+		/// Takes off the canvas what was drawn for an annotation that is not (or no longer) one of
+		/// these, such as the preview of an annotation being added.
+		/// </summary>
+		internal void RemoveAnnotationPreview(Canvas DrawCanvas)
+		{
+			if (DrawCanvas == null)
+				return;
+
+			for (int h = DrawCanvas.Children.Count - 1; h > -1; h--)
+			{
+				FrameworkElement element = DrawCanvas.Children[h] as FrameworkElement;
+				ICAnnotationObject owner = element != null ? element.Tag as ICAnnotationObject : null;
+				if (owner != null && !m_Items.Contains(owner))
+					DrawCanvas.Children.RemoveAt(h);
+			}
+		}
+
+		#endregion
 
 		#region add_remove_Methods
 

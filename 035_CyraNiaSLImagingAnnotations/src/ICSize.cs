@@ -14,6 +14,19 @@ namespace CyraNia.SL.Imaging.Annotations
         private double _height;
         #endregion
 
+        #region Constructors
+
+        public ICSize()
+        {
+        }
+
+        public ICSize(double width, double height)
+        {
+            this._width = width;
+            this._height = height;
+        }
+        #endregion
+
         #region Properties
 
         public double Width
@@ -40,6 +53,14 @@ namespace CyraNia.SL.Imaging.Annotations
             }
         }
         #endregion
+
+        /// <summary>
+        /// A selection's size (System.Windows.Size) taken as an annotation size.
+        /// </summary>
+        public static implicit operator ICSize(System.Windows.Size size)
+        {
+            return new ICSize(size.Width, size.Height);
+        }
 
         #region Overridden Methods
 

@@ -10,9 +10,7 @@ using System.Windows.Media;
 using System.Windows.Media.Animation;
 using System.Windows.Shapes;
 using System.Windows.Controls.Primitives;
-using CyraNia.SL.Main.Unit;
 using CyraNia.SL.Utilities;
-using CyraNia.SL.ImgAnnotations.Unit;
 namespace CyraNia.SL.Imaging.Annotations
 {
     /// <summary>
@@ -656,6 +654,20 @@ namespace CyraNia.SL.Imaging.Annotations
         /// Gets container that contains the line
         /// </summary>
         /// <returns></returns>
+        /// <summary>
+        /// Shows the end point handles of a selected line and hides them otherwise.
+        /// </summary>
+        internal void SetSelected(bool selected)
+        {
+            foreach (Thumb thumb in m_Thumb)
+                thumb.Visibility = selected ? Visibility.Visible : Visibility.Collapsed;
+        }
+
+        internal void SetAnnotationSelection(bool selected)
+        {
+            SetSelected(selected);
+        }
+
         internal Canvas GetLayer()
         {
             // This builds a separate canvas at unscaled thickness. It replaces m_Line and the

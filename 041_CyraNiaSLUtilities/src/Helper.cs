@@ -25,6 +25,11 @@ namespace CyraNia.SL.Utilities
 	public class Helper
 	{
 		/// <summary>
+		/// The licensed product the annotation (retain) functions require.
+		/// </summary>
+		public const string RetainProducts = "CyraNia.SL.Imaging.ImgAnnotations";
+
+		/// <summary>
 		/// Loads the XAML file named after the control's runtime type from
 		/// "{AssemblyName}/{AssemblyDirectory}/{TypeName}.xaml" and applies the style under
 		/// StyleKey. Any failure is swallowed, so a missing file or key leaves the control's style

@@ -16,12 +16,17 @@ using System.Windows.Media.Imaging;
 using CyraNia.Environment;
 using CyraNia.SL.Utilities;
 using CyraNia.Imaging;
-using CyraNia.Imaging.ICImage;
+using static CyraNia.Imaging.ICImage;
 using CyraNia.SL.Imaging.Annotations;
 using CyraNia.SL.Imaging.Annotations.Objects;
 using CoreAnnotations = CyraNia.Imaging.Annotations;
 using CoreObjects = CyraNia.Imaging.Annotations.Objects;
 using SharedAnnotations = CyraNia.Shared.ImgAnnotations;
+using AnnotationType = CyraNia.SL.Imaging.Annotations.AnnotationType;
+using ICImageOCRType = CyraNia.SL.Imaging.Annotations.ICImageOCRType;
+using ICImageOCRLanguages = CyraNia.SL.Imaging.Annotations.ICImageOCRLanguages;
+using ICImageBarcodeType = CyraNia.SL.Imaging.Annotations.ICImageBarcodeType;
+using ICImageBarcodeOrientation = CyraNia.SL.Imaging.Annotations.ICImageBarcodeOrientation;
 
 namespace CyraNia.SL.Imaging
 {
@@ -822,7 +827,7 @@ namespace CyraNia.SL.Imaging
 							ICAnnotationObject newAnnotation = null;
 							// An annotation type missing from this switch is silently left out of
 							// the cache.
-							switch (annotation.AnnotationObjectType)
+							switch ((SharedAnnotations.AnnotationType)annotation.AnnotationObjectType)
 							{
 								case SharedAnnotations.AnnotationType.BarcodeZoneAnnotation:
 									newAnnotation = new ICBarcodeZoneAnnotation();
@@ -2343,9 +2348,9 @@ namespace CyraNia.SL.Imaging
 							switch (AnnotationsType)
 							{
 								case ObjectsType.AnnotationZones:
-									if ((annotation.AnnotationObjectType == SharedAnnotations.AnnotationType.OCRZoneAnnotation) ||
-										(annotation.AnnotationObjectType == SharedAnnotations.AnnotationType.BarcodeZoneAnnotation) ||
-										(annotation.AnnotationObjectType == SharedAnnotations.AnnotationType.ZoomToZoneAnnotation))
+									if (((SharedAnnotations.AnnotationType)annotation.AnnotationObjectType == SharedAnnotations.AnnotationType.OCRZoneAnnotation) ||
+										((SharedAnnotations.AnnotationType)annotation.AnnotationObjectType == SharedAnnotations.AnnotationType.BarcodeZoneAnnotation) ||
+										((SharedAnnotations.AnnotationType)annotation.AnnotationObjectType == SharedAnnotations.AnnotationType.ZoomToZoneAnnotation))
 									{
 										saveIt = true;
 									}
@@ -2356,9 +2361,9 @@ namespace CyraNia.SL.Imaging
 									break;
 
 								case ObjectsType.Annotation:
-									if ((annotation.AnnotationObjectType != SharedAnnotations.AnnotationType.OCRZoneAnnotation) &&
-										(annotation.AnnotationObjectType != SharedAnnotations.AnnotationType.BarcodeZoneAnnotation) &&
-										(annotation.AnnotationObjectType != SharedAnnotations.AnnotationType.ZoomToZoneAnnotation))
+									if (((SharedAnnotations.AnnotationType)annotation.AnnotationObjectType != SharedAnnotations.AnnotationType.OCRZoneAnnotation) &&
+										((SharedAnnotations.AnnotationType)annotation.AnnotationObjectType != SharedAnnotations.AnnotationType.BarcodeZoneAnnotation) &&
+										((SharedAnnotations.AnnotationType)annotation.AnnotationObjectType != SharedAnnotations.AnnotationType.ZoomToZoneAnnotation))
 									{
 										saveIt = true;
 									}
@@ -2410,7 +2415,7 @@ namespace CyraNia.SL.Imaging
 								NextElementData = new XElement("Width", Convert.ToString(annotation.Width, culture)); ElementXMLSub.Add(NextElementData);
 								NextElementData = new XElement("X", Convert.ToString(annotation.X, culture)); ElementXMLSub.Add(NextElementData);
 								NextElementData = new XElement("Y", Convert.ToString(annotation.Y, culture)); ElementXMLSub.Add(NextElementData);
-								switch (annotation.AnnotationObjectType)
+								switch ((SharedAnnotations.AnnotationType)annotation.AnnotationObjectType)
 								{
 									case SharedAnnotations.AnnotationType.TextAnnotation:
 										var textAnnotation = annotation as CoreObjects.ICTextAnnotation;
