@@ -672,6 +672,111 @@ namespace CyraNia.SL.Imaging.Annotations {
                 m_ObjectChanged(this, GetPosition(), GetSize());
         }
 
+        #region Drawing side +++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++
+
+        /// <summary>
+        /// The annotation's values by name: those the annotation data (the core object) has are
+        /// read from and written to it (a colour as the screen colour), the others are kept here.
+        /// </summary>
+        private System.Collections.Generic.Dictionary<string, object> m_LocalValues = new System.Collections.Generic.Dictionary<string, object>();
+
+        internal object GetValue(string name)
+        {
+            System.Reflection.PropertyInfo property = BaseItem != null ? BaseItem.GetType().GetProperty(name) : null;
+            if (property == null)
+                return m_LocalValues.ContainsKey(name) ? m_LocalValues[name] : null;
+
+            object value = property.GetValue(BaseItem, null);
+            if (value is ICColor)
+                return ToColor((ICColor)value);
+            return value;
+        }
+
+        internal void SetValue(string name, object value)
+        {
+            System.Reflection.PropertyInfo property = BaseItem != null ? BaseItem.GetType().GetProperty(name) : null;
+            if (property == null)
+            {
+                m_LocalValues[name] = value;
+                return;
+            }
+
+            if (value is System.Windows.Media.Color)
+                value = ToICColor((System.Windows.Media.Color)value);
+            if (value != null && !property.PropertyType.IsInstanceOfType(value))
+                value = property.PropertyType.IsEnum ? Enum.ToObject(property.PropertyType, value) : Convert.ChangeType(value, property.PropertyType);
+            property.SetValue(BaseItem, value, null);
+        }
+
+        /// <summary>
+        /// The same values by name, as an indexer.
+        /// </summary>
+        internal sealed class ValueBag
+        {
+            private readonly ICAnnotationObject m_Owner;
+
+            internal ValueBag(ICAnnotationObject owner)
+            {
+                m_Owner = owner;
+            }
+
+            internal object this[string name]
+            {
+                get { return m_Owner.GetValue(name); }
+                set { m_Owner.SetValue(name, value); }
+            }
+        }
+
+        internal ValueBag Properties
+        {
+            get { return new ValueBag(this); }
+        }
+
+        internal ValueBag m_hAnnotationProperties
+        {
+            get { return new ValueBag(this); }
+        }
+
+        // The names of the shape values.
+        internal const string _ICLineWidth = "LineWidth";
+        internal const string _ICLineColor = "LineColor";
+        internal const string _ICHasFill = "Fill";
+        internal const string _ICFillColor = "FillColor";
+        internal const string _ICFillTransparency = "FillTransparency";
+
+        internal static System.Windows.Media.Color ToColor(ICColor color)
+        {
+            if (color == null)
+                return System.Windows.Media.Colors.Transparent;
+            return System.Windows.Media.Color.FromArgb(color.A, color.R, color.G, color.B);
+        }
+
+        internal static ICColor ToICColor(System.Windows.Media.Color color)
+        {
+            ICColor icColor = new ICColor();
+            icColor.A = color.A;
+            icColor.R = color.R;
+            icColor.G = color.G;
+            icColor.B = color.B;
+            return icColor;
+        }
+
+        /// <summary>
+        /// The rotation as the quarter turn a container shows: 90 is Right, 180 Flipped, 270 Left.
+        /// </summary>
+        internal AnnotationRotation GetAnnotationRotation()
+        {
+            switch (((int)Math.Round(GetRotation() / 90) % 4 + 4) % 4)
+            {
+                case 1: return AnnotationRotation.Right;
+                case 2: return AnnotationRotation.Flipped;
+                case 3: return AnnotationRotation.Left;
+                default: return AnnotationRotation.No;
+            }
+        }
+
+        #endregion
+
         #endregion
     }
 }

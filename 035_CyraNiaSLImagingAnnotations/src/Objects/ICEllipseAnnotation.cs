@@ -13,16 +13,39 @@
         {
             private AnnotationContainer _container;
 
-            internal override event ICAnnotationObject.CSelected _eSelected;
-            internal override event ICAnnotationObject.COffset _eOffset;
-            internal override event ICAnnotationObject.CWidthAndHeight _eWidthAndHeight;
-            internal override event ICAnnotationObject.CRemove _eRemove;
+            private ICAnnotationObject.MouseDownDelegate _eSelected;
+            private ICAnnotationObject.SizeUpdateReqDelegate _eOffset;
+            private ICAnnotationObject.MouseUpDelegate _eWidthAndHeight;
+            private ICAnnotationObject.MouseMoveDelegate _eRemove;
+
+            /// <summary>
+            /// A new annotation holds a new ICEllipseAnnotation as its data.
+            /// </summary>
+            public ICEllipseAnnotation()
+            {
+                BaseItem = new CyraNia.Imaging.Annotations.Objects.ICEllipseAnnotation();
+                SetAnnotationObjectType(AnnotationType.EllipseAnnotation);
+            }
+
+            // The drawn container's notices: press, move or resize, release, double click.
+            internal override void AddHandler(ICAnnotationObject.MouseDownDelegate fn) { _eSelected += fn; }
+            internal override void RemoveHandler(ICAnnotationObject.MouseDownDelegate fn) { _eSelected -= fn; }
+            internal override void AddHandler(ICAnnotationObject.SizeUpdateReqDelegate fn) { _eOffset += fn; }
+            internal override void RemoveHandler(ICAnnotationObject.SizeUpdateReqDelegate fn) { _eOffset -= fn; }
+            internal override void AddHandler(ICAnnotationObject.MouseUpDelegate fn) { _eWidthAndHeight += fn; }
+            internal override void RemoveHandler(ICAnnotationObject.MouseUpDelegate fn) { _eWidthAndHeight -= fn; }
+            internal override void AddHandler(ICAnnotationObject.MouseMoveDelegate fn) { _eRemove += fn; }
+            internal override void RemoveHandler(ICAnnotationObject.MouseMoveDelegate fn) { _eRemove -= fn; }
+
+            internal override void Draw(Canvas canvas, double zoom, bool forSave) { xVisibleCreateContainer(canvas, zoom, forSave); }
+            internal override void UpdateCollectionStrings() { xUpdateContainer(); }
+            internal override void OnBaseItemChanged() { xLoadFromStreamT(); }
 
             /// <summary>
             /// Rebuilds the visual from scratch on every call. A hidden annotation adds nothing to
             /// the canvas and leaves any earlier container as it was.
             /// </summary>
-            internal override void xVisibleCreateContainer(Canvas canvas, double zoom, bool forSave)
+            internal void xVisibleCreateContainer(Canvas canvas, double zoom, bool forSave)
             {
                 if (!IsVisible)
                     return;
@@ -30,22 +53,22 @@
                 // can no longer raise select, move, resize or remove for this annotation.
                 if (_container != null)
                 {
-                    _container.ClickSelectColumn -= oHandleSelect;
-                    _container.DoubleClickAndOffset -= oHandleOffset;
-                    _container.DoubleClickAndWidthAndHeight -= oHandleWidthAndHeight;
-                    _container.MouseDoubleClick -= oHandleDoubleClick;
-                    _container.Panel.Children.Clear();
+                    _container.MouseLeftButtonDown -= oHandleSelect;
+                    _container.DragDeltaMoveChanged -= oHandleOffset;
+                    _container.DragCompleted -= oHandleWidthAndHeight;
+                    _container.DblClicked -= oHandleDoubleClick;
+                    _container.ContentGrid.Children.Clear();
                     _container = null;
                 }
                 _container = new AnnotationContainer();
-                _container.ClickSelectColumn += new AnnotationContainer.Select(oHandleSelect);
-                _container.DoubleClickAndOffset += new AnnotationContainer.Offset(oHandleOffset);
-                _container.DoubleClickAndWidthAndHeight += new AnnotationContainer.WidthAndHeight(oHandleWidthAndHeight);
-                _container.MouseDoubleClick += new AnnotationContainer.DblDlick(oHandleDoubleClick);
+                _container.MouseLeftButtonDown += new AnnotationContainer.AnnotationDelegate(oHandleSelect);
+                _container.DragDeltaMoveChanged += new AnnotationContainer.AnnotationMoveHandler(oHandleOffset);
+                _container.DragCompleted += new AnnotationContainer.AnnotationDragCompletedHandler(oHandleWidthAndHeight);
+                _container.DblClicked += new AnnotationContainer.AnnotationDoubleClickHandler(oHandleDoubleClick);
 
                 // Runs after this class's own handlers are wired, so any handlers the base
                 // attaches are added after them.
-                xCreateContainerEvent(_container);
+                SetItemTag(_container);
                 //create ellipse shape
                 Ellipse ellipse = new Ellipse();
                 // With fill off the ellipse is painted transparent rather than left without a
@@ -61,19 +84,20 @@
 
                 // The container sits behind the shape with a zero border and transparent brushes,
                 // so only the ellipse itself is visible.
-                _container.IsProtected = IsProtected;
-                _container.ToolTip = ToolTip;
-                _container.IsSelected = IsSelected;
-                _container.Zoom = zoom;
-                _container.Size = new ICSize(Width, Height);
-                _container.Rotate = xGetRotate();
-                _container.Thickness = 0;
-                _container.Background = new SolidColorBrush(Colors.Transparent);
-                _container.Foreground = new SolidColorBrush(Colors.Transparent);
-                _container.ToolMode = (AnnotationContainer.Mode)xGetToolMode();
+                _container.Locked = IsProtected;
+                _container.ToolTipText = ToolTip;
+                _container.ShowControlParts = IsSelected;
+                _container.ZoomFactor = zoom;
+                _container.Position = GetPosition();
+                _container.ViewableSize = new ICSize(Width, Height);
+                _container.Rotation = GetAnnotationRotation();
+                _container.BorderWidth = 0;
+                _container.FillBrush = new SolidColorBrush(Colors.Transparent);
+                _container.OutlineBrush = new SolidColorBrush(Colors.Transparent);
+                _container.Resizable = !IsProtected;
                 // A locked annotation gets a disabled container, so it ignores pointer input.
-                _container.IsEnabled = !xIsLocked();
-                _container.Panel.Children.Add(ellipse);
+                _container.IsEnabled = !IsProtected;
+                _container.ContentGrid.Children.Add(ellipse);
                 // The tag lets code that only holds the canvas element find the annotation that
                 // owns it.
                 _container.Container.Tag = this;
@@ -82,24 +106,25 @@
                 if (!forSave)
                     canvas.Children.Add(_container.Container);
                 else
-                    canvas.Children.Add(_container.ForSave());
-                xSetChange(true);
+                    canvas.Children.Add(_container.Container);
+                _container.UpdatePosition();
+                SetSettingInitialized(true);
             }
             /// <summary>
             /// Pushes size, rotation and tooltip to the existing container. It does nothing until
             /// the container has been created.
             /// </summary>
-            internal override void xUpdateContainer()
+            internal void xUpdateContainer()
             {
                 if (_container != null)
                 {
-                    _container.Size = new ICSize(Width, Height);
-                    _container.Rotate = xGetRotate();
-                    _container.ToolTip = ToolTip;
-                    _container.Refresh();
+                    _container.ViewableSize = new ICSize(Width, Height);
+                    _container.Rotation = GetAnnotationRotation();
+                    _container.ToolTipText = ToolTip;
+                    _container.UpdatePosition();
                 }
             }
-            internal override void xLoadFromStreamT() { }
+            internal void xLoadFromStreamT() { }
 
             /// <summary>
             /// Raises the selected event only when the selection state changes, so repeated clicks
@@ -109,7 +134,7 @@
             {
                 if (!IsSelected)
                 {
-                    xSetSelected(true);
+                    SetIsSelected(true);
                     if (_eSelected != null)
                         _eSelected(this);
                 }
@@ -125,8 +150,8 @@
             /// </summary>
             private void oHandleOffset(AnnotationContainer container, ICSize offset, System.Windows.Point location)
             {
-                xSetLocation(location);
-                xSetOffset(offset);
+                SetPosition(location);
+                SetSize(offset);
                 if (_eOffset != null)
                     _eOffset(this, location, offset);
             }

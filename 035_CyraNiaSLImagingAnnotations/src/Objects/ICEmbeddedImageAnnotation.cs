@@ -15,10 +15,34 @@
         {
             private AnnotationContainer _container;
 
-            internal override event ICAnnotationObject.CSelected _eSelected;
-            internal override event ICAnnotationObject.COffset _eOffset;
-            internal override event ICAnnotationObject.CWidthAndHeight _eWidthAndHeight;
-            internal override event ICAnnotationObject.CRemove _eRemove;
+            private ICAnnotationObject.MouseDownDelegate _eSelected;
+            private ICAnnotationObject.SizeUpdateReqDelegate _eOffset;
+            private ICAnnotationObject.MouseUpDelegate _eWidthAndHeight;
+            private ICAnnotationObject.MouseMoveDelegate _eRemove;
+
+            /// <summary>
+            /// A new annotation holds a new ICEmbeddedImageAnnotation as its data.
+            /// </summary>
+            public ICEmbeddedImageAnnotation()
+            {
+                BaseItem = new CyraNia.Imaging.Annotations.Objects.ICEmbeddedImageAnnotation();
+                SetAnnotationObjectType(AnnotationType.EmbeddedImageAnnotation);
+            }
+
+            // The drawn container's notices: press, move or resize, release, double click.
+            internal override void AddHandler(ICAnnotationObject.MouseDownDelegate fn) { _eSelected += fn; }
+            internal override void RemoveHandler(ICAnnotationObject.MouseDownDelegate fn) { _eSelected -= fn; }
+            internal override void AddHandler(ICAnnotationObject.SizeUpdateReqDelegate fn) { _eOffset += fn; }
+            internal override void RemoveHandler(ICAnnotationObject.SizeUpdateReqDelegate fn) { _eOffset -= fn; }
+            internal override void AddHandler(ICAnnotationObject.MouseUpDelegate fn) { _eWidthAndHeight += fn; }
+            internal override void RemoveHandler(ICAnnotationObject.MouseUpDelegate fn) { _eWidthAndHeight -= fn; }
+            internal override void AddHandler(ICAnnotationObject.MouseMoveDelegate fn) { _eRemove += fn; }
+            internal override void RemoveHandler(ICAnnotationObject.MouseMoveDelegate fn) { _eRemove -= fn; }
+
+            internal override BitmapSource GetDefaultStamp() { return xGetBitmap(); }
+            internal override void Draw(Canvas canvas, double zoom, bool forSave) { xVisibleCreateContainer(canvas, zoom, forSave); }
+            internal override void UpdateCollectionStrings() { xUpdateContainer(); }
+            internal override void OnBaseItemChanged() { xLoadFromStreamT(); }
 
             /// <summary>
             /// Gets or sets the annotation embedded image object.
@@ -36,9 +60,9 @@
                     // applied while loading are not counted as edits. Arrays are compared by
                     // reference, so assigning a new array with the same bytes still counts as a
                     // change.
-                    if (xIsLoaded())
+                    if (IsSettingInitialized())
                         if (!((byte[])Properties["EmbeddedImage"]).Equals(value))
-                            xSetModified(true);
+                            SetInValidState(true);
                     Properties["EmbeddedImage"] = value;
                 }
             }
@@ -55,9 +79,9 @@
                 {
                     // This is the same loaded-only rule as EmbeddedImage. Here the comparison is
                     // by value, so setting the current value again does not mark a change.
-                    if (xIsLoaded())
+                    if (IsSettingInitialized())
                         if (!((bool)Properties["IsTransparent"]).Equals(value))
-                            xSetModified(true);
+                            SetInValidState(true);
                     Properties["IsTransparent"] = value;
                 }
             }
@@ -65,15 +89,15 @@
             /// <summary>
             /// Decodes the stored bytes again on every call, so each caller gets a fresh bitmap.
             /// </summary>
-            internal override BitmapSource xGetBitmap()
+            internal BitmapSource xGetBitmap()
             {
-                return EmbeddedImage.ToBitmap();
+                return Helper.ToBitmap(EmbeddedImage);
             }
             /// <summary>
             /// Rebuilds the visual from scratch on every call. A hidden annotation adds nothing to
             /// the canvas.
             /// </summary>
-            internal override void xVisibleCreateContainer(Canvas canvas, double zoom, bool forSave)
+            internal void xVisibleCreateContainer(Canvas canvas, double zoom, bool forSave)
             {
                 if (!IsVisible)
                     return;
@@ -81,64 +105,66 @@
                 // raise events for this annotation.
                 if (_container != null)
                 {
-                    _container.ClickSelectColumn -= oHandleSelect;
-                    _container.DoubleClickAndOffset -= oHandleOffset;
-                    _container.DoubleClickAndWidthAndHeight -= oHandleWidthAndHeight;
-                    _container.MouseDoubleClick -= oHandleDoubleClick;
-                    _container.Panel.Children.Clear();
+                    _container.MouseLeftButtonDown -= oHandleSelect;
+                    _container.DragDeltaMoveChanged -= oHandleOffset;
+                    _container.DragCompleted -= oHandleWidthAndHeight;
+                    _container.DblClicked -= oHandleDoubleClick;
+                    _container.ContentGrid.Children.Clear();
                     _container = null;
                 }
                 _container = new AnnotationContainer();
-                _container.ClickSelectColumn += new AnnotationContainer.Select(oHandleSelect);
-                _container.DoubleClickAndOffset += new AnnotationContainer.Offset(oHandleOffset);
-                _container.DoubleClickAndWidthAndHeight += new AnnotationContainer.WidthAndHeight(oHandleWidthAndHeight);
-                _container.MouseDoubleClick += new AnnotationContainer.DblDlick(oHandleDoubleClick);
+                _container.MouseLeftButtonDown += new AnnotationContainer.AnnotationDelegate(oHandleSelect);
+                _container.DragDeltaMoveChanged += new AnnotationContainer.AnnotationMoveHandler(oHandleOffset);
+                _container.DragCompleted += new AnnotationContainer.AnnotationDragCompletedHandler(oHandleWidthAndHeight);
+                _container.DblClicked += new AnnotationContainer.AnnotationDoubleClickHandler(oHandleDoubleClick);
 
-                xCreateContainerEvent(_container);
+                SetItemTag(_container);
                 //create image control
                 Image image = new Image();
                 // The picture is decoded from EmbeddedImage each time the container is built. The
                 // image control is then sized by the container.
-                image.Source = EmbeddedImage.ToBitmap();
+                image.Source = Helper.ToBitmap(EmbeddedImage);
 
-                _container.IsProtected = IsProtected;
-                _container.ToolTip = ToolTip;
-                _container.IsSelected = IsSelected;
-                _container.Zoom = zoom;
-                _container.Size = new ICSize(Width, Height);
-                _container.Rotate = xGetRotate();
-                _container.Thickness = 0;
+                _container.Locked = IsProtected;
+                _container.ToolTipText = ToolTip;
+                _container.ShowControlParts = IsSelected;
+                _container.ZoomFactor = zoom;
+                _container.Position = GetPosition();
+                _container.ViewableSize = new ICSize(Width, Height);
+                _container.Rotation = GetAnnotationRotation();
+                _container.BorderWidth = 0;
                 // Transparent brushes and a zero border leave only the picture visible.
-                _container.Background = new SolidColorBrush(Colors.Transparent);
-                _container.Foreground = new SolidColorBrush(Colors.Transparent);
-                _container.ToolMode = (AnnotationContainer.Mode)xGetToolMode();
+                _container.FillBrush = new SolidColorBrush(Colors.Transparent);
+                _container.OutlineBrush = new SolidColorBrush(Colors.Transparent);
+                _container.Resizable = !IsProtected;
                 // A locked annotation gets a disabled container, so it cannot be selected, moved
                 // or resized.
-                _container.IsEnabled = !xIsLocked();
-                _container.Panel.Children.Add(image);
+                _container.IsEnabled = !IsProtected;
+                _container.ContentGrid.Children.Add(image);
                 // The tag maps the canvas element back to its owning annotation.
                 _container.Container.Tag = this;
                 if (!forSave)
                     canvas.Children.Add(_container.Container);
                 else
-                    canvas.Children.Add(_container.ForSave());
-                xSetChange(true);
+                    canvas.Children.Add(_container.Container);
+                _container.UpdatePosition();
+                SetSettingInitialized(true);
             }
             /// <summary>
             /// Updates geometry and tooltip only. A changed EmbeddedImage appears only after the
             /// container is rebuilt.
             /// </summary>
-            internal override void xUpdateContainer()
+            internal void xUpdateContainer()
             {
                 if (_container != null)
                 {
-                    _container.Size = new ICSize(Width, Height);
-                    _container.Rotate = xGetRotate();
-                    _container.ToolTip = ToolTip;
-                    _container.Refresh();
+                    _container.ViewableSize = new ICSize(Width, Height);
+                    _container.Rotation = GetAnnotationRotation();
+                    _container.ToolTipText = ToolTip;
+                    _container.UpdatePosition();
                 }
             }
-            internal override void xLoadFromStreamT() { }
+            internal void xLoadFromStreamT() { }
 
             /// <summary>
             /// Selects the annotation and notifies listeners once. Clicks while it is already
@@ -148,7 +174,7 @@
             {
                 if (!IsSelected)
                 {
-                    xSetSelected(true);
+                    SetIsSelected(true);
                     if (_eSelected != null)
                         _eSelected(this);
                 }
@@ -164,8 +190,8 @@
             /// </summary>
             private void oHandleOffset(AnnotationContainer container, ICSize offset, System.Windows.Point location)
             {
-                xSetLocation(location);
-                xSetOffset(offset);
+                SetPosition(location);
+                SetSize(offset);
                 if (_eOffset != null)
                     _eOffset(this, location, offset);
             }

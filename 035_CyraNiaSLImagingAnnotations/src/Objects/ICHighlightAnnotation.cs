@@ -16,10 +16,33 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
         /// </summary>
         AnnotationContainer owner;
 
-        internal override event ICAnnotationObject.ICAnnotationObject_LeftMouseHandler OnLeftMouseButtonDown;
-        internal override event ICAnnotationObject.ICAnnotationObject_LeftMouseMoveHandler OnLeftMouseMove;
-        internal override event ICAnnotationObject.ICAnnotationObject_OnLeftMouseHandler OnLeftMouseButtonUp;
-        internal override event ICAnnotationObject.ICAnnotationObject_OnDoubleClickHandler OnDoubleClick;
+        private ICAnnotationObject.MouseDownDelegate OnLeftMouseButtonDown;
+        private ICAnnotationObject.SizeUpdateReqDelegate OnLeftMouseMove;
+        private ICAnnotationObject.MouseUpDelegate OnLeftMouseButtonUp;
+        private ICAnnotationObject.MouseMoveDelegate OnDoubleClick;
+
+        /// <summary>
+        /// A new annotation holds a new ICHighlightAnnotation as its data.
+        /// </summary>
+        public ICHighlightAnnotation()
+        {
+            BaseItem = new CyraNia.Imaging.Annotations.Objects.ICHighlightAnnotation();
+            SetAnnotationObjectType(AnnotationType.HighlightAnnotation);
+        }
+
+        // The drawn container's notices: press, move or resize, release, double click.
+        internal override void AddHandler(ICAnnotationObject.MouseDownDelegate fn) { OnLeftMouseButtonDown += fn; }
+        internal override void RemoveHandler(ICAnnotationObject.MouseDownDelegate fn) { OnLeftMouseButtonDown -= fn; }
+        internal override void AddHandler(ICAnnotationObject.SizeUpdateReqDelegate fn) { OnLeftMouseMove += fn; }
+        internal override void RemoveHandler(ICAnnotationObject.SizeUpdateReqDelegate fn) { OnLeftMouseMove -= fn; }
+        internal override void AddHandler(ICAnnotationObject.MouseUpDelegate fn) { OnLeftMouseButtonUp += fn; }
+        internal override void RemoveHandler(ICAnnotationObject.MouseUpDelegate fn) { OnLeftMouseButtonUp -= fn; }
+        internal override void AddHandler(ICAnnotationObject.MouseMoveDelegate fn) { OnDoubleClick += fn; }
+        internal override void RemoveHandler(ICAnnotationObject.MouseMoveDelegate fn) { OnDoubleClick -= fn; }
+
+        internal override void Draw(Canvas dest, double scale, bool drawAsBitmapEffect) { FrameworkElementConstruction(dest, scale, drawAsBitmapEffect); }
+        internal override void UpdateCollectionStrings() { FrameworkElementRebuild(); }
+        internal override void OnBaseItemChanged() { writeAttribute(); }
 
         private void OnVisual_LeftMouseButtonUp(FrameworkElement sender)
         {
@@ -32,7 +55,7 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
         /// Builds a new container from the current properties and adds it to dest. Each call
         /// replaces the previous container.
         /// </summary>
-        internal override void FrameworkElementConstruction(Canvas dest, double scale, bool drawAsBitmapEffect)
+        internal void FrameworkElementConstruction(Canvas dest, double scale, bool drawAsBitmapEffect)
         {
             // Hidden annotations are skipped, so any earlier container and its handlers are left
             // in place.
@@ -42,51 +65,52 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
             // this annotation. Otherwise a move on a stale visual would still update it.
             if (owner != null)
             {
-                owner.OnLeftMouseDown -= new AnnotationContainer.AnnotationContainer_OnLeftMouse(this.OnOwner_LeftMouseButtonDown);
-                owner.OnLeftMouseUp -= new AnnotationContainer.AnnotationContainer_OnLeftMouseUp(this.OnOwner_LeftMouseButtonUp);
-                owner.OnLeftMouseMove -= new AnnotationContainer.AnnotationContainer_OnLeftMouseMove(this.OnOwner_LeftMouseMove);
-                owner.OnDoubleClick -= new AnnotationContainer.AnnotationContainer_OnDoubleClick(this.OnOwner_DoubleClick);
-                owner.Owner.Children.Clear();
+                owner.MouseLeftButtonDown -= new AnnotationContainer.AnnotationDelegate(this.OnOwner_LeftMouseButtonDown);
+                owner.DragCompleted -= new AnnotationContainer.AnnotationDragCompletedHandler(this.OnOwner_LeftMouseButtonUp);
+                owner.DragDeltaMoveChanged -= new AnnotationContainer.AnnotationMoveHandler(this.OnOwner_LeftMouseMove);
+                owner.DblClicked -= new AnnotationContainer.AnnotationDoubleClickHandler(this.OnOwner_DoubleClick);
+                owner.ContentGrid.Children.Clear();
                 owner = null;
             }
 
             // Handlers are attached before BaseClassConstruction and the property setup, so the
             // new container is wired from the start.
             owner = new AnnotationContainer();
-            owner.OnLeftMouseDown += new AnnotationContainer.AnnotationContainer_OnLeftMouse(this.OnOwner_LeftMouseButtonDown);
-            owner.OnLeftMouseUp += new AnnotationContainer.AnnotationContainer_OnLeftMouseUp(this.OnOwner_LeftMouseButtonUp);
-            owner.OnLeftMouseMove += new AnnotationContainer.AnnotationContainer_OnLeftMouseMove(this.OnOwner_LeftMouseMove);
-            owner.OnDoubleClick += new AnnotationContainer.AnnotationContainer_OnDoubleClick(this.OnOwner_DoubleClick);
+            owner.MouseLeftButtonDown += new AnnotationContainer.AnnotationDelegate(this.OnOwner_LeftMouseButtonDown);
+            owner.DragCompleted += new AnnotationContainer.AnnotationDragCompletedHandler(this.OnOwner_LeftMouseButtonUp);
+            owner.DragDeltaMoveChanged += new AnnotationContainer.AnnotationMoveHandler(this.OnOwner_LeftMouseMove);
+            owner.DblClicked += new AnnotationContainer.AnnotationDoubleClickHandler(this.OnOwner_DoubleClick);
 
-            this.BaseClassConstruction(owner);
+            this.SetItemTag(owner);
 
             //visual parameters
-            owner.IsProtected = this.IsProtected;
-            owner.ToolTip = this.ToolTip;
-            owner.IsSelected = this.IsSelected;
+            owner.Locked = this.IsProtected;
+            owner.ToolTipText = this.ToolTip;
+            owner.ShowControlParts = this.IsSelected;
 
-            owner.ImageScale = scale;
-            owner.Size = new ICSize(this.Width, this.Height);
-            owner.Location = GetPoint();
-            owner.LineWidth = this.LineWidth;
-            owner.LineBrush = new SolidColorBrush(this.LineColor);
+            owner.ZoomFactor = scale;
+            owner.ViewableSize = new ICSize(this.Width, this.Height);
+            owner.Position = GetPosition();
+            owner.BorderWidth = this.LineWidth;
+            owner.OutlineBrush = new SolidColorBrush(this.LineColor);
             Color c = this.FillColor;
             // With Fill set, the fill alpha comes from FillTransparency, so the page stays visible
             // through the box. For example, a value of 128 gives about half opacity.
             if (this.Fill) c.A = this.FillTransparency;
             else this.FillColor = Colors.Transparent;
-            owner.Kind = (AnnotationContainer.ContainerKind)this.GetAnnotationKind();
+            owner.Rotation = this.GetAnnotationRotation();
             owner.FillBrush = new SolidColorBrush(c);
-            owner.ShowOwner = !this.ExcludeOwner;
+            owner.Resizable = !this.IsProtected;
 
-            (owner.get()).Tag = this;
+            owner.Container.Tag = this;
 
             //add visual shape to canvas
-            if (!drawAsBitmapEffect) dest.Children.Add(owner.get());
-            else dest.Children.Add(owner.getAsBitmapEffect());
+            if (!drawAsBitmapEffect) dest.Children.Add(owner.Container);
+            else dest.Children.Add(owner.Container);
 
             // Runs after the visual is on the canvas.
-            UpdateAnnotationAppearance(true);
+            owner.UpdatePosition();
+            SetSettingInitialized(true);
             return;
         }
 
@@ -94,19 +118,19 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
         /// Pushes only size, location and tooltip to the existing container. Does nothing before
         /// the first construction.
         /// </summary>
-        internal override void FrameworkElementRebuild()
+        internal void FrameworkElementRebuild()
         {
 
             if (this.owner != null)
             {
-                owner.Size = new ICSize(this.Width, this.Height);
-                owner.Location = GetPoint();
-                owner.ToolTip = this.ToolTip;
-                owner.rebuild();
+                owner.ViewableSize = new ICSize(this.Width, this.Height);
+                owner.Position = GetPosition();
+                owner.ToolTipText = this.ToolTip;
+                owner.UpdatePosition();
             }
         }
 
-        internal override void writeAttribute()
+        internal void writeAttribute()
         {
         }
 
@@ -117,7 +141,7 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
             // While selected, a press is neither forwarded nor switches pointer mode.
             if (this.IsSelected) return;
 
-            SetPointerMode(true);
+            SetIsSelected(true);
             if (OnLeftMouseButtonDown != null) OnLeftMouseButtonDown(this);
         }
 
@@ -135,7 +159,7 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
         {
             // The model takes the new location and size before listeners run, so they read the
             // updated values.
-            this.SetPoint(d); this.Size = s;
+            this.SetPosition(d); this.SetSize(s);
             if (OnLeftMouseMove != null) OnLeftMouseMove(this, d, s);
         }
     }

@@ -26,9 +26,9 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
 
 				// Same change rule as the other properties: only a differing value on a drawn
 				// annotation sets IsChanged, and the value is stored either way.
-				if (IsDrawn)
+				if (IsSettingInitialized())
 					if (!m_hAnnotationProperties[_ICLineWidth].Equals(value))
-						IsChanged = true;
+						SetInValidState(true);
 
 				m_hAnnotationProperties[_ICLineWidth] = value;
 			}
@@ -41,9 +41,9 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
 			get { return (Color)m_hAnnotationProperties[_ICLineColor]; }
 			set
 			{
-				if (IsDrawn)
+				if (IsSettingInitialized())
 					if (!m_hAnnotationProperties[_ICLineColor].Equals(value))
-						IsChanged = true;
+						SetInValidState(true);
 
 				m_hAnnotationProperties[_ICLineColor] = value;
 			}
@@ -56,9 +56,9 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
 			get { return (bool)m_hAnnotationProperties[_ICHasFill]; }
 			set
 			{
-				if (IsDrawn)
+				if (IsSettingInitialized())
 					if (!m_hAnnotationProperties[_ICHasFill].Equals(value))
-						IsChanged = true;
+						SetInValidState(true);
 
 				m_hAnnotationProperties[_ICHasFill] = value;
 			}
@@ -71,9 +71,9 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
 			get { return (Color)m_hAnnotationProperties[_ICFillColor]; }
 			set
 			{
-				if (IsDrawn)
+				if (IsSettingInitialized())
 					if (!m_hAnnotationProperties[_ICFillColor].Equals(value))
-						IsChanged = true;
+						SetInValidState(true);
 
 				m_hAnnotationProperties[_ICFillColor] = value;
 			}
@@ -86,9 +86,9 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
 			get { return (byte)m_hAnnotationProperties[_ICFillTransparency]; }
 			set
 			{
-				if (IsDrawn)
+				if (IsSettingInitialized())
 					if (!m_hAnnotationProperties[_ICFillTransparency].Equals(value))
-						IsChanged = true;
+						SetInValidState(true);
 
 				m_hAnnotationProperties[_ICFillTransparency] = value;
 			}
