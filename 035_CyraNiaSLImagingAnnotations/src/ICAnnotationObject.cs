@@ -704,7 +704,7 @@ namespace CyraNia.SL.Imaging.Annotations {
             if (value is System.Windows.Media.Color)
                 value = ToICColor((System.Windows.Media.Color)value);
             if (value != null && !property.PropertyType.IsInstanceOfType(value))
-                value = property.PropertyType.IsEnum ? Enum.ToObject(property.PropertyType, value) : Convert.ChangeType(value, property.PropertyType);
+                value = property.PropertyType.IsEnum ? Enum.ToObject(property.PropertyType, Convert.ToInt64(value)) : Convert.ChangeType(value, property.PropertyType);
             property.SetValue(BaseItem, value, null);
         }
 
@@ -743,6 +743,13 @@ namespace CyraNia.SL.Imaging.Annotations {
         internal const string _ICHasFill = "Fill";
         internal const string _ICFillColor = "FillColor";
         internal const string _ICFillTransparency = "FillTransparency";
+        internal const string _ICOCRResult = "OCRResult";
+        internal const string _ICApplyAnnotationOCRSettings = "ApplyAnnotationOCRSettings";
+        internal const string _ICAppendData = "AppendData";
+        internal const string _ICOCRLanguage = "OCRLanguage";
+        internal const string _ICOCRType = "OCRType";
+        internal const string _ICWhiteList = "WhiteList";
+        internal const string _ICBlackList = "BlackList";
 
         internal static System.Windows.Media.Color ToColor(ICColor color)
         {

@@ -22,23 +22,47 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
 		/// <summary>
 		/// This will be used to manage the select event in the object
 		/// </summary>
-		internal override event ICAnnotationObject.SelectAnnotation SelectAnnotaion;
+		private ICAnnotationObject.MouseDownDelegate SelectAnnotaion;
 
 		/// <summary>
 		/// This will be used to manage the move event in the object
 		/// </summary>
-		internal override event ICAnnotationObject.MoveAnnotation MoveAnnotaion;
+		private ICAnnotationObject.SizeUpdateReqDelegate MoveAnnotaion;
 
 		/// <summary>
 		/// This will be used to manage the resize event in the object
 		/// </summary>
-		internal override event ICAnnotationObject.ResizeAnnotation ResizeAnnotaion;
+		private ICAnnotationObject.MouseUpDelegate ResizeAnnotaion;
 
 		/// <summary>
 		/// This will be used to manage the rotate event in the object
 		/// </summary>
-		internal override event ICAnnotationObject.RotateAnnotation RotateAnnotaion;
+		private ICAnnotationObject.MouseMoveDelegate RotateAnnotaion;
 		#endregion
+
+
+		/// <summary>
+		/// A new annotation holds a new ICBarcodeZoneAnnotation as its data.
+		/// </summary>
+		public ICBarcodeZoneAnnotation()
+		{
+			BaseItem = new CyraNia.Imaging.Annotations.Objects.ICBarcodeZoneAnnotation();
+			SetAnnotationObjectType(AnnotationType.BarcodeZoneAnnotation);
+		}
+
+		// The drawn container's notices: press, move or resize, release, double click.
+		internal override void AddHandler(ICAnnotationObject.MouseDownDelegate fn) { SelectAnnotaion += fn; }
+		internal override void RemoveHandler(ICAnnotationObject.MouseDownDelegate fn) { SelectAnnotaion -= fn; }
+		internal override void AddHandler(ICAnnotationObject.SizeUpdateReqDelegate fn) { MoveAnnotaion += fn; }
+		internal override void RemoveHandler(ICAnnotationObject.SizeUpdateReqDelegate fn) { MoveAnnotaion -= fn; }
+		internal override void AddHandler(ICAnnotationObject.MouseUpDelegate fn) { ResizeAnnotaion += fn; }
+		internal override void RemoveHandler(ICAnnotationObject.MouseUpDelegate fn) { ResizeAnnotaion -= fn; }
+		internal override void AddHandler(ICAnnotationObject.MouseMoveDelegate fn) { RotateAnnotaion += fn; }
+		internal override void RemoveHandler(ICAnnotationObject.MouseMoveDelegate fn) { RotateAnnotaion -= fn; }
+
+		internal override void Draw(Canvas page, double zoom, bool addbounderies) { RenderAnnotation(page, zoom, addbounderies); }
+		internal override void UpdateCollectionStrings() { UpdateAnnotation(); }
+		internal override void OnBaseItemChanged() { RestoreAnnotationState(); }
 
 		#region Public properties
 		/// <summary>
@@ -50,19 +74,19 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
 		{
 			// The "as string" cast yields null rather than throwing when the stored entry is not a
 			// string.
-			get { return this.AnnotationSettings["BarcodeResult"] as string; }
+			get { return this.Properties["BarcodeResult"] as string; }
 			set
 			{
 				// Dirty is only flagged after the first render and only when the stored value
 				// differs; setting the same value, or any value before rendering, leaves the
 				// annotation clean. Equals is called on the stored entry, so a null stored result
 				// throws here once rendered.
-				if (this.IsRendered && !this.AnnotationSettings["BarcodeResult"].Equals(value))
+				if (this.IsSettingInitialized() && !this.Properties["BarcodeResult"].Equals(value))
 				{
-					IsDirtyAnnotation = true;
+					SetInValidState(true);
 				}
 				//Override the value of the property
-				this.AnnotationSettings["BarcodeResult"] = value;
+				this.Properties["BarcodeResult"] = value;
 			}
 		}
 
@@ -75,16 +99,16 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
         {
             // The unboxing cast throws if the setting is missing or not a bool, so the settings
             // must be seeded before this getter is used.
-            get { return (bool)this.AnnotationSettings["ApplyAnnotationBarcodeSettings"]; }
+            get { return (bool)this.Properties["ApplyAnnotationBarcodeSettings"]; }
             set
             {
-                if (this.IsRendered && !this.AnnotationSettings["ApplyAnnotationBarcodeSettings"].Equals(value))
+                if (this.IsSettingInitialized() && !this.Properties["ApplyAnnotationBarcodeSettings"].Equals(value))
                 {
-                    IsDirtyAnnotation = true;
+                    SetInValidState(true);
                 }
 
                 //Override the value of the property
-                this.AnnotationSettings["ApplyAnnotationBarcodeSettings"] = value;
+                this.Properties["ApplyAnnotationBarcodeSettings"] = value;
             }
         }
 
@@ -97,16 +121,16 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
 		{
 			// The stored value must be boxed as ICImageBarcodeType; a boxed int of another type
 			// fails this unboxing cast.
-			get { return (ICImageBarcodeType)this.AnnotationSettings["BarcodeType"]; }
+			get { return (ICImageBarcodeType)this.Properties["BarcodeType"]; }
 			set
 			{
-				if (this.IsRendered && !this.AnnotationSettings["BarcodeType"].Equals(value))
+				if (this.IsSettingInitialized() && !this.Properties["BarcodeType"].Equals(value))
 				{
-					IsDirtyAnnotation = true;
+					SetInValidState(true);
 				}
 
 				//Override the value of the property
-				this.AnnotationSettings["BarcodeType"] = value;
+				this.Properties["BarcodeType"] = value;
 			}
 		}
 
@@ -119,16 +143,16 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
         {
             // The stored value must be boxed as ICImageBarcodeOrientation; a boxed value of
             // another type fails this unboxing cast.
-            get { return (ICImageBarcodeOrientation)this.AnnotationSettings["BarcodeOrientation"]; }
+            get { return (ICImageBarcodeOrientation)this.Properties["BarcodeOrientation"]; }
             set
             {
-                if (this.IsRendered && !this.AnnotationSettings["BarcodeOrientation"].Equals(value))
+                if (this.IsSettingInitialized() && !this.Properties["BarcodeOrientation"].Equals(value))
                 {
-                    IsDirtyAnnotation = true;
+                    SetInValidState(true);
                 }
 
                 //Override the value of the property
-                this.AnnotationSettings["BarcodeOrientation"] = value;
+                this.Properties["BarcodeOrientation"] = value;
             }
         }
 
@@ -139,18 +163,18 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
 		[System.ComponentModel.Category("ICBarcodeZoneAnnotation")]
 		public bool StopOnFirstResult
 		{
-			get { return (bool)this.AnnotationSettings["ReadMultiple"]; }
+			get { return (bool)this.Properties["ReadMultiple"]; }
 			set
 			{
 				// StopOnFirstResult reads and writes the "ReadMultiple" setting directly, with no
 				// inversion; both names share one stored flag.
-				if (this.IsRendered && !this.AnnotationSettings["ReadMultiple"].Equals(value))
+				if (this.IsSettingInitialized() && !this.Properties["ReadMultiple"].Equals(value))
 				{
-					IsDirtyAnnotation = true;
+					SetInValidState(true);
 				}
 
 				//Override the value of the property
-				this.AnnotationSettings["ReadMultiple"] = value;
+				this.Properties["ReadMultiple"] = value;
 			}
 		}
 
@@ -161,16 +185,16 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
 		[System.ComponentModel.Category("ICBarcodeZoneAnnotation")]
 		public bool EnableCheckDigit
 		{
-			get { return (bool)this.AnnotationSettings["EnableCheckDigit"]; }
+			get { return (bool)this.Properties["EnableCheckDigit"]; }
 			set
 			{
-				if (this.IsRendered && !this.AnnotationSettings["EnableCheckDigit"].Equals(value))
+				if (this.IsSettingInitialized() && !this.Properties["EnableCheckDigit"].Equals(value))
 				{
-					IsDirtyAnnotation = true;
+					SetInValidState(true);
 				}
 
 				//Override the value of the property
-				this.AnnotationSettings["EnableCheckDigit"] = value;
+				this.Properties["EnableCheckDigit"] = value;
 			}
 		}
 
@@ -181,16 +205,16 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
 		[System.ComponentModel.Description("Get or sets the append annotation Barcode result.")]
 		public bool AppendData
 		{
-			get { return (bool)this.AnnotationSettings["AppendData"]; }
+			get { return (bool)this.Properties["AppendData"]; }
 			set
 			{
-				if (this.IsRendered && !this.AnnotationSettings["AppendData"].Equals(value))
+				if (this.IsSettingInitialized() && !this.Properties["AppendData"].Equals(value))
 				{
-					IsDirtyAnnotation = true;
+					SetInValidState(true);
 				}
 
 				//Override the value of the property
-				this.AnnotationSettings["AppendData"] = value;
+				this.Properties["AppendData"] = value;
 			}
 		}
 		#endregion
@@ -200,7 +224,7 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
         /// Each render builds a fresh container and unhooks the previous one first, so repeated
         /// renders never leave the old container raising events into this annotation.
         /// </summary>
-        internal override void RenderAnnotation(Canvas page, double zoom, bool addbounderies)
+        internal void RenderAnnotation(Canvas page, double zoom, bool addbounderies)
 		{
 			//Check the visibility
 			if (this.IsVisible == false) { return; }
@@ -211,44 +235,45 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
 				// Unhooking the handlers drops the old container's references back to this
 				// annotation; without it a stale container could still report select, move, resize
 				// or rotate.
-				this._container.Dispose -= this._container_Dispose;
-				this._container.Move -= this._container_Move;
-				this._container.Resize -= this._container_Resize;
-				this._container.Rotate -= this._container_Rotate;
-				((Panel)this._container.ShapePanel).Children.Clear();
+				this._container.MouseLeftButtonDown -= this._container_Dispose;
+				this._container.DragDeltaMoveChanged -= this._container_Move;
+				this._container.DragCompleted -= this._container_Resize;
+				this._container.DblClicked -= this._container_Rotate;
+				((Panel)this._container.ContentGrid).Children.Clear();
 				this._container = null;
 			}
 
 			//Create new annotation container
 			this._container = new AnnotationContainer();
 			// The container's Dispose event is wired to the handler that selects this annotation.
-			this._container.Dispose += this._container_Dispose;
-			this._container.Move += this._container_Move;
-			this._container.Resize += this._container_Resize;
-			this._container.Rotate += this._container_Rotate;
+			this._container.MouseLeftButtonDown += this._container_Dispose;
+			this._container.DragDeltaMoveChanged += this._container_Move;
+			this._container.DragCompleted += this._container_Resize;
+			this._container.DblClicked += this._container_Rotate;
 
 			//Associate the annotation container
-			((ICAnnotationObject)this).HostContainer = this._container;
+			this.SetItemTag(this._container);
 
 			//Requirements
-			this._container.IsLocked = this.IsProtected;
+			this._container.Locked = this.IsProtected;
 			// The container copies these values once; later changes reach it only through
 			// UpdateAnnotation, which reapplies size, angle and tooltip alone.
-			this._container.Tooltip = this.ToolTip;
-			this._container.IsSelected = this.IsSelected;
-			this._container.Zoom = zoom;
-			this._container.Size = new ICSize(this.Width, this.Height);
-			this._container.Angle = this.Angle;
+			this._container.ToolTipText = this.ToolTip;
+			this._container.ShowControlParts = this.IsSelected;
+			this._container.ZoomFactor = zoom;
+			this._container.Position = this.GetPosition();
+			this._container.ViewableSize = new ICSize(this.Width, this.Height);
+			this._container.Rotation = this.GetAnnotationRotation();
 			// Lock state, stroke, fill and stretch are not reapplied by UpdateAnnotation and need
 			// a full render to change.
-			this._container.Thickness = LineWidth;
-			this._container.Stroke = new SolidColorBrush(this.LineColor);
+			this._container.BorderWidth = LineWidth;
+			this._container.OutlineBrush = new SolidColorBrush(this.LineColor);
 
 			//Get fill color instance
 			Color fill = this.FillColor;
 
 			//Set AllowDirectEdit
-			this._container.AllowDirectEdit = !this.LockAnnotation;
+			this._container.Resizable = !this.IsProtected;
 
 			//Verify if we need the border
 			if (this.Fill)
@@ -263,47 +288,48 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
 			}
 
 			//Set the stretch property
-			this._container.Stretch = (AnnotationContainer.StretchType)(int)this.SizeMode;
+			
 			//Set the fill
-			this._container.Fill = new SolidColorBrush(fill);
+			this._container.FillBrush = new SolidColorBrush(fill);
 
 			//Get associted String information
-			((FrameworkElement)this._container.ShapeContainer).Tag = this;
+			((FrameworkElement)this._container.Container).Tag = this;
 
 			//Add to the children
 			if (!addbounderies)
 			{
-				((Panel)page).Children.Add(this._container.ShapeContainer);
+				((Panel)page).Children.Add(this._container.Container);
 			}
 			else
 			{
-				((Panel)page).Children.Add(this._container.CreateCanvas());
+				((Panel)page).Children.Add(this._container.Container);
 			}
 
 			//Mark as rendered
-			this.IsRendered = true;
+			this._container.UpdatePosition();
+			this.SetSettingInitialized(true);
 		}
 
 		/// <summary>
 		/// Update the selected annotation
 		/// </summary>
-		internal override void UpdateAnnotation()
+		internal void UpdateAnnotation()
 		{
 			//Validation
 			if (this._container == null) { return; }
 
 			//Just apply several properties
-			this._container.Size = new ICSize(this.Width, this.Height);
+			this._container.ViewableSize = new ICSize(this.Width, this.Height);
 			// Size is set before RefreshShape so the redraw uses the new dimensions.
-			this._container.Angle = this.Angle;
-			this._container.Tooltip = this.ToolTip;
-			this._container.RefreshShape();
+			this._container.Rotation = this.GetAnnotationRotation();
+			this._container.ToolTipText = this.ToolTip;
+			this._container.UpdatePosition();
 		}
 
 		/// <summary>
 		/// There is no state to restore for this annotation; the override is left empty on purpose.
 		/// </summary>
-		internal override void RestoreAnnotationState()
+		internal void RestoreAnnotationState()
 		{
 		}
 		#endregion
@@ -320,7 +346,7 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
 			if (!this.IsSelected)
 			{
 				//Set up the property
-				this.IsSelected = true;
+				this.SetIsSelected(true);
 
 				//Notify 
 				if (this.SelectAnnotaion != null)
@@ -354,10 +380,10 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
 		private void _container_Move(AnnotationContainer container, ICSize size, System.Windows.Point location)
 		{
 			//Updating the new Size and Location
-			this.Location = location;
+			this.SetPosition(location);
 			// Location and size are written back before listeners are told, so handlers of
 			// MoveAnnotaion read the updated geometry.
-			this.Size = size;
+			this.SetSize(size);
 
 			//Notify
 			if (this.MoveAnnotaion != null)

@@ -25,9 +25,9 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
 				// Changes are tracked only after the first draw, and a value equal to the stored
 				// one leaves IsChanged alone; setting a null result on a drawn zone throws when
 				// the stored value is null.
-				if (IsDrawn)
+				if (IsSettingInitialized())
 					if (!m_hAnnotationProperties[_ICOCRResult].Equals(value))
-						IsChanged = true;
+						SetInValidState(true);
 
 				m_hAnnotationProperties[_ICOCRResult] = value;
 			}
@@ -40,9 +40,9 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
 			get { return (bool)m_hAnnotationProperties[_ICApplyAnnotationOCRSettings]; }
 			set
 			{
-				if (IsDrawn)
+				if (IsSettingInitialized())
 					if (!m_hAnnotationProperties[_ICApplyAnnotationOCRSettings].Equals(value))
-						IsChanged = true;
+						SetInValidState(true);
 
 				m_hAnnotationProperties[_ICApplyAnnotationOCRSettings] = value;
 			}
@@ -55,9 +55,9 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
 			get { return (bool)m_hAnnotationProperties[_ICAppendData]; }
 			set
 			{
-				if (IsDrawn)
+				if (IsSettingInitialized())
 					if (!m_hAnnotationProperties[_ICAppendData].Equals(value))
-						IsChanged = true;
+						SetInValidState(true);
 
 				m_hAnnotationProperties[_ICAppendData] = value;
 			}
@@ -70,9 +70,9 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
 			get { return (ICImageOCRLanguages)m_hAnnotationProperties[_ICOCRLanguage]; }
 			set
 			{
-				if (IsDrawn)
+				if (IsSettingInitialized())
 					if (!m_hAnnotationProperties[_ICOCRLanguage].Equals(value))
-						IsChanged = true;
+						SetInValidState(true);
 
 				m_hAnnotationProperties[_ICOCRLanguage] = value;
 			}
@@ -85,9 +85,9 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
 			get { return (ICImageOCRType)m_hAnnotationProperties[_ICOCRType]; }
 			set
 			{
-				if (IsDrawn)
+				if (IsSettingInitialized())
 					if (!m_hAnnotationProperties[_ICOCRType].Equals(value))
-						IsChanged = true;
+						SetInValidState(true);
 
 				m_hAnnotationProperties[_ICOCRType] = value;
 			}
@@ -100,9 +100,9 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
 			get { return m_hAnnotationProperties[_ICWhiteList] as string; }
 			set
 			{
-				if (IsDrawn)
+				if (IsSettingInitialized())
 					if (!m_hAnnotationProperties[_ICWhiteList].Equals(value))
-						IsChanged = true;
+						SetInValidState(true);
 
 				m_hAnnotationProperties[_ICWhiteList] = value;
 			}
@@ -115,9 +115,9 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
 			get { return m_hAnnotationProperties[_ICBlackList] as string; }
 			set
 			{
-				if (IsDrawn)
+				if (IsSettingInitialized())
 					if (!m_hAnnotationProperties[_ICBlackList].Equals(value))
-						IsChanged = true;
+						SetInValidState(true);
 
 				m_hAnnotationProperties[_ICBlackList] = value;
 			}
@@ -126,14 +126,38 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
 
 		#region Events
 
-		internal override event ICAnnotationObject.ICAnnotationObjectHandler Selected;
+		private ICAnnotationObject.MouseDownDelegate Selected;
 
-		internal override event ICAnnotationObject.ICAnnotationResizeHandler Resized;
+		private ICAnnotationObject.SizeUpdateReqDelegate Resized;
 
-		internal override event ICAnnotationObject.ICAnnotationRotateHandler Rotated;
+		private ICAnnotationObject.MouseUpDelegate Rotated;
 
-		internal override event ICAnnotationObject.ICAnnotationHandler MouseDraw;
+		private ICAnnotationObject.MouseMoveDelegate MouseDraw;
 		#endregion
+
+
+		/// <summary>
+		/// A new annotation holds a new ICOCRZoneAnnotation as its data.
+		/// </summary>
+		public ICOCRZoneAnnotation()
+		{
+			BaseItem = new CyraNia.Imaging.Annotations.Objects.ICOCRZoneAnnotation();
+			SetAnnotationObjectType(AnnotationType.OCRZoneAnnotation);
+		}
+
+		// The drawn container's notices: press, move or resize, release, double click.
+		internal override void AddHandler(ICAnnotationObject.MouseDownDelegate fn) { Selected += fn; }
+		internal override void RemoveHandler(ICAnnotationObject.MouseDownDelegate fn) { Selected -= fn; }
+		internal override void AddHandler(ICAnnotationObject.SizeUpdateReqDelegate fn) { Resized += fn; }
+		internal override void RemoveHandler(ICAnnotationObject.SizeUpdateReqDelegate fn) { Resized -= fn; }
+		internal override void AddHandler(ICAnnotationObject.MouseUpDelegate fn) { Rotated += fn; }
+		internal override void RemoveHandler(ICAnnotationObject.MouseUpDelegate fn) { Rotated -= fn; }
+		internal override void AddHandler(ICAnnotationObject.MouseMoveDelegate fn) { MouseDraw += fn; }
+		internal override void RemoveHandler(ICAnnotationObject.MouseMoveDelegate fn) { MouseDraw -= fn; }
+
+		internal override void Draw(Canvas oCanvas, double dZoom, bool a_bExpand) { ReDraw(oCanvas, dZoom, a_bExpand); }
+		internal override void UpdateCollectionStrings() { UpdateLayout(); }
+		internal override void OnBaseItemChanged() { ResetLayout(); }
 
 		#region Methods
 
@@ -142,7 +166,7 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
 		/// the last draw reach the canvas; hidden annotations keep their old container and stay not
 		/// drawn.
 		/// </summary>
-		internal override void ReDraw(Canvas oCanvas, double dZoom, bool a_bExpand)
+		internal void ReDraw(Canvas oCanvas, double dZoom, bool a_bExpand)
 		{
 			if (!IsVisible)
 				return;
@@ -151,30 +175,30 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
 			// would still reach this annotation and fire Selected or Resized twice.
 			if (_container != null)
 			{
-				_container.ObjectSelected -= OnObjectSelected;
-				_container.ObjectResized -= OnObjectResized;
-				_container.ObjectRotated -= OnObjectRotated;
-				_container.ObjectDrawn -= OnObjectDrawn;
-				_container.ContentCanvas.Children.Clear();
+				_container.MouseLeftButtonDown -= OnObjectSelected;
+				_container.DragDeltaMoveChanged -= OnObjectResized;
+				_container.DragCompleted -= OnObjectRotated;
+				_container.DblClicked -= OnObjectDrawn;
+				_container.ContentGrid.Children.Clear();
 				_container = null;
 			}
 
 			_container = new AnnotationContainer();
-			_container.ObjectSelected += OnObjectSelected;
-			_container.ObjectResized += OnObjectResized;
-			_container.ObjectRotated += OnObjectRotated;
-			_container.ObjectDrawn += OnObjectDrawn;
-			SetContainer(_container);
-			_container.IsProtected = IsProtected;
-			_container.ToolTip = ToolTip;
-			_container.IsSelected = IsSelected;
-			_container.Zoom = dZoom;
-			_container.Size = new ICSize(Width, Height);
-			_container.Location = GetLocation();
-			_container.LineWidth = LineWidth;
-			_container.LineBrush = new SolidColorBrush(LineColor);
+			_container.MouseLeftButtonDown += OnObjectSelected;
+			_container.DragDeltaMoveChanged += OnObjectResized;
+			_container.DragCompleted += OnObjectRotated;
+			_container.DblClicked += OnObjectDrawn;
+			SetItemTag(_container);
+			_container.Locked = IsProtected;
+			_container.ToolTipText = ToolTip;
+			_container.ShowControlParts = IsSelected;
+			_container.ZoomFactor = dZoom;
+			_container.ViewableSize = new ICSize(Width, Height);
+			_container.Position = GetPosition();
+			_container.BorderWidth = LineWidth;
+			_container.OutlineBrush = new SolidColorBrush(LineColor);
 			Color fillColor = FillColor;
-			_container.IsEditable = !IsLocked();
+			_container.Resizable = !IsProtected;
 			// FillTransparency becomes the alpha byte of the fill colour, e.g. 128 gives a
 			// half-opaque fill; with Fill off the brush is fully transparent whatever FillColor
 			// holds.
@@ -182,38 +206,39 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
 				fillColor.A = FillTransparency;
 			else
 				fillColor = Colors.Transparent;
-			_container.LineStyle = (AnnotationContainer.LineStyles)GetLineStyle();
+			_container.Rotation = GetAnnotationRotation();
 			_container.FillBrush = new SolidColorBrush(fillColor);
 			// Lets canvas hit-testing map the visual element back to this annotation.
-			_container.Element.Tag = this;
+			_container.Container.Tag = this;
 
 			// Only one of Element or ExpandedElement is added, chosen by a_bExpand.
 			if (!a_bExpand)
-				oCanvas.Children.Add(_container.Element);
+				oCanvas.Children.Add(_container.Container);
 			else
-				oCanvas.Children.Add(_container.ExpandedElement);
+				oCanvas.Children.Add(_container.Container);
 
 			// Set last, so changes made during drawing do not mark the annotation as changed; from
 			// here on setters compare and flag IsChanged.
-			IsDrawn = true;
+			_container.UpdatePosition();
+			SetSettingInitialized(true);
 		}
 
 		/// <summary>
 		/// Only refreshes geometry and tooltip of an existing container; before the first ReDraw it
 		/// does nothing.
 		/// </summary>
-		internal override void UpdateLayout()
+		internal void UpdateLayout()
 		{
 			if (_container != null)
 			{
-				_container.Size = new ICSize(Width, Height);
-				_container.Location = GetLocation();
-				_container.ToolTip = ToolTip;
-				_container.Refresh();
+				_container.ViewableSize = new ICSize(Width, Height);
+				_container.Position = GetPosition();
+				_container.ToolTipText = ToolTip;
+				_container.UpdatePosition();
 			}
 		}
 
-		internal override void ResetLayout()
+		internal void ResetLayout()
 		{
 		}
 
@@ -240,7 +265,7 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
 		{
 			// Model location and size are updated before Resized fires, so handlers read the new
 			// geometry.
-			SetLocation(ptLocation);
+			SetPosition(ptLocation);
 			SetSize(size);
 			if (Resized != null)
 				Resized(this, ptLocation, size);

@@ -23,21 +23,21 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
         {
             // The stored value is unboxed straight to int, so it must have been stored as an int;
             // another boxed numeric type would throw on read.
-            get { return (int)GetLocalProp("ZoneID"); }
+            get { return (int)GetValue("ZoneID"); }
 
             set
             {
                 // Before initialization, setting any of these properties stores the value without
                 // raising ZoneChanged.
-                if (IsInitialized)
+                if (IsSettingInitialized())
                 {
                     // Equals compares the boxed stored value, so only a real change notifies.
                     // ZoneChanged is raised before the store, so handlers reading ZoneID still see
                     // the old value.
-                    if (!GetLocalProp("ZoneID").Equals(value))
-                        InvokeZoneChanged();
+                    if (!GetValue("ZoneID").Equals(value))
+                        SetInValidState(true);
                 }
-                SetLocalProp("ZoneID", value);
+                SetValue("ZoneID", value);
             }
         }
 
@@ -48,18 +48,18 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
         [DescriptionAttribute("Get or sets the annotation border line width.")]
         public virtual double LineWidth
         {
-            get { return (double)GetLocalProp("LineWidth"); }
+            get { return (double)GetValue("LineWidth"); }
             set
             {
-                if (IsInitialized)
+                if (IsSettingInitialized())
                 {
-                    if (!GetLocalProp("LineWidth").Equals(value))
-                        InvokeZoneChanged();
+                    if (!GetValue("LineWidth").Equals(value))
+                        SetInValidState(true);
                 }
                 // The change notification comes before this range check. A width of 0 or less can
                 // therefore raise ZoneChanged and then throw, and the old width is kept.
                 if (value > 0)
-                    SetLocalProp("LineWidth", value);
+                    SetValue("LineWidth", value);
                 else
                     throw new System.ArgumentOutOfRangeException("LineWidth", "LineWidth must be greater than 0.");
             }
@@ -72,15 +72,15 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
         [DescriptionAttribute("Get or sets the annotation border line color.")]
         public virtual System.Windows.Media.Color LineColor
         {
-            get { return (System.Windows.Media.Color)GetLocalProp("LineColor"); }
+            get { return (System.Windows.Media.Color)GetValue("LineColor"); }
             set
             {
-                if (IsInitialized)
+                if (IsSettingInitialized())
                 {
-                    if (!GetLocalProp("LineColor").Equals(value))
-                        InvokeZoneChanged();
+                    if (!GetValue("LineColor").Equals(value))
+                        SetInValidState(true);
                 }
-                SetLocalProp("LineColor", value);
+                SetValue("LineColor", value);
             }
         }
 
@@ -91,15 +91,15 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
         [DescriptionAttribute("Get or sets the annotation has back color.")]
         public virtual bool Fill
         {
-            get { return (bool)GetLocalProp("Fill"); }
+            get { return (bool)GetValue("Fill"); }
             set
             {
-                if (IsInitialized)
+                if (IsSettingInitialized())
                 {
-                    if (!GetLocalProp("Fill").Equals(value))
-                        InvokeZoneChanged();
+                    if (!GetValue("Fill").Equals(value))
+                        SetInValidState(true);
                 }
-                SetLocalProp("Fill", value);
+                SetValue("Fill", value);
             }
         }
 
@@ -112,15 +112,15 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
         {
             // The alpha channel of this colour is not used when drawing. DrawView replaces it with
             // FillTransparency.
-            get { return (System.Windows.Media.Color)GetLocalProp("FillColor"); }
+            get { return (System.Windows.Media.Color)GetValue("FillColor"); }
             set
             {
-                if (IsInitialized)
+                if (IsSettingInitialized())
                 {
-                    if (!GetLocalProp("FillColor").Equals(value))
-                        InvokeZoneChanged();
+                    if (!GetValue("FillColor").Equals(value))
+                        SetInValidState(true);
                 }
-                SetLocalProp("FillColor", value);
+                SetValue("FillColor", value);
             }
         }
 
@@ -133,15 +133,15 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
         {
             // This is used as the alpha of the fill only when Fill is true: 0 is fully transparent
             // and 255 is opaque.
-            get { return (byte)GetLocalProp("FillTransparency"); }
+            get { return (byte)GetValue("FillTransparency"); }
             set
             {
-                if (IsInitialized)
+                if (IsSettingInitialized())
                 {
-                    if (!GetLocalProp("FillTransparency").Equals(value))
-                        InvokeZoneChanged();
+                    if (!GetValue("FillTransparency").Equals(value))
+                        SetInValidState(true);
                 }
-                SetLocalProp("FillTransparency", value);
+                SetValue("FillTransparency", value);
             }
         }
     }

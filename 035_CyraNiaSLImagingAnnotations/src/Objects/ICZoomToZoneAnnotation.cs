@@ -21,31 +21,55 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
         /// <summary>
         /// Provides notification that zone annotation has selected.
         /// </summary>
-        internal override event ZoneSelectedEventHandler ZoneSelected;
+        private ICAnnotationObject.MouseDownDelegate ZoneSelected;
 
         /// <summary>
         /// Provides notification that zone annotation has moved.
         /// </summary>
-        internal override event ZoneMovedEventHandler ZoneMoved;
+        private ICAnnotationObject.SizeUpdateReqDelegate ZoneMoved;
 
         /// <summary>
         /// Provides notification that zone annotation has resized.
         /// </summary>
-        internal override event ZoneResizedEventHandler ZoneResized;
+        private ICAnnotationObject.MouseUpDelegate ZoneResized;
 
         /// <summary>
         /// Provides notification that zone annotation has changed.
         /// </summary>
-        internal override event ZoneChangedEventHandler ZoneChanged;
+        private ICAnnotationObject.MouseMoveDelegate ZoneChanged;
 
         #endregion
+
+
+        /// <summary>
+        /// A new annotation holds a new ICZoomToZoneAnnotation as its data.
+        /// </summary>
+        public ICZoomToZoneAnnotation()
+        {
+            BaseItem = new CyraNia.Imaging.Annotations.Objects.ICZoomToZoneAnnotation();
+            SetAnnotationObjectType(AnnotationType.ZoomToZoneAnnotation);
+        }
+
+        // The drawn container's notices: press, move or resize, release, double click.
+        internal override void AddHandler(ICAnnotationObject.MouseDownDelegate fn) { ZoneSelected += fn; }
+        internal override void RemoveHandler(ICAnnotationObject.MouseDownDelegate fn) { ZoneSelected -= fn; }
+        internal override void AddHandler(ICAnnotationObject.SizeUpdateReqDelegate fn) { ZoneMoved += fn; }
+        internal override void RemoveHandler(ICAnnotationObject.SizeUpdateReqDelegate fn) { ZoneMoved -= fn; }
+        internal override void AddHandler(ICAnnotationObject.MouseUpDelegate fn) { ZoneResized += fn; }
+        internal override void RemoveHandler(ICAnnotationObject.MouseUpDelegate fn) { ZoneResized -= fn; }
+        internal override void AddHandler(ICAnnotationObject.MouseMoveDelegate fn) { ZoneChanged += fn; }
+        internal override void RemoveHandler(ICAnnotationObject.MouseMoveDelegate fn) { ZoneChanged -= fn; }
+
+        internal override void Draw(Canvas view, double zoomLevel, bool isForegroundCanvas) { DrawView(view, zoomLevel, isForegroundCanvas); }
+        internal override void UpdateCollectionStrings() { ZoomScaling(); }
+        internal override void OnBaseItemChanged() { PanView(); }
 
         #region Implementation
         /// <summary>
         /// Each call builds a new container and adds its visual to the view. A hidden zone returns
         /// at once, leaving the earlier container and the initialized state untouched.
         /// </summary>
-        internal override void DrawView(Canvas view, double zoomLevel, bool isForegroundCanvas)
+        internal void DrawView(Canvas view, double zoomLevel, bool isForegroundCanvas)
         {
             if (!IsVisible)
                 return;
@@ -54,33 +78,34 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
             // moved, resized or changed events for this zone.
             if (mAnnotationContainer != null)
             {
-                mAnnotationContainer.TrackSelected -= AnnotationObject_Selected;
-                mAnnotationContainer.TrackMoved -= AnnotationObject_Moved;
-                mAnnotationContainer.TrackResized -= AnnotationObject_Resized;
-                mAnnotationContainer.TrackChanged -= AnnotationObject_Changed;
-                mAnnotationContainer.Children.Clear();
+                mAnnotationContainer.MouseLeftButtonDown -= AnnotationObject_Selected;
+                mAnnotationContainer.DragDeltaMoveChanged -= AnnotationObject_Moved;
+                mAnnotationContainer.DragCompleted -= AnnotationObject_Resized;
+                mAnnotationContainer.DblClicked -= AnnotationObject_Changed;
+                mAnnotationContainer.ContentGrid.Children.Clear();
                 mAnnotationContainer = null;
             }
             mAnnotationContainer = new AnnotationContainer();
-            mAnnotationContainer.TrackSelected += new AnnotationContainer.TrackSelectedEventHandler(AnnotationObject_Selected);
-            mAnnotationContainer.TrackMoved += new AnnotationContainer.TrackMovedEventHandler(AnnotationObject_Moved);
-            mAnnotationContainer.TrackResized += new AnnotationContainer.TrackResizedEventHandler(AnnotationObject_Resized);
-            mAnnotationContainer.TrackChanged += new AnnotationContainer.TrackChangedEventHandler(AnnotationObject_Changed);            
+            mAnnotationContainer.MouseLeftButtonDown += new AnnotationContainer.AnnotationDelegate(AnnotationObject_Selected);
+            mAnnotationContainer.DragDeltaMoveChanged += new AnnotationContainer.AnnotationMoveHandler(AnnotationObject_Moved);
+            mAnnotationContainer.DragCompleted += new AnnotationContainer.AnnotationDragCompletedHandler(AnnotationObject_Resized);
+            mAnnotationContainer.DblClicked += new AnnotationContainer.AnnotationDoubleClickHandler(AnnotationObject_Changed);            
 
-            annotationObject_Changed(mAnnotationContainer);
-            mAnnotationContainer.IsProtected = IsProtected;
-            mAnnotationContainer.Tooltip = ToolTip;
-            mAnnotationContainer.IsShowSelected = IsSelected;
-            mAnnotationContainer.ZoomLevel = zoomLevel;
-            mAnnotationContainer.Size = new ICSize(Width, Height);
-            mAnnotationContainer.Angle = Angle;
-            mAnnotationContainer.TrackThickness = LineWidth;
-            mAnnotationContainer.TrackForeground = new SolidColorBrush(LineColor);
+            SetItemTag(mAnnotationContainer);
+            mAnnotationContainer.Locked = IsProtected;
+            mAnnotationContainer.ToolTipText = ToolTip;
+            mAnnotationContainer.ShowControlParts = IsSelected;
+            mAnnotationContainer.ZoomFactor = zoomLevel;
+            mAnnotationContainer.Position = GetPosition();
+            mAnnotationContainer.ViewableSize = new ICSize(Width, Height);
+            mAnnotationContainer.Rotation = GetAnnotationRotation();
+            mAnnotationContainer.BorderWidth = LineWidth;
+            mAnnotationContainer.OutlineBrush = new SolidColorBrush(LineColor);
 
             // Color is a struct, so setting A below changes only this local copy, never the
             // FillColor property.
             System.Windows.Media.Color fillColor = FillColor;
-            mAnnotationContainer.IsResizerVisible = !IsProtected;
+            mAnnotationContainer.Resizable = !IsProtected;
             if (Fill)
             {
                 // For example, opaque red with FillTransparency 128 draws red at about half
@@ -92,36 +117,36 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
                 // With Fill off, the interior is see-through whatever FillColor holds.
                 fillColor = Colors.Transparent;
             }
-            mAnnotationContainer.ResizerStyle = (AnnotationContainer.ResizerStyles)ResizerStyle;
-            mAnnotationContainer.TrackBackground = new SolidColorBrush(fillColor);
+            mAnnotationContainer.FillBrush = new SolidColorBrush(fillColor);
             // Tag lets code holding the visual find this annotation again.
-            mAnnotationContainer.Content.Tag = this;
+            mAnnotationContainer.Container.Tag = this;
             // Exactly one visual is added per draw. The foreground canvas gets InvisibleContent,
             // and any other canvas gets Content.
             if (!isForegroundCanvas)
-                view.Children.Add(mAnnotationContainer.Content);
+                view.Children.Add(mAnnotationContainer.Container);
             else
-                view.Children.Add(mAnnotationContainer.InvisibleContent);
+                view.Children.Add(mAnnotationContainer.Container);
 
             // This is set last, after the container is fully configured and attached to the view.
-            SetLocalProp("Initialized", true);
+            mAnnotationContainer.UpdatePosition();
+            SetSettingInitialized(true);
         }
 
         /// <summary>
         /// This updates the existing container in place without rebuilding it. Before the first
         /// DrawView it does nothing.
         /// </summary>
-        internal override void ZoomScaling()
+        internal void ZoomScaling()
         {
             if (mAnnotationContainer != null)
             {
-                mAnnotationContainer.Size = new ICSize(Width, Height);
-                mAnnotationContainer.Angle = Angle;
-                mAnnotationContainer.Tooltip = ToolTip;
-                mAnnotationContainer.Updated();
+                mAnnotationContainer.ViewableSize = new ICSize(Width, Height);
+                mAnnotationContainer.Rotation = GetAnnotationRotation();
+                mAnnotationContainer.ToolTipText = ToolTip;
+                mAnnotationContainer.UpdatePosition();
             }
         }
-        internal override void PanView()
+        internal void PanView()
         {
         }
         /// <summary>
@@ -136,7 +161,7 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
             // selection of an already selected zone raises nothing.
             if (!IsSelected)
             {
-                Select(true);
+                SetIsSelected(true);
                 if (ZoneSelected != null) ZoneSelected(this);
             }
         }
@@ -162,8 +187,8 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
         {
             // Position and bounds are stored before ZoneMoved is raised, so handlers reading the
             // zone see the moved values.
-            RelativePosition = pos;
-            ModifyShapeBounds(size);
+            SetPosition(pos);
+            SetSize(size);
             if (ZoneMoved != null) ZoneMoved(this, pos, size);
         }
 
