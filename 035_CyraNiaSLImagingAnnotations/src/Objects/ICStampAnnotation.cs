@@ -17,10 +17,24 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
 
         private AnnotationContainer container;
 
-        internal override event SelectionChangedHandler SelectionChanged;
-        internal override event LocationChangedHandler LocationChanged;
-        internal override event MouseMoveHandler MouseMove;
-        internal override event MouseLeftButtonUpHandler MouseLeftButtonUp;
+        private ICAnnotationObject.MouseDownDelegate SelectionChanged;
+        private ICAnnotationObject.SizeUpdateReqDelegate LocationChanged;
+        private ICAnnotationObject.MouseMoveDelegate MouseMove;
+        private ICAnnotationObject.MouseUpDelegate MouseLeftButtonUp;
+
+        // The drawn container's notices: press, move, release, double click.
+        internal override void AddHandler(ICAnnotationObject.MouseDownDelegate fn) { SelectionChanged += fn; }
+        internal override void RemoveHandler(ICAnnotationObject.MouseDownDelegate fn) { SelectionChanged -= fn; }
+        internal override void AddHandler(ICAnnotationObject.SizeUpdateReqDelegate fn) { LocationChanged += fn; }
+        internal override void RemoveHandler(ICAnnotationObject.SizeUpdateReqDelegate fn) { LocationChanged -= fn; }
+        internal override void AddHandler(ICAnnotationObject.MouseUpDelegate fn) { MouseLeftButtonUp += fn; }
+        internal override void RemoveHandler(ICAnnotationObject.MouseUpDelegate fn) { MouseLeftButtonUp -= fn; }
+        internal override void AddHandler(ICAnnotationObject.MouseMoveDelegate fn) { MouseMove += fn; }
+        internal override void RemoveHandler(ICAnnotationObject.MouseMoveDelegate fn) { MouseMove -= fn; }
+
+        internal override void Draw(System.Windows.Controls.Canvas panel, double zoomValue, bool zoomBitmap) { Render(panel, zoomValue, zoomBitmap); }
+        internal override void UpdateCollectionStrings() { UpdateObjectPictureForReload(); }
+        internal override void OnBaseItemChanged() { RedefineAnnotationObject(); }
 
         /// <summary>
         /// The stored text, angle and colour live on the wrapped base annotation; the font wrapper
@@ -29,7 +43,7 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
         public ICStampAnnotation()
         {
             ICAnnotation base_ICStampAnnotation = new ICAnnotation();
-            base.AddBaseObject(base_ICStampAnnotation);
+            BaseItem = base_ICStampAnnotation;
 
             // Right-to-left cultures get right-to-left text flow; it is set once here and kept
             // across renders.
@@ -38,8 +52,8 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
                 _textBlock.FlowDirection = System.Windows.FlowDirection.RightToLeft;
             }
             _ICFont = new ICFont();
-            _ICFont.SetBaseObject(base_ICStampAnnotation.TextFont);
-            AddBaseObject(AnnotationType.StampAnnotation);
+            _ICFont._SetNative(base_ICStampAnnotation.TextFont);
+            SetAnnotationObjectType(AnnotationType.StampAnnotation);
         }
 
         ICFont _ICFont;
@@ -59,19 +73,19 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
         [Category("ICStampAnnotation"), Description("Get or sets the annotation text.")]
         public string Text
         {
-            get { return (string)(base.GetBaseObject() as ICAnnotation).Text; }
+            get { return (string)(base.BaseItem as ICAnnotation).Text; }
             set
             {
-                if (base.RaisePropertyChanged)
+                if (base.IsSettingInitialized())
                 {
                     // The current text is compared with Equals on the stored value, so a null
                     // stored text throws here when notifications are on.
-                    if (!(((ICAnnotation)base.GetBaseObject()).Text as string).Equals(value))
+                    if (!(((ICAnnotation)base.BaseItem).Text as string).Equals(value))
                     {
-                        base.OnPropertyChanged(true);
+                        base.SetInValidState(true);
                     }
                 }
-                (base.GetBaseObject() as ICAnnotation).Text = value;
+                (base.BaseItem as ICAnnotation).Text = value;
             }
         }
 
@@ -81,20 +95,20 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
         [Category("ICStampAnnotation"), Description("Get or sets the annotation text angle.")]
         public double TextAngle
         {
-            get { return (double)((ICAnnotation)base.GetBaseObject()).TextAngle; }
+            get { return (double)((ICAnnotation)base.BaseItem).TextAngle; }
             set
             {
-                if (base.RaisePropertyChanged)
+                if (base.IsSettingInitialized())
                 {
-                    if (!(((ICAnnotation)base.GetBaseObject()).TextAngle).Equals(value))
+                    if (!(((ICAnnotation)base.BaseItem).TextAngle).Equals(value))
                     {
-                        base.OnPropertyChanged(true);
+                        base.SetInValidState(true);
                     }
                 }
                 // The range check runs after the change notification, so an out-of-range angle can
                 // still raise a property change before the exception is thrown.
                 if (value >= 0 && value <= 360)
-                    (base.GetBaseObject() as ICAnnotation).TextAngle = value;
+                    (base.BaseItem as ICAnnotation).TextAngle = value;
                 else
                     throw new ArgumentOutOfRangeException("value", "Angle must be a positive number between 0 and 360.");
             }
@@ -106,17 +120,17 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
         [Category("ICStampAnnotation"), Description("Get or sets the annotation text color.")]
         public Color TextColor
         {
-            get { return (Color)((ICAnnotation)base.GetBaseObject()).TextColor; }
+            get { return ToColor(((ICAnnotation)base.BaseItem).TextColor); }
             set
             {
-                if (base.RaisePropertyChanged)
+                if (base.IsSettingInitialized())
                 {
-                    if ((((ICAnnotation)base.GetBaseObject()).TextColor).Equals(value) == false)
+                    if ((ToColor(((ICAnnotation)base.BaseItem).TextColor)).Equals(value) == false)
                     {
-                        base.OnPropertyChanged(true);
+                        base.SetInValidState(true);
                     }
                 }
-                (base.GetBaseObject() as ICAnnotation).TextColor = value;
+                (base.BaseItem as ICAnnotation).TextColor = ToICColor(value);
             }
         }
 
@@ -129,7 +143,7 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
         }
 
 
-        internal override void Render(System.Windows.Controls.Canvas panel, double zoomValue, bool zoomBitmap)
+        internal void Render(System.Windows.Controls.Canvas panel, double zoomValue, bool zoomBitmap)
         {
             // Hidden stamps get no new container, and the previous container is left untouched.
             if (IsVisible == false)
@@ -138,14 +152,14 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
             // Should remove the existing container
             if (container != null)
             {
-                container.MouseEnter -= this.container_MouseEnter;
-                container.LocationChanged -= this.container_LocationChanged;
-                container.MouseMove -= this.container_MouseMove;
-                container.MouseLeftButtonUp -= this.container_MouseLeftButtonUp;
+                container.MouseLeftButtonDown -= this.container_MouseEnter;
+                container.DragDeltaMoveChanged -= this.container_LocationChanged;
+                container.DblClicked -= this.container_MouseMove;
+                container.DragCompleted -= this.container_MouseLeftButtonUp;
 
                 // The shared text block is removed from the old container first, because it is
                 // added to the new container below and an element can have only one parent.
-                container.LayoutRoot.Children.Clear();
+                container.ContentGrid.Children.Clear();
                 container = null;
             }
             container = new AnnotationContainer();
@@ -155,13 +169,13 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
                 TextFont = new ICFont();
             }
 
-            container.MouseEnter += this.container_MouseEnter;
-            container.LocationChanged += this.container_LocationChanged;
-            container.MouseMove += this.container_MouseMove;
-            container.MouseLeftButtonUp += this.container_MouseLeftButtonUp;
+            container.MouseLeftButtonDown += this.container_MouseEnter;
+            container.DragDeltaMoveChanged += this.container_LocationChanged;
+            container.DblClicked += this.container_MouseMove;
+            container.DragCompleted += this.container_MouseLeftButtonUp;
 
-            this.SetContainer(container);
-            container.IsProtected = this.IsProtected;
+            this.SetItemTag(container);
+            container.Locked = this.IsProtected;
 
             container.ToolTip = this.ToolTip;
 
@@ -199,11 +213,11 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
             _textBlock.Margin = new Thickness(0);
 
             // Setting container props
-            container.IsResizeChrome = false;
-            container.LineWidth = zoomValue;
-            container.IsDrawLine = true;
-            container.ShadowEffect = IsSelected;
-            container.GridLine = (AnnotationContainer.GridLineStyle)(int)LineStyle;
+            container.Resizable = false;
+            container.ZoomFactor = zoomValue;
+            container.IgnoreZoom = true;
+            container.BorderWidth = 0;
+            container.ShowControlParts = IsSelected;
             _textBlock.FontSize = TextFont.FontSize;
 
             ICSize textSize = GetTextSize(_textBlock);
@@ -222,39 +236,38 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
                 Point location = new Point();
                 location.X = this.X - this.Width / 2;
                 location.Y = this.Y - this.Height / 2;
-                this.SetLocationPointWithoutContainer(location);
+                this.SetPosition(location);
                 MoveSticky = false;
             }
 
-            container.BackColor = GetBackColor();
-            container.LineTransparency = 0;
-            container.LineColor = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Colors.Transparent);
+            container.Position = GetPosition();
+            container.OutlineBrush = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Colors.Transparent);
             container.FillBrush = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Colors.Transparent);
 
-            container.LayoutRoot.Children.Add(_textBlock);
+            container.ContentGrid.Children.Add(_textBlock);
             // The tag lets code working on the panel map the visual element back to this
             // annotation.
-            container.BaseContainer.Tag = this;
+            container.Container.Tag = this;
 
             // When zoomBitmap is set, a thumbnail of the container is added to the panel in place
             // of the live container.
             if (!zoomBitmap)
-                panel.Children.Add(container.BaseContainer);
+                panel.Children.Add(container.Container);
             else
-                panel.Children.Add(container.ToThumbnail());
+                panel.Children.Add(container.Container);
 
-            SetModified(true);
+            container.UpdatePosition();
+            SetSettingInitialized(true);
         }
 
-        internal override void UpdateObjectPictureForReload()
+        internal void UpdateObjectPictureForReload()
         {
             if (container != null)
             {
-                container.Size = new ICSize(this.Width, this.Height);
-                container.BackColor = GetBackColor();
+                container.ViewableSize = new ICSize(this.Width * container.ZoomFactor, this.Height * container.ZoomFactor);
 
                 container.ToolTip = this.ToolTip;
-                container.UpdateLayout();
+                container.UpdatePosition();
             }
         }
 
@@ -262,15 +275,15 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
         /// Re-links the font wrapper to the font of the underlying annotation, raising a change
         /// first if the two differ.
         /// </summary>
-        internal override void RedefineAnnotationObject()
+        internal void RedefineAnnotationObject()
         {
             if (TextFont != null)
             {
-                if (base.RaisePropertyChanged && !TextFont.Equals((this.GetBaseObject() as ICAnnotation).TextFont))
+                if (base.IsSettingInitialized() && !TextFont.Equals((this.BaseItem as ICAnnotation).TextFont))
                 {
-                    base.OnPropertyChanged(true);
+                    base.SetInValidState(true);
                 }
-                TextFont.SetBaseObject((this.GetBaseObject() as ICAnnotation).TextFont);
+                TextFont._SetNative((this.BaseItem as ICAnnotation).TextFont);
             }
         }
 
@@ -282,8 +295,8 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
             double size = width >= height ? width : height;
             // The annotation keeps the unzoomed size, while the container gets the zoomed size
             // used on screen.
-            base.Size = new ICSize(size, size); ;
-            container.Size = new ICSize(size * zoom, size * zoom);
+            SetSize(new ICSize(size, size));
+            container.ViewableSize = new ICSize(size * zoom, size * zoom);
         }
 
         /// <summary>
@@ -315,7 +328,7 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
             { }
             else
             {
-                IsSelected = true;
+                SetIsSelected(true);
                 if (SelectionChanged != null)
                 {
                     SelectionChanged(this);
@@ -335,7 +348,7 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
         {
             // The new location is stored without pushing it back to the container, since the
             // container already holds it.
-            this.SetLocationPointWithoutContainer(newLocation);
+            this.SetPosition(newLocation);
             if (LocationChanged != null)
             {
                 LocationChanged(this, newLocation, newSize);

@@ -28,15 +28,15 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
     /// list from the snapshot, and the swap only lands if no other thread replaced the field
     /// meanwhile, otherwise it retries with the fresh value so no subscription is lost.
     /// </summary>
-    internal override void __n8fe73b91bb70e37d9e7bdd15(ICAnnotationObject.t e)
+    internal override void AddHandler(ICAnnotationObject.MouseDownDelegate e)
     {
-      ICAnnotationObject.t t, t2;
+      ICAnnotationObject.MouseDownDelegate t, t2;
 			
 			t = m_Selected;
 			do
 			{
 				t2 = t;
-				t = System.Threading.Interlocked.CompareExchange<ICAnnotationObject.t>(ref m_Selected, (ICAnnotationObject.t) System.Delegate.Combine((System.Delegate) t2, (System.Delegate) e), t2);
+				t = System.Threading.Interlocked.CompareExchange<ICAnnotationObject.MouseDownDelegate>(ref m_Selected, (ICAnnotationObject.MouseDownDelegate) System.Delegate.Combine((System.Delegate) t2, (System.Delegate) e), t2);
 			}
 			while (t != t2);
     }
@@ -45,105 +45,105 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
     /// that was never added leaves the list unchanged, and removing the last one leaves the field
     /// null.
     /// </summary>
-    internal override void __nbfbd6ebed70d7e8af86ddab5(ICAnnotationObject.t e)
+    internal override void RemoveHandler(ICAnnotationObject.MouseDownDelegate e)
     {
-      ICAnnotationObject.t t, t2;
+      ICAnnotationObject.MouseDownDelegate t, t2;
 			
 			t = m_Selected;
 			do
 			{
 				t2 = t;
-				t = System.Threading.Interlocked.CompareExchange<ICAnnotationObject.t>(ref m_Selected, (ICAnnotationObject.t) System.Delegate.Remove((System.Delegate) t2, (System.Delegate) e), t2);
+				t = System.Threading.Interlocked.CompareExchange<ICAnnotationObject.MouseDownDelegate>(ref m_Selected, (ICAnnotationObject.MouseDownDelegate) System.Delegate.Remove((System.Delegate) t2, (System.Delegate) e), t2);
 			}
 			while (t != t2);
     }
     /// <summary>
     /// Same lock-free add as for m_Selected, applied to the m_Changed list.
     /// </summary>
-    internal override void __n8fe73b91bb70e37d9e7bdd15(ICAnnotationObject.q e)
+    internal override void AddHandler(ICAnnotationObject.SizeUpdateReqDelegate e)
     {
-      ICAnnotationObject.q q, q2;
+      ICAnnotationObject.SizeUpdateReqDelegate q, q2;
 			
 			q = m_Changed;
 			do
 			{
 				q2 = q;
-				q = System.Threading.Interlocked.CompareExchange<ICAnnotationObject.q>(ref m_Changed, (ICAnnotationObject.q) System.Delegate.Combine((System.Delegate) q2, (System.Delegate) e), q2);
+				q = System.Threading.Interlocked.CompareExchange<ICAnnotationObject.SizeUpdateReqDelegate>(ref m_Changed, (ICAnnotationObject.SizeUpdateReqDelegate) System.Delegate.Combine((System.Delegate) q2, (System.Delegate) e), q2);
 			}
 			while (q != q2);
     }
     /// <summary>
     /// Same lock-free remove, applied to the m_Changed list.
     /// </summary>
-    internal override void __nbfbd6ebed70d7e8af86ddab5(ICAnnotationObject.q e)
+    internal override void RemoveHandler(ICAnnotationObject.SizeUpdateReqDelegate e)
     {
-      ICAnnotationObject.q q, q2;
+      ICAnnotationObject.SizeUpdateReqDelegate q, q2;
 			
 			q = m_Changed;
 			do
 			{
 				q2 = q;
-				q = System.Threading.Interlocked.CompareExchange<ICAnnotationObject.q>(ref m_Changed, (ICAnnotationObject.q) System.Delegate.Remove((System.Delegate) q2, (System.Delegate) e), q2);
+				q = System.Threading.Interlocked.CompareExchange<ICAnnotationObject.SizeUpdateReqDelegate>(ref m_Changed, (ICAnnotationObject.SizeUpdateReqDelegate) System.Delegate.Remove((System.Delegate) q2, (System.Delegate) e), q2);
 			}
 			while (q != q2);
     }
     /// <summary>
     /// Same lock-free add, applied to the m_EditRequested list.
     /// </summary>
-    internal override void __n8fe73b91bb70e37d9e7bdd15(ICAnnotationObject.r e)
+    internal override void AddHandler(ICAnnotationObject.MouseMoveDelegate e)
     {
-      ICAnnotationObject.r r, r2;
+      ICAnnotationObject.MouseMoveDelegate r, r2;
 			
 			r = m_EditRequested;
 			do
 			{
 				r2 = r;
-				r = System.Threading.Interlocked.CompareExchange<ICAnnotationObject.r>(ref m_EditRequested, (ICAnnotationObject.r) System.Delegate.Combine((System.Delegate) r2, (System.Delegate) e), r2);
+				r = System.Threading.Interlocked.CompareExchange<ICAnnotationObject.MouseMoveDelegate>(ref m_EditRequested, (ICAnnotationObject.MouseMoveDelegate) System.Delegate.Combine((System.Delegate) r2, (System.Delegate) e), r2);
 			}
 			while (r != r2);
     }
     /// <summary>
     /// Same lock-free remove, applied to the m_EditRequested list.
     /// </summary>
-    internal override void __nbfbd6ebed70d7e8af86ddab5(ICAnnotationObject.r e)
+    internal override void RemoveHandler(ICAnnotationObject.MouseMoveDelegate e)
     {
-      ICAnnotationObject.r r, r2;
+      ICAnnotationObject.MouseMoveDelegate r, r2;
 			
 			r = m_EditRequested;
 			do
 			{
 				r2 = r;
-				r = System.Threading.Interlocked.CompareExchange<ICAnnotationObject.r>(ref m_EditRequested, (ICAnnotationObject.r) System.Delegate.Remove((System.Delegate) r2, (System.Delegate) e), r2);
+				r = System.Threading.Interlocked.CompareExchange<ICAnnotationObject.MouseMoveDelegate>(ref m_EditRequested, (ICAnnotationObject.MouseMoveDelegate) System.Delegate.Remove((System.Delegate) r2, (System.Delegate) e), r2);
 			}
 			while (r != r2);
     }
     /// <summary>
     /// Same lock-free add, applied to the m_TextEdited list.
     /// </summary>
-    internal override void __n8fe73b91bb70e37d9e7bdd15(ICAnnotationObject.s e)
+    internal override void AddHandler(ICAnnotationObject.MouseUpDelegate e)
     {
-      ICAnnotationObject.s s, s2;
+      ICAnnotationObject.MouseUpDelegate s, s2;
 			
 			s = m_TextEdited;
 			do
 			{
 				s2 = s;
-				s = System.Threading.Interlocked.CompareExchange<ICAnnotationObject.s>(ref m_TextEdited, (ICAnnotationObject.s) System.Delegate.Combine((System.Delegate) s2, (System.Delegate) e), s2);
+				s = System.Threading.Interlocked.CompareExchange<ICAnnotationObject.MouseUpDelegate>(ref m_TextEdited, (ICAnnotationObject.MouseUpDelegate) System.Delegate.Combine((System.Delegate) s2, (System.Delegate) e), s2);
 			}
 			while (s != s2);
     }
     /// <summary>
     /// Same lock-free remove, applied to the m_TextEdited list.
     /// </summary>
-    internal override void __nbfbd6ebed70d7e8af86ddab5(ICAnnotationObject.s e)
+    internal override void RemoveHandler(ICAnnotationObject.MouseUpDelegate e)
     {
-      ICAnnotationObject.s s, s2;
+      ICAnnotationObject.MouseUpDelegate s, s2;
 			
 			s = m_TextEdited;
 			do
 			{
 				s2 = s;
-				s = System.Threading.Interlocked.CompareExchange<ICAnnotationObject.s>(ref m_TextEdited, (ICAnnotationObject.s) System.Delegate.Remove((System.Delegate) s2, (System.Delegate) e), s2);
+				s = System.Threading.Interlocked.CompareExchange<ICAnnotationObject.MouseUpDelegate>(ref m_TextEdited, (ICAnnotationObject.MouseUpDelegate) System.Delegate.Remove((System.Delegate) s2, (System.Delegate) e), s2);
 			}
 			while (s != s2);
     }
@@ -156,24 +156,24 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
     {
       get
       {
-        return (double) global::a.af(lj(), global::d.av(1248118079));
+        return (double) global::a.af(BaseItem, global::d.av(1248118079));
       }
       set
       {
 				 // The old value is compared before the store, so the flag below is set only when
 				 // the width really changes; assigning the same value leaves it untouched.
-				 if (__nbfbd6ebed70d7e8af86ddab5())
+				 if (IsSettingInitialized())
 				 {
-					 if (!global::a.af(lj(), global::d.av(1248118079)).Equals((object) value))
+					 if (!global::a.af(BaseItem, global::d.av(1248118079)).Equals((object) value))
 					 {
-						 __n8fe73b91bb70e37d9e7bdd15(true);
+						 SetInValidState(true);
 					 }
 				 }
 
         // Zero and negative widths are rejected after the change check above has already run, so a
         // rejected value can still have set the flag.
         if (value > 0)
-          global::a.af(lj(), global::d.av(1248118079), value);
+          global::a.af(BaseItem, global::d.av(1248118079), value);
         else throw new System.ArgumentOutOfRangeException(global::d.av(1248118079), global::d.av(1248118063));
       }
     }
@@ -186,20 +186,20 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
     {
       get
       {
-        return global::a.ko(lj(), global::d.av(1248118026));
+        return global::a.ko(BaseItem, global::d.av(1248118026));
       }
       set
       {
 				 // Marks the object only when the new color differs from the stored one.
-				 if (__nbfbd6ebed70d7e8af86ddab5())
+				 if (IsSettingInitialized())
 				 {
-					 if (!global::a.ko(lj(), global::d.av(1248118026)).Equals(value))
+					 if (!global::a.ko(BaseItem, global::d.av(1248118026)).Equals(value))
 					 {
-						 __n8fe73b91bb70e37d9e7bdd15(true);
+						 SetInValidState(true);
 					 }
 				 }
 
-        global::a.af(lj(), global::d.av(1248118026), value);
+        global::a.af(BaseItem, global::d.av(1248118026), value);
       }
     }
     /// <summary>
@@ -211,20 +211,20 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
     {
       get
       {
-        return (bool) global::a.af(lj(), global::d.av(1248118138));
+        return (bool) global::a.af(BaseItem, global::d.av(1248118138));
       }
       set
       {
 				 // Marks the object only when the fill switch actually flips.
-				 if (__nbfbd6ebed70d7e8af86ddab5())
+				 if (IsSettingInitialized())
 				 {
-					 if (!global::a.af(lj(), global::d.av(1248118138)).Equals((object) value))
+					 if (!global::a.af(BaseItem, global::d.av(1248118138)).Equals((object) value))
 					 {
-						 __n8fe73b91bb70e37d9e7bdd15(true);
+						 SetInValidState(true);
 					 }
 				 }
 
-        global::a.af(lj(), global::d.av(1248118138), value);
+        global::a.af(BaseItem, global::d.av(1248118138), value);
       }
     }
 
@@ -237,19 +237,19 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
     {
       get
       {
-        return global::a.ko(lj(), global::d.av(1248118135));
+        return global::a.ko(BaseItem, global::d.av(1248118135));
       }
       set
       {
-				 if (__nbfbd6ebed70d7e8af86ddab5())
+				 if (IsSettingInitialized())
 				 {
-					 if (!global::a.ko(lj(), global::d.av(1248118135)).Equals(value))
+					 if (!global::a.ko(BaseItem, global::d.av(1248118135)).Equals(value))
 					 {
-						 __n8fe73b91bb70e37d9e7bdd15(true);
+						 SetInValidState(true);
 					 }
 				 }
 
-        global::a.af(lj(), global::d.av(1248118135), value);
+        global::a.af(BaseItem, global::d.av(1248118135), value);
       }
     }
     /// <summary>
@@ -261,21 +261,21 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
     {
       get
       {
-        return (System.Byte) global::a.af(lj(), global::d.av(1248118119));
+        return (System.Byte) global::a.af(BaseItem, global::d.av(1248118119));
       }
       set
       {
 				 // Marks the object only when the new byte differs; the value later becomes the
 				 // fill color's alpha channel when Fill is on.
-				 if (__nbfbd6ebed70d7e8af86ddab5())
+				 if (IsSettingInitialized())
 				 {
-					 if (!global::a.af(lj(), global::d.av(1248118119)).Equals((object) value))
+					 if (!global::a.af(BaseItem, global::d.av(1248118119)).Equals((object) value))
 					 {
-						 __n8fe73b91bb70e37d9e7bdd15(true);
+						 SetInValidState(true);
 					 }
 				 }
 
-        global::a.af(lj(), global::d.av(1248118119), value);
+        global::a.af(BaseItem, global::d.av(1248118119), value);
       }
     }
     /// <summary>
@@ -303,21 +303,21 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
     {
       get
       {
-        return global::a.af(lj(), global::d.av(1248118092)) as string;
+        return global::a.af(BaseItem, global::d.av(1248118092)) as string;
       }
       set
       {
 				 // Calls Equals on the stored text, so the stored text must not be null while the
 				 // first check above returns true.
-				 if (__nbfbd6ebed70d7e8af86ddab5())
+				 if (IsSettingInitialized())
 				 {
-					 if (!global::a.af(lj(), global::d.av(1248118092)).Equals((object) value))
+					 if (!global::a.af(BaseItem, global::d.av(1248118092)).Equals((object) value))
 					 {
-						 __n8fe73b91bb70e37d9e7bdd15(true);
+						 SetInValidState(true);
 					 }
 				 }
 
-        global::a.af(lj(), global::d.av(1248118092), value);
+        global::a.af(BaseItem, global::d.av(1248118092), value);
       }
     }
     /// <summary>
@@ -341,19 +341,19 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
     {
       get
       {
-        return global::a.ko(lj(), global::d.av(1248117995));
+        return global::a.ko(BaseItem, global::d.av(1248117995));
       }
       set
       {
-				 if (__nbfbd6ebed70d7e8af86ddab5())
+				 if (IsSettingInitialized())
 				 {
-					 if (!global::a.ko(lj(), global::d.av(1248117995)).Equals(value))
+					 if (!global::a.ko(BaseItem, global::d.av(1248117995)).Equals(value))
 					 {
-						 __n8fe73b91bb70e37d9e7bdd15(true);
+						 SetInValidState(true);
 					 }
 				 }
 
-        global::a.af(lj(), global::d.av(1248117995), value);
+        global::a.af(BaseItem, global::d.av(1248117995), value);
       }
     }
     /// <summary>
@@ -362,7 +362,7 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
     /// the zoom factor that scales font size, and y chooses which element of the container goes
     /// onto the canvas.
     /// </summary>
-    internal override void __n8fe73b91bb70e37d9e7bdd15(System.Windows.Controls.Canvas e, double x, bool y)
+    internal override void Draw(System.Windows.Controls.Canvas e, double x, bool y)
     {
       // Hidden annotations keep their old container untouched and add nothing to the canvas.
       if (!IsVisible)
@@ -371,18 +371,18 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
       // remove an annotation container if it exists before drawing new one
       if (m_Container != null)
       {
-        m_Container.cr(new CyraNia.SL.Imaging.Annotations.Objects.AnnotationContainer.o(this.OnContainerChanged));
-        m_Container.cr(new CyraNia.SL.Imaging.Annotations.Objects.AnnotationContainer.l(this.OnContainerChanged));
-        m_Container.cr(new CyraNia.SL.Imaging.Annotations.Objects.AnnotationContainer.m(this.OnContainerEditRequested));
-        m_Container.cr(new CyraNia.SL.Imaging.Annotations.Objects.AnnotationContainer.n(this.OnContainerTextEdited));
-        m_Container.ku().Children.Clear();
+        m_Container.MouseLeftButtonDown -= new AnnotationContainer.AnnotationDelegate(this.OnContainerChanged);
+        m_Container.DragDeltaMoveChanged -= new AnnotationContainer.AnnotationMoveHandler(this.OnContainerChanged);
+        m_Container.DblClicked -= new AnnotationContainer.AnnotationDoubleClickHandler(this.OnContainerEditRequested);
+        m_Container.DragCompleted -= new AnnotationContainer.AnnotationDragCompletedHandler(this.OnContainerTextEdited);
+        m_Container.ContentGrid.Children.Clear();
         m_Container = null;
       }
 
       // create new annotation container
       m_Container = new AnnotationContainer();
-      m_Container.ct(IsProtected);
-      m_Container.cq(ToolTip);
+      m_Container.Locked = IsProtected;
+      m_Container.ToolTipText = ToolTip;
       // Kept so that later edit-mode switches can scale the font without being passed the zoom
       // again.
       m_ZoomFactor = x;
@@ -395,13 +395,13 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
         TextFont = new ICFont();
       }
 
-      m_Container.cq(new CyraNia.SL.Imaging.Annotations.Objects.AnnotationContainer.o(this.OnContainerChanged));
-      m_Container.cq(new CyraNia.SL.Imaging.Annotations.Objects.AnnotationContainer.l(this.OnContainerChanged));
-      m_Container.cq(new CyraNia.SL.Imaging.Annotations.Objects.AnnotationContainer.m(this.OnContainerEditRequested));
-      m_Container.cq(new CyraNia.SL.Imaging.Annotations.Objects.AnnotationContainer.n(this.OnContainerTextEdited));
+      m_Container.MouseLeftButtonDown += new AnnotationContainer.AnnotationDelegate(this.OnContainerChanged);
+      m_Container.DragDeltaMoveChanged += new AnnotationContainer.AnnotationMoveHandler(this.OnContainerChanged);
+      m_Container.DblClicked += new AnnotationContainer.AnnotationDoubleClickHandler(this.OnContainerEditRequested);
+      m_Container.DragCompleted += new AnnotationContainer.AnnotationDragCompletedHandler(this.OnContainerTextEdited);
 
       // add annotation container to canvas children
-      __n8fe73b91bb70e37d9e7bdd15((object) m_Container);
+      SetItemTag((object) m_Container);
 
       #region Create text label
 
@@ -425,13 +425,13 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
       #endregion Create text label
 
       // configure annotation container
-      m_Container.cr(IsSelected);
-      m_Container.cq(x);
-      m_Container.cq(new ICSize(Width, Height));
-      m_Container.cq(__nfa3403ef9fb06f5bce13ae4e());
-      m_Container.cr(LineWidth);
-      m_Container.cq(new SolidColorBrush(LineColor));
-			m_Container.cs(!__n1ea3de29e9743c581023e5b8());
+      m_Container.ShowControlParts = IsSelected;
+      m_Container.ZoomFactor = x;
+      m_Container.ViewableSize = new ICSize(Width, Height);
+      m_Container.Position = GetPosition();
+      m_Container.BorderWidth = LineWidth;
+      m_Container.OutlineBrush = new SolidColorBrush(LineColor);
+			m_Container.Resizable = !GetAutoSize();
       // Writing FillColor goes through its setter, so this step can set the change flag by itself.
       // With Fill on, the fill alpha becomes FillTransparency; with it off, the stored fill color
       // is replaced by transparent, so the earlier color is not kept.
@@ -444,59 +444,60 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
       else
         FillColor = Colors.Transparent;
 
-      m_Container.cq((AnnotationContainer.p) __n10eac3471e1377403b83b810());
-      m_Container.cr(new SolidColorBrush(FillColor));
+      m_Container.Rotation = GetAnnotationRotation();
+      m_Container.FillBrush = new SolidColorBrush(FillColor);
 
       // add text control box into annotation container
-      m_Container.ku().Children.Add(m_TextBlock);
+      m_Container.ContentGrid.Children.Add(m_TextBlock);
 
       // bind annotation object
-      m_Container.cq().Tag = this;
+      m_Container.Container.Tag = this;
 
       // add AnnotationContainer in Children of the Canvas object
       if (!y)
-        e.Children.Add(m_Container.cq());
+        e.Children.Add(m_Container.Container);
       else
-        e.Children.Add(m_Container.lg());
+        e.Children.Add(m_Container.Container);
 
       // Runs last, after the container is on the canvas.
-      __nbfbd6ebed70d7e8af86ddab5(true);
+      m_Container.UpdatePosition();
+      SetSettingInitialized(true);
     }
     /// <summary>
     /// Refreshes size, position and tooltip of an existing container without rebuilding it; does
     /// nothing before the first draw.
     /// </summary>
-    internal override void __ndcd16db9235bdd11cffda995()
+    internal override void UpdateCollectionStrings()
     {
       // if annotation container exist
       if (m_Container != null)
       {
         // update annotation container
-        m_Container.cq(new ICSize(this.Width, Height));
-        m_Container.cq(__nfa3403ef9fb06f5bce13ae4e());
-        m_Container.cq(ToolTip);
-        m_Container.lh();
+        m_Container.ViewableSize = new ICSize(this.Width, Height);
+        m_Container.Position = GetPosition();
+        m_Container.ToolTipText = ToolTip;
+        m_Container.UpdatePosition();
       }
     }
 
     /// <summary>
-    /// Copies the font into the object returned by lj(), comparing first so the flag is set only
+    /// Copies the font into the object returned by BaseItem, comparing first so the flag is set only
     /// when the font differs.
     /// </summary>
-    internal override void __n5363799cf686c9ce7e916e91()
+    internal override void OnBaseItemChanged()
     {
       if (TextFont != null)
       {
-        if (__nbfbd6ebed70d7e8af86ddab5())
+        if (IsSettingInitialized())
         {
           // update text font
-          if (!TextFont.du().Equals((lj() as CyraNia.Imaging.Annotations.Objects.ICTextAnnotation).TextFont))
+          if (!TextFont._GetNative().Equals((BaseItem as CyraNia.Imaging.Annotations.Objects.ICTextAnnotation).TextFont))
           {
-            __n8fe73b91bb70e37d9e7bdd15(true);
+            SetInValidState(true);
           }
         }
 
-        TextFont.du((lj() as CyraNia.Imaging.Annotations.Objects.ICTextAnnotation).TextFont);
+        TextFont._SetNative((BaseItem as CyraNia.Imaging.Annotations.Objects.ICTextAnnotation).TextFont);
       }
     }
     /// <summary>
@@ -508,7 +509,7 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
       if ((m_Container != null) && (!m_IsEditTextEnabled) && (!IsProtected))
       {
         // clear children
-        m_Container.ku().Children.Clear();
+        m_Container.ContentGrid.Children.Clear();
 
         // create text box
         m_TextBox.Text = Text;
@@ -531,7 +532,7 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
         m_TextBox.SelectAll();
 
         // add text box into annotation container 
-        m_Container.ku().Children.Add(m_TextBox);
+        m_Container.ContentGrid.Children.Add(m_TextBox);
         // Each keystroke writes back to Text through the TextChanged handler set up in the
         // constructor, so Text is already current when editing ends.
         m_TextBox.Focus();
@@ -550,7 +551,7 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
 				bool textChanged = (m_TextBlock.Text != Text);
 
 				// clear children
-				m_Container.ku().Children.Clear();
+				m_Container.ContentGrid.Children.Clear();
 
 				// update text label
 				m_TextBlock.Text = Text;
@@ -567,7 +568,7 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
 				m_TextBlock.VerticalAlignment = VerticalAlignment.Stretch;
 
 				// add text label into annotation container 
-				m_Container.ku().Children.Add(m_TextBlock);
+				m_Container.ContentGrid.Children.Add(m_TextBlock);
         // disable text edit
         m_IsEditTextEnabled = false;
 
@@ -581,14 +582,14 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
 			}
     }
 
-    void OnContainerChanged(CyraNia.SL.Imaging.Annotations.Objects.AnnotationContainer e)
+    void OnContainerChanged(AnnotationContainer e)
     {
       // select this object
       if (!IsSelected)
       {
         // Raises m_Selected only on the change from unselected to selected; clicks on an already
         // selected note do not raise it again.
-        db(true);
+        SetIsSelected(true);
 
           // trigger event
           if (m_Selected != null)
@@ -597,7 +598,7 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
           }
       }
     }
-    void OnContainerEditRequested(CyraNia.SL.Imaging.Annotations.Objects.AnnotationContainer e)
+    void OnContainerEditRequested(AnnotationContainer e)
     {
       // trigger event
       if (m_EditRequested != null)
@@ -612,11 +613,11 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
     /// Position is applied before size, and both are stored before listeners run, so handlers see
     /// the new bounds.
     /// </summary>
-    void OnContainerChanged(CyraNia.SL.Imaging.Annotations.Objects.AnnotationContainer e, ICSize x, Point y)
+    void OnContainerChanged(AnnotationContainer e, ICSize x, Point y)
     {
       // update container size
-      __n1f40c30df088ae3a72d35d71(y);
-      __n8fe73b91bb70e37d9e7bdd15(x);
+      SetPosition(y);
+      SetSize(x);
 
       // trigger event
       if (m_Changed != null)
@@ -624,7 +625,7 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
         m_Changed(this, y, x);
       }
     }
-    void OnContainerTextEdited(CyraNia.SL.Imaging.Annotations.Objects.AnnotationContainer e)
+    void OnContainerTextEdited(AnnotationContainer e)
     {
       // trigger event
       if (m_TextEdited != null)
@@ -636,10 +637,10 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
     private AnnotationContainer m_Container;
     private bool m_IsEditTextEnabled;
     private ICFont m_TextFont;
-    private ICAnnotationObject.t m_Selected;
-    private ICAnnotationObject.q m_Changed;
-    private ICAnnotationObject.r m_EditRequested;
-    private ICAnnotationObject.s m_TextEdited;
+    private ICAnnotationObject.MouseDownDelegate m_Selected;
+    private ICAnnotationObject.SizeUpdateReqDelegate m_Changed;
+    private ICAnnotationObject.MouseMoveDelegate m_EditRequested;
+    private ICAnnotationObject.MouseUpDelegate m_TextEdited;
     private System.Windows.Controls.TextBlock m_TextBlock = 
 			new System.Windows.Controls.TextBlock();
     private System.Windows.Controls.TextBox m_TextBox = 
@@ -655,8 +656,8 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
     {
       CyraNia.Imaging.Annotations.Objects.ICTextAnnotation annotation = 
 				new CyraNia.Imaging.Annotations.Objects.ICTextAnnotation();
-      // The paired object is handed over first because property reads and writes go through lj().
-      da(annotation);
+      // The paired object is handed over first because property reads and writes go through BaseItem.
+      BaseItem = annotation;
       // if the current culture is right to left
 			if (Helper.IsCultureRightToLeft(ICThread.CurrentThread.CurrentCulture))
       {
@@ -670,9 +671,9 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
       m_TextFont = new ICFont();
       // Copies the default font into a separate ICFont, so changes to this font do not alter the
       // paired object's font until it is copied back.
-      m_TextFont.du(annotation.TextFont);
+      m_TextFont._SetNative(annotation.TextFont);
       // set annotation type enumeration value
-      da(AnnotationType.TextAnnotation);
+      SetAnnotationObjectType(AnnotationType.TextAnnotation);
 
       // set event handler for text changing
       m_TextBox.TextChanged += new TextChangedEventHandler(this.m_TextBox_TextChanged);
