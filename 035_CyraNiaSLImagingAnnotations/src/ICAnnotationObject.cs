@@ -493,6 +493,10 @@ namespace CyraNia.SL.Imaging.Annotations {
 
             // Only the exact type AnnotationContainer takes this branch. A subclass of it falls
             // through to the LineContainer cast.
+            // Not drawn yet: there is no visual to select.
+            if (GetItemTag() == null)
+                return;
+
             if (GetItemTag().GetType() == typeof (AnnotationContainer))
             {
                 AnnotationContainer drawAnnotation = (AnnotationContainer) GetItemTag();

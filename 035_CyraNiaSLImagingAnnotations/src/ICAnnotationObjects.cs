@@ -839,6 +839,9 @@ namespace CyraNia.SL.Imaging.Annotations
 
 				// AnnotationContainer elements are cleared here and skipped, so the LineContainer
 				// cast below only deals with the remaining element kinds.
+				// An annotation not drawn yet has no visual to deselect.
+				if (obj.GetAnnotationElement() == null)
+					continue;
 				if (obj.GetAnnotationElement().GetType() == typeof(AnnotationContainer))
 				{
 					AnnotationContainer annoContainer = obj.GetAnnotationElement() as AnnotationContainer;

@@ -11,6 +11,28 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
     {
         private LineContainer m_lineContainer;
 
+        /// <summary>
+        /// A new annotation holds a new ICArrowAnnotation as its data.
+        /// </summary>
+        public ICArrowAnnotation()
+        {
+            BaseItem = new CyraNia.Imaging.Annotations.Objects.ICArrowAnnotation();
+            SetAnnotationObjectType(AnnotationType.ArrowAnnotation);
+        }
+
+        // The drawn arrow's notices: press, move or resize, release, double click.
+        internal override void AddHandler(ICAnnotationObject.MouseDownDelegate fn) { MouseLeftButtonDown += fn; }
+        internal override void RemoveHandler(ICAnnotationObject.MouseDownDelegate fn) { MouseLeftButtonDown -= fn; }
+        internal override void AddHandler(ICAnnotationObject.SizeUpdateReqDelegate fn) { MouseMove += fn; }
+        internal override void RemoveHandler(ICAnnotationObject.SizeUpdateReqDelegate fn) { MouseMove -= fn; }
+        internal override void AddHandler(ICAnnotationObject.MouseUpDelegate fn) { Resized += fn; }
+        internal override void RemoveHandler(ICAnnotationObject.MouseUpDelegate fn) { Resized -= fn; }
+        internal override void AddHandler(ICAnnotationObject.MouseMoveDelegate fn) { TooltipChange += fn; }
+        internal override void RemoveHandler(ICAnnotationObject.MouseMoveDelegate fn) { TooltipChange -= fn; }
+
+        internal override void UpdateCollectionStrings() { Refresh(); }
+        internal override void OnBaseItemChanged() { UpdateHandles(); }
+
         # region Private Methods
 
         /// <summary>
@@ -18,7 +40,7 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
         /// </summary>
         private void OnLineMouseLeftButtonDown(object sender) 
         {
-            this.IsSelected = true;
+            SetIsSelected(true);
             if (MouseLeftButtonDown != null)
                 MouseLeftButtonDown(this);
         }
@@ -26,10 +48,10 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
 
         # region Internal Methods
 
-        internal override event ICAnnotationObject.ICAnnotationMouseLeftButtonDownHandler MouseLeftButtonDown;
-        internal override event ICAnnotationObject.ICAnnotationMouseMoveHandler MouseMove;
-        internal override event ICAnnotationObject.ICAnnotationResizedHandler Resized;
-        internal override event ICAnnotationObject.ICAnnotationTooltipChangeHandler TooltipChange;
+        private ICAnnotationObject.MouseDownDelegate MouseLeftButtonDown;
+        private ICAnnotationObject.SizeUpdateReqDelegate MouseMove;
+        private ICAnnotationObject.MouseUpDelegate Resized;
+        private ICAnnotationObject.MouseMoveDelegate TooltipChange;
 
         internal override void Draw(Canvas canvasAnnotations, double scale, bool isEditing)
         {
@@ -43,27 +65,27 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
             // new one.
             if (m_lineContainer != null)
             {
-                m_lineContainer.RemoveMouseLeftButtonDown(OnLineMouseLeftButtonDown);
-                m_lineContainer.RemoveMouseMove(OnLineSizeChanged);
-                m_lineContainer.RemoveResized(OnLineResized);
-                m_lineContainer.RemoveTooltipChanged(OnLineTooltipChanged);
-                m_lineContainer.Control().Children.Clear();
+                m_lineContainer.MouseDownEvent -= OnLineMouseLeftButtonDown;
+                m_lineContainer.DragingChanged -= OnLineSizeChanged;
+                m_lineContainer.PopupMenuEvent -= OnLineResized;
+                m_lineContainer.PopupEditChanged -= OnLineTooltipChanged;
+                m_lineContainer.Children.Clear();
                 m_lineContainer = null;
             }
             m_lineContainer = new LineContainer();
-            m_lineContainer.Editing(true);
-            m_lineContainer.OnMouseLeftButtonDown(OnLineMouseLeftButtonDown);
-            m_lineContainer.OnMouseMove(OnLineSizeChanged);
-            m_lineContainer.OnResized(OnLineResized);
-            m_lineContainer.OnTooltipChanged(OnLineTooltipChanged);
-            SetContainer(m_lineContainer);
-            m_lineContainer.IsLocked(IsProtected);
-            m_lineContainer.Tooltip(ToolTip);
-            m_lineContainer.Selected(IsSelected);
-            m_lineContainer.Position(scale);
-            m_lineContainer.LinePoints(GetLinePoints());
-            m_lineContainer.ScreenSize(new ICSize(Width, Height));
-            m_lineContainer.LineWidth(LineWidth);
+            m_lineContainer.Connecting = true;
+            m_lineContainer.MouseDownEvent += OnLineMouseLeftButtonDown;
+            m_lineContainer.DragingChanged += OnLineSizeChanged;
+            m_lineContainer.PopupMenuEvent += OnLineResized;
+            m_lineContainer.PopupEditChanged += OnLineTooltipChanged;
+            SetItemTag(m_lineContainer);
+            m_lineContainer.AllowMove = !IsProtected;
+            m_lineContainer.ToolTip = ToolTip;
+            m_lineContainer.SetSelected(IsSelected);
+            m_lineContainer.ZoomRatio = scale;
+            m_lineContainer.MoveStartPoint = GetPosition();
+            m_lineContainer.EndSize = new ICSize(Width, Height);
+            m_lineContainer.LineThickness = LineWidth;
             Color stroke = LineColor;
             // Without fill, the fill colour is forced to transparent; with fill, only the stroke's
             // alpha takes the fill transparency, and that same colour is the brush passed to the
@@ -76,38 +98,37 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
             {
                 FillColor = Colors.Transparent;
             }
-            m_lineContainer.Fill(new SolidColorBrush(stroke));
-            m_lineContainer.Style((LineContainer.LineStyle)GetLineStyle());
-            m_lineContainer.NavigateMode(!IsEditable());
+            m_lineContainer.LineColor = new SolidColorBrush(stroke);
+            m_lineContainer.AllowDrag = !IsProtected;
             // The tag lets code holding only the visual find this annotation.
-            m_lineContainer.Control().Tag = this;
+            m_lineContainer.Tag = this;
 
             // Editing mode adds the edit control instead of the plain control, so only one of the
             // two is on the canvas for this draw.
             if (!isEditing)
             {
-                canvasAnnotations.Children.Add(m_lineContainer.Control());
+                canvasAnnotations.Children.Add(m_lineContainer);
             }
             else
             {
-                canvasAnnotations.Children.Add(m_lineContainer.EditControl());
+                canvasAnnotations.Children.Add(m_lineContainer.GetLayer());
             }
-            OnEndingDraw(true);
+            SetSettingInitialized(true);
         }
-        internal override void Refresh()
+        internal void Refresh()
         {
             // Nothing has been drawn yet, so there is nothing to update.
             if (m_lineContainer == null)
             {
                 return;
             }
-            m_lineContainer.ScreenSize(new ICSize(Width, Height));
-            m_lineContainer.LinePoints(GetLinePoints());
-            m_lineContainer.Tooltip(ToolTip);
-            m_lineContainer.UpdateLocation();
+            m_lineContainer.EndSize = new ICSize(Width, Height);
+            m_lineContainer.MoveStartPoint = GetPosition();
+            m_lineContainer.ToolTip = ToolTip;
+            m_lineContainer.ChangeThumb();
         }
 
-        internal override void UpdateHandles()
+        internal void UpdateHandles()
         {
             return;
         }
@@ -131,8 +152,8 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
         {
             // The handle and size are applied before listeners hear of the move, so they see the
             // updated shape.
-            MoveHandle(handlePosition);
-            LineMove(newSize);
+            SetPosition(handlePosition);
+            SetSize(newSize);
             if (MouseMove == null)
             {
                 return;

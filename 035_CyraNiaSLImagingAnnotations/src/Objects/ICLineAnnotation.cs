@@ -19,12 +19,34 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
 
         #region Events
 
-        internal override event ICAnnotationObject.Selected OnSelected = null;
-        internal override event ICAnnotationObject.Resized OnResized = null;
-        internal override event ICAnnotationObject.Moved OnMoved = null;
-        internal override event ICAnnotationObject.Hit OnHit = null;
+        private ICAnnotationObject.MouseDownDelegate OnSelected = null;
+        private ICAnnotationObject.MouseUpDelegate OnResized = null;
+        private ICAnnotationObject.SizeUpdateReqDelegate OnMoved = null;
+        private ICAnnotationObject.MouseMoveDelegate OnHit = null;
 
         #endregion
+
+        /// <summary>
+        /// A new annotation holds a new ICLineAnnotation as its data.
+        /// </summary>
+        public ICLineAnnotation()
+        {
+            BaseItem = new CyraNia.Imaging.Annotations.Objects.ICLineAnnotation();
+            SetAnnotationObjectType(AnnotationType.LineAnnotation);
+        }
+
+        // The drawn line's notices: press, move or resize, release, double click.
+        internal override void AddHandler(ICAnnotationObject.MouseDownDelegate fn) { OnSelected += fn; }
+        internal override void RemoveHandler(ICAnnotationObject.MouseDownDelegate fn) { OnSelected -= fn; }
+        internal override void AddHandler(ICAnnotationObject.SizeUpdateReqDelegate fn) { OnMoved += fn; }
+        internal override void RemoveHandler(ICAnnotationObject.SizeUpdateReqDelegate fn) { OnMoved -= fn; }
+        internal override void AddHandler(ICAnnotationObject.MouseUpDelegate fn) { OnResized += fn; }
+        internal override void RemoveHandler(ICAnnotationObject.MouseUpDelegate fn) { OnResized -= fn; }
+        internal override void AddHandler(ICAnnotationObject.MouseMoveDelegate fn) { OnHit += fn; }
+        internal override void RemoveHandler(ICAnnotationObject.MouseMoveDelegate fn) { OnHit -= fn; }
+
+        internal override void UpdateCollectionStrings() { Update(); }
+        internal override void OnBaseItemChanged() { Detach(); }
 
         #region Methods
 
@@ -50,28 +72,28 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
             // because they share the same target and method.
             if (_lineContainer != null)
             {
-                _lineContainer.Unsubscribe(new LineContainer.ClickHandler(_bIncrSelectCount));
-                _lineContainer.Unsubscribe(new LineContainer.SelectHandler(_bIncrSelectCount));
-                _lineContainer.Unsubscribe(new LineContainer.ResizeHandler(_bOnResized));
-                _lineContainer.Unsubscribe(new LineContainer.HitHandler(_bOnHit));
-                _lineContainer.GetContainer().Children.Clear();
+                _lineContainer.MouseDownEvent -= new LineContainer.MouseDownEventHandler(_bOnSelected);
+                _lineContainer.DragingChanged -= new LineContainer.DragingChangedEventHandler(_bOnMoved);
+                _lineContainer.PopupMenuEvent -= new LineContainer.PopupMenuEventHandler(_bOnResized);
+                _lineContainer.PopupEditChanged -= new LineContainer.PopupEditEventHandler(_bOnHit);
+                _lineContainer.Children.Clear();
                 _lineContainer = null;
             }
 
             _lineContainer = new LineContainer();
-            _lineContainer.SetAutoSize(false);
-            _lineContainer.Subscribe(new LineContainer.ClickHandler(_bIncrSelectCount));
-            _lineContainer.Subscribe(new LineContainer.SelectHandler(_bIncrSelectCount));
-            _lineContainer.Subscribe(new LineContainer.ResizeHandler(_bOnResized));
-            _lineContainer.Subscribe(new LineContainer.HitHandler(_bOnHit));
-            this.SetContainer(_lineContainer);
-            _lineContainer.SetProtected(this.IsProtected);
-            _lineContainer.SetToolTip(this.ToolTip);
+            _lineContainer.CanEdit = false;
+            _lineContainer.MouseDownEvent += new LineContainer.MouseDownEventHandler(_bOnSelected);
+            _lineContainer.DragingChanged += new LineContainer.DragingChangedEventHandler(_bOnMoved);
+            _lineContainer.PopupMenuEvent += new LineContainer.PopupMenuEventHandler(_bOnResized);
+            _lineContainer.PopupEditChanged += new LineContainer.PopupEditEventHandler(_bOnHit);
+            this.SetItemTag(_lineContainer);
+            _lineContainer.AllowMove = !this.IsProtected;
+            _lineContainer.ToolTip = this.ToolTip;
             _lineContainer.SetSelected(this.IsSelected);
-            _lineContainer.SetZoom(nZoom);
-            _lineContainer.SetLocation(this.GetLocation());
-            _lineContainer.SetSize(new ICSize(this.Width, this.Height));
-            _lineContainer.SetLineWidth(LineWidth);
+            _lineContainer.ZoomRatio = nZoom;
+            _lineContainer.MoveStartPoint = this.GetPosition();
+            _lineContainer.EndSize = new ICSize(this.Width, this.Height);
+            _lineContainer.LineThickness = LineWidth;
             // Color is a struct, so changing the alpha here leaves LineColor untouched. With Fill
             // set, only the drawn line takes FillTransparency as its alpha.
             Color cLineColor = LineColor;
@@ -79,47 +101,47 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
                 cLineColor.A = FillTransparency;
             else
                 FillColor = Colors.Transparent;
-            _lineContainer.SetLineBrush(new SolidColorBrush(cLineColor));
-            _lineContainer.SetLineStyle((LineContainer.LineStyle)GetLineStyle());
-            _lineContainer.SetMovable(!this.IsLocked());
+            _lineContainer.LineColor = new SolidColorBrush(cLineColor);
+            _lineContainer.AllowDrag = !this.IsProtected;
 
             // The Tag lets code that finds the element on the canvas get back to this note.
-            _lineContainer.GetContainer().Tag = this;
+            _lineContainer.Tag = this;
 
             // Read-only mode adds the container's read-only element instead of the container
             // itself.
             if (!readOnly)
             {
-                canvas.Children.Add(_lineContainer.GetContainer());
+                canvas.Children.Add(_lineContainer);
             }
             else
             {
-                canvas.Children.Add( _lineContainer.GetReadOnlyElement());
+                canvas.Children.Add(_lineContainer.GetLayer());
             }
 
             this.IsVisible = true;
+            SetSettingInitialized(true);
         }
 
-        internal override void Update()
+        internal void Update()
         {
             // Before the first Draw this does nothing. Zoom, colour and style change only on the
             // next Draw.
             if (_lineContainer != null)
             {
-                _lineContainer.SetSize(new ICSize(this.Width, this.Height));
-                _lineContainer.SetLocation(this.GetLocation());
-                _lineContainer.SetToolTip(this.ToolTip);
-                _lineContainer.Refresh();
+                _lineContainer.EndSize = new ICSize(this.Width, this.Height);
+                _lineContainer.MoveStartPoint = this.GetPosition();
+                _lineContainer.ToolTip = this.ToolTip;
+                _lineContainer.ChangeThumb();
             }
         }
 
-        internal override void Detach()
+        internal void Detach()
         {
         }
 
         void _bOnSelected(object e)
         {
-            SetSelectedBeforeResizeOrMoveOrPoint(true);
+            SetIsSelected(true);
             if (this.OnSelected != null)
                 this.OnSelected(this);
         }
@@ -133,7 +155,7 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
         void _bOnMoved(object e, ICSize eSize, Point ePoint)
         {
             // Location and size are stored before OnMoved fires, so listeners read the new values.
-            SetLocation(ePoint);
+            SetPosition(ePoint);
             SetSize(eSize);
             if (this.OnMoved != null)
                 this.OnMoved(this, ePoint, eSize);
