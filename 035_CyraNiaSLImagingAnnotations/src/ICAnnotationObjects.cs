@@ -29,7 +29,9 @@ namespace CyraNia.SL.Imaging.Annotations
 		{
 			All,
 			Annotation,
-			AnnotationZones
+			AnnotationZones,
+			// The annotations as the page shows them (no zones), as printing names them.
+			DesignMode = Annotation
 		}
 		#endregion
 
