@@ -266,7 +266,7 @@ namespace CyraNia.SL.ImageEditor
 		private void m_ImgBarCoderComponent_ErrorOccurred(object sender, string ControlName, string MethodName, string ErrorMessage)
 		{
 			MessageAlert tmpAlert = new MessageAlert();
-			tmpAlert.Show("Error occurred...", "One error occurred in the control '" + ControlName + "'." + Environment.NewLine + "The error detail is as follows:" + Environment.NewLine + Environment.NewLine + ErrorMessage + Environment.NewLine + Environment.NewLine + "Sorry for this inconvenient. ", MessageAlert.MessageIcon.Alert, MessageAlert.MessageButtons.OK);
+			tmpAlert.Show("Error occurred...", "One error occurred in the control '" + ControlName + "'." + System.Environment.NewLine + "The error detail is as follows:" + System.Environment.NewLine + System.Environment.NewLine + ErrorMessage + System.Environment.NewLine + System.Environment.NewLine + "Sorry for this inconvenient. ", MessageAlert.MessageIcon.Alert, MessageAlert.MessageButtons.OK);
 		}
 
 		private void LoadBarCoderOptions()
@@ -324,8 +324,8 @@ namespace CyraNia.SL.ImageEditor
 			m_ImgBarCoderComponent.ShowHeader = SelectedShowHeader;
 			m_ImgBarCoderComponent.BarcodeWidth = SelectedBarcodeWidth;
 			// The preview is always requested as a JPG bitmap, whatever the final use.
-			m_ImgBarCoderComponent.EncodeBarcodeOutputFormat = CyraNia.SL.Imaging.ImgBarCoder.ICImageOutputFormat.Jpg;
-			m_ImgBarCoderComponent.EncodeBarcodeOutputType = CyraNia.SL.Imaging.ImgBarCoder.ICImageOutputType.Bitmap;
+			m_ImgBarCoderComponent.EncodeBarcodeOutputFormat = CyraNia.SL.Imaging.ImgBarCoder.ICImageOutputFormat.JPEG;
+			m_ImgBarCoderComponent.EncodeBarcodeOutputType = CyraNia.SL.Imaging.ImgBarCoder.ICImageOutputType.BITMAP;
 
 			m_ImgBarCoderComponent.EncodeBarcode((CyraNia.SL.Imaging.ImgBarCoder.ICImageBarcodeType)SelectedBarcodeType, SelectedBarcodeValue);
 		}

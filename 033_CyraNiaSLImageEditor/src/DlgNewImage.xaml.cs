@@ -9,6 +9,9 @@ using Microsoft.VisualBasic.CompilerServices;
 
 namespace CyraNia.SL.ImageEditor
 {
+    // ImgEdit is the control (CyraNia.SL.Imaging.ImgEdit), not the namespace CyraNia.SL.ImgEdit.
+    using ImgEdit = CyraNia.SL.Imaging.ImgEdit;
+
     public partial class DlgNewImage : ChildWindow
     {
         public DlgNewImage()

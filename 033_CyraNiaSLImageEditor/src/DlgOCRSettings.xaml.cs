@@ -8,7 +8,7 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using System.IO.IsolatedStorage;
 using CyraNia.SL.Utilities;
-using CyraNia.SL.Imaging.ImgEdit;
+using static CyraNia.SL.Imaging.ImgEdit;
 
 namespace CyraNia.SL.ImageEditor
 {

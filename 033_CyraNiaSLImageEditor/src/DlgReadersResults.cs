@@ -4,6 +4,9 @@ using CyraNia.SL.Imaging;
 
 namespace CyraNia.SL.ImageEditor
 {
+    // ImgEdit is the control (CyraNia.SL.Imaging.ImgEdit), not the namespace CyraNia.SL.ImgEdit.
+    using ImgEdit = CyraNia.SL.Imaging.ImgEdit;
+
     /// <summary>
     /// Represents the dialog that contains the result of an OCR/Barcode read operation.
     /// </summary>

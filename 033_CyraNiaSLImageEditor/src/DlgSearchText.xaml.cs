@@ -7,6 +7,9 @@ using CyraNia.SL.Imaging;
 
 namespace CyraNia.SL.ImageEditor
 {
+    // ImgEdit is the control (CyraNia.SL.Imaging.ImgEdit), not the namespace CyraNia.SL.ImgEdit.
+    using ImgEdit = CyraNia.SL.Imaging.ImgEdit;
+
     public partial class DlgSearchText : ChildWindow
     {
         #region Global Variables
