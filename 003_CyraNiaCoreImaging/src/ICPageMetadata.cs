@@ -4,8 +4,6 @@ namespace CyraNia.Core.Imaging {
 	using System.ComponentModel;
 	using System.Drawing.Imaging;
 	using System.Runtime.Serialization.Formatters;
-	using ICFixCompression = CyraNia.Imaging.ICFIxCompression;
-	using ICLeadCompression = CyraNia.Imaging.ICLeadCompression;
 
 	/// <summary>
 	/// Provides metadata information of an image page.

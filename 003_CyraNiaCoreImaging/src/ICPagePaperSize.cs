@@ -3,8 +3,6 @@ namespace CyraNia.Core.Imaging {
 	using System.ComponentModel;
 	using System.Drawing.Imaging;
 	using System.Runtime.Serialization.Formatters;
-	using ICFixCompression = CyraNia.Imaging.ICFIxCompression;
-	using ICLeadCompression = CyraNia.Imaging.ICLeadCompression;
 
 	/// <summary>
 	/// Provides paper size information of an image page.

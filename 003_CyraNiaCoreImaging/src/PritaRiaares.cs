@@ -6,6 +6,7 @@ using System.Runtime.CompilerServices;
 using System.Drawing.Drawing2D;
 
 using CyraNia.Imaging;
+using CyraNia.Shared.ImgEdit;
 
 namespace CyraNia.Core.Imaging
 {

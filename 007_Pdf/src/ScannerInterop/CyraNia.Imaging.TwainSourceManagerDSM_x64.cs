@@ -5,6 +5,17 @@ namespace ScannerInterop
     using System.Runtime.InteropServices;
 
     using CyraNia.Shared.ImgScan.Twain;
+    using Native.Twain;
+    using Twain.CapabilityBlocks;
+    using Twain.CapabilityNames;
+    using Twain.EventBlocks;
+    using Twain.ExtImage;
+    using Twain.Extended;
+    using Twain.Files;
+    using Twain.Identity;
+    using Twain.MemoryBlocks;
+    using Twain.Pending;
+    using Twain.Versions;
 
     /// <summary>
     /// Each hook mirrors the parameter list of one native declaration in ScannerNativeMethods, with
@@ -94,7 +105,7 @@ namespace ScannerInterop
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static TWRC ForwardStatusBlock(bool flag, [In, Out] TwainIdentity origin, [In] TwainIdentity source, DG group, DAT dataType, MSG message, [In, Out] StatusBlock data)
+        internal static TWRC ForwardStatusBlock(bool flag, [In, Out] TwainIdentity origin, [In] TwainIdentity source, DG group, DAT dataType, MSG message, [In, Out] PendingBlock data)
         {
             return default(TWRC);
         }

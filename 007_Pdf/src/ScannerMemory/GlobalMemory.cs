@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.CompilerServices;
-using bms;
+using Twain.EventBlocks;
 
 namespace ScannerMemory
 {

@@ -3,6 +3,17 @@ namespace ScannerNative
     using System.Runtime.InteropServices;
 
     using CyraNia.Shared.ImgScan.Twain;
+    using Native.Twain;
+    using Twain.CapabilityBlocks;
+    using Twain.CapabilityNames;
+    using Twain.EventBlocks;
+    using Twain.ExtImage;
+    using Twain.Extended;
+    using Twain.Files;
+    using Twain.Identity;
+    using Twain.MemoryBlocks;
+    using Twain.Pending;
+    using Twain.Versions;
 
     /// <summary>
     /// Every declaration binds to the same export, ordinal 1 of TWAINDSM.dll, which is the source
@@ -29,12 +40,10 @@ namespace ScannerNative
         internal static extern TWRC DsmCallIdentityOut([In, Out] TwainIdentity origin, global::System.IntPtr parent, DG group, DAT dataType, MSG message, [In, Out] TwainIdentity data);
 
         /// <summary>
-        /// This form omits the second argument entirely, so the native side receives one fewer
-        /// parameter than the other overloads. Use it only for calls that the manager accepts in
-        /// that shape.
+        /// The entry point always takes six arguments; a zero pointer fills the destination slot.
         /// </summary>
         [DllImport("TWAINDSM.dll", EntryPoint = @"#1")]
-        internal static extern TWRC DsmCallIdentityOnly([In, Out] TwainIdentity origin, DG group, DAT dataType, MSG message, [In, Out] TwainIdentity data);
+        internal static extern TWRC DsmCallIdentityOnly([In, Out] TwainIdentity origin, global::System.IntPtr zero, DG group, DAT dataType, MSG message, [In, Out] TwainIdentity data);
 
         /// <summary>
         /// Without In/Out the payload class is marshaled using the default for its type. Changes
@@ -64,7 +73,7 @@ namespace ScannerNative
         internal static extern TWRC DsmCallHandleIn([In, Out] TwainIdentity origin, [In] TwainIdentity source, DG group, DAT dataType, MSG message, ref global::System.IntPtr data);
 
         [DllImport("TWAINDSM.dll", EntryPoint = @"#1")]
-        internal static extern TWRC DsmCallStatus([In, Out] TwainIdentity origin, [In] TwainIdentity source, DG group, DAT dataType, MSG message, [In, Out] StatusBlock data);
+        internal static extern TWRC DsmCallStatus([In, Out] TwainIdentity origin, [In] TwainIdentity source, DG group, DAT dataType, MSG message, [In, Out] PendingBlock data);
 
         [DllImport("TWAINDSM.dll", EntryPoint = @"#1")]
         internal static extern TWRC DsmCallParentRef([In, Out] TwainIdentity origin, [In] TwainIdentity source, DG group, DAT dataType, MSG message, ref ParentBlock data);

@@ -1,17 +1,16 @@
 using System;
 using System.Runtime.InteropServices;
 using CyraNia.Shared.ImgScan.Twain;
-using bma;
-using bmc;
-using bmd;
-using bme;
-using bmg;
-using bmh;
-using bmi;
-using bmj;
-using bml;
-using bmq;
-using bmr;
+using Native.Twain;
+using Twain.Identity;
+using Twain.CapabilityNames;
+using Twain.CapabilityBlocks;
+using Twain.MemoryBlocks;
+using Twain.Extended;
+using Twain.Files;
+using Twain.Versions;
+using Twain.ExtImage;
+using Twain.Pending;
 using Twain.Arrays;
 using Twain.Memory;
 using Twain.Messaging;
@@ -36,11 +35,10 @@ namespace TwainInterop
 		internal static extern TWRC DsmIdentity([In][Out] TwainIdentity origin, IntPtr zero, DG dg, DAT dat, MSG msg, [In][Out] TwainIdentity identity);
 
 		/// <summary>
-		/// This overload has no destination argument, so its argument list differs from
-		/// DsmIdentity. Use it only where that shorter list is what the entry point expects.
+		/// The entry point always takes six arguments; the zero pointer fills the destination slot.
 		/// </summary>
 		[DllImport("twain_32.dll", EntryPoint = "#1")]
-		internal static extern TWRC DsmEntryIdentity([In][Out] TwainIdentity origin, DG dg, DAT dat, MSG msg, [In][Out] TwainIdentity identity);
+		internal static extern TWRC DsmEntryIdentity([In][Out] TwainIdentity origin, IntPtr zero, DG dg, DAT dat, MSG msg, [In][Out] TwainIdentity identity);
 
 		[DllImport("twain_32.dll", EntryPoint = "#1")]
 		internal static extern TWRC DsCapability([In][Out] TwainIdentity origin, [In][Out] TwainIdentity source, DG dg, DAT dat, MSG msg, CapabilityBlock capability);
@@ -72,7 +70,7 @@ namespace TwainInterop
 		internal static extern TWRC DsHandle([In][Out] TwainIdentity origin, [In] TwainIdentity source, DG dg, DAT dat, MSG msg, ref IntPtr handle);
 
 		[DllImport("twain_32.dll", EntryPoint = "#1")]
-		internal static extern TWRC DsStatus([In][Out] TwainIdentity origin, [In] TwainIdentity source, DG dg, DAT dat, MSG msg, [In][Out] StatusBlock status);
+		internal static extern TWRC DsStatus([In][Out] TwainIdentity origin, [In] TwainIdentity source, DG dg, DAT dat, MSG msg, [In][Out] PendingBlock status);
 
 		[DllImport("twain_32.dll", EntryPoint = "#1")]
 		internal static extern TWRC DsParentBlock([In][Out] TwainIdentity origin, [In] TwainIdentity source, DG dg, DAT dat, MSG msg, ref ParentBlock parent);

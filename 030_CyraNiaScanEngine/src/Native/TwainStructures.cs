@@ -41,23 +41,6 @@ namespace CyraNia.ScanEngine
         public string Info;
     }
 
-    public enum LANGUAGE : ushort
-    {
-        USA = 13
-    }
-
-    public enum COUNTRY : ushort
-    {
-        USA = 1
-    }
-
-    /// <summary>TWMF: who owns a memory transfer buffer and how it is referenced.</summary>
-    [Flags]
-    public enum TWMF : uint
-    {
-        APPOWNS = 0x0001, DSMOWNS = 0x0002, DSOWNS = 0x0004, POINTER = 0x0008, HANDLE = 0x0010
-    }
-
     /// <summary>TW_EVENT: a window message handed to the source, and the source's answer.</summary>
     [StructLayout(LayoutKind.Sequential, Pack = 2)]
     public struct TwainEvent

@@ -16,5 +16,5 @@ internal class TwainArray
 	/// read from unmanaged memory directly.
 	/// </summary>
 	[MarshalAs(UnmanagedType.ByValArray, SizeConst = 1)]
-	internal bmf.ValueEntry[] Items;
+	internal Twain.Values.ValueEntry[] Items;
 }

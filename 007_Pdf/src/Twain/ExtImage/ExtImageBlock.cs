@@ -32,7 +32,7 @@ internal class ExtImageBlock
     /// <summary>
     /// Embedded last; its layout sets the struct's total size.
     /// </summary>
-    internal TwainMemory? Memory;
+    internal MemoryReference? Memory;
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal ExtImageBlock()

@@ -35,9 +35,8 @@ internal class Fix32
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public static implicit operator Fix32(float value)
 	{
-		// The float is scaled by 65536 before conversion. For example, 1.5 becomes 98304, and the
-		// cast to int drops any part smaller than 1/65536.
-		return new Fix32((int)(value * 65536f));
+		// The float constructor takes the value itself; scaling it here as well would scale twice.
+		return new Fix32(value);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]

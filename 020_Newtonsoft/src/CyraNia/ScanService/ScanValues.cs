@@ -5,6 +5,10 @@ using CyraNia.Imaging;
 using CyraNia.Win32.ImgScan;
 using CyraNia.Win32.ImgScan.Twain;
 using CyraNia.Win32.ImgScan.WIA;
+using CyraNia.Shared.Common;
+using CyraNia.Shared.ImgBarcodes;
+using CyraNia.Shared.ImgScan;
+using CyraNia.Shared.ImgScan.WIA;
 
 namespace CyraNia.ScanService
 {

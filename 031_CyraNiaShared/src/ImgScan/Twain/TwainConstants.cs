@@ -134,7 +134,7 @@ namespace CyraNia.Shared.ImgScan.Twain
 
     public enum ICAP_XFERMECH
     {
-        TWSX_NATIVE = 0, TWSX_FILE = 1, TWSX_MEMORY = 2, TWSX_FILE2 = 3, TWSX_MEMFILE = 4
+        TWSX_NATIVE = 0, NativeTransfer = 0, TWSX_FILE = 1, TWSX_MEMORY = 2, TWSX_FILE2 = 3, TWSX_MEMFILE = 4
     }
 
     public enum ICAP_IMAGEFILEFORMAT
@@ -159,5 +159,41 @@ namespace CyraNia.Shared.ImgScan.Twain
     public enum ICAP_AUTODISCARDBLANKPAGES
     {
         TWBP_DISABLE = -2, TWBP_AUTO = -1
+    }
+
+    public enum LANGUAGE : ushort
+    {
+        NONE = 0, USA = 13
+    }
+
+    public enum COUNTRY : ushort
+    {
+        NONE = 0, USA = 1
+    }
+
+    /// <summary>TWMF: who owns a memory transfer buffer and how it is referenced.</summary>
+    [System.Flags]
+    public enum TWMF : uint
+    {
+        APPOWNS = 0x0001, DSMOWNS = 0x0002, DSOWNS = 0x0004, POINTER = 0x0008, HANDLE = 0x0010
+    }
+
+    public enum ICAP_COMPRESSION
+    {
+        NONE = 0, PACKBITS = 1, GROUP31D = 2, GROUP31DEOL = 3, GROUP32D = 4, GROUP4 = 5, JPEG = 6, LZW = 7,
+        JBIG = 8, PNG = 9, RLE4 = 10, RLE8 = 11, BITFIELDS = 12, ZIP = 13, JPEG2000 = 14
+    }
+
+    public enum CAP_DEVICEEVENT
+    {
+        CHECKAUTOMATICCAPTURE = 0, CHECKBATTERY = 1, CHECKDEVICEONLINE = 2, CHECKFLASH = 3, CHECKPOWERSUPPLY = 4,
+        CHECKRESOLUTION = 5, DEVICEADDED = 6, DEVICEOFFLINE = 7, DEVICEREADY = 8, DEVICEREMOVED = 9,
+        IMAGECAPTURED = 10, IMAGEDELETED = 11, PAPERDOUBLEFEED = 12, PAPERJAM = 13, LAMPFAILURE = 14,
+        POWERSAVE = 15, POWERSAVENOTIFY = 16, CUSTOMEVENTS = 0x8000
+    }
+
+    public enum TW_PALETTE8
+    {
+        TWPA_RGB = 0, TWPA_GRAY = 1, TWPA_CMY = 2
     }
 }

@@ -1,4 +1,4 @@
-using bmc;
+using Twain.Identity;
 using CyraNia.Shared;
 using CyraNia.Shared.ImgScan.Twain;
 using Scanner.Twain.Values;

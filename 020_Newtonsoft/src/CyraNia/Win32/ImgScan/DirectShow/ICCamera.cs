@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
 using System.Reflection;
+using CyraNia.Shared.ImgScan.DirectShow;
 namespace CyraNia.Win32.ImgScan.DirectShow
 {
 	[Obfuscation(Feature = "renaming", ApplyToMembers = true)]

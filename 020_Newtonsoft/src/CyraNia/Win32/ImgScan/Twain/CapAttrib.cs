@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using CyraNia.Shared.ImgScan.Twain;
 
 namespace CyraNia.Win32.ImgScan.Twain {
   /// <summary>

@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Reflection;
+using CyraNia.Shared.ImgScan.Twain;
 
 namespace CyraNia.Win32.ImgScan.Twain
 {

@@ -1,4 +1,5 @@
 using System.Reflection;
+using CyraNia.Shared.ImgScan.Twain;
 
 namespace CyraNia.Win32.ImgScan.Twain {
   [System.Reflection.ObfuscationAttribute(Feature="renaming", ApplyToMembers=true)]

@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using System.Reflection;
+using CyraNia.Shared.ImgScan.Twain;
 
 namespace CyraNia.Win32.ImgScan.Twain {
   [System.Reflection.ObfuscationAttribute(Feature="renaming", ApplyToMembers=true)]

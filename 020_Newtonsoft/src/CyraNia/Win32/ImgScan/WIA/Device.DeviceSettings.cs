@@ -173,7 +173,7 @@ namespace CyraNia.Win32.ImgScan.WIA {
 		/// </summary>
 		public int Pages { get; set; }
 
-		public CyraNia.Win32.ImgScan.WIA.PageSize PageSize { get; set; }
+		public CyraNia.Shared.ImgScan.WIA.PageSize PageSize { get; set; }
 
 		public Preview Preview { get; set; }
 
