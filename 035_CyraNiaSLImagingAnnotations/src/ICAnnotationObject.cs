@@ -158,11 +158,11 @@ namespace CyraNia.SL.Imaging.Annotations {
         [System.ComponentModel.ReadOnly(true), System.ComponentModel.Category("ICAnnotationObject"), System.ComponentModel.Description("Gets the annotation object type.")]
         public AnnotationType AnnotationObjectType
         {
-            get { return BaseItem.AnnotationObjectType; }
+            get { return (AnnotationType)BaseItem.AnnotationObjectType; }
         }
         internal void SetAnnotationObjectType(AnnotationType value)
         {
-            BaseItem.AnnotationObjectType = value;
+            BaseItem.AnnotationObjectType = (global::CyraNia.Imaging.AnnotationType)value;
         }
 
         /// <summary>
@@ -512,6 +512,270 @@ namespace CyraNia.SL.Imaging.Annotations {
                 }
             }
         }
+
+        #endregion
+
+        #region Collection side ++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++
+
+        /// <summary>
+        /// What the owning collection (ICAnnotationObjects) hears from an annotation: it was
+        /// selected, moved or resized, dropped after an edit, or double clicked.
+        /// </summary>
+        internal delegate void SelectionChangedEventHandler(ICAnnotationObject abstractedObj);
+        internal delegate void ObjectChangedEventHandler(ICAnnotationObject abstractedObj, System.Windows.Point pointPos, ICSize sizePos);
+        internal delegate void ObjectPasteEventHandler(ICAnnotationObject abstractedObj);
+        internal delegate void ObjectDeletedEventHandler(ICAnnotationObject abstractedObj);
+
+        private SelectionChangedEventHandler m_SelectionChanged;
+        private ObjectChangedEventHandler m_ObjectChanged;
+        private ObjectPasteEventHandler m_ObjectPaste;
+        private ObjectDeletedEventHandler m_ObjectDeleted;
+
+        /// <summary>
+        /// The drawn shape's four notices (press, release, double click, move or resize) are
+        /// handed on to the collection: press selects, a move or resize is applied and reported,
+        /// release reports the finished edit, a double click is reported as such.
+        /// </summary>
+        protected ICAnnotationObject()
+        {
+            AddHandler(new MouseDownDelegate(OnShapeMouseDown));
+            AddHandler(new MouseUpDelegate(OnShapeMouseUp));
+            AddHandler(new MouseMoveDelegate(OnShapeDoubleClick));
+            AddHandler(new SizeUpdateReqDelegate(OnShapeSizeUpdate));
+        }
+
+        private void OnShapeMouseDown(ICAnnotationObject sender)
+        {
+            if (m_SelectionChanged != null)
+                m_SelectionChanged(this);
+        }
+
+        private void OnShapeMouseUp(ICAnnotationObject sender)
+        {
+            if (m_ObjectPaste != null)
+                m_ObjectPaste(this);
+        }
+
+        private void OnShapeDoubleClick(ICAnnotationObject sender)
+        {
+            if (m_ObjectDeleted != null)
+                m_ObjectDeleted(this);
+        }
+
+        private void OnShapeSizeUpdate(ICAnnotationObject item, System.Windows.Point position, ICSize size)
+        {
+            SetPosition(position);
+            SetSize(size);
+            if (m_ObjectChanged != null)
+                m_ObjectChanged(this, position, size);
+        }
+
+        internal void AddSelectionChangedEvent(SelectionChangedEventHandler fn) { m_SelectionChanged += fn; }
+        internal void RemoveSelectionChangedEvent(SelectionChangedEventHandler fn) { m_SelectionChanged -= fn; }
+        internal void AddObjectChangedEvent(ObjectChangedEventHandler fn) { m_ObjectChanged += fn; }
+        internal void RemoveObjectChangedEvent(ObjectChangedEventHandler fn) { m_ObjectChanged -= fn; }
+        internal void AddObjectPasteEvent(ObjectPasteEventHandler fn) { m_ObjectPaste += fn; }
+        internal void RemoveObjectPasteEvent(ObjectPasteEventHandler fn) { m_ObjectPaste -= fn; }
+        internal void AddObjectDeletedEvent(ObjectDeletedEventHandler fn) { m_ObjectDeleted += fn; }
+        internal void RemoveObjectDeletedEvent(ObjectDeletedEventHandler fn) { m_ObjectDeleted -= fn; }
+
+        internal void SetAnnotationsObjectsCollection(ICAnnotationObjects collection)
+        {
+            annotationObjects = collection;
+        }
+
+        /// <summary>
+        /// The collection this annotation belongs to.
+        /// </summary>
+        [System.ComponentModel.Browsable(false)]
+        public ICAnnotationObjects Parent
+        {
+            get { return annotationObjects; }
+        }
+
+        /// <summary>
+        /// The annotation data (the core object) this annotation shows.
+        /// </summary>
+        internal global::CyraNia.Imaging.Annotations.ICAnnotationObject GetAnnotationObject()
+        {
+            return BaseItem;
+        }
+
+        /// <summary>
+        /// Takes over the data of a core annotation object of the same kind.
+        /// </summary>
+        internal void CloneFrom(global::CyraNia.Imaging.Annotations.ICAnnotationObject source)
+        {
+            BaseItem = source;
+        }
+
+        /// <summary>
+        /// The visual (AnnotationContainer or LineContainer) last drawn for this annotation.
+        /// </summary>
+        internal object GetAnnotationElement()
+        {
+            return GetItemTag();
+        }
+
+        /// <summary>
+        /// Gets whether the annotation was changed since it was last committed.
+        /// </summary>
+        [System.ComponentModel.Browsable(false)]
+        public bool IsDirty
+        {
+            get { return m_InValidState; }
+        }
+
+        internal bool IsChanged()
+        {
+            return m_InValidState;
+        }
+
+        internal void SetIsDirty(bool value)
+        {
+            m_InValidState = value;
+        }
+
+        internal void SetSelected(bool value)
+        {
+            SetIsSelected(value);
+        }
+
+        /// <summary>
+        /// Gets or sets the automatic size to the text.
+        /// </summary>
+        [System.ComponentModel.Category("ICAnnotationObject"), System.ComponentModel.Description("Gets or sets the automatic size to the text.")]
+        public bool AutoSize
+        {
+            get { return GetAutoSize(); }
+            set { SetAutoSize(value); }
+        }
+
+        /// <summary>
+        /// Gets or sets the annotation rotation, in degrees.
+        /// </summary>
+        [System.ComponentModel.Category("ICAnnotationObject"), System.ComponentModel.Description("Gets or sets the annotation rotation.")]
+        public double Rotation
+        {
+            get { return GetRotation(); }
+            set { SetRotation(value); }
+        }
+
+        /// <summary>
+        /// A property grid has changed the annotation: its visual is brought up to date and the
+        /// collection is told the layout changed.
+        /// </summary>
+        public void RaisePropertyChanged()
+        {
+            UpdateCollectionStrings();
+            if (m_ObjectChanged != null)
+                m_ObjectChanged(this, GetPosition(), GetSize());
+        }
+
+        #region Drawing side +++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++
+
+        /// <summary>
+        /// The annotation's values by name: those the annotation data (the core object) has are
+        /// read from and written to it (a colour as the screen colour), the others are kept here.
+        /// </summary>
+        private System.Collections.Generic.Dictionary<string, object> m_LocalValues = new System.Collections.Generic.Dictionary<string, object>();
+
+        internal object GetValue(string name)
+        {
+            System.Reflection.PropertyInfo property = BaseItem != null ? BaseItem.GetType().GetProperty(name) : null;
+            if (property == null)
+                return m_LocalValues.ContainsKey(name) ? m_LocalValues[name] : null;
+
+            object value = property.GetValue(BaseItem, null);
+            if (value is ICColor)
+                return ToColor((ICColor)value);
+            return value;
+        }
+
+        internal void SetValue(string name, object value)
+        {
+            System.Reflection.PropertyInfo property = BaseItem != null ? BaseItem.GetType().GetProperty(name) : null;
+            if (property == null)
+            {
+                m_LocalValues[name] = value;
+                return;
+            }
+
+            if (value is System.Windows.Media.Color)
+                value = ToICColor((System.Windows.Media.Color)value);
+            if (value != null && !property.PropertyType.IsInstanceOfType(value))
+                value = property.PropertyType.IsEnum ? Enum.ToObject(property.PropertyType, value) : Convert.ChangeType(value, property.PropertyType);
+            property.SetValue(BaseItem, value, null);
+        }
+
+        /// <summary>
+        /// The same values by name, as an indexer.
+        /// </summary>
+        internal sealed class ValueBag
+        {
+            private readonly ICAnnotationObject m_Owner;
+
+            internal ValueBag(ICAnnotationObject owner)
+            {
+                m_Owner = owner;
+            }
+
+            internal object this[string name]
+            {
+                get { return m_Owner.GetValue(name); }
+                set { m_Owner.SetValue(name, value); }
+            }
+        }
+
+        internal ValueBag Properties
+        {
+            get { return new ValueBag(this); }
+        }
+
+        internal ValueBag m_hAnnotationProperties
+        {
+            get { return new ValueBag(this); }
+        }
+
+        // The names of the shape values.
+        internal const string _ICLineWidth = "LineWidth";
+        internal const string _ICLineColor = "LineColor";
+        internal const string _ICHasFill = "Fill";
+        internal const string _ICFillColor = "FillColor";
+        internal const string _ICFillTransparency = "FillTransparency";
+
+        internal static System.Windows.Media.Color ToColor(ICColor color)
+        {
+            if (color == null)
+                return System.Windows.Media.Colors.Transparent;
+            return System.Windows.Media.Color.FromArgb(color.A, color.R, color.G, color.B);
+        }
+
+        internal static ICColor ToICColor(System.Windows.Media.Color color)
+        {
+            ICColor icColor = new ICColor();
+            icColor.A = color.A;
+            icColor.R = color.R;
+            icColor.G = color.G;
+            icColor.B = color.B;
+            return icColor;
+        }
+
+        /// <summary>
+        /// The rotation as the quarter turn a container shows: 90 is Right, 180 Flipped, 270 Left.
+        /// </summary>
+        internal AnnotationRotation GetAnnotationRotation()
+        {
+            switch (((int)Math.Round(GetRotation() / 90) % 4 + 4) % 4)
+            {
+                case 1: return AnnotationRotation.Right;
+                case 2: return AnnotationRotation.Flipped;
+                case 3: return AnnotationRotation.Left;
+                default: return AnnotationRotation.No;
+            }
+        }
+
+        #endregion
 
         #endregion
     }
