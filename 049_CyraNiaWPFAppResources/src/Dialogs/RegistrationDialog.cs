@@ -18,6 +18,7 @@ using CyraNia.Environment;
 using CyraNia.Utilities.Compression.Zip;
 using System.IO;
 using CyraNia.Utilities;
+using Helper = CyraNia.WPF.Utilities.Helper;
 
 namespace CyraNia.WPF.AppResources.Dialogs
 {

@@ -44,8 +44,8 @@ namespace CyraNia.WPF.AppResources.Dialogs {
         }
 
         /// <summary>
-        /// True when the 31 characters from the last '#' match in both assembly full names. Any
-        /// exception counts as a mismatch.
+        /// True when the 31 characters from the last ", " (the PublicKeyToken part) match in both
+        /// assembly full names. Any exception counts as a mismatch.
         /// </summary>
         private bool test(System.Reflection.Assembly assembly){
             try{
@@ -54,11 +54,11 @@ namespace CyraNia.WPF.AppResources.Dialogs {
                 string entryAssemblyName = System.Reflection.Assembly
                     .GetCallingAssembly().FullName;
 
-                int dllNamePosition1 = entryAssemblyName.LastIndexOf("#");
-                int dllNamePosition2 = appObjectAssemblyName.LastIndexOf("#");
+                int dllNamePosition1 = entryAssemblyName.LastIndexOf(", ");
+                int dllNamePosition2 = appObjectAssemblyName.LastIndexOf(", ");
 
-                // Throws when there is no '#' (index -1) or when fewer than 31 characters follow
-                // it; the catch turns both into false.
+                // Throws when fewer than 31 characters follow it (an unsigned name); the catch
+                // turns that into false.
                 string dllName1 = entryAssemblyName.Substring(dllNamePosition1, 31);
                 string dllName2 = appObjectAssemblyName.Substring(dllNamePosition2, 31);
 
