@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using CyraNia.WPF.Utilities.Reflection;
 using Reflection = CyraNia.WPF.Utilities.Reflection;
+using Helper = CyraNia.WPF.Utilities.Reflection.Helper;
 using System.Xml.Schema;
 using CyraNia.WPF.Utilities;
 using System.Resources;
