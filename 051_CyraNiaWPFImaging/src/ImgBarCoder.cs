@@ -49,7 +49,7 @@ namespace CyraNia.WPF.Imaging
 
 		private string mExceptionMessage;
 
-		private CyraNia.WPF.ImgBarCoder.ICTraceOutputType mErrorTraceOutputType = CyraNia.WPF.ImgBarCoder.ICTraceOutputType.DISABLED;
+		private CyraNia.WPF.ImgBarCoder.ICTraceOutputType mErrorTraceOutputType = CyraNia.WPF.ImgBarCoder.ICTraceOutputType.None;
 		private string mErrorFilePath = null;
 
 		private bool mEnableAsynchronousWork;
@@ -74,7 +74,7 @@ namespace CyraNia.WPF.Imaging
 			mExceptionMessage = System.Guid.NewGuid().ToString();
 			// Validate calls ImgBarCoderLicenseProvider.GetLicense, which also sets
 			// InternalEnableMethod, so this line has to come before the check below.
-			License = LicenseManager.Validate(typeof(ImgBarCoder), this);
+			License = System.ComponentModel.LicenseManager.Validate(typeof(ImgBarCoder), this);
 			// Registration shows the CPU key code unless a licence is present that includes the
 			// BARCODE8 product.
 			if (!LicenseInstance.LicensePresent || !LicenseInstance.Products.Contains("BARCODE8"))
@@ -262,7 +262,7 @@ namespace CyraNia.WPF.Imaging
         /// ImgBarCoder - Gets or sets the barcode image output format
 		/// </summary>
         [Description("Gets or sets the barcode image output format.")]
-		[DefaultValue(CyraNia.WPF.ImgBarCoder.ICImageOutputFormat.ORIGINAL)]
+		[DefaultValue(CyraNia.WPF.ImgBarCoder.ICImageOutputFormat.DEFAULT)]
 		[Category("ImgBarCoder")]
         public CyraNia.WPF.ImgBarCoder.ICImageOutputFormat EncodeBarcodeOutputFormat
 		{
@@ -299,7 +299,7 @@ namespace CyraNia.WPF.Imaging
 		/// </summary>
         [Description("Gets or sets the barcode type to encode.")]
 		[Category("ImgBarCoder")]
-		[DefaultValue(CyraNia.WPF.ImgBarCoder.ICImageBarcodeType.CODE_128)]
+		[DefaultValue(CyraNia.WPF.ImgBarCoder.ICImageBarcodeType.CODE128)]
         public CyraNia.WPF.ImgBarCoder.ICImageBarcodeType EncodeBarcodeType
 		{
 			get
@@ -460,7 +460,7 @@ namespace CyraNia.WPF.Imaging
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[Description("Gets or sets the trace log output type.")]
 		[Browsable(false)]
-		[DefaultValue(CyraNia.WPF.ImgBarCoder.ICTraceOutputType.DISABLED)]
+		[DefaultValue(CyraNia.WPF.ImgBarCoder.ICTraceOutputType.None)]
 		public CyraNia.WPF.ImgBarCoder.ICTraceOutputType ErrorTraceOutputType
 		{
 			get
@@ -593,7 +593,7 @@ namespace CyraNia.WPF.Imaging
 					return;
 				}
 
-                this.mImageManager.ImageLoadOptions = ICImageLoadPageOptions.INDEX_1;
+                this.mImageManager.ImageLoadOptions = ICImageLoadPageOptions.WPF;
 
 				this.mBarCoder = new ICImageBarCoder(this.mImageManager, "BARCODE8");
 			}
@@ -647,11 +647,11 @@ namespace CyraNia.WPF.Imaging
                     {
                         // Only File writes to disk; every other output type is saved to memory and
                         // is turned into a result field in ImageManagerSaveFinished.
-                        this.mImageManager.ImageOutputType = Shared.Common.ICImageOutputType.IFILE;
+                        this.mImageManager.ImageOutputType = CyraNia.Imaging.ICImageOutputType.FileSystem;
                     }
                     else
                     {
-                        this.mImageManager.ImageOutputType = Shared.Common.ICImageOutputType.IMEMORY;
+                        this.mImageManager.ImageOutputType = CyraNia.Imaging.ICImageOutputType.MemoryStream;
                     }
                     // Subscribed just before SaveImageAs and removed inside
                     // ImageManagerSaveFinished, so at most one subscription is live per save as

@@ -5,6 +5,15 @@ namespace CyraNia.WPF.Imaging
     using CyraNia.Imaging.Environment;
     using CyraNia.WPF.AppResources.UIMessages;
     using CyraNia.WPF.ImgEdit;
+    // The control's own option enums (CyraNia.WPF.ImgEdit), not the engine's of the same names.
+    using ICImagePrintOrientation = CyraNia.WPF.ImgEdit.ICImagePrintOrientation;
+    using ICImagePrintOptions = CyraNia.WPF.ImgEdit.ICImagePrintOptions;
+    using ICImageOutputType = CyraNia.WPF.ImgEdit.ICImageOutputType;
+    using ICImageOCRLanguages = CyraNia.WPF.ImgEdit.ICImageOCRLanguages;
+    using ICImageDPISize = CyraNia.WPF.ImgEdit.ICImageDPISize;
+    using ICImageSavePageOptions = CyraNia.WPF.ImgEdit.ICImageSavePageOptions;
+    using ICImageOCRType = CyraNia.WPF.ImgEdit.ICImageOCRType;
+    using ICImageOCRPageType = CyraNia.WPF.ImgEdit.ICImageOCRPageType;
     using CyraNia.WPF.ImgEdit.Keyboard;
     using CyraNia.WPF.Utilities;
     using System;
