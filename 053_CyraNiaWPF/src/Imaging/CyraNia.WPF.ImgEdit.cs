@@ -18,7 +18,6 @@ using System.Windows.Input;
 using CyraNia.Environment;
 using CyraNia.Shared;
 using CyraNia.WPF.ImgEdit;
-using CyraNia.WPF.Printing;
 using CyraNia.WPF.Utilities;
 #endregion
 #region ImgEdit Type File

@@ -524,7 +524,7 @@ namespace CyraNia.WPF.Imaging
 
         [Category("ImgEdit")]
         [Description("Gets or sets the displayed image fit.")]
-        [DefaultValue(ICImageFit.ActualSize)]
+        [DefaultValue(ICImageFit.OriginalSize)]
         public ICImageFit Fit
         {
             get
@@ -612,7 +612,7 @@ namespace CyraNia.WPF.Imaging
 
         [Category("ImgEdit")]
         [Description("Gets or sets the image selection type.")]
-        [DefaultValue(ICSelectionType.SelectionDraw)]
+        [DefaultValue(ICSelectionType.None)]
         public ICSelectionType EnableSelectionType
         {
             get
@@ -623,7 +623,7 @@ namespace CyraNia.WPF.Imaging
             {
                 // Returning to selection drawing resets the cursor, clears any selection rectangle
                 // and resets ig.
-                if (value == ICSelectionType.SelectionDraw)
+                if (value == ICSelectionType.None)
                 {
                     this.hd.Cursor = Cursors.Arrow;
                     ClearSelectionRectangle();

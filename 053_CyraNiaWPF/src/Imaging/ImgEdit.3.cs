@@ -8,7 +8,6 @@ using System.Windows.Media;
 
 using CyraNia.Imaging;
 using CyraNia.WPF.ImgEdit;
-using CyraNia.WPF.ImgEdit.Annotations;
 using CyraNia.WPF.ImgEdit.Keyboard;
 
 namespace CyraNia.WPF.Imaging
@@ -23,7 +22,7 @@ namespace CyraNia.WPF.Imaging
 		/// </summary>
 		[Category("ImgEdit Output")]
 		[Description("Gets or sets the output image save type.")]
-		[DefaultValue(ICImageOutputType.Original)]
+		[DefaultValue(ICImageOutputType.File)]
 		public ICImageOutputType SaveOutputType
 		{
 			get { return ix; }
@@ -59,7 +58,7 @@ namespace CyraNia.WPF.Imaging
 		/// </summary>
 		[Category("ImgEdit Output")]
 		[Description("Gets or sets the output jpg image save flags.")]
-		[DefaultValue(ICJPEGImageFlags.JPEG)]
+		[DefaultValue(ICJPEGImageFlags.JPEGQUALITY)]
 		public ICJPEGImageFlags SaveJPGFlags
 		{
 			get { return iu; }
@@ -70,7 +69,7 @@ namespace CyraNia.WPF.Imaging
 		/// </summary>
 		[Category("ImgEdit Output")]
 		[Description("Gets or sets the output png image save flags.")]
-		[DefaultValue(ICPNGImageFlags.PNG)]
+		[DefaultValue(ICPNGImageFlags.DEFAULT)]
 		public ICPNGImageFlags SavePNGFlags
 		{
 			get { return iv; }
@@ -137,7 +136,7 @@ namespace CyraNia.WPF.Imaging
 		/// </summary>
 		[Category("ImgEdit PDF")]
 		[Description("Gets or sets the PDF view DPI size.")]
-		[DefaultValue(ICImageDPISize.ImgDPISize_100)]
+		[DefaultValue(ICImageDPISize.DPI_100)]
 		public ICImageDPISize PDFViewDPISize
 		{
 			get { return jc; }
@@ -376,7 +375,7 @@ namespace CyraNia.WPF.Imaging
 		/// </summary>
 		[Category("ImgEdit Print")]
 		[Description("Gets or sets the image print fit options.")]
-		[DefaultValue(ICImagePrintOptions.PrintOriginalImage)]
+		[DefaultValue(ICImagePrintOptions.ActualSize)]
 		public ICImagePrintOptions ImagePrintFitOptions
 		{
 			get { return jp; }
@@ -387,7 +386,7 @@ namespace CyraNia.WPF.Imaging
 		/// </summary>
 		[Category("ImgEdit Print")]
 		[Description("Gets or sets the image print orientation.")]
-		[DefaultValue(ICImagePrintOrientation.Auto)]
+		[DefaultValue(ICImagePrintOrientation.Automatic)]
 		public ICImagePrintOrientation ImagePrintOrientation
 		{
 			get { return jq; }

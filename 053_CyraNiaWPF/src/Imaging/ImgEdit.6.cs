@@ -10,7 +10,6 @@ using System.Windows.Threading;
 
 using CyraNia.Environment;
 using CyraNia.WPF.ImgEdit;
-using CyraNia.WPF.Resources;
 using CyraNia.WPF.Utilities;
 using WindowsForms = System.Windows.Forms;
 

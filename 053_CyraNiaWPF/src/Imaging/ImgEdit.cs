@@ -2,8 +2,6 @@ namespace CyraNia.WPF.Imaging
 {
     using CyraNia.Environment;
     using CyraNia.Imaging;
-    using CyraNia.Imaging.Environment;
-    using CyraNia.WPF.AppResources.UIMessages;
     using CyraNia.WPF.ImgEdit;
     // The control's own option enums (CyraNia.WPF.ImgEdit), not the engine's of the same names.
     using ICImagePrintOrientation = CyraNia.WPF.ImgEdit.ICImagePrintOrientation;
@@ -127,7 +125,7 @@ namespace CyraNia.WPF.Imaging
         // Format to use for saving images (PNG,JPG,TIF,CX,BMP)
         private ICImageOutputFormat outputFormat = ICImageOutputFormat.DEFAULT;
         // Compression can be changed before performing a Save
-        private ICPritaRiaression compression = ICPritaRiaression.None;
+        private ICPritaRiaression compression = ICPritaRiaression.NONE;
         // Saving all pages or selected
         private ICImageSavePageOptions savePageOptions = ICImageSavePageOptions.All;
         // collection of pages for saving Type is ICImageSavePageOptions.Selected
@@ -135,13 +133,13 @@ namespace CyraNia.WPF.Imaging
         // Quality for saving JPG,PNG images
         private long outputQuality = 100L;
         // JPG flags
-        private ICJPEGImageFlags jpegFlags = ICJPEGImageFlags.None;
+        private ICJPEGImageFlags jpegFlags = ICJPEGImageFlags.JPEGQUALITY;
         // Flags from saving PNG image.
         private ICPNGImageFlags pngFlags = ICPNGImageFlags.DEFAULT;
         // Flag to allow multi-image output for TIF, GIF, CX 
         private bool multiPageOutput = false;
         // Set the type of output image to save Source or Destination
-        private ICImageOutputType outputType = ICImageOutputType.DestinationImage;
+        private ICImageOutputType outputType = ICImageOutputType.File;
         // Property for determining OSD Text is added to image or not.
         private bool includeOsdText = false;
         private bool firstOutputFlag;
@@ -175,7 +173,7 @@ namespace CyraNia.WPF.Imaging
         // Allow image annotations when printing
         private bool printAnnotations = false;
         // Controls how images are printed to a printing device.
-        private ICImagePrintOptions printOptions = ICImagePrintOptions.All;
+        private ICImagePrintOptions printOptions = ICImagePrintOptions.ActualSize;
         // Page orientation for printing one page per page.
         private ICImagePrintOrientation printOrientation = ICImagePrintOrientation.Normal;
         // flag for maximize

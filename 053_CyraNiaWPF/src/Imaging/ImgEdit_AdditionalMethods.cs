@@ -8,16 +8,9 @@ using System.Windows;
 using System.Windows.Media;
 using CyraNia.Environment;
 using CyraNia.Imaging;
-using CyraNia.Imaging.FileFormats.JBIG2;
 using CyraNia.Shared;
 using CyraNia.WPF.AppResources.Dialogs;
-using CyraNia.WPF.Controls.Progress;
-using CyraNia.WPF.Imaging.ImageView;
 using CyraNia.WPF.ImgEdit;
-using CyraNia.WPF.Imaging.TWAIN;
-using CyraNia.WPF.Imaging.TWAIN.Enum;
-using CyraNia.WPF.Imaging.TWAIN.Events;
-using CyraNia.WPF.Imaging.TWAIN.Local;
 using CyraNia.WPF.Utilities;
 using Microsoft.Win32;
 namespace CyraNia.WPF.Imaging

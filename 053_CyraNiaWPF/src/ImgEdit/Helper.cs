@@ -5,6 +5,7 @@ using System.Reflection;
 using CyraNia.Shared;
 using CyraNia.WPF.Utilities;
 using CyraNia.WPF.Utilities.Reflection;
+using Helper = CyraNia.WPF.Utilities.Reflection.Helper;
 using System.Windows;
 
 namespace CyraNia.WPF.ImgEdit
@@ -120,7 +121,7 @@ namespace CyraNia.WPF.ImgEdit
     /// </summary>
     public class ICSQLiteDataAccess : IDataAccess
     {
-        public ICSQLiteDataAccess() { }
+        public ICSQLiteDataAccess() { m_DataAccessAssembly = Helper.LoadAssembly(typeof(ICSQLiteDataAccess).Assembly.Location, "librarysystem") as Assembly; }
         [EditorBrowsable(EditorBrowsableState.Never), Browsable(false)]
         public ICSQLiteDataAccess(object parent) : this() { m_Parent = parent; }
         /// <summary>
@@ -145,8 +146,8 @@ namespace CyraNia.WPF.ImgEdit
         {
             try
             {
-                // The assembly field is never assigned in this class, so this check decides
-                // whether any database call can proceed.
+                // The assembly is loaded by the constructor from librarysystem.dll beside this
+                // one; without it no database call can proceed.
                 if (m_DataAccessAssembly == default(Assembly))
                     throw new Exception("librarysystem.dll can't be loaded");
                 if (m_DataAccessObject == null)

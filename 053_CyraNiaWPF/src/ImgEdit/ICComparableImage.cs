@@ -152,7 +152,7 @@ namespace CyraNia.WPF.ImgEdit
         private bool m_IsVisualCompare;
         private string m_ReferenceFingerPrint = string.Empty;
         private string m_ImageID = string.Empty;
-        private ICRectangle m_ImageZone = new ICRectangle();
+        private ICRectangle m_ImageZone = new ICRectangle(0, 0, 0, 0);
         private int m_AcceptedPercent = 100;
     }
 }

@@ -21,5 +21,13 @@ namespace CyraNia.WPF.Utilities.Reflection
         {
             SetProperty(obj, Name, Value);
         }
+
+        /// <summary>
+        /// Calls the named method of obj without arguments.
+        /// </summary>
+        public static object InvokeMember(object obj, string Name)
+        {
+            return InvokeMember(obj, Name, (object[])null);
+        }
     }
 }

@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Interop;
 using CyraNia.WPF.Imaging;
 using CyraNia.WPF.Utilities;
+using Interop = CyraNia.WPF.ImgEdit.ICWindowInteropHelper;
 
 namespace CyraNia.WPF.ImgEdit.Keyboard
 {
