@@ -16,6 +16,11 @@ namespace CyraNia.WPF.ImageEditor
     [DesignTimeVisible(false)]
     public sealed partial class DlgBarDecoderSettings
     {
+        public DlgBarDecoderSettings()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// Holds the Tag values of the ticked barcode type boxes. It is rebuilt as a new list on
         /// load and on OK, and the getter returns this same list instance.

@@ -8,6 +8,11 @@ namespace CyraNia.WPF.ImageEditor
     /// </summary>
     public sealed partial class DlgFilterValues : Window
     {
+        public DlgFilterValues()
+        {
+            InitializeComponent();
+        }
+
         private void OnLoaded(object sender, RoutedEventArgs e)
         {
             if (this.ContentPanel.Children.Count > 0)

@@ -10,6 +10,11 @@ namespace CyraNia.WPF.ImageEditor
     /// </summary>
     public sealed partial class DlgMovePage
     {
+        public DlgMovePage()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// Zero-based index of the page to move. It is set only when OK passes CheckFields.
         /// </summary>

@@ -11,6 +11,11 @@ namespace CyraNia.WPF.ImageEditor {
     /// Interaktionslogik für DlgOCRSettings.xaml
     /// </summary>
     public sealed partial class DlgOCRSettings : Window {
+        public DlgOCRSettings()
+        {
+            InitializeComponent();
+        }
+
 
         private void DlgOCRSettings_Loaded(object sender, RoutedEventArgs e) {
             // The lists must be filled before the settings are applied, because selection looks

@@ -20,6 +20,11 @@ namespace CyraNia.WPF.ImageEditor
   [DesignTimeVisible(false)]
   public sealed partial class DlgOpenDBImage : Window
   {
+    public DlgOpenDBImage()
+    {
+      InitializeComponent();
+    }
+
     #region Fields
     /// <summary>
     /// Must be set before the window loads: the Loaded handler and OK both dereference it.

@@ -12,6 +12,11 @@ namespace CyraNia.WPF.ImageEditor
     /// </summary>
     public sealed partial class DlgResizeImage : Window
     {
+        public DlgResizeImage()
+        {
+            InitializeComponent();
+        }
+
         #region Fields
 
         /// <summary>

@@ -20,6 +20,11 @@ namespace CyraNia.WPF.ImageEditor
     [DesignTimeVisible(false)]
     public sealed partial class DlgScannerSettings : Window
     {
+        public DlgScannerSettings()
+        {
+            InitializeComponent();
+        }
+
         #region Properties & Attributes
 
         /// <summary>
@@ -1090,7 +1095,7 @@ namespace CyraNia.WPF.ImageEditor
             else
             {
                 // Any AutoDeskew value other than No loads as checked.
-                WiaAutoDeskewCheckBox.IsChecked = new bool?(ImgScanner.GetWiaSettings.WIAImageSettings.AutoDeskew != AutoDeskew.No);
+                WiaAutoDeskewCheckBox.IsChecked = new bool?(ImgScanner.GetWiaSettings.WIAImageSettings.AutoDeskew != AutoDeskew.Off);
             }
         }
 

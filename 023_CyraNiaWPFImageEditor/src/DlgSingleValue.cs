@@ -11,6 +11,11 @@ namespace CyraNia.WPF.ImageEditor
     [DesignTimeVisible(false)]
     public sealed partial class DlgSingleValue : Window
     {
+        public DlgSingleValue()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// The Set methods are meant to be called before ShowDialog. dialog_Loaded copies the
         /// fields into the controls once, so later changes don't show.

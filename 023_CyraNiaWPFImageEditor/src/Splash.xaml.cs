@@ -9,6 +9,11 @@ namespace CyraNia.WPF.ImageEditor
 {
     public sealed partial class SplashScreen : Window
     {
+        public SplashScreen()
+        {
+            InitializeComponent();
+        }
+
 
         private void Window_Loaded(object sender, RoutedEventArgs _)
         {
