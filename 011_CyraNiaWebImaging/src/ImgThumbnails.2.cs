@@ -16,8 +16,8 @@ namespace CyraNia.Web.Imaging
 {
     [AspNetHostingPermission(SecurityAction.Demand, Level = AspNetHostingPermissionLevel.Minimal), 
      AspNetHostingPermission(SecurityAction.InheritanceDemand, Level = AspNetHostingPermissionLevel.Minimal), 
-     LicenseProvider(typeof(ImgThumbnails.ThumbnailsLicenseProvider)), ToolboxData("<{0}:ImgThumbnails runat=server></{0}:ImgThumbnails>"), Designer(typeof(ImgThumbnails.ThumbnailsDesigner)), 
-     ToolboxBitmap(typeof(ImgThumbnails), "ImgThumbnails.ico")]
+     // LicenseProvider, ToolboxData, Designer and ToolboxBitmap stand on the other half (ImgThumbnails.cs).
+    ]
     public partial class ImgThumbnails: Control, IScriptControl
     {
         IEnumerable<ScriptDescriptor> IScriptControl.GetScriptDescriptors()

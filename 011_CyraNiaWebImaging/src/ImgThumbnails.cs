@@ -13,6 +13,9 @@ using System.Web;
 
 namespace CyraNia.Web.Imaging
 {
+    // CyraNia.Environment also holds a global namespace LicenseManager (its licence-service proxy).
+    using LicenseManager = System.ComponentModel.LicenseManager;
+
     /// <summary>
     /// The hosting permission is demanded twice: Demand applies to callers of this control, and
     /// InheritanceDemand applies to any class that derives from it. Both need only Minimal trust.
@@ -26,7 +29,7 @@ namespace CyraNia.Web.Imaging
     ToolboxBitmap(typeof(CyraNia.Web.Imaging.ImgThumbnails), "ImgThumbnails.ico"),
     LicenseProvider(typeof(ImgThumbnails.ThumbnailsLicenseProvider))
     ]
-    public class ImgThumbnails : System.Web.UI.Control, IScriptControl
+    public partial class ImgThumbnails : System.Web.UI.Control, IScriptControl
     {
 	    /// <summary>
 	    /// The LicenseProvider attribute on ImgThumbnails names this type. The .NET licensing
@@ -128,12 +131,19 @@ namespace CyraNia.Web.Imaging
 		    {
 			    expired = value;
 		    }
+		    /// <summary>
+		    /// Whether the licence holds: a key that is neither trial nor expired.
+		    /// </summary>
+		    internal bool CheckLicense()
+		    {
+			    return !string.IsNullOrEmpty(LicenseKey) && !trial && !expired;
+		    }
     public override void Dispose()
         {
         }
     }
 	#region " Members "
-	private ThumbnailsLicense _license;
+	private ThumbnailsLicense license;
 	private string _serverUrl = null;
 	private System.Web.UI.WebControls.Style _innerStyle = null;
 	private string _cssClass;
@@ -141,6 +151,21 @@ namespace CyraNia.Web.Imaging
 
         public ImgThumbnails()
         {
+            license = (ThumbnailsLicense)LicenseManager.Validate(typeof(ImgThumbnails), this);
+        }
+
+        private System.Web.UI.WebControls.Style InnerStyle
+        {
+            get
+            {
+                if (_innerStyle == null) _innerStyle = new System.Web.UI.WebControls.Style();
+                return _innerStyle;
+            }
+        }
+
+        private string GetEvent(string name)
+        {
+            return ViewState[name] != null ? ViewState[name].ToString() : string.Empty;
         }
 
         [
@@ -152,10 +177,11 @@ namespace CyraNia.Web.Imaging
         {
             get
             {
-                return null;
+                return _serverUrl;
             }
             set
             {
+                _serverUrl = value;
             }
         }
 
@@ -170,10 +196,11 @@ namespace CyraNia.Web.Imaging
         {
             get
             {
-                return null;
+                return InnerStyle.BorderWidth.ToString();
             }
             set
             {
+                InnerStyle.BorderWidth = Unit.Parse(value);
             }
         }
 
@@ -186,10 +213,11 @@ namespace CyraNia.Web.Imaging
         {
             get
             {
-                return null;
+                return InnerStyle.BorderColor.IsEmpty ? string.Empty : ColorTranslator.ToHtml(InnerStyle.BorderColor);
             }
             set
             {
+                InnerStyle.BorderColor = ColorTranslator.FromHtml(value);
             }
         }
 
@@ -202,10 +230,11 @@ namespace CyraNia.Web.Imaging
         {
             get
             {
-                return null;
+                return _cssClass;
             }
             set
             {
+                _cssClass = value;
             }
         }
 
@@ -222,10 +251,11 @@ namespace CyraNia.Web.Imaging
         {
             get
             {
-                return null;
+                return InnerStyle.Width.ToString();
             }
             set
             {
+                InnerStyle.Width = Unit.Parse(value);
             }
         }
 
@@ -238,10 +268,11 @@ namespace CyraNia.Web.Imaging
         {
             get
             {
-                return null;
+                return InnerStyle.Height.ToString();
             }
             set
             {
+                InnerStyle.Height = Unit.Parse(value);
             }
         }
 
@@ -259,10 +290,11 @@ namespace CyraNia.Web.Imaging
         {
             get
             {
-                return true;
+                return ViewState["DropShadow"] != null && (bool)ViewState["DropShadow"];
             }
             set
             {
+                ViewState["DropShadow"] = value;
             }
         }
 
@@ -279,10 +311,11 @@ namespace CyraNia.Web.Imaging
         {
             get
             {
-                return null;
+                return GetEvent("OnThumbnailLoaded");
             }
             set
             {
+                ViewState["OnThumbnailLoaded"] = value;
             }
         }
 
@@ -295,10 +328,11 @@ namespace CyraNia.Web.Imaging
         {
             get
             {
-                return null;
+                return GetEvent("OnThumbnailSelected");
             }
             set
             {
+                ViewState["OnThumbnailSelected"] = value;
             }
         }
 
@@ -311,10 +345,11 @@ namespace CyraNia.Web.Imaging
         {
             get
             {
-                return null;
+                return GetEvent("OnThumbnailClicked");
             }
             set
             {
+                ViewState["OnThumbnailClicked"] = value;
             }
         }
 
@@ -327,10 +362,11 @@ namespace CyraNia.Web.Imaging
         {
             get
             {
-                return null;
+                return GetEvent("OnThumbnailDoubleClicked");
             }
             set
             {
+                ViewState["OnThumbnailDoubleClicked"] = value;
             }
         }
 
@@ -343,10 +379,11 @@ namespace CyraNia.Web.Imaging
         {
             get
             {
-                return null;
+                return GetEvent("OnThumbnailDragStarted");
             }
             set
             {
+                ViewState["OnThumbnailDragStarted"] = value;
             }
         }
 
@@ -359,10 +396,11 @@ namespace CyraNia.Web.Imaging
         {
             get
             {
-                return null;
+                return GetEvent("OnImgThumbnailsDragStart");
             }
             set
             {
+                ViewState["OnImgThumbnailsDragStart"] = value;
             }
         }
 
@@ -375,10 +413,11 @@ namespace CyraNia.Web.Imaging
         {
             get
             {
-                return null;
+                return GetEvent("OnImgThumbnailsDragEnd");
             }
             set
             {
+                ViewState["OnImgThumbnailsDragEnd"] = value;
             }
         }
 
@@ -391,10 +430,11 @@ namespace CyraNia.Web.Imaging
         {
             get
             {
-                return null;
+                return GetEvent("OnThumbnailDragFinished");
             }
             set
             {
+                ViewState["OnThumbnailDragFinished"] = value;
             }
         }
 
@@ -407,10 +447,11 @@ namespace CyraNia.Web.Imaging
         {
             get
             {
-                return null;
+                return GetEvent("OnRequestStarted");
             }
             set
             {
+                ViewState["OnRequestStarted"] = value;
             }
         }
 
@@ -423,10 +464,11 @@ namespace CyraNia.Web.Imaging
         {
             get
             {
-                return null;
+                return GetEvent("OnRequestFinished");
             }
             set
             {
+                ViewState["OnRequestFinished"] = value;
             }
         }
 
@@ -439,20 +481,36 @@ namespace CyraNia.Web.Imaging
         {
             get
             {
-                return null;
+                return GetEvent("OnErrorOccurred");
             }
             set
             {
+                ViewState["OnErrorOccurred"] = value;
             }
         }
         #endregion
 
         protected override void OnPreRender(EventArgs e)
         {
+            base.OnPreRender(e);
+            if (ScriptManager.GetCurrent(Page) != null)
+                ScriptManager.GetCurrent(Page).RegisterScriptControl(this);
         }
 
+        /// <summary>
+        /// Writes the element the client component fills, with the layout, and registers the
+        /// script descriptors.
+        /// </summary>
         protected override void Render(HtmlTextWriter writer)
         {
+            writer.AddAttribute(HtmlTextWriterAttribute.Id, ClientID);
+            if (!string.IsNullOrEmpty(_cssClass))
+                writer.AddAttribute(HtmlTextWriterAttribute.Class, _cssClass);
+            InnerStyle.AddAttributesToRender(writer);
+            writer.RenderBeginTag(HtmlTextWriterTag.Div);
+            writer.RenderEndTag();
+            if (ScriptManager.GetCurrent(Page) != null)
+                ScriptManager.GetCurrent(Page).RegisterScriptDescriptors(this);
         }
 
         /// <summary>
@@ -461,12 +519,12 @@ namespace CyraNia.Web.Imaging
         /// </summary>
         public IEnumerable<ScriptDescriptor> GetScriptDescriptors()
         {
-            return null;
+            return ((IScriptControl)this).GetScriptDescriptors();
         }
 
         public IEnumerable<ScriptReference> GetScriptReferences()
         {
-            return null;
+            return new ScriptReference[] { new ScriptReference("CyraNia.Web.Imaging.ImgThumbnails.js", typeof(ImgThumbnails).Assembly.FullName) };
         }
     }
 }

@@ -14,9 +14,7 @@ using System.Xml.Serialization;
 
 namespace CyraNia.Web.Imaging
 {
-    [Designer(typeof(ImgAnnotationsDesigner))]
-    [ToolboxData("<{0}:ImgAnnotations runat=server></{0}:ImgAnnotations>")]
-    [ToolboxBitmap(typeof(ImgAnnotations), "ImgAnnotations.ico")]
+    // Designer, ToolboxData and ToolboxBitmap stand on the other half (imgAnnotations.en.cs).
     [AspNetHostingPermission(System.Security.Permissions.SecurityAction.Demand, Level = AspNetHostingPermissionLevel.Minimal)]
     [AspNetHostingPermission(System.Security.Permissions.SecurityAction.InheritanceDemand, Level = AspNetHostingPermissionLevel.Minimal)]
     public partial class ImgAnnotations : Control, IScriptControl

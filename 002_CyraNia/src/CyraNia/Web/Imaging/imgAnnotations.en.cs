@@ -19,7 +19,7 @@ namespace CyraNia.Web.Imaging
     [ToolboxBitmap(typeof(ImgAnnotations), "ImgAnnotations.ico")]
     [AspNetHostingPermission(SecurityAction.Demand, Level = AspNetHostingPermissionLevel.Minimal)]
     [AspNetHostingPermission(SecurityAction.InheritanceDemand, Level = AspNetHostingPermissionLevel.Minimal)]
-    public class ImgAnnotations : System.Web.UI.Control, IScriptControl
+    public partial class ImgAnnotations : System.Web.UI.Control, IScriptControl
     {
         /// <summary>
         /// These fields are never assigned in the shown code, so each stays null.
@@ -63,12 +63,22 @@ namespace CyraNia.Web.Imaging
         [Description("Gets or sets the client error occurred event.")]
         public string OnErrorOccurred { get; set; }
         /// <summary>
-        /// This override only calls the base, so the control is not registered with a ScriptManager
-        /// here; the IScriptControl methods run only if some other code asks for them.
+        /// Registers the control with the page's ScriptManager, which then asks for its script
+        /// references and descriptors.
         /// </summary>
-        protected override void OnPreRender(EventArgs e) { base.OnPreRender(e); }
+        protected override void OnPreRender(EventArgs e)
+        {
+            base.OnPreRender(e);
+            if (ScriptManager.GetCurrent(Page) != null)
+                ScriptManager.GetCurrent(Page).RegisterScriptControl(this);
+        }
         /// <exclude />
-        protected override void Render(HtmlTextWriter writer) { }
+        protected override void Render(HtmlTextWriter writer)
+        {
+            // No markup of its own: the descriptors are registered while the page renders.
+            if (ScriptManager.GetCurrent(Page) != null)
+                ScriptManager.GetCurrent(Page).RegisterScriptDescriptors(this);
+        }
         /// <summary>Returns an enumeration of ScriptDescriptor objects representing ECMAScript (JavaScript) client components that should be emitted for this server control.</summary>
         /// <returns>An enumeration of ScriptDescriptor objects that can be used to generate an ECMAScript component.</returns>
         public IEnumerable<System.Web.UI.ScriptDescriptor> GetScriptDescriptors()
@@ -79,6 +89,9 @@ namespace CyraNia.Web.Imaging
         }
         /// <summary>Returns an enumeration of ScriptReference objects that represent ECMAScript (JavaScript) libraries that should be loaded by the browser for this server control.</summary>
         /// <returns>An enumeration of ScriptReference objects that represent ECMAScript (JavaScript) libraries that should be loaded by the browser for this server control.</returns>
-        public IEnumerable<System.Web.UI.ScriptReference> GetScriptReferences() { return null; }
+        public IEnumerable<System.Web.UI.ScriptReference> GetScriptReferences()
+        {
+            return new ScriptReference[] { new ScriptReference("CyraNia.Web.Imaging.ImgAnnotations.js", typeof(ImgAnnotations).Assembly.FullName) };
+        }
     }
 }

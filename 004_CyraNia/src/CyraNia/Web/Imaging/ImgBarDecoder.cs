@@ -14,6 +14,9 @@ using CyraNia.Environment.Asp;
 
 namespace CyraNia.Web.Imaging
 {
+	// CyraNia.Environment also holds a global namespace LicenseManager (its licence-service proxy).
+	using LicenseManager = System.ComponentModel.LicenseManager;
+
 	/// <summary>
 	/// Web Forms control that loads the decoder client script and hands the page's service address
 	/// and client handler names to the ASP.NET AJAX client component. Construction validates the
@@ -102,16 +105,14 @@ namespace CyraNia.Web.Imaging
 			base.OnPreRender(e);
 			CreateChildControls();
 
-			// The check and registration keep one script include per page even when several
-			// decoders sit on it.
-			if (!Page.ClientScript.IsClientScriptBlockRegistered("CyraNia.Web.Imaging.ImgBarDecoder.js"))
-				Page.ClientScript.RegisterClientScriptResource(typeof(ImgBarDecoder), "CyraNia.Web.Imaging.ImgBarDecoder.js");
-
 			// Without a ScriptManager on the page, the control is never registered as a script
-			// control. The client component is then not created, though the resource script above
-			// is still included.
+			// control. The client component is then not created, though the resource script is
+			// still included (once per page: the ClientScriptManager keeps one include per
+			// resource); with one, the ScriptManager includes it through GetScriptReferences.
 			if (ScriptManager.GetCurrent(Page) != null)
 				ScriptManager.GetCurrent(Page).RegisterScriptControl(this);
+			else
+				Page.ClientScript.RegisterClientScriptResource(typeof(ImgBarDecoder), "CyraNia.Web.Imaging.ImgBarDecoder.js");
 		}
 
 		/// <summary>

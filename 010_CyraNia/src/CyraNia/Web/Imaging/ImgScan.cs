@@ -15,6 +15,9 @@ using CyraNia.Environment;
 
 namespace CyraNia.Web.Imaging
 {
+	// CyraNia.Environment also holds a global namespace LicenseManager (its licence-service proxy).
+	using LicenseManager = System.ComponentModel.LicenseManager;
+
 	/// <summary>
 	/// Webページ上に置かれた「イメージ スキャニング」 ASPコントロールです。
 	/// </summary>
@@ -232,6 +235,8 @@ namespace CyraNia.Web.Imaging
 				// the key field, and base.OnPreRender is skipped on this path too.
 				if (scriptManager == null) return;
 				scriptManager.RegisterScriptControl(this);
+				// The descriptors go first, so that the component the start-up script finds exists.
+				scriptManager.RegisterScriptDescriptors(this);
 
 				String key = String.Empty;
 				StringBuilder sb = new StringBuilder();
@@ -308,9 +313,8 @@ namespace CyraNia.Web.Imaging
 					this.Page.Form.Controls.Add(hiddenField);
 				}
 
-				// The fixed key "sm" with the page type means only the first control registering
-				// this script block on a page gets it emitted.
-				ScriptManager.RegisterStartupScript(this.Page, this.Page.GetType(), "sm", sb.ToString(), true);
+				// The key names the control, so each ImgScan on a page gets its own script block.
+				ScriptManager.RegisterStartupScript(this.Page, this.Page.GetType(), "sm" + this.ClientID, sb.ToString(), true);
 			}
 			else
 			{
@@ -421,7 +425,9 @@ namespace CyraNia.Web.Imaging
 					// its own element id.
 					this.license.SetKeyText(new CalendarEx().ToGuidString());
 					this.license.SetIsValid(true);
-					((ImageLicenseContext)licenseContext).Key = this.license.GetKeyText();
+					// Only an imaging context takes the key back (the default run-time context is none).
+					if (licenseContext is ImageLicenseContext)
+						((ImageLicenseContext)licenseContext).Key = this.license.GetKeyText();
 				}
 				// The returned license is also cached in the provider field; a later call
 				// overwrites it.

@@ -188,21 +188,24 @@ public class ImgBarCoder : Control,IScriptControl
 
     #region overriden methods
     /// <summary>
-    /// Does not call the base method, so the work Control.OnPreRender would do for this control is
-    /// skipped.
+    /// Registers the control with the page's ScriptManager, which then asks for its script
+    /// references and descriptors.
     /// </summary>
     protected override void OnPreRender(EventArgs e)
     {
-       
+        base.OnPreRender(e);
+        if (ScriptManager.GetCurrent(Page) != null)
+            ScriptManager.GetCurrent(Page).RegisterScriptControl(this);
     }
 
     /// <summary>
-    /// Writes nothing, so the control adds no markup to the page at run time.
+    /// Writes nothing, so the control adds no markup to the page at run time; the descriptors
+    /// are registered while the page renders.
     /// </summary>
     protected override void Render(HtmlTextWriter writer)
     {
-
-
+        if (ScriptManager.GetCurrent(Page) != null)
+            ScriptManager.GetCurrent(Page).RegisterScriptDescriptors(this);
     }
 
 
@@ -212,22 +215,33 @@ public class ImgBarCoder : Control,IScriptControl
 
 
     /// <summary>
-    /// Returns null rather than an empty sequence. Any code that enumerates the result must check
-    /// for null first.
+    /// One descriptor: the service url and the client handlers that are set.
     /// </summary>
     public IEnumerable<ScriptDescriptor> GetScriptDescriptors()
     {
-
-        return null;
+        ScriptControlDescriptor descriptor = new ScriptControlDescriptor("CyraNia.Web.Imaging.ImgBarCoder", ClientID);
+        if (!string.IsNullOrEmpty(WebServiceUrl))
+            descriptor.AddProperty("webServiceUrl", WebServiceUrl);
+        if (!string.IsNullOrEmpty(OnEncodeStarted))
+            descriptor.AddEvent("onEncodeStarted", OnEncodeStarted);
+        if (!string.IsNullOrEmpty(OnEncodeFinished))
+            descriptor.AddEvent("onEncodeFinished", OnEncodeFinished);
+        if (!string.IsNullOrEmpty(OnRequestStarted))
+            descriptor.AddEvent("onRequestStarted", OnRequestStarted);
+        if (!string.IsNullOrEmpty(OnRequestFinished))
+            descriptor.AddEvent("onRequestFinished", OnRequestFinished);
+        if (!string.IsNullOrEmpty(OnErrorOccurred))
+            descriptor.AddEvent("onErrorOccurred", OnErrorOccurred);
+        yield return descriptor;
     }
 
 
     /// <summary>
-    /// Returns null like GetScriptDescriptors, so no script references are supplied.
+    /// The embedded client script of this control's assembly.
     /// </summary>
     public IEnumerable<ScriptReference> GetScriptReferences()
     {
-        return null;
+        return new ScriptReference[] { new ScriptReference("CyraNia.Web.Imaging.ImgBarCoder.js", typeof(ImgBarCoder).Assembly.FullName) };
     }
 
 

@@ -1,0 +1,19 @@
+// Stand-in for the browser component of CyraNia's Web Forms ImgBarCoder control (its script is not in the
+// tree): registers the client type the control's script descriptor names, with the properties
+// and events the descriptor sets, so that a page with the control loads; it draws no barcode and calls no service.
+Type.registerNamespace("CyraNia.Web.Imaging");
+CyraNia.Web.Imaging.ImgBarCoder = function (element) {
+    CyraNia.Web.Imaging.ImgBarCoder.initializeBase(this, element ? [element] : []);
+};
+(function (type, properties, events) {
+    for (var i = 0; i < properties.length; i++) (function (name) {
+        type.prototype["get_" + name] = function () { return this["_" + name]; };
+        type.prototype["set_" + name] = function (value) { this["_" + name] = value; };
+    })(properties[i]);
+    for (var j = 0; j < events.length; j++) (function (name) {
+        type.prototype["add_" + name] = function (handler) { this.get_events().addHandler(name, handler); };
+        type.prototype["remove_" + name] = function (handler) { this.get_events().removeHandler(name, handler); };
+    })(events[j]);
+})(CyraNia.Web.Imaging.ImgBarCoder, ["webServiceUrl"], ["onEncodeStarted", "onEncodeFinished", "onRequestStarted", "onRequestFinished", "onErrorOccurred"]);
+CyraNia.Web.Imaging.ImgBarCoder.registerClass("CyraNia.Web.Imaging.ImgBarCoder", Sys.Component);
+if (typeof (Sys) !== "undefined") Sys.Application.notifyScriptLoaded();
