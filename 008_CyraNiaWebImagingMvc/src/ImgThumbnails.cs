@@ -26,7 +26,15 @@ namespace CyraNia.Web.Imaging.Mvc
             /// </summary>
             public override License GetLicense(LicenseContext licenseContext, Type type, object instance, bool allowExceptions)
             {
-                return null;
+                // As the other controls: the licence the licence server granted, else one that
+                // holds no valid key.
+                this.context = licenseContext;
+                this.licensedType = type;
+                this.security = new ApplicationSecurity();
+                this.license = new ThumbnailLicense(security.Licensed);
+                this.license.SetValid(IsUsageAllowed(licenseContext.UsageMode) && security.HasValidApplication);
+                this.license.SetTrialMode(security.IsDemoProduct);
+                return this.license;
             }
 
             /// <summary>
@@ -58,49 +66,59 @@ namespace CyraNia.Web.Imaging.Mvc
 
             internal ThumbnailLicense(string key)
             {
+                this.key = key;
             }
 
+            /// <summary>
+            /// The key of a valid licence; without one, reading it is the licence error.
+            /// </summary>
             internal string GetKey()
             {
-                return "";
+                if (!valid)
+                    throw new LicenseException(typeof(ImgThumbnails));
+                return key;
             }
 
             internal void SetKey(string value)
             {
+                key = value;
             }
 
             internal string GetText()
             {
-                return "";
+                return text;
             }
 
             internal void SetText(string value)
             {
+                text = value;
             }
 
             internal bool GetValid()
             {
-                return true;
+                return valid;
             }
 
             internal void SetValid(bool value)
             {
+                valid = value;
             }
 
             internal bool GetTrialMode()
             {
-                return true;
+                return trialMode;
             }
 
             internal void SetTrialMode(bool value)
             {
+                trialMode = value;
             }
 
             public override string LicenseKey
             {
                 get
                 {
-                    return "";
+                    return key;
                 }
             }
 

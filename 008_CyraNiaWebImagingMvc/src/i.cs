@@ -4,14 +4,19 @@ using System.ComponentModel;
 using System.Security.Permissions;
 using System.Web;
 using System.Web.Mvc;
+using System.Text;
+using System.Collections.Generic;
 
 namespace CyraNia.Web.Imaging.Mvc
 {
-    public static class HtmlHelperExtensions
+    // CyraNia.Environment also holds a global namespace LicenseManager (its licence-service proxy).
+    using LicenseManager = System.ComponentModel.LicenseManager;
+
+    public static partial class HtmlHelperExtensions
     {
         internal static string ResolveResource(this HtmlHelper helper, Type type, string resourceName)
         {
-            return null;
+            return resourceResolver(type, resourceName, false);
         }
 
         private static ImgThumbnails manager;
@@ -22,12 +27,13 @@ namespace CyraNia.Web.Imaging.Mvc
 
         public static ImgThumbnails ImgThumbnailsManager(this HtmlHelper helper)
         {
-            return null;
+            return ImgThumbnailsManager(helper, true);
         }
 
         public static ImgThumbnails ImgThumbnailsManager(this HtmlHelper helper, bool validateLicense)
         {
-            return null;
+            manager = new ImgThumbnails(helper, validateLicense);
+            return manager;
         }
 
         /// <summary>
@@ -40,9 +46,17 @@ namespace CyraNia.Web.Imaging.Mvc
             resourceResolver = HtmlHelperExtensions.CreateResourceResolver();
         }
 
+        /// <summary>
+        /// Address (WebResource.axd) of a resource embedded in a type's assembly, as a page's
+        /// client script manager gives it; the flag asks for it HTML-encoded.
+        /// </summary>
         private static System.Func<System.Type, string, bool, string> CreateResourceResolver()
         {
-            return null;
+            return (type, resourceName, htmlEncoded) =>
+            {
+                string url = new System.Web.UI.Page().ClientScript.GetWebResourceUrl(type, resourceName);
+                return htmlEncoded ? HttpUtility.HtmlAttributeEncode(url) : url;
+            };
         }
     }
 
@@ -84,9 +98,20 @@ namespace CyraNia.Web.Imaging.Mvc
         #region Imaging Components Props
 
         #region Getters and Setters
+        /// <summary>
+        /// The element's attributes: id, class and the layout as its style.
+        /// </summary>
         private System.Collections.Generic.IDictionary<string, string> GetHtmlAttributes()
         {
-            return null;
+            Dictionary<string, string> attributes = new Dictionary<string, string>();
+            if (!string.IsNullOrEmpty(controlId)) attributes["id"] = controlId;
+            if (!string.IsNullOrEmpty(cssClass)) attributes["class"] = cssClass;
+            string css = (string.IsNullOrEmpty(borderWidth) ? "" : "border-width:" + borderWidth + ";border-style:solid;")
+                + (string.IsNullOrEmpty(borderColor) ? "" : "border-color:" + borderColor + ";")
+                + (string.IsNullOrEmpty(width) ? "" : "width:" + width + ";")
+                + (string.IsNullOrEmpty(height) ? "" : "height:" + height + ";");
+            if (css.Length != 0) attributes["style"] = css;
+            return attributes;
         }
 
         public HtmlString GetLicenseKey
@@ -137,7 +162,7 @@ namespace CyraNia.Web.Imaging.Mvc
         {
             get
             {
-                return new HtmlString("");
+                return new HtmlString(controlId ?? "");
             }
         }
 
@@ -148,13 +173,13 @@ namespace CyraNia.Web.Imaging.Mvc
         {
             get
             {
-                return "";
+                return borderWidth ?? "";
             }
         }
 
         public string SetBorderWidth(string value)
         {
-            return "";
+            return SetAttribute("border-width", value).BorderWidth;
         }
 
         [Category("ImgThumbnails Layout")]
@@ -164,13 +189,13 @@ namespace CyraNia.Web.Imaging.Mvc
         {
             get
             {
-                return "";
+                return borderColor ?? "";
             }
         }
 
         public string SetBorderColor(string value)
         {
-            return "";
+            return SetAttribute("border-color", value).BorderColor;
         }
 
         [DefaultValue("")]
@@ -180,13 +205,13 @@ namespace CyraNia.Web.Imaging.Mvc
         {
             get
             {
-                return "";
+                return cssClass ?? "";
             }
         }
 
         public string SetCssClass(string value)
         {
-            return "";
+            return SetAttribute("class", value).CssClass;
         }
 
         [Category("ImgThumbnails Layout")]
@@ -196,13 +221,13 @@ namespace CyraNia.Web.Imaging.Mvc
         {
             get
             {
-                return "";
+                return width ?? "";
             }
         }
 
         public string SetWidth(string value)
         {
-            return "";
+            return SetAttribute("width", value).Width;
         }
 
         [Category("ImgThumbnails Layout")]
@@ -212,13 +237,13 @@ namespace CyraNia.Web.Imaging.Mvc
         {
             get
             {
-                return "";
+                return height ?? "";
             }
         }
 
         public string SetHeight(string value)
         {
-            return "";
+            return SetAttribute("height", value).Height;
         }
         #endregion
 
@@ -231,6 +256,15 @@ namespace CyraNia.Web.Imaging.Mvc
 
         private ImgThumbnails SetAttribute(string name, string value)
         {
+            switch (name)
+            {
+                case "border-width": borderWidth = value; break;
+                case "border-color": borderColor = value; break;
+                case "class": cssClass = value; break;
+                case "width": width = value; break;
+                case "height": height = value; break;
+                case "id": controlId = value; break;
+            }
             return this;
         }
 
@@ -240,7 +274,7 @@ namespace CyraNia.Web.Imaging.Mvc
 
         private static string ResolveResourceUrl(System.Type type, string resourceName)
         {
-            return "";
+            return HtmlHelperExtensions.ResolveResource(null, type, resourceName);
         }
 
         private string borderWidth;
@@ -257,25 +291,42 @@ namespace CyraNia.Web.Imaging.Mvc
 
         private ImgThumbnails SetControlId(string id)
         {
-            return this;
+            return SetAttribute("id", id);
         }
         #endregion
         
         #region Public and Internal Functions
+        /// <summary>
+        /// Takes the address of the embedded client script.
+        /// </summary>
         public ImgThumbnails ScriptResource()
         {
-           
+            scriptPath = ResolveResourceUrl(typeof(ImgThumbnails), typeName + ".js");
             return this;
         }
 
+        /// <summary>
+        /// The script element that loads the client script.
+        /// </summary>
         public HtmlString Include()
         {
-            return new HtmlString("");
+            if (scriptPath == null) ScriptResource();
+            return new HtmlString("<script src=\"" + HttpUtility.HtmlAttributeEncode(scriptPath) + "\" type=\"text/javascript\"></script>");
         }
 
+        /// <summary>
+        /// The control's element, and the script that makes its client component on it with the
+        /// licence key.
+        /// </summary>
         public HtmlString Render(string id)
         {
-            return new HtmlString("");
+            SetControlId(id);
+            StringBuilder html = new StringBuilder("<div");
+            foreach (KeyValuePair<string, string> attribute in GetHtmlAttributes())
+                html.Append(" ").Append(attribute.Key).Append("=\"").Append(HttpUtility.HtmlAttributeEncode(attribute.Value)).Append("\"");
+            html.Append("></div><script type=\"text/javascript\">new ").Append(typeName).Append("('")
+                .Append(HttpUtility.JavaScriptStringEncode(id)).Append("', '").Append(HttpUtility.JavaScriptStringEncode(GetLicenseKey.ToString())).Append("');</script>");
+            return new HtmlString(html.ToString());
         }
 
         #endregion

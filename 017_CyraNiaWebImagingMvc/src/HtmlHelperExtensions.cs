@@ -2,7 +2,7 @@ namespace CyraNia.Web.Imaging.Mvc
 {
     using System;
     using System.Web.Mvc;
-    public static class HtmlHelperExtensions
+    public static partial class HtmlHelperExtensions
     {
         private static ImgEdit _currentImgEdit = null;
         /// <summary>
@@ -15,22 +15,24 @@ namespace CyraNia.Web.Imaging.Mvc
         /// </summary>
         public static ImgEdit ImgEditManager(this HtmlHelper helper)
         {
-            return null;
+            return ImgEditManager(helper, true);
         }
 
         public static ImgEdit ImgEditManager(this HtmlHelper helper, bool validateLicense)
         {
-            return null;
+            ImgEdit.ValidateLicense = validateLicense;
+            _currentImgEdit = new ImgEdit(helper);
+            return _currentImgEdit;
         }
 
         private static Func<Type, string, bool, string> GetResourceWithLics()
         {
-            return null;
+            return CreateResourceResolver();
         }
 
         static internal string GetResourceName(this HtmlHelper This, Type type, string file)
         {
-            return null;
+            return HtmlHelpergetResourceWithLics(type, file, false);
         }
     }
 }

@@ -55,7 +55,7 @@ namespace CyraNia.Web.Imaging.Mvc
         /// <summary>
         /// gets the id
         /// </summary>
-        public HtmlString ID { get { return new HtmlString(HtmlAttributes["id"]); } }
+        public HtmlString ID { get { return new HtmlString(HtmlAttributes.ContainsKey("id") ? HtmlAttributes["id"] : ""); } }
         
         [DefaultValue("")]
         [Description("Gets the control border width.")]
@@ -185,8 +185,8 @@ namespace CyraNia.Web.Imaging.Mvc
         /// </summary>
         public HtmlString GetLicenseError { get { return new HtmlString(string.Format("http://licensing.example/licensing/licenseerror/?p=MvcImgEdit&v={0}&k={1}&s={2}", Version, GetLicenseKey, Assembly.GetExecutingAssembly().GetName().GetPublicKeyToken().BytesToString())); } } 
 
-	    public ImgEdit(){}
-	    public ImgEdit(HtmlHelper helper){}
+	    public ImgEdit(){ localVersion = typeof(ImgEdit).Assembly.GetName().Version.ToString(); }
+	    public ImgEdit(HtmlHelper helper) : this() { currentHelper = helper; }
 
 		private static string _currentClass = "CyraNia.Web.Imaging.Mvc.ImgEdit";
 

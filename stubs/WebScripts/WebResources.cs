@@ -24,5 +24,4 @@ using System.Web.UI;
 #endif
 #if WEB_IMAGING_MVC
 [assembly: WebResource("CyraNia.Web.Imaging.Mvc.ImgThumbnails.js", "text/javascript")]
-[assembly: WebResource("CyraNia.Web.Imaging.Mvc.ImgEdit.js", "text/javascript")]
 #endif

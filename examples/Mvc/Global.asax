@@ -1,0 +1,1 @@
+<%@ Application Inherits="CyraNia.Examples.Mvc.ExampleApplication" Language="C#" %>
