@@ -110,6 +110,12 @@ namespace CyraNia.Imaging {
         set { m_ImageLayers = value; }
       }
 
+      /// <summary>
+      /// Whatever a viewer keeps with the page while it is shown (the Win32 ImgAnnotations keeps
+      /// its annotation wrappers here); it does not travel with the page.
+      /// </summary>
+      public object Tag { get; set; }
+
       public void Dispose() {
         if (m_Page != null) {
           m_Page.Dispose();

@@ -6,9 +6,19 @@ using System.Reflection;
 /// </summary>
 internal sealed class AnnotationPropertyAccessor
 {
+    /// <summary>
+    /// The keys are written "&lt;class&gt;Property&lt;name&gt;" (ICShapeAnnotationPropertyLineWidth) or
+    /// "&lt;name&gt;"; the stored annotation names the property &lt;name&gt;.
+    /// </summary>
+    private static PropertyInfo GetPropertyInfo(ICAnnotationObject pObject, string strPropertyName)
+    {
+        int index = strPropertyName.IndexOf("Property");
+        return pObject.GetType().GetProperty(index < 0 ? strPropertyName : strPropertyName.Substring(index + "Property".Length));
+    }
+
     internal static object GetAnnotationProperty(ICAnnotationObject pObject, string strPropertyName)
     {
-        PropertyInfo vInfo = pObject.GetType().GetProperty(strPropertyName);
+        PropertyInfo vInfo = GetPropertyInfo(pObject, strPropertyName);
 
         // An unknown property name yields null instead of throwing.
         if (vInfo != null)
@@ -19,14 +29,14 @@ internal sealed class AnnotationPropertyAccessor
 
     internal static void SetAnnotationProperty(ICAnnotationObject pObject, string strPropertyName, object value)
     {
-        PropertyInfo vInfo = pObject.GetType().GetProperty(strPropertyName);
+        PropertyInfo vInfo = GetPropertyInfo(pObject, strPropertyName);
         // No null check here: an unknown name makes SetValue fail on a null PropertyInfo.
         vInfo.SetValue(pObject, value, null);
     }
 
     internal static System.Drawing.Color GetAnnotationColor(ICAnnotationObject pObject, string strPropertyName)
     {
-        PropertyInfo vInfo = pObject.GetType().GetProperty(strPropertyName);
+        PropertyInfo vInfo = GetPropertyInfo(pObject, strPropertyName);
 
         if (vInfo != null)
         {
@@ -44,7 +54,7 @@ internal sealed class AnnotationPropertyAccessor
     {
         ICColor myColor = new ICColor();
         myColor.FromColor(color);
-        PropertyInfo vInfo = pObject.GetType().GetProperty(strPropertyName);
+        PropertyInfo vInfo = GetPropertyInfo(pObject, strPropertyName);
         vInfo.SetValue(pObject, myColor, null);
     }
 }

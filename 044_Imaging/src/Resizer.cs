@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using CyraNia.Win32.Imaging;
 using CyraNia.Win32.Imaging.Annotations;
-using CyraNia.Win32.Imaging.ImgEdit;
+using static CyraNia.Win32.Imaging.ImgEdit;
 using CyraNia.Win32.Utilities;
 
 /// <summary>
@@ -481,7 +481,8 @@ internal sealed class AnnotationHandles
         /// </summary>
         None,
         TextAnnotation,
-        RectAnnotation
+        RectAnnotation,
+        Line
     }
     #endregion
 }
@@ -503,5 +504,7 @@ enum HandlePosition
     TopRight,
     BottomLeft,
     BottomRight,
-    TopCenter
+    TopCenter,
+    None,
+    Line
 }

@@ -13,8 +13,8 @@ namespace CyraNia.Win32.Imaging
 	using System.Xml;
 	using System.Xml.Linq;
 
-	using CyraNia.Resources;
-	using CyraNia.Resources.Dialogs.Win32;
+	using CyraNia.Environment;
+	using CyraNia.Environment.Dialogs.Win32;
 	using CyraNia.Win32.Imaging.Annotations;
 	using CyraNia.Win32.Imaging.Annotations.Objects;
 	using CyraNia.Win32.Utilities;
@@ -217,7 +217,7 @@ namespace CyraNia.Win32.Imaging
 				{
 					if (this.iw != null)
 					{
-						this.iw.EnableSelectionType = ImgEdit.ICSelectionType.ICSelectionSelect;
+						this.iw.EnableSelectionType = ImgEdit.ICSelectionType.ICSelectionAnnotation;
 					}
 				}
 				else

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using CyraNia.Imaging.Annotations;
-using ImgEdit = CyraNia.Win32.ImgEdit;
+using ImgEdit = CyraNia.Win32.Imaging.ImgEdit;
 using SM = System.Math;
 
 namespace CyraNia.Win32.Imaging.Annotations
@@ -94,12 +94,12 @@ namespace CyraNia.Win32.Imaging.Annotations
         ReadOnly(true)]
         public AnnotationType AnnotationObjectType
         {
-            get { return m_annobj.AnnotationObjectType; }
+            get { return (AnnotationType)m_annobj.AnnotationObjectType; }
         }
 
         internal void SetAnnotationObjectType(AnnotationType value)
         {
-            m_annobj.AnnotationObjectType = value;
+            m_annobj.AnnotationObjectType = (CyraNia.Imaging.AnnotationType)value;
         }
 
         internal virtual bool GetAutoSize()

@@ -94,6 +94,12 @@ namespace CyraNia.Win32.Imaging.Annotations
         /// </summary>
         private Cursor lastCursor = Cursors.Default;
 
+        /// <summary>
+        /// Armed by each mouse down; cleared after an annotation is added, so that the release
+        /// ending its creation does not drag it.
+        /// </summary>
+        private bool activeMouseUp;
+
         #endregion
 
         #region Constructors and Destructors
@@ -147,7 +153,7 @@ namespace CyraNia.Win32.Imaging.Annotations
         /// Sets an Image View.
         /// </summary>
         /// <param name="imageView">Image View.</param>
-        internal void SetImageView(ImgEdit imageView)
+        internal void SetImageViewer(ImgEdit imageView)
         {
             this.imageView = imageView;
         }
@@ -167,7 +173,7 @@ namespace CyraNia.Win32.Imaging.Annotations
         /// Sets an annotation objects model.
         /// </summary>
         /// <param name="annotationsObjectsModel">Annotation objects model.</param>
-        internal void SetAnnotationObjectsModel(imaging.ICAnnotationObjects annotationsObjectsModel)
+        internal void SetObjects(imaging.ICAnnotationObjects annotationsObjectsModel)
         {
             this.annotationObjectsModel = annotationsObjectsModel;
         }
@@ -260,7 +266,7 @@ namespace CyraNia.Win32.Imaging.Annotations
         /// Returns the number of objects in a collection.
         /// </summary>
         /// <returns>Collection items count.</returns>
-        internal int Count()
+        internal int GetCount()
         {
             return this.annotationObjects.Count;
         }
@@ -340,7 +346,7 @@ namespace CyraNia.Win32.Imaging.Annotations
         /// Inserts the method that handles the selection changed delegate.
         /// </summary>
         /// <param name="delegateMethod">Delegate method.</param>
-        internal void AddObjectSelectionsChangedDelegate(SelectionChangedHandler delegateMethod)
+        internal void SetSelectionChangedHandler(SelectionChangedHandler delegateMethod)
         {
             // The handler chain is replaced with a compare-and-swap loop. When another thread
             // swaps the field between the read and the exchange, the exchange fails, returns the
@@ -396,7 +402,7 @@ namespace CyraNia.Win32.Imaging.Annotations
         /// Inserts the method that handles the size edit delegate.
         /// </summary>
         /// <param name="delegateMethod">Delegate method.</param>
-        internal void AddObjectSizeEditDelegate(GeometryChangedHandler delegateMethod)
+        internal void SetGeometryChangedHandler(GeometryChangedHandler delegateMethod)
         {
             GeometryChangedHandler initialDelegate, newDelegate;
 
@@ -459,7 +465,7 @@ namespace CyraNia.Win32.Imaging.Annotations
         /// Inserts the method that handles the OnObjectEditBegin delegate.
         /// </summary>
         /// <param name="delegateMethod">Delegate method.</param>
-        internal void AddObjectEditBeginDelegate(AnnotationActivatedHandler delegateMethod)
+        internal void SetAnnotationActivatedHandler(AnnotationActivatedHandler delegateMethod)
         {
             AnnotationActivatedHandler initialDelegate, newDelegate;
 
@@ -505,7 +511,7 @@ namespace CyraNia.Win32.Imaging.Annotations
         /// Adds a new annotation object into the list.
         /// </summary>
         /// <param name="annotationObject">Annotation object.</param>
-        internal void Add(ICAnnotationObject annotationObject)
+        internal void AddObject(ICAnnotationObject annotationObject)
         {
             // Only Add sets the owner. The AddRange overloads and Insert do not call it.
             annotationObject.SetOwner(this);
@@ -548,9 +554,9 @@ namespace CyraNia.Win32.Imaging.Annotations
             // Add already puts the wrapped object into the model, and the model add below puts it
             // in again. With a model present, each item goes into the model twice, while the list
             // gets it once.
-            for (int loopIndex = 0; loopIndex < annotationObjects.Count(); loopIndex++)
+            for (int loopIndex = 0; loopIndex < annotationObjects.GetCount(); loopIndex++)
             {
-                this.Add(annotationObjects[loopIndex]);
+                this.AddObject(annotationObjects[loopIndex]);
 
                 if (this.annotationObjectsModel != null)
                 {
@@ -565,7 +571,7 @@ namespace CyraNia.Win32.Imaging.Annotations
         /// </summary>
         /// <param name="annotationObject">Annotation object.</param>
         /// <returns>Item exists (true, false).</returns>
-        internal bool Contains(ICAnnotationObject annotationObject)
+        internal bool ContainsObject(ICAnnotationObject annotationObject)
         {
             return this.annotationObjects.Contains(annotationObject);
         }
@@ -632,7 +638,7 @@ namespace CyraNia.Win32.Imaging.Annotations
         /// and a list for annotation object form.
         /// </summary>
         /// <param name="annotationObject">Annotation object.</param>
-        internal void Remove(ICAnnotationObject annotationObject)
+        internal void RemoveObject(ICAnnotationObject annotationObject)
         {
             this.annotationObjects.Remove(annotationObject);
 
@@ -647,7 +653,7 @@ namespace CyraNia.Win32.Imaging.Annotations
         /// Removes an annotation object item from a whole collection from a certain index position.
         /// </summary>
         /// <param name="index">Index of an annotation object.</param>
-        internal void RemoveAt(int index)
+        internal void RemoveObject(int index)
         {
             this.annotationObjects.RemoveAt(index);
 
@@ -747,7 +753,7 @@ namespace CyraNia.Win32.Imaging.Annotations
         /// <param name="drw">Graphics object.</param>
         /// <param name="zoom">Image zoom ratio.</param>
         /// <param name="dra">Annotation draw type.</param>
-        internal void Draw(ImgEdit.ImgEditCanvas drw, double zoom, DrawAnnotationsType dra)
+        internal void DrawAnnotations(ImgEdit.ImgEditCanvas drw, double zoom, DrawAnnotationsType dra)
         {
             this.UpdateResolution(drw);
 
@@ -869,7 +875,30 @@ namespace CyraNia.Win32.Imaging.Annotations
         /// <summary>
         /// Renders the editable text annotation object.
         /// </summary>
-        internal void RenderTextAnnotation()
+        /// <summary>
+        /// True while a text annotation of the collection is being written in its editor.
+        /// </summary>
+        internal bool IsInCreationMode()
+        {
+            foreach (ICAnnotationObject item in this.Items)
+            {
+                if (item.AnnotationObjectType == AnnotationType.TextAnnotation && (item as ICTextAnnotation).IsTextEditEnabled())
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Annotations are painted on the viewer's canvas at each repaint, so a GDI+ canvas keeps
+        /// no annotation objects to remove.
+        /// </summary>
+        internal void ClearCanvasObjects(ImgEdit.ImgEditCanvas drw)
+        {
+        }
+
+        internal void EndCreationMode()
         {
             foreach (ICAnnotationObject item in this.Items)
             {
@@ -904,21 +933,21 @@ namespace CyraNia.Win32.Imaging.Annotations
 
             switch (cursor)
             {
-                case HandlePosition.Center:
+                case HandlePosition.TopCenter:
                     if (this.imageView.Cursor != Cursors.SizeAll)
                     {
                         this.imageView.Cursor = Cursors.SizeAll;
                     }
                     break;
-                case HandlePosition.Left:
-                case HandlePosition.Right:
+                case HandlePosition.MiddleLeft:
+                case HandlePosition.MiddleRight:
                     if (this.imageView.Cursor != Cursors.SizeWE)
                     {
                         this.imageView.Cursor = Cursors.SizeWE;
                     }
                     break;
                 case HandlePosition.Top:
-                case HandlePosition.Bottom:
+                case HandlePosition.BottomCenter:
                     if (this.imageView.Cursor != Cursors.SizeNS)
                     {
                         this.imageView.Cursor = Cursors.SizeNS;
@@ -954,7 +983,20 @@ namespace CyraNia.Win32.Imaging.Annotations
         /// mouse down method.
         /// </summary>
         /// <param name="mouseDownPoint">Mouse down method position.</param>
-        internal void GetMouseDownAnnotaion(Point mouseDownPoint)
+        internal void SetActiveMouseUp(bool active)
+        {
+            this.activeMouseUp = active;
+        }
+
+        /// <summary>
+        /// A new press ends any edit left from a press whose release was not seen.
+        /// </summary>
+        internal void MouseDownPosition()
+        {
+            this.editInProgress = false;
+        }
+
+        internal void SetStartMousePosition(Point mouseDownPoint)
         {
             this.hitHandle = null;
             bool dirty = false;
@@ -999,8 +1041,8 @@ namespace CyraNia.Win32.Imaging.Annotations
                 if (this.hitHandle != null)
                 {
                     // Raise the current annotation object to top.
-                    this.Remove(this.hitHandle.GetOwner());
-                    this.Add(this.hitHandle.GetOwner());
+                    this.RemoveObject(this.hitHandle.GetOwner());
+                    this.AddObject(this.hitHandle.GetOwner());
                     
                     // The offset is stored in image units, relative to the annotation's top-left
                     // corner. For example, at zoom 2 with the canvas at (10, 10), a click at (110,
@@ -1047,7 +1089,7 @@ namespace CyraNia.Win32.Imaging.Annotations
         /// Gets the mouse coordinates during the mouse move method.
         /// </summary>
         /// <param name="mouseMovePoint">Mouse move method position.</param>
-        internal void GetMouseMoveAnnotation(Point mouseMovePoint)
+        internal void MouseMovePosition(Point mouseMovePoint)
         {
             // With no edit in progress, a mouse move only changes the cursor. Once a mouse down on
             // an unprotected object sets editInProgress, moves change geometry until mouse up
@@ -1086,7 +1128,7 @@ namespace CyraNia.Win32.Imaging.Annotations
                     }
                 }
             }
-            else if (this.hitHandle != null)
+            else if (this.hitHandle != null && this.activeMouseUp)
             // Resizes the annotation object when mouse operation has begun.
             {
                 ICAnnotationObject editedAnnotation = this.hitHandle.GetOwner();
@@ -1098,7 +1140,7 @@ namespace CyraNia.Win32.Imaging.Annotations
 
                 switch (this.hitHandle.GetPosition())
                 {
-                    case HandlePosition.Center:
+                    case HandlePosition.TopCenter:
                         // A center handle moves the object. The new corner is the image point
                         // under the cursor minus the offset stored at mouse down.
                         moveCanvasToImagePoint = this.AgjustedAnnotationPoint(mouseMovePoint);
@@ -1138,7 +1180,7 @@ namespace CyraNia.Win32.Imaging.Annotations
                             }
                         }
                         break;
-                    case HandlePosition.Right:
+                    case HandlePosition.MiddleRight:
                         // The edges are resized in absolute image coordinates, with no mouse down
                         // offset. The dragged edge snaps to the cursor.
                         moveCanvasToImagePoint = this.GetMoveCanvasToImagePoint(mouseMovePoint);
@@ -1170,7 +1212,7 @@ namespace CyraNia.Win32.Imaging.Annotations
                             }
                         }
                         break;
-                    case HandlePosition.Left:
+                    case HandlePosition.MiddleLeft:
                         moveCanvasToImagePoint = this.GetMoveCanvasToImagePoint(mouseMovePoint);
                         // For the left edge, moving right by d shrinks the width by d, so the
                         // right edge stays where it is. For example, X 40, width 60 and cursor 50
@@ -1205,7 +1247,7 @@ namespace CyraNia.Win32.Imaging.Annotations
                             }
                         }
                         break;
-                    case HandlePosition.Bottom:
+                    case HandlePosition.BottomCenter:
                         moveCanvasToImagePoint = this.GetMoveCanvasToImagePoint(mouseMovePoint);
                         // For the bottom edge this mirrors the right edge: height is the cursor Y
                         // minus the top edge, and it must stay larger than the handle length.
@@ -1442,7 +1484,7 @@ namespace CyraNia.Win32.Imaging.Annotations
         /// Clears the annotation objects filter during the mouse up method.
         /// </summary>
         /// <param name="mouseUpPoint">The position of the mouse up method.</param>
-        internal void GetMouseUpAnnotaion(Point mouseUpPoint)
+        internal void MouseUpPosition(Point mouseUpPoint)
         {
             // After mouse up hitHandle is null, so a double click that follows with no new mouse
             // down does nothing.
@@ -1455,7 +1497,7 @@ namespace CyraNia.Win32.Imaging.Annotations
         /// Opens the annotation object's clicked event.
         /// </summary>
         /// <param name="mouseClickPoint">Mouse click position.</param>
-        internal void MouseDoubleClickAnnotation(Point mouseClickPoint)
+        internal void MouseDoubleClickPosition(Point mouseClickPoint)
         {
             if (this.hitHandle != null)
             {

@@ -43,7 +43,7 @@ namespace CyraNia.Win32.Imaging.Annotations
             return this._font;
         }
 
-        internal void SetNativeFont(CyraNia.Imaging.Annotations.ICFont font)
+        internal void InitializeICFont(CyraNia.Imaging.Annotations.ICFont font)
         {
             this._font = font;
         }
@@ -161,7 +161,7 @@ namespace CyraNia.Win32.Imaging.Annotations
         /// constructor throws ArgumentException when that product is zero or negative, for example
         /// at scale 0. The caller owns the returned Font and must dispose it.
         /// </summary>
-        internal System.Drawing.Font CreateScaledFont(double scale)
+        internal System.Drawing.Font InnerGetRealFont(double scale)
         {
             System.Drawing.FontStyle style = System.Drawing.FontStyle.Regular;
             // Bold is assigned rather than OR-ed because style still holds Regular (0) at this
@@ -184,9 +184,9 @@ namespace CyraNia.Win32.Imaging.Annotations
         /// <summary>
         /// Scale 1 means FontSize maps one-to-one to pixels.
         /// </summary>
-        internal System.Drawing.Font CreateFont()
+        internal System.Drawing.Font InnerTextFont()
         {
-            return CreateScaledFont(1);
+            return InnerGetRealFont(1);
         }
         #endregion
     }

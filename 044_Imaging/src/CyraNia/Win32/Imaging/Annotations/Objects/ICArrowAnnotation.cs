@@ -9,13 +9,22 @@ namespace CyraNia.Win32.Imaging.Annotations.Objects
     /// </summary>
     public class ICArrowAnnotation : ICShapeAnnotation
     {
-        internal override void Draw(CyraNia.Win32.ImgEdit.ImgEditCanvas ct)
+        /// <summary>
+        /// Creates the annotation on a new stored Arrow annotation, as ICTextAnnotation does.
+        /// </summary>
+        public ICArrowAnnotation()
+        {
+            SetWrappedObject(new CyraNia.Imaging.Annotations.Objects.ICArrowAnnotation());
+            SetAnnotationObjectType(AnnotationType.ArrowAnnotation);
+        }
+
+        internal override void Render(ImgEdit.ImgEditCanvas ct)
         {
             if (!IsVisible)
                 return;
 
-            System.Drawing.Point pt = fb(ct, ct.Scale);
-            System.Drawing.Size sz = fa(ct.Scale);
+            System.Drawing.Point pt = GetCanvasPoint(ct, ct.Scale);
+            System.Drawing.Size sz = GetScaledSize(ct.Scale);
             // The end point is pt offset by sz: pt (10,20) with sz (30,-5) gives (40,15).
             System.Drawing.Point pt2 = new System.Drawing.Point(sz.Width + pt.X, sz.Height + pt.Y);
             System.Drawing.Drawing2D.GraphicsContainer backedUpState = ct.Canvas.BeginContainer();
@@ -29,15 +38,15 @@ namespace CyraNia.Win32.Imaging.Annotations.Objects
             p.Dispose();
 
             // The Line state is set before DrawHandles so the handles are drawn in that state.
-            es().SetState(AnnotationHandles.HandleState.Line);
-            es().DrawHandles(ct, ct.Scale, pt, sz, IsSelected);
-            __n301e96220dd5191dc1f3b634(true);
+            GetHitTester().SetState(AnnotationHandles.HandleState.Line);
+            GetHitTester().DrawHandles(ct, ct.Scale, pt, sz, IsSelected);
+            SetChangeTracking(true);
         }
 
-        internal override AnnotationHandles.AnnotationHandle HitTest(CyraNia.Win32.ImgEdit.ImgEditCanvas ct, System.Drawing.Point ClickPoint)
+        internal override AnnotationHandles.AnnotationHandle HitTest(ImgEdit.ImgEditCanvas ct, System.Drawing.Point ClickPoint)
         {
-            System.Drawing.Point pt = fb(ct, ct.Scale);
-            System.Drawing.Size sz = fa(ct.Scale);
+            System.Drawing.Point pt = GetCanvasPoint(ct, ct.Scale);
+            System.Drawing.Size sz = GetScaledSize(ct.Scale);
             System.Drawing.Point pt2 = new System.Drawing.Point(sz.Width + pt.X, sz.Height + pt.Y);
             System.Drawing.Drawing2D.GraphicsPath gp = new System.Drawing.Drawing2D.GraphicsPath();
             System.Drawing.Pen p = new System.Drawing.Pen(this.LineColor, (float)(this.LineWidth * ct.Scale));
@@ -55,10 +64,10 @@ namespace CyraNia.Win32.Imaging.Annotations.Objects
                 return HitObject;
             }
 
-            return es().HitTest(ClickPoint);
+            return GetHitTester().HitTest(ClickPoint);
         }
 
-        internal override void Reset()
+        internal override void OnWrappedChanged()
         {
 
         }

@@ -10,6 +10,15 @@ namespace CyraNia.Win32.Imaging.Annotations.Objects
     /// </summary>
     public class ICBarcodeZoneAnnotation : ICZoneAnnotation
     {
+        /// <summary>
+        /// Creates the annotation on a new stored BarcodeZone annotation, as ICTextAnnotation does.
+        /// </summary>
+        public ICBarcodeZoneAnnotation()
+        {
+            SetWrappedObject(new CyraNia.Imaging.Annotations.Objects.ICBarcodeZoneAnnotation());
+            SetAnnotationObjectType(AnnotationType.BarcodeZoneAnnotation);
+        }
+
         #region s_method
 
         /// <summary>
@@ -23,18 +32,18 @@ namespace CyraNia.Win32.Imaging.Annotations.Objects
             {
                 // "as string" yields null rather than throwing when the stored value is missing or
                 // is not a string.
-                return AnnotationPropertyAccessor.GetAnnotationProperty(ew(), "BarcodeResult") as string;
+                return AnnotationPropertyAccessor.GetAnnotationProperty(GetWrappedObject(), "BarcodeResult") as string;
             }
             set
             {
-                // Only when __ne8e794b9d14dc11e0d1ff4c0() is true is the old value compared. If it
-                // differs, __ne582fbc129e66b4025ad116b(true) runs before the new value is stored.
+                // Only when GetChangeTracking() is true is the old value compared. If it
+                // differs, SetDirty(true) runs before the new value is stored.
                 // Assigning an equal value skips that call. A null stored value makes Equals throw
                 // NullReferenceException.
-                if (__ne8e794b9d14dc11e0d1ff4c0() && !AnnotationPropertyAccessor.GetAnnotationProperty(ew(), "BarcodeResult").Equals(value))
-                    __ne582fbc129e66b4025ad116b(true);
+                if (GetChangeTracking() && !AnnotationPropertyAccessor.GetAnnotationProperty(GetWrappedObject(), "BarcodeResult").Equals(value))
+                    SetDirty(true);
 
-                AnnotationPropertyAccessor.SetAnnotationProperty(ew(), "BarcodeResult", value);
+                AnnotationPropertyAccessor.SetAnnotationProperty(GetWrappedObject(), "BarcodeResult", value);
             }
         }
 
@@ -49,16 +58,16 @@ namespace CyraNia.Win32.Imaging.Annotations.Objects
             {
                 // Unboxing cast: it throws NullReferenceException if nothing is stored, and
                 // InvalidCastException if the stored value is not a bool.
-                return (bool)AnnotationPropertyAccessor.GetAnnotationProperty(ew(), "ApplyAnnotationBarcodeSettings");
+                return (bool)AnnotationPropertyAccessor.GetAnnotationProperty(GetWrappedObject(), "ApplyAnnotationBarcodeSettings");
             }
             set
             {
                 // The new value is boxed, so Equals compares by value: assigning true over a
-                // stored true does not call __ne582fbc129e66b4025ad116b.
-                if (__ne8e794b9d14dc11e0d1ff4c0() && !AnnotationPropertyAccessor.GetAnnotationProperty(ew(), "ApplyAnnotationBarcodeSettings").Equals(value))
-                    __ne582fbc129e66b4025ad116b(true);
+                // stored true does not call SetDirty.
+                if (GetChangeTracking() && !AnnotationPropertyAccessor.GetAnnotationProperty(GetWrappedObject(), "ApplyAnnotationBarcodeSettings").Equals(value))
+                    SetDirty(true);
 
-                AnnotationPropertyAccessor.SetAnnotationProperty(ew(), "ApplyAnnotationBarcodeSettings", value);
+                AnnotationPropertyAccessor.SetAnnotationProperty(GetWrappedObject(), "ApplyAnnotationBarcodeSettings", value);
             }
         }
 
@@ -73,16 +82,16 @@ namespace CyraNia.Win32.Imaging.Annotations.Objects
             {
                 // Unboxing cast: it throws if nothing of the enum type is stored under
                 // "BarcodeType".
-                return (ICImageBarcodeType)AnnotationPropertyAccessor.GetAnnotationProperty(ew(), "BarcodeType");
+                return (ICImageBarcodeType)AnnotationPropertyAccessor.GetAnnotationProperty(GetWrappedObject(), "BarcodeType");
             }
             set
             {
                 // A boxed enum compares by value, so re-assigning the current type leaves
-                // __ne582fbc129e66b4025ad116b uncalled.
-                if (__ne8e794b9d14dc11e0d1ff4c0() && !AnnotationPropertyAccessor.GetAnnotationProperty(ew(), "BarcodeType").Equals(value))
-                    __ne582fbc129e66b4025ad116b(true);
+                // SetDirty uncalled.
+                if (GetChangeTracking() && !AnnotationPropertyAccessor.GetAnnotationProperty(GetWrappedObject(), "BarcodeType").Equals(value))
+                    SetDirty(true);
 
-                AnnotationPropertyAccessor.SetAnnotationProperty(ew(), "BarcodeType", value);
+                AnnotationPropertyAccessor.SetAnnotationProperty(GetWrappedObject(), "BarcodeType", value);
             }
         }
 
@@ -95,14 +104,14 @@ namespace CyraNia.Win32.Imaging.Annotations.Objects
         {
             get
             {
-                return (ICImageBarcodeOrientation)AnnotationPropertyAccessor.GetAnnotationProperty(ew(), "BarcodeOrientation");
+                return (ICImageBarcodeOrientation)AnnotationPropertyAccessor.GetAnnotationProperty(GetWrappedObject(), "BarcodeOrientation");
             }
             set
             {
-                if (__ne8e794b9d14dc11e0d1ff4c0() && !AnnotationPropertyAccessor.GetAnnotationProperty(ew(), "BarcodeOrientation").Equals(value))
-                    __ne582fbc129e66b4025ad116b(true);
+                if (GetChangeTracking() && !AnnotationPropertyAccessor.GetAnnotationProperty(GetWrappedObject(), "BarcodeOrientation").Equals(value))
+                    SetDirty(true);
 
-                AnnotationPropertyAccessor.SetAnnotationProperty(ew(), "BarcodeOrientation", value);
+                AnnotationPropertyAccessor.SetAnnotationProperty(GetWrappedObject(), "BarcodeOrientation", value);
             }
         }
 
@@ -115,14 +124,14 @@ namespace CyraNia.Win32.Imaging.Annotations.Objects
         {
             get
             {
-                return (bool)AnnotationPropertyAccessor.GetAnnotationProperty(ew(), "StopOnFirstResult");
+                return (bool)AnnotationPropertyAccessor.GetAnnotationProperty(GetWrappedObject(), "StopOnFirstResult");
             }
             set
             {
-                if (__ne8e794b9d14dc11e0d1ff4c0() && !AnnotationPropertyAccessor.GetAnnotationProperty(ew(), "StopOnFirstResult").Equals(value))
-                    __ne582fbc129e66b4025ad116b(true);
+                if (GetChangeTracking() && !AnnotationPropertyAccessor.GetAnnotationProperty(GetWrappedObject(), "StopOnFirstResult").Equals(value))
+                    SetDirty(true);
 
-                AnnotationPropertyAccessor.SetAnnotationProperty(ew(), "StopOnFirstResult", value);
+                AnnotationPropertyAccessor.SetAnnotationProperty(GetWrappedObject(), "StopOnFirstResult", value);
             }
         }
 
@@ -135,26 +144,26 @@ namespace CyraNia.Win32.Imaging.Annotations.Objects
         {
             get
             {
-                return (bool)AnnotationPropertyAccessor.GetAnnotationProperty(ew(), "AppendData");
+                return (bool)AnnotationPropertyAccessor.GetAnnotationProperty(GetWrappedObject(), "AppendData");
             }
             set
             {
-                if (__ne8e794b9d14dc11e0d1ff4c0() && !AnnotationPropertyAccessor.GetAnnotationProperty(ew(), "AppendData").Equals(value))
-                    __ne582fbc129e66b4025ad116b(true);
+                if (GetChangeTracking() && !AnnotationPropertyAccessor.GetAnnotationProperty(GetWrappedObject(), "AppendData").Equals(value))
+                    SetDirty(true);
 
-                AnnotationPropertyAccessor.SetAnnotationProperty(ew(), "AppendData", value);
+                AnnotationPropertyAccessor.SetAnnotationProperty(GetWrappedObject(), "AppendData", value);
             }
         }
         #endregion
         #region o_method
 
-        internal override void Draw(CyraNia.Win32.ImgEdit.ImgEditCanvas ct)
+        internal override void Render(ImgEdit.ImgEditCanvas ct)
         {
             if (!IsVisible)
                 return;
 
-            System.Drawing.Point pt = fb(ct, ct.Scale);
-            System.Drawing.Size sz = fa(ct.Scale);
+            System.Drawing.Point pt = GetCanvasPoint(ct, ct.Scale);
+            System.Drawing.Size sz = GetScaledSize(ct.Scale);
             System.Drawing.Drawing2D.GraphicsContainer backedUpState = ct.Canvas.BeginContainer();
             System.Drawing.Drawing2D.Matrix saveMatrix = ct.Canvas.Transform;
             System.Drawing.Rectangle Rect = new Rectangle(pt, sz);
@@ -172,11 +181,11 @@ namespace CyraNia.Win32.Imaging.Annotations.Objects
             p.Dispose();
 
             // Handles are drawn last, so they sit above both the fill and the outline.
-            es().DrawHandles(ct, ct.Scale, pt, sz, IsSelected);
-            __n301e96220dd5191dc1f3b634(true);
+            GetHitTester().DrawHandles(ct, ct.Scale, pt, sz, IsSelected);
+            SetChangeTracking(true);
         }
 
-        internal override void Reset()
+        internal override void OnWrappedChanged()
         {
 
         }

@@ -8,13 +8,22 @@ namespace CyraNia.Win32.Imaging.Annotations.Objects
     /// </summary>
     public class ICEllipseAnnotation : ICShapeAnnotation
     {
-        internal override void Draw(CyraNia.Win32.ImgEdit.ImgEditCanvas ct)
+        /// <summary>
+        /// Creates the annotation on a new stored Ellipse annotation, as ICTextAnnotation does.
+        /// </summary>
+        public ICEllipseAnnotation()
+        {
+            SetWrappedObject(new CyraNia.Imaging.Annotations.Objects.ICEllipseAnnotation());
+            SetAnnotationObjectType(AnnotationType.EllipseAnnotation);
+        }
+
+        internal override void Render(ImgEdit.ImgEditCanvas ct)
         {
             if (!IsVisible)
                 return;
 
-            System.Drawing.Point pt = fb(ct, ct.Scale);
-            System.Drawing.Size sz = fa(ct.Scale);
+            System.Drawing.Point pt = GetCanvasPoint(ct, ct.Scale);
+            System.Drawing.Size sz = GetScaledSize(ct.Scale);
             System.Drawing.Drawing2D.GraphicsContainer backedUpState = ct.Canvas.BeginContainer();
             System.Drawing.Drawing2D.Matrix saveMatrix = ct.Canvas.Transform;
             System.Drawing.Rectangle Rect = new Rectangle(pt, sz);
@@ -30,11 +39,11 @@ namespace CyraNia.Win32.Imaging.Annotations.Objects
             ct.Canvas.EndContainer(backedUpState);
             p.Dispose();
 
-            es().DrawHandles(ct, ct.Scale, pt, sz, IsSelected);
-            __n301e96220dd5191dc1f3b634(true);
+            GetHitTester().DrawHandles(ct, ct.Scale, pt, sz, IsSelected);
+            SetChangeTracking(true);
         }
 
-        internal override void Reset()
+        internal override void OnWrappedChanged()
         {
 
         }

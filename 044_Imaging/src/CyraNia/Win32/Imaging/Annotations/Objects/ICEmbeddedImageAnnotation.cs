@@ -13,21 +13,30 @@ namespace CyraNia.Win32.Imaging.Annotations.Objects
     /// </summary>
     public class ICEmbeddedImageAnnotation : ICImageAnnotation
     {
+        /// <summary>
+        /// Creates the annotation on a new stored EmbeddedImage annotation, as ICTextAnnotation does.
+        /// </summary>
+        public ICEmbeddedImageAnnotation()
+        {
+            SetWrappedObject(new CyraNia.Imaging.Annotations.Objects.ICEmbeddedImageAnnotation());
+            SetAnnotationObjectType(AnnotationType.EmbeddedImageAnnotation);
+        }
+
         internal byte[] ReadImageBytes()
         {
             // Yields null when nothing is stored, and throws InvalidCastException if the stored
             // value is not a byte array.
-            return (byte[])AnnotationPropertyAccessor.GetAnnotationProperty(ew(), "EmbeddedImage");
+            return (byte[])AnnotationPropertyAccessor.GetAnnotationProperty(GetWrappedObject(), "EmbeddedImage");
         }
 
-        internal void WriteImageBytes(byte[] EmbeddedImage)
+        internal void SetEmbeddedImage(byte[] EmbeddedImage)
         {
             // Equals on byte[] compares references. Writing a new array with identical contents
-            // therefore still calls __ne582fbc129e66b4025ad116b.
-            if (__ne8e794b9d14dc11e0d1ff4c0() && !AnnotationPropertyAccessor.GetAnnotationProperty(ew(), "EmbeddedImage").Equals(EmbeddedImage))
-                __ne582fbc129e66b4025ad116b(true);
+            // therefore still calls SetDirty.
+            if (GetChangeTracking() && !AnnotationPropertyAccessor.GetAnnotationProperty(GetWrappedObject(), "EmbeddedImage").Equals(EmbeddedImage))
+                SetDirty(true);
 
-            AnnotationPropertyAccessor.SetAnnotationProperty(ew(), "EmbeddedImage", EmbeddedImage);
+            AnnotationPropertyAccessor.SetAnnotationProperty(GetWrappedObject(), "EmbeddedImage", EmbeddedImage);
         }
         #region s_method
 
@@ -67,7 +76,7 @@ namespace CyraNia.Win32.Imaging.Annotations.Objects
                         byte[] Data = ms.ToArray();
                         ms.Dispose();
 
-                        WriteImageBytes(Data);
+                        SetEmbeddedImage(Data);
                     }
                 }
                 catch
@@ -83,13 +92,13 @@ namespace CyraNia.Win32.Imaging.Annotations.Objects
             return ReadImageBytes();
         }
 
-        internal override void Draw(CyraNia.Win32.ImgEdit.ImgEditCanvas ct)
+        internal override void Render(ImgEdit.ImgEditCanvas ct)
         {
             if (!IsVisible)
                 return;
 
-            System.Drawing.Point pt = fb(ct, ct.Scale);
-            System.Drawing.Size sz = fa(ct.Scale);
+            System.Drawing.Point pt = GetCanvasPoint(ct, ct.Scale);
+            System.Drawing.Size sz = GetScaledSize(ct.Scale);
 
             // With no bytes stored, nothing is drawn, not even the selection handles.
             if (ReadImageBytes() != null)
@@ -99,9 +108,9 @@ namespace CyraNia.Win32.Imaging.Annotations.Objects
 
                 // The rotation pivots on pt and is appended after the existing canvas transform.
                 // EndContainer undoes it.
-                if (__nf5c3268e897e4dd6e890f1e1() != 0.0)
+                if (GetRotation() != 0.0)
                 {
-                    saveMatrix.RotateAt((float)__nf5c3268e897e4dd6e890f1e1(), new PointF(pt.X, pt.Y), MatrixOrder.Append);
+                    saveMatrix.RotateAt((float)GetRotation(), new PointF(pt.X, pt.Y), MatrixOrder.Append);
                     ct.Canvas.Transform = saveMatrix;
                 }
 
@@ -115,7 +124,7 @@ namespace CyraNia.Win32.Imaging.Annotations.Objects
                 // Resets the stored size from the image pixels divided by the zoom: a
                 // 400-pixel-wide image at scale 2.0 gives Width 200. sz was already computed, so
                 // this frame still draws with the old size.
-                if (__n26b364cc6c3ca30f5f7d719d())
+                if (GetAutoSize())
                 {
                     double Nw = Img.Width / ct.Scale;
                     double Nh = Img.Height / ct.Scale;
@@ -128,12 +137,12 @@ namespace CyraNia.Win32.Imaging.Annotations.Objects
                 ct.Canvas.DrawImage(Img, FinalRect.X, FinalRect.Y, FinalRect.Width, FinalRect.Height);
                 ct.Canvas.EndContainer(backedUpState);
 
-                es().DrawHandles(ct, ct.Scale, pt, sz, IsSelected);
-                __n301e96220dd5191dc1f3b634(true);
+                GetHitTester().DrawHandles(ct, ct.Scale, pt, sz, IsSelected);
+                SetChangeTracking(true);
             }
         }
 
-        internal override void Reset()
+        internal override void OnWrappedChanged()
         {
 
         }
@@ -148,7 +157,7 @@ namespace CyraNia.Win32.Imaging.Annotations.Objects
             System.Drawing.Rectangle rect = new System.Drawing.Rectangle();
             rect.Location = pt;
             rect.Size = sz;
-            switch ((int)__nf5c3268e897e4dd6e890f1e1())
+            switch ((int)GetRotation())
             {
                 case 90:
 

@@ -8,13 +8,22 @@ namespace CyraNia.Win32.Imaging.Annotations.Objects
     /// </summary>
     public class ICLineAnnotation : ICShapeAnnotation
     {
-        internal override void Draw(CyraNia.Win32.ImgEdit.ImgEditCanvas ct)
+        /// <summary>
+        /// Creates the annotation on a new stored Line annotation, as ICTextAnnotation does.
+        /// </summary>
+        public ICLineAnnotation()
+        {
+            SetWrappedObject(new CyraNia.Imaging.Annotations.Objects.ICLineAnnotation());
+            SetAnnotationObjectType(AnnotationType.LineAnnotation);
+        }
+
+        internal override void Render(ImgEdit.ImgEditCanvas ct)
         {
             if (!IsVisible)
                 return;
 
-            System.Drawing.Point pt = fb(ct, ct.Scale);
-            System.Drawing.Size sz = fa(ct.Scale);
+            System.Drawing.Point pt = GetCanvasPoint(ct, ct.Scale);
+            System.Drawing.Size sz = GetScaledSize(ct.Scale);
             System.Drawing.Drawing2D.GraphicsContainer backedUpState = ct.Canvas.BeginContainer();
             System.Drawing.Pen p = new System.Drawing.Pen(this.LineColor, (float)(this.LineWidth * ct.Scale));
             // pt (0,0) with sz (-20,10) gives an end point of (-20,10).
@@ -25,15 +34,15 @@ namespace CyraNia.Win32.Imaging.Annotations.Objects
             p.Dispose();
 
             // The Line state is set before DrawHandles so the handles are drawn in that state.
-            es().SetState(AnnotationHandles.HandleState.Line);
-            es().DrawHandles(ct, ct.Scale, pt, sz, IsSelected);
-            __n301e96220dd5191dc1f3b634(true);
+            GetHitTester().SetState(AnnotationHandles.HandleState.Line);
+            GetHitTester().DrawHandles(ct, ct.Scale, pt, sz, IsSelected);
+            SetChangeTracking(true);
         }
 
-        internal override AnnotationHandles.AnnotationHandle HitTest(CyraNia.Win32.ImgEdit.ImgEditCanvas ct, System.Drawing.Point ClickPoint)
+        internal override AnnotationHandles.AnnotationHandle HitTest(ImgEdit.ImgEditCanvas ct, System.Drawing.Point ClickPoint)
         {
-            System.Drawing.Point pt = fb(ct, ct.Scale);
-            System.Drawing.Size sz = fa(ct.Scale);
+            System.Drawing.Point pt = GetCanvasPoint(ct, ct.Scale);
+            System.Drawing.Size sz = GetScaledSize(ct.Scale);
             System.Drawing.Point pt2 = new System.Drawing.Point(sz.Width + pt.X, sz.Height + pt.Y);
             System.Drawing.Drawing2D.GraphicsPath gp = new System.Drawing.Drawing2D.GraphicsPath();
             System.Drawing.Pen p = new System.Drawing.Pen(this.LineColor, (float)(this.LineWidth * ct.Scale));
@@ -51,10 +60,10 @@ namespace CyraNia.Win32.Imaging.Annotations.Objects
                 return HitObject;
             }
 
-            return es().HitTest(ClickPoint);
+            return GetHitTester().HitTest(ClickPoint);
         }
 
-        internal override void Reset()
+        internal override void OnWrappedChanged()
         {
 
         }

@@ -12,6 +12,15 @@ namespace CyraNia.Win32.Imaging.Annotations.Objects
     /// </summary>
     public class ICOCRZoneAnnotation : ICZoneAnnotation
     {
+        /// <summary>
+        /// Creates the annotation on a new stored OCRZone annotation, as ICTextAnnotation does.
+        /// </summary>
+        public ICOCRZoneAnnotation()
+        {
+            SetWrappedObject(new CyraNia.Imaging.Annotations.Objects.ICOCRZoneAnnotation());
+            SetAnnotationObjectType(AnnotationType.OCRZoneAnnotation);
+        }
+
         #region properties
         [Description("Get or sets the annotation OCR result.")]
         [Category("ICOCRZoneAnnotation")]
@@ -143,7 +152,7 @@ namespace CyraNia.Win32.Imaging.Annotations.Objects
             linePen.Dispose();
             // The selection icon is drawn after the container has ended, so it is drawn outside
             // that container's state.
-            GetHitTester().DrawSelectionIcon(canvas, canvas.Scale, pointLocation, pointSize, IsSelected);
+            GetHitTester().DrawHandles(canvas, canvas.Scale, pointLocation, pointSize, IsSelected);
             // Tracking is switched on by the first visible render, so property sets made before
             // the zone is first drawn do not mark it dirty.
             SetChangeTracking(true);

@@ -177,7 +177,7 @@ namespace CyraNia.Win32.Imaging.Annotations.Objects
 
             // end graphics container.
             canvas.Canvas.EndContainer(container);
-            GetHitTester().DrawSelectionIcon(canvas, canvas.Scale, pointLocation, pointSize, IsSelected);
+            GetHitTester().DrawHandles(canvas, canvas.Scale, pointLocation, pointSize, IsSelected);
             SetChangeTracking(true);
         }
         internal override void OnWrappedChanged()

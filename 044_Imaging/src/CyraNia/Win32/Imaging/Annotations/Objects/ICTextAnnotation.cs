@@ -252,7 +252,7 @@ namespace CyraNia.Win32.Imaging.Annotations.Objects
                 // onto the canvas.
                 EditText(canvas, pointLocation, pointSize);
             }
-            GetHitTester().DrawSelectionIcon(canvas, canvas.Scale, pointLocation, pointSize, IsSelected);
+            GetHitTester().DrawHandles(canvas, canvas.Scale, pointLocation, pointSize, IsSelected);
             // Tracking is switched on by the first visible render, so setup done before the first
             // draw does not mark the annotation dirty.
             SetChangeTracking(true);
@@ -289,6 +289,10 @@ namespace CyraNia.Win32.Imaging.Annotations.Objects
                 textEditor.SetShowBorder(false);
             }
             ((Control)GetOwner().GetImageView()).Controls.Remove(textEditor);
+        }
+        internal bool IsTextEditEnabled()
+        {
+            return initializeFinish;
         }
         private void EditText(ImgEdit.ImgEditCanvas canvas, Point pointLocation, Size pointSize)
         {

@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Xml.Serialization;
-using CyraNia.Win32.ImgEdit;
+using static CyraNia.Win32.Imaging.ImgEdit;
 using CyraNia.Win32.Utilities;
 
 namespace CyraNia.Win32.Imaging.Annotations.Objects

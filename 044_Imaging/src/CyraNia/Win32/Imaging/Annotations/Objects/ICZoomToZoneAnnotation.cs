@@ -1,6 +1,6 @@
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using CyraNia.Win32.ImgEdit;
+using static CyraNia.Win32.Imaging.ImgEdit;
 
 namespace CyraNia.Win32.Imaging.Annotations.Objects
 {
@@ -9,6 +9,15 @@ namespace CyraNia.Win32.Imaging.Annotations.Objects
 	/// </summary>
 	public class ICZoomToZoneAnnotation : ICZoneAnnotation
 	{
+		/// <summary>
+		/// Creates the annotation on a new stored ZoomToZone annotation, as ICTextAnnotation does.
+		/// </summary>
+		public ICZoomToZoneAnnotation()
+		{
+			SetWrappedObject(new CyraNia.Imaging.Annotations.Objects.ICZoomToZoneAnnotation());
+			SetAnnotationObjectType(AnnotationType.ZoomToZoneAnnotation);
+		}
+
 		#region Paint
 
 		/// <summary> 
@@ -47,7 +56,7 @@ namespace CyraNia.Win32.Imaging.Annotations.Objects
 
 			// The hit tester is updated after drawing so that selection handles follow the scaled
 			// rectangle.
-			GetHitTester().ci(canvas, canvas.Scale, startDrawPoint, size, this.IsSelected);
+			GetHitTester().DrawHandles(canvas, canvas.Scale, startDrawPoint, size, this.IsSelected);
 
 			SetChangeTracking(true);
 
