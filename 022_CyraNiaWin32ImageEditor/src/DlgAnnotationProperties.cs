@@ -353,7 +353,7 @@ namespace CyraNia.Win32.ImageEditor
 			ICStampAnnotation StampAnnotation;
 			switch (AnnotationObject.AnnotationObjectType)
 			{
-				case AnnotationType.Text:
+				case AnnotationType.TextAnnotation:
 				{
 					// Relies on AnnotationObjectType matching the runtime type; if it does not,
 					// the cast yields null and reading TextFont throws.
@@ -368,7 +368,7 @@ namespace CyraNia.Win32.ImageEditor
 					break;
 				}
 
-				case AnnotationType.Stamp:
+				case AnnotationType.StampAnnotation:
 				{
 					// Same precondition as the text case, for ICStampAnnotation.
 					StampAnnotation = AnnotationObject as ICStampAnnotation;

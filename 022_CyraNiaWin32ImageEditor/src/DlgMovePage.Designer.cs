@@ -91,7 +91,7 @@ namespace CyraNia.Win32.ImageEditor
             this.epPageValues = new ErrorProvider(this.components);
             this.gpMainPanel.SuspendLayout();
             this.gpGridPanel.SuspendLayout();
-            this.epPageValues.BeginInit();
+            ((System.ComponentModel.ISupportInitialize)this.epPageValues).BeginInit();
             this.SuspendLayout();
             //
             //gpMainPanel
@@ -230,7 +230,7 @@ namespace CyraNia.Win32.ImageEditor
             this.gpMainPanel.ResumeLayout(false);
             this.gpGridPanel.ResumeLayout(false);
             this.gpGridPanel.PerformLayout();
-            this.epPageValues.EndInit();
+            ((System.ComponentModel.ISupportInitialize)this.epPageValues).EndInit();
             this.ResumeLayout(false);
         }
 

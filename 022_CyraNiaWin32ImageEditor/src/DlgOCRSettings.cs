@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using CyraNia.Win32.Imaging.ImgEdit;
+using static CyraNia.Win32.Imaging.ImgEdit;
 using CyraNia.Win32.Utilities;
 
 namespace CyraNia.Win32.ImageEditor
