@@ -24,8 +24,8 @@ namespace CyraNia.Imaging {
     public int ImagePagesCount {
       get {
         // A client that receives the pages one by one sets the whole document's count.
-        if (m_ImagePagesCount >= 0) {
-          return m_ImagePagesCount;
+        if (m_ImagePagesCount.HasValue) {
+          return m_ImagePagesCount.Value;
         }
         if (m_ImagePages != null) {
           return m_ImagePages.Count;
@@ -35,7 +35,8 @@ namespace CyraNia.Imaging {
       set { m_ImagePagesCount = value; }
     }
 
-    private int m_ImagePagesCount = -1;
+    // Null until set: a deserialised image runs no field initialisers.
+    private int? m_ImagePagesCount;
 
     public void Dispose() {
       if (m_ImagePages != null) {
