@@ -6,11 +6,11 @@ namespace CyraNia.WebApi.Imaging
     public class FilterConfig
     {
         /// <summary>
-        /// Registers no MVC filters, so the global filter collection stays empty.
+        /// Registers the MVC error handling filter.
         /// </summary>
         public static void RegisterGlobalFilters(GlobalFilterCollection filters)
         {
-       
+            filters.Add(new HandleErrorAttribute());
         }
     }
 }

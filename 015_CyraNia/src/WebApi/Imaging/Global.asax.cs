@@ -18,6 +18,10 @@ namespace CyraNia.WebApi.Imaging
     {
         protected void Application_Start()
         {
+            AreaRegistration.RegisterAllAreas();
+            WebApiConfig.Register(GlobalConfiguration.Configuration);
+            FilterConfig.RegisterGlobalFilters(GlobalFilters.Filters);
+            RouteConfig.RegisterRoutes(RouteTable.Routes);
         }
 
         protected void Application_Error(object sender, EventArgs e)
@@ -46,8 +50,7 @@ namespace CyraNia.WebApi.Imaging
         }
         protected void Application_PostAuthorizeRequest()
         {
-            // IsWebApiRequest always returns true, so this branch always runs and repeats the
-            // session setting already made after authentication.
+            // Web API requests (under the "api" prefix) get their session too.
             if (IsWebApiRequest())
             {
                 HttpContext.Current.SetSessionStateBehavior(SessionStateBehavior.Required);
@@ -55,7 +58,7 @@ namespace CyraNia.WebApi.Imaging
         }
         bool IsWebApiRequest()
         {
-            return true;
+            return HttpContext.Current.Request.AppRelativeCurrentExecutionFilePath.StartsWith(WebApiConfig.UrlPrefixRelative);
         }
         /// <summary>
         /// Holds static state shared by all requests; ProcessContext currently does nothing.

@@ -8,10 +8,12 @@ namespace CyraNia.WebApi.Imaging
     public class RouteConfig
     {
         /// <summary>
-        /// Adds no MVC routes, so none are mapped by this method.
+        /// Maps the MVC controllers; the application's home is ICHomeApi's Index.
         /// </summary>
         public static void RegisterRoutes(RouteCollection routes)
         {
+            routes.IgnoreRoute("{resource}.axd/{*pathInfo}");
+            routes.MapRoute("Default", "{controller}/{action}/{id}", new { controller = "ICHomeApi", action = "Index", id = UrlParameter.Optional });
         }
     }
 }

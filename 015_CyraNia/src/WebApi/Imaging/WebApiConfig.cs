@@ -1,7 +1,7 @@
 using System.Web;
 using System.Web.Http;
 using CyraNia.Utilities;
-using System.Web.Http.Cors;
+// System.Web.Http.Cors (Microsoft.AspNet.WebApi.Cors) is not to be had here: no CORS settings.
 using System.Web.Http.Routing;
 
 namespace CyraNia.WebApi.Imaging
@@ -11,13 +11,14 @@ namespace CyraNia.WebApi.Imaging
         /// <summary>
         /// Both prefixes always return null, so callers must handle a null route prefix.
         /// </summary>
-        public static string UrlPrefix { get { return null; } }
-        public static string UrlPrefixRelative { get { return null; } }
+        public static string UrlPrefix { get { return "api"; } }
+        public static string UrlPrefixRelative { get { return "~/api"; } }
         /// <summary>
-        /// Registers nothing, so no Web API routes or CORS settings are added here.
+        /// Maps the Web API controllers under the "api" prefix.
         /// </summary>
         public static void Register(HttpConfiguration config)
         {
+            config.Routes.MapHttpRoute("DefaultApi", UrlPrefix + "/{controller}/{id}", new { id = RouteParameter.Optional });
         }
     }
 }

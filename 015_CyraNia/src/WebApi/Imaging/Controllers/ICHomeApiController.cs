@@ -7,11 +7,11 @@ namespace CyraNia.WebApi.Imaging.Controllers
     public class ICHomeApiController : Controller
     {
         /// <summary>
-        /// Returns null, so MVC writes an empty response for this action.
+        /// The service's home page.
         /// </summary>
         public ActionResult Index()
         {
-            return null;
+            return View();
         }
 
     }

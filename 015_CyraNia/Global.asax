@@ -1,0 +1,1 @@
+<%@ Application Codebehind="Global.asax.cs" Inherits="CyraNia.WebApi.Imaging.WebApiApplication" Language="C#" %>
