@@ -36,6 +36,8 @@ namespace XspHost
                     default: Console.Error.WriteLine("Unknown option: " + args[i]); return 1;
                 }
             }
+            // As xsp4: the applications' paths are taken from the root directory.
+            Directory.SetCurrentDirectory(root);
             ApplicationServer server = new ApplicationServer(new PlainWebSource(new IPEndPoint(address, port)), root);
             server.AddApplicationsFromCommandLine(applications);
             if (!server.Start(true, 500))
