@@ -243,9 +243,14 @@ internal static class ResourceStrings
 
 internal sealed class LicenseInstaller
 {
-	private static bool waiting = true;
+	private static volatile bool waiting = true;
 
 	private static bool succeeded = false;
+
+	private static void Main(string[] args)
+	{
+		Run(args);
+	}
 
 	private static void Run(string[] args)
 	{

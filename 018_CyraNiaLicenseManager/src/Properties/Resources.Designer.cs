@@ -16,9 +16,17 @@ namespace CyraNia.LicenseManager.Properties
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal Resources() { }
         [EditorBrowsable(EditorBrowsableState.Advanced)]
-        internal static ResourceManager ResourceManager => default;
+        internal static ResourceManager ResourceManager
+        {
+            get
+            {
+                if (resourceMan == null)
+                    resourceMan = new ResourceManager("CyraNia.LicenseManager.Properties.Resources", typeof(Resources).Assembly);
+                return resourceMan;
+            }
+        }
         [EditorBrowsable(EditorBrowsableState.Advanced)]
-        internal static CultureInfo Culture { get => default; set { } }
-        internal static Bitmap NotRegistered => default;
+        internal static CultureInfo Culture { get => resourceCulture; set { resourceCulture = value; } }
+        internal static Bitmap NotRegistered => (Bitmap)ResourceManager.GetObject("NotRegistered", resourceCulture);
     }
 }

@@ -7,7 +7,7 @@ namespace CyraNia.LicenseManager.Properties
     internal sealed class Settings : ApplicationSettingsBase
     {
         private static Settings defaultInstance = (Settings)SettingsBase.Synchronized(new Settings());
-        public static Settings Default => default;
+        public static Settings Default => defaultInstance;
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Settings() { }
     }

@@ -45,6 +45,11 @@ namespace CyraNia.LicenseConnection
         /// </summary>
         public event EventHandler<MessageEventArgs> UserJoined;
 
+        /// <summary>
+        /// The server sent a text message.
+        /// </summary>
+        public event EventHandler<MessageEventArgs> MessageReceived;
+
         public Client(string server, int port, string password, UserType userType)
         {
             this.server = server;
@@ -106,6 +111,10 @@ namespace CyraNia.LicenseConnection
                     else if (message.Type == MessageType.UserJoined)
                     {
                         if (UserJoined != null) UserJoined(this, new MessageEventArgs(message));
+                    }
+                    else if (message.Type == MessageType.Text)
+                    {
+                        if (MessageReceived != null) MessageReceived(this, new MessageEventArgs(message));
                     }
                     else if (message.Type == MessageType.KeepAlive)
                     {

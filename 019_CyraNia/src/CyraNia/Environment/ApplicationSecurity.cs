@@ -29,6 +29,21 @@ namespace CyraNia.Environment
         public event ActivationCompletedDelegate ActivationCompleted;
 
         /// <summary>
+        /// Raised when the licence server has answered a deactivation request (the licence manager's).
+        /// </summary>
+        public event ActivationCompletedDelegate DeactivationCompleted;
+
+        /// <summary>
+        /// Error occurred delegate: the message and stack trace of what failed.
+        /// </summary>
+        public delegate void ErrorOccurredDelegate(string ExceptionRaised, string ExceptionStackTrace);
+
+        /// <summary>
+        /// Raised when the licence server could not be asked.
+        /// </summary>
+        public event ErrorOccurredDelegate ErrorOccurred;
+
+        /// <summary>
         /// Licence sources a licence provider may consult besides the licence server.
         /// </summary>
         public static bool EnableEnvironmentLicensing;
@@ -196,9 +211,11 @@ namespace CyraNia.Environment
             {
                 answer = new LicenseManagerClient().VEL(CreateMessage());
             }
-            catch
+            catch (Exception ex)
             {
                 // No licence server: the licence does not hold.
+                if (ErrorOccurred != null)
+                    ErrorOccurred(ex.Message, ex.StackTrace);
             }
             m_Licensed = IsGranted(answer);
             ApplyGrant();
@@ -224,6 +241,28 @@ namespace CyraNia.Environment
             catch (Exception ex)
             {
                 OnActivationCompleted(false, ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// Asks the licence server to release the licence of this machine; DeactivationCompleted
+        /// gives its answer, on the caller's thread.
+        /// </summary>
+        public void DeactivateLicense()
+        {
+            AsyncOperation operation = AsyncOperationManager.CreateOperation(null);
+            try
+            {
+                LicenseManagerClient client = new LicenseManagerClient();
+                client.UVALCompleted += delegate (object sender, UVALCompletedEventArgs e)
+                {
+                    operation.PostOperationCompleted(delegate { OnDeactivation(e); }, null);
+                };
+                client.UVALAsync(CreateMessage());
+            }
+            catch (Exception ex)
+            {
+                OnDeactivationCompleted(false, ex.Message);
             }
         }
 
@@ -318,6 +357,33 @@ namespace CyraNia.Environment
             }
             ApplyGrant();
             OnActivationCompleted(m_Licensed, answer != null ? answer.ED : null);
+        }
+
+        void OnDeactivation(UVALCompletedEventArgs e)
+        {
+            if (e.Error != null)
+            {
+                OnDeactivationCompleted(false, e.Error.Message);
+                return;
+            }
+            LicenseMessage answer = e.Result;
+            bool released = IsGranted(answer);
+            if (released)
+            {
+                // The released licence no longer stands on this machine.
+                if (File.Exists(m_LicenseFile))
+                    File.Delete(m_LicenseFile);
+                m_Licensed = false;
+                RefreshLicense();
+                ApplyGrant();
+            }
+            OnDeactivationCompleted(released, answer != null ? answer.ED : null);
+        }
+
+        void OnDeactivationCompleted(bool Status, string Message)
+        {
+            if (DeactivationCompleted != null)
+                DeactivationCompleted(this, Status, Message);
         }
 
         void OnActivationCompleted(bool Status, string Message)
