@@ -29,7 +29,7 @@ namespace LicenseServer
         {
             host = new ServiceHost(typeof(LicenseService), new Uri(serviceAddress));
             host.AddServiceEndpoint(typeof(ILicenseService), new BasicHttpBinding(), string.Empty);
-            host.Open();
+            OnOwnThread(host.Open);
 
             listener = new TcpListener(IPAddress.Loopback, connectionPort);
             listener.Start();
@@ -96,7 +96,24 @@ namespace LicenseServer
         public void Dispose()
         {
             listener.Stop();
-            host.Close();
+            OnOwnThread(host.Close);
+        }
+
+        /// <summary>
+        /// Mono's ServiceHost leaves a finished ambient transaction on the thread that opens it, which
+        /// then fails its next transaction-aware call: the host is opened and closed on a thread of its own.
+        /// </summary>
+        private static void OnOwnThread(ThreadStart action)
+        {
+            Exception error = null;
+            Thread thread = new Thread(delegate ()
+            {
+                try { action(); }
+                catch (Exception ex) { error = ex; }
+            });
+            thread.Start();
+            thread.Join();
+            if (error != null) throw error;
         }
     }
 
