@@ -212,6 +212,10 @@ namespace CyraNia.Imaging {
       }
       m_NextPosition = position + 1;
       m_PagesScanned++;
+      if (m_DeviceTransferMode == ICImageTransferMode.Memory) {
+        // A Memory transfer ends each page in the manager's save (SaveFinished).
+        m_ImageManager.SaveImage();
+      }
       if (ScannedImage != null) {
         ScannedImage(this, new ScanEventArgs(fileName, image, position));
       }
