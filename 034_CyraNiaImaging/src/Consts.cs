@@ -436,7 +436,11 @@ DoubleFloat = 12,
 			/// <summary>
 			/// Web is optimal (8 Bit Palette GIF Image)
 			/// </summary>
-			Web
+			Web,
+			/// <summary>
+			/// The page image alone (056's thumbnails ask for it; the engine loads every page so)
+			/// </summary>
+			OnlyImagePage
 		}
 
 	/// <summary>

@@ -128,6 +128,20 @@ namespace CyraNia.WPF.Utilities
         }
 
         /// <summary>
+        /// The extensions (lower case, with the dot) of the image files the engine reads: GDI+'s
+        /// formats and PDF.
+        /// </summary>
+        public static List<string> GetSupportedFileExtensions()
+        {
+            return new List<string> { ".bmp", ".gif", ".jpg", ".jpeg", ".png", ".tif", ".tiff", ".pdf" };
+        }
+
+        public static bool IsFileExtensionSupported(string Extension)
+        {
+            return Extension != null && GetSupportedFileExtensions().Contains(Extension.ToLower());
+        }
+
+        /// <summary>
         /// The names and values of an enum, one EnumNameValue each, in the enum's order.
         /// </summary>
         public static List<EnumNameValue> EnumToList<T>()

@@ -22,7 +22,7 @@ using CyraNia.WPF.Utilities;
 using CyraNia.WPF.AppResources.Dialogs;
 using ReflectionHelper = CyraNia.WPF.Utilities.Reflection.Helper;
 using DisplayLayout = CyraNia.WPF.ImgThumbnails.DisplayLayout;
-using ICTraceOutputType = CyraNia.WPF.ImgThumbnails.ICTraceOutputType;
+using ICTraceOutputType = CyraNia.Shared.Common.ICTraceOutputType;
 
 namespace CyraNia.WPF.Imaging
 {
@@ -146,7 +146,7 @@ namespace CyraNia.WPF.Imaging
             // Without an explicit license, LicenseManager asks the provider named in the
             // LicenseProvider attribute. ThumbnailsLicenseProvider always returns a license
             // object, a demo one when validation fails.
-            if (lic == null) licence = LicenseManager.Validate(typeof(ImgThumbnails), this);
+            if (lic == null) licence = System.ComponentModel.LicenseManager.Validate(typeof(ImgThumbnails), this);
             else licence = lic;
             // A new random key is made for every instance.
             Guid id = Guid.NewGuid();
@@ -2151,7 +2151,7 @@ namespace CyraNia.WPF.Imaging
                     string indxNum = (captionStartNumber + i).ToString();
                     if (!showCaptionNumbers) indxNum = string.Empty;
                     cls.ThumbnailCaption = defaultThumbnailCaption + indxNum;
-                    thumbnailObjects.Add(cls);
+                    thumbnailObjects.AddSilently(cls);
                     thumbnailObjects[i].Thumbnail.RealThumbnail = cls;
                     thumbnailObjects[i].Thumbnail.ThumbnailClick += new Thumbnail.ThumbnailClickHandler(Thumbnail_Click);
                     thumbnailObjects[i].Thumbnail.ThumbnailSelectionClick += new Thumbnail.ThumbnailSelectionClickHandler(Thumbnail_SelectionClick);
@@ -2291,7 +2291,7 @@ namespace CyraNia.WPF.Imaging
                     string indxNum = (captionStartNumber + i).ToString();
                     if (!showCaptionNumbers) indxNum = string.Empty;
                     cls.ThumbnailCaption = defaultThumbnailCaption + indxNum;
-                    thumbnailObjects.Add(cls);
+                    thumbnailObjects.AddSilently(cls);
                     thumbnailObjects[i].Thumbnail.RealThumbnail = cls;
                     thumbnailObjects[i].Thumbnail.ThumbnailClick += new Thumbnail.ThumbnailClickHandler(Thumbnail_Click);
                     thumbnailObjects[i].Thumbnail.ThumbnailSelectionClick += new Thumbnail.ThumbnailSelectionClickHandler(Thumbnail_SelectionClick);
@@ -3058,12 +3058,12 @@ namespace CyraNia.WPF.Imaging
                 if (index == -1)
                 {
                     value.Thumbnail.ThumbnailIndex = thumbnailObjects.Count - 1;
-                    thumbnailObjects.Remove(value);
+                    thumbnailObjects.AddSilently(value);
                 }
                 else
                 {
                     value.Thumbnail.ThumbnailIndex = index;
-                    thumbnailObjects.Insert(index, value);
+                    thumbnailObjects.InsertSilently(index, value);
                     for (int i = 0; i < thumbnailObjects.Count; i++)
                     {
                         thumbnailObjects[i].Thumbnail.ThumbnailIndex = i;

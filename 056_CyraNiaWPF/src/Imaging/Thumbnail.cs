@@ -14,7 +14,7 @@ namespace CyraNia.WPF.Imaging
     /// Represents the thumbnail child control.
     /// </summary>
     [DesignTimeVisible(false)]
-    public class Thumbnail : Control, IDisposable
+    public partial class Thumbnail : Control, IDisposable
     {
         #region "Fields"
         /// <summary>
@@ -223,6 +223,7 @@ namespace CyraNia.WPF.Imaging
 
                 // mouse event handlers.
                 marginCanvas.MouseLeftButtonUp += m_ObjectClicked;
+                marginCanvas.MouseLeftButtonDown += m_ObjectLeftButtonDown;
                 // All input is taken from the overlay canvas, not from the control itself, so
                 // clicks on the caption strip below the canvas neither select nor raise events.
                 marginCanvas.MouseRightButtonDown += m_ObjectRightButtonDown;
@@ -314,6 +315,7 @@ namespace CyraNia.WPF.Imaging
                     // new state on screen.
                     ThumbnailSelected(this);
                 }
+                if (ThumbnailClick != null) ThumbnailClick(this);
             }
             else
             {
@@ -324,6 +326,7 @@ namespace CyraNia.WPF.Imaging
                 {
                     ThumbnailUnselected(this);
                 }
+                if (ThumbnailSelectionClick != null) ThumbnailSelectionClick(this);
             }
         }
         /// <summary>
@@ -337,6 +340,7 @@ namespace CyraNia.WPF.Imaging
                 // area clicked.
                 ThumbnailContextMenu(this);
             }
+            if (ThumbnailMouseRightButtonDown != null) ThumbnailMouseRightButtonDown(this);
         }
         /// <summary>
         /// Represents mouse leave event.
@@ -369,6 +373,7 @@ namespace CyraNia.WPF.Imaging
             {
                 ThumbnailMouseLeft(this);
             }
+            if (ThumbnailMouseLeave != null) ThumbnailMouseLeave(this);
         }
         /// <summary>
         /// Represents mouse enter event.
@@ -390,6 +395,7 @@ namespace CyraNia.WPF.Imaging
             {
                 ThumbnailMouseEntered(this);
             }
+            if (ThumbnailMouseEnter != null) ThumbnailMouseEnter(this);
         }
         #endregion
         #region "Public Events Raisers"
@@ -403,6 +409,7 @@ namespace CyraNia.WPF.Imaging
             {
                 ThumbnailDoubleClicked(this);
             }
+            if (ThumbnailMouseDoubleClick != null) ThumbnailMouseDoubleClick(this);
         }
         /// <summary>
         /// Represents thumbnail pressed and held event.
@@ -414,6 +421,7 @@ namespace CyraNia.WPF.Imaging
             {
                 ThumbnailHolding(this);
             }
+            if (ThumbnailDragStarted != null) ThumbnailDragStarted(this);
         }
         #endregion
         #region "Thumbnail Properties"

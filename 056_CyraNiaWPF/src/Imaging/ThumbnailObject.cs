@@ -10,7 +10,7 @@ namespace CyraNia.WPF.Imaging
     /// represent an individual thumbnail that can be displayed on a container. 
     /// This class can only be created through a corresponding collection class. 
     /// </summary>
-    public class ThumbnailObject
+    public partial class ThumbnailObject
     {
         #region "Variable Declarations"
 

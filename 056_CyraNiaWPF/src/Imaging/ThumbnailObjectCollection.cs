@@ -24,6 +24,11 @@ namespace CyraNia.WPF.Imaging
 
         internal delegate void CollectionChangedHandler(object sender, CollectionChangeAction e, int Index, ThumbnailObject Item);
         private CollectionChangedHandler collectionChanged = null;
+        internal event CollectionChangedHandler CollectionChanged
+        {
+            add { AddCollectionChanged(value); }
+            remove { RemoveCollectionChanged(value); }
+        }
 
         #endregion
         #region "Constructors"
