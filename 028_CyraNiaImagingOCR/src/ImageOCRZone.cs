@@ -19,6 +19,16 @@ namespace CyraNia.Imaging.OCR
                 }
 
 
+                private int _itemIndex;
+                /// <summary>
+                /// The zone's position among the image's OCR zones (set by the WPF ImgEdit).
+                /// </summary>
+                public int ItemIndex
+                {
+                        get { return _itemIndex; }
+                        set { _itemIndex = value; }
+                }
+
                 private int _pageIndex;
                 /// <summary>
                 /// This is used as an index into the image's ImagePages during zone OCR, so it must

@@ -51,6 +51,23 @@ namespace CyraNia.Imaging
             }
         }
 
+        private System.Drawing.Bitmap m_ImageBitmap;
+
+        /// <summary>
+        /// The page as a bitmap, where an engine hands it so (the WPF ImgEdit checks it).
+        /// </summary>
+        public System.Drawing.Bitmap ImageBitmap
+        {
+            get
+            {
+                return m_ImageBitmap;
+            }
+            set
+            {
+                m_ImageBitmap = value;
+            }
+        }
+
         private byte[] m_ImageData;
 
         /// <summary>

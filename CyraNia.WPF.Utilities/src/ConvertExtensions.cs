@@ -32,6 +32,14 @@ namespace CyraNia.WPF.Utilities
         }
 
         /// <summary>
+        /// A value as the nearest whole number, e.g. an image pixel from a zoomed position.
+        /// </summary>
+        public static int ToInt(this double value)
+        {
+            return (int)Math.Round(value);
+        }
+
+        /// <summary>
         /// A slider value as whole-number text, e.g. 12.6 as "13".
         /// </summary>
         public static string ToIntFormat(double value)

@@ -86,9 +86,9 @@ namespace CyraNia.WPF.Imaging
             // Draws only when an image is loaded and the control is either in processing mode or
             // showing a camera frame. In every other case the bitmap is hidden and its source is
             // cleared.
-            if (isBitmapLoaded() && (isInImageProcessingMode || (this.CameraOutputManager != null && CameraOutputManager.IsCameraFrame)))
+            if (isBitmapLoaded() && (isInImageProcessingMode || (this.imageManager != null && imageManager.IsCameraFrame)))
             {
-                if (ImageBitmap != null) { ImageBitmap.Visibility = Visibility.Visible; };
+                if (imageBorder != null) { imageBorder.Visibility = Visibility.Visible; };
                 if (LicenseInstance.LicensePresent == false || LicenseInstance.Products.Contains("PRODUCT-CODE") == false)
                 {
                     if (UnlicenseTextBlock != null) { UnlicenseTextBlock.Visibility = Visibility.Collapsed; }
@@ -97,25 +97,25 @@ namespace CyraNia.WPF.Imaging
                 MemoryStream pageImageStream = null;
                 // Calculate the actual size the image should display at the current zoom
                 // without resizing the image to the actual size.
-                CurrentWidth = Convert.ToInt32(GetCurrentImageSize().Width * CurrentZoom);
-                CurrentHeight = Convert.ToInt32(GetCurrentImageSize().Height * CurrentZoom);
+                CurrentWidth = Convert.ToInt32(GetImageViewerSize().Width * displayResolution);
+                CurrentHeight = Convert.ToInt32(GetImageViewerSize().Height * displayResolution);
                 // This is a zoom operation build load the image into the control.
                 if (refreshBitmap)
                 {
                     // A preset CurrentImageBitmap takes priority over decoding the page stream.
-                    if (CurrentImageBitmap != null)
+                    if (imageSource != null)
                     {
-                        imgSource = CurrentImageBitmap;
+                        imgSource = imageSource;
                     }
                     else
                     {
                         // currentPageNumber must index an existing page here, because this line
                         // does no bounds check.
-                        pageImageStream = new MemoryStream(ICImage.ICImage.ImagePages[currentPageNumber].PageStream);
+                        pageImageStream = new MemoryStream(imageManager.ICImage.ImagePages[pageIndex].PageStream);
                         BitmapImage bi1 = new BitmapImage();
                         bi1.BeginInit();
                         // if the page is a large document use load it in a resized format.
-                        if (CurrentHeight < GetCurrentImageSize().Height) { bi1.DecodePixelHeight = CurrentHeight; }
+                        if (CurrentHeight < GetImageViewerSize().Height) { bi1.DecodePixelHeight = CurrentHeight; }
                         // OnLoad reads the whole stream during EndInit, so the stream can be
                         // closed further down without losing the image.
                         bi1.CacheOption = BitmapCacheOption.OnLoad;
@@ -125,21 +125,21 @@ namespace CyraNia.WPF.Imaging
                     }
                 }
                 // Set bitmap size parameters.
-                ImageBitmap.Width = CurrentWidth;
-                ImageBitmap.Height = CurrentHeight;
+                imageBorder.Width = CurrentWidth;
+                imageBorder.Height = CurrentHeight;
                 // A border is added only when its colour is visible, and the bitmap element grows
                 // to make room for it.
                 if (ImageBorderColor != System.Windows.Media.Colors.Transparent)
                 {
-                    ImageBitmap.BorderThickness = new Thickness(1);
-                    ImageBitmap.Width = ImageBitmap.Width + (ImageBitmap.BorderThickness.Top * 4);
-                    ImageBitmap.Height = ImageBitmap.Height + (ImageBitmap.BorderThickness.Top * 4);
+                    imageBorder.BorderThickness = new Thickness(1);
+                    imageBorder.Width = imageBorder.Width + (imageBorder.BorderThickness.Top * 4);
+                    imageBorder.Height = imageBorder.Height + (imageBorder.BorderThickness.Top * 4);
                 }
-                ImageBitmap.BorderBrush = new SolidColorBrush(ImageBorderColor);
-                CanvasImageBitmap.Width = CurrentWidth;
-                CanvasImageBitmap.Height = CurrentHeight;
-                DisplayImageCanvas.Width = CurrentWidth;
-                DisplayImageCanvas.Height = CurrentHeight;
+                imageBorder.BorderBrush = new SolidColorBrush(ImageBorderColor);
+                imageContainer.Width = CurrentWidth;
+                imageContainer.Height = CurrentHeight;
+                imageControl.Width = CurrentWidth;
+                imageControl.Height = CurrentHeight;
 
                 // Keeps the same relative scroll position after a size change. For example, offset
                 // 300 in an extent of 1200, with a new width of 2400, moves to 600. A zero offset
@@ -151,7 +151,7 @@ namespace CyraNia.WPF.Imaging
                 {
                     // The stream is closed only after the source is assigned. The OnLoad cache
                     // already holds the pixels at this point.
-                    DisplayImageCanvas.Source = imgSource;
+                    imageControl.Source = imgSource;
                     // Clear out temps.
                     imgSource = null;
                     if (pageImageStream != null)
@@ -162,30 +162,30 @@ namespace CyraNia.WPF.Imaging
                     }
                     #region SelectionView
                     // Because we are resetting the selection we need to set the selection rectangle again if we have a drawn selection.
-                    if (SelectionView != null)
+                    if (selectionShape != null)
                     {
                         // The selection is stored in image coordinates without zoom, so it is
                         // multiplied by the zoom to place it on the canvas.
-                        Point startSelectionPoint = currentSelectionEventArgs.StartSelectionLocation;
-                        startSelectionPoint.X = startSelectionPoint.X * CurrentZoom;
-                        startSelectionPoint.Y = startSelectionPoint.Y * CurrentZoom;
-                        Size selectionSize = currentSelectionEventArgs.SelectionSize;
-                        Canvas.SetLeft(SelectionView, startSelectionPoint.X);
-                        Canvas.SetTop(SelectionView, startSelectionPoint.Y);
-                        SelectionView.Width = currentSelectionEventArgs.SelectionSize.Width * CurrentZoom;
-                        SelectionView.Height = currentSelectionEventArgs.SelectionSize.Height * CurrentZoom;
+                        Point startSelectionPoint = selectionArgs.StartSelectionLocation;
+                        startSelectionPoint.X = startSelectionPoint.X * displayResolution;
+                        startSelectionPoint.Y = startSelectionPoint.Y * displayResolution;
+                        Size selectionSize = selectionArgs.SelectionSize;
+                        Canvas.SetLeft(selectionShape, startSelectionPoint.X);
+                        Canvas.SetTop(selectionShape, startSelectionPoint.Y);
+                        selectionShape.Width = selectionArgs.SelectionSize.Width * displayResolution;
+                        selectionShape.Height = selectionArgs.SelectionSize.Height * displayResolution;
                     }
                     #endregion
                     #region Display Page Annotations
                     // Because we are refreshing the image we need to recreate the image annotation overlays
                     // since the control can be used for processing multipages we need to displayed they
                     // annotations at the correct time.
-                    if ((this.CameraOutputManager != null && CameraOutputManager.IsCameraFrame == true) || Image_DisplaySelectedPageAnnotations == null)
+                    if ((this.imageManager != null && imageManager.IsCameraFrame == true) || pageRepaintedHandler == null)
                     {
                     }
                     else
                     {
-                        Image_DisplaySelectedPageAnnotations(this);
+                        pageRepaintedHandler(this);
                     }
                     #endregion
                 }
@@ -193,8 +193,8 @@ namespace CyraNia.WPF.Imaging
             else
             {
                 // No image to show, so hide the bitmap and drop its source.
-                if (ImageBitmap != null) { ImageBitmap.Visibility = Visibility.Collapsed; }
-                if (DisplayImageCanvas != null) { DisplayImageCanvas.Source = null; };
+                if (imageBorder != null) { imageBorder.Visibility = Visibility.Collapsed; }
+                if (imageControl != null) { imageControl.Source = null; };
             }
         }
         #endregion
@@ -210,37 +210,37 @@ namespace CyraNia.WPF.Imaging
             #endregion
             #region Functions
             isInImageProcessingMode = false;
-            currentImagePagesCount = 0;
-            currentPageNumber = 0;
-            imageFitMode = ICImageFit.BestFit;
-            pagePaperSizePropertyData = null;
-            pagePropertyData = null;
-            pageMetaDataPropertyData = null;
+            pageCount = 0;
+            pageIndex = 0;
+            imageFit = ICImageFit.BestFit;
+            pagePaperSize = null;
+            pageProperties = null;
+            pageMetadata = null;
             isUnicodeEncodingEnabled = false;
-            currentSelectionEventArgs = new SelectionEventArgs(new System.Windows.Point(0.0, 0.0), new System.Windows.Size(0.0, 0.0));
+            selectionArgs = new SelectionEventArgs(new System.Windows.Point(0.0, 0.0), new System.Windows.Size(0.0, 0.0));
             hasSelection = false;
             ftpSettings = new ICFTPSettings();
             bbFTPClient = null;
             outputFormat = ICImageOutputFormat.DEFAULT;
-            outputCompression = ICPritaRiaression.DEFAULT;
+            compression = ICPritaRiaression.DEFAULT;
             savePageOptions = ICImageSavePageOptions.All;
-            savePageNumberSelection = new List<int>();
+            selectedSavePages = new List<int>();
             // Default JPEG quality is 100.
-            jpegCompressionQuality = 100;
-            jpgImageFlags = ICJPEGImageFlags.JPEGQUALITY;
-            pngImageFlags = ICPNGImageFlags.DEFAULT;
+            outputQuality = 100;
+            jpegFlags = ICJPEGImageFlags.JPEGQUALITY;
+            pngFlags = ICPNGImageFlags.DEFAULT;
             showEncoderOptions = false;
-            saveTextWithPDFOutput = false;
-            pdfOutputSecurity = new ICPDFSecurity();
+            savePdfAsSearchable = false;
+            pdfSecurity = new ICPDFSecurity();
             disableInterrupt = false;
             outputType = ICImageOutputType.File;
             enableGsEngine = false;
-            CurrentCaptureArea = new System.Drawing.Size();
+            imageSize = new System.Drawing.Size();
             #endregion
             #region Fields
-            if (CurrentImageBitmap != null) { CurrentImageBitmap = null; }
+            if (imageSource != null) { imageSource = null; }
             // CurrentImage is closed and disposed before its reference is dropped.
-            if (CurrentImage != null) { CurrentImage.Close(); CurrentImage.Dispose(); CurrentImage = null; };
+            if (drawingStream != null) { drawingStream.Close(); drawingStream.Dispose(); drawingStream = null; };
             #endregion
         }
         /// <summary>
@@ -251,17 +251,17 @@ namespace CyraNia.WPF.Imaging
             commonFTP_clearSettings();
             // HandPan mode survives a reset. Every other mode goes back to None with the arrow
             // cursor.
-            switch (enableSelectionType)
+            switch (selectionType)
             {
                 case CyraNia.WPF.ImgEdit.ICSelectionType.HandPan:
                     break;
                 default:
-                    enableSelectionType = CyraNia.WPF.ImgEdit.ICSelectionType.None;
-                    if (DisplayImageCanvas != null) { DisplayImageCanvas.Cursor = System.Windows.Input.Cursors.Arrow; };
+                    selectionType = CyraNia.WPF.ImgEdit.ICSelectionType.None;
+                    if (imageControl != null) { imageControl.Cursor = System.Windows.Input.Cursors.Arrow; };
                     break;
             }
             allowReselection = false;
-            selectionEventPointData = null;
+            textSelectionArgs = null;
             ClearSelectionRectangle();
             if (clearImage) { ClearImage(); };
 
@@ -284,11 +284,11 @@ namespace CyraNia.WPF.Imaging
         internal Boolean isBitmapLoaded()
         {
             // A preset CurrentImageBitmap counts as loaded even when no ICImage pages exist.
-            if (CurrentImageBitmap != null) return true;
-            if (ICImage == null) { return false; }
-            if (ICImage.ICImage == null) { return false; }
-            if (ICImage.ICImage.ImagePages == null) { return false; }
-            if (ICImage.ICImage.ImagePagesCount == 0) { return false; }
+            if (imageSource != null) return true;
+            if (imageManager == null) { return false; }
+            if (imageManager.ICImage == null) { return false; }
+            if (imageManager.ICImage.ImagePages == null) { return false; }
+            if (imageManager.ICImage.ImagePagesCount == 0) { return false; }
             return true;
         }
         /// <summary>
@@ -297,41 +297,41 @@ namespace CyraNia.WPF.Imaging
         /// </summary>
         internal Boolean isPageNumberValid(int pageNumber)
         {
-            if (ICImage == null) { return false; };
-            if (ICImage.ICImage == null) { return false; };
-            if (ICImage.ICImage.ImagePages == null) { return false; };
-            if (ICImage.ICImage.ImagePagesCount == 0) { return false; };
+            if (imageManager == null) { return false; };
+            if (imageManager.ICImage == null) { return false; };
+            if (imageManager.ICImage.ImagePages == null) { return false; };
+            if (imageManager.ICImage.ImagePagesCount == 0) { return false; };
             if (pageNumber < 0) { return false; };
-            if (pageNumber >= ICImage.ICImage.ImagePagesCount) { return false; };
-            if (pageNumber >= ICImage.ICImage.ImagePages.Count) { return false; };
-            if (ICImage.ICImage.ImagePages[pageNumber] == null) { return false; };
+            if (pageNumber >= imageManager.ICImage.ImagePagesCount) { return false; };
+            if (pageNumber >= imageManager.ICImage.ImagePages.Count) { return false; };
+            if (imageManager.ICImage.ImagePages[pageNumber] == null) { return false; };
             return true;
         }
         // Simple function that determins if the image py value is bigger than the mainscroll viewer ActualHeight.
         internal Boolean imageHeightBiggerThanView()
         {
             Double _viewHeight = this.scrollViewer.ActualHeight;
-            return (GetCurrentImageSize().Height * CurrentZoom) > _viewHeight;
+            return (GetImageViewerSize().Height * displayResolution) > _viewHeight;
         }
         // Simple function that determins if the image width value is bigger than the mainscroll viewer ActualWidth.
         internal Boolean imageWidthBiggerThanView()
         {
             Double _viewWidth = this.scrollViewer.ActualWidth;
-            return (GetCurrentImageSize().Width * CurrentZoom) > _viewWidth;
+            return (GetImageViewerSize().Width * displayResolution) > _viewWidth;
         }
         // Detects if the Image is greater than the viewing area to
         // determine if the picturebox has been resized to the image.
         internal Boolean imageReSize_Height()
         {
             Double _viewHeight = this.scrollViewer.ActualHeight;
-            return DisplayImageCanvas.ActualHeight > _viewHeight;
+            return imageControl.ActualHeight > _viewHeight;
         }
         // Detects if the Image is greater than the viewing area to
         // determine if the picturebox has been resized to the image.
         internal Boolean imageReSize_Width()
         {
             Double _viewWidth = this.scrollViewer.ActualWidth;
-            return DisplayImageCanvas.ActualWidth > _viewWidth;
+            return imageControl.ActualWidth > _viewWidth;
         }
         /// <summary>
         /// Recomputes the page count. The page property objects are created once and then bound
@@ -341,15 +341,13 @@ namespace CyraNia.WPF.Imaging
         {
             if (isBitmapLoaded() == true)
             {
-                currentImagePagesCount = ICImage.ICImage.ImagePagesCount;
-                if (ICImage != null) { imagePropertyData = new ImageProperties(ICImage); };
-                imagePropertyData.SetImgEdit(ICImage);
-                if (pagePropertyData == null) { pagePropertyData = new PageProperties(ICImage, currentPageNumber); };
-                pagePropertyData.SetImgEdit(ICImage, currentPageNumber);
-                if (pageMetaDataPropertyData == null) { pageMetaDataPropertyData = new PageMetadata(ICImage, currentPageNumber); };
-                pageMetaDataPropertyData.SetImgEdit(ICImage, currentPageNumber);
-                if (pagePaperSizePropertyData == null) { pagePaperSizePropertyData = new PagePaperSize(ICImage, currentPageNumber); };
-                pagePaperSizePropertyData.SetImgEdit(ICImage, currentPageNumber);
+                pageCount = imageManager.ICImage.ImagePagesCount;
+                if (imageManager != null) { imageProperties = new ImageProperties(imageManager); };
+                imageProperties.SetImgEdit(imageManager);
+                // The page wrappers (046's) are made on the current page's engine properties.
+                pageProperties = new PageProperties(imageManager.ICImage.ImagePages[pageIndex].ImagePageProperties);
+                pageMetadata = new PageMetadata(imageManager.ICImage.ImagePages[pageIndex].ImagePageMetadata);
+                pagePaperSize = new PagePaperSize(imageManager.ICImage.ImagePages[pageIndex].ImagePagePaperSize);
             }
         }
         /// <summary>
@@ -359,25 +357,25 @@ namespace CyraNia.WPF.Imaging
         /// </summary>
         Boolean IsPointValidOnView(Point location)
         {
-            if (canvasPanel == null) { return true; };
-            if (this.DisplayImageCanvas.ActualWidth > this.scrollViewer.ActualWidth)
+            if (imageArea == null) { return true; };
+            if (this.imageControl.ActualWidth > this.scrollViewer.ActualWidth)
             {
-                if (location.X < canvasPanel.getBaseLeft())
+                if (location.X < imageArea.getBaseLeft())
                 {
                     return false;
                 }
-                if (location.X > canvasPanel.getBaseWidth())
+                if (location.X > imageArea.getBaseWidth())
                 {
                     return false;
                 }
             }
-            if (DisplayImageCanvas.ActualHeight > this.scrollViewer.ActualHeight)
+            if (imageControl.ActualHeight > this.scrollViewer.ActualHeight)
             {
-                if (location.Y < canvasPanel.getBaseTop())
+                if (location.Y < imageArea.getBaseTop())
                 {
                     return false;
                 }
-                if (location.Y > canvasPanel.getBaseHeight())
+                if (location.Y > imageArea.getBaseHeight())
                 {
                     return false;
                 }
@@ -396,8 +394,8 @@ namespace CyraNia.WPF.Imaging
             {
                 if (currentLocation.X < 0) { currentLocation.X = 0; };
                 if (currentLocation.Y < 0) { currentLocation.Y = 0; };
-                if (currentLocation.X > (actualDisplayedImageSize = GetCurrentImageSize()).Width) { currentLocation.X = actualDisplayedImageSize.Width; };
-                if (currentLocation.Y > (actualDisplayedImageSize = GetCurrentImageSize()).Height) { currentLocation.Y = actualDisplayedImageSize.Height; };
+                if (currentLocation.X > (actualDisplayedImageSize = GetImageViewerSize()).Width) { currentLocation.X = actualDisplayedImageSize.Width; };
+                if (currentLocation.Y > (actualDisplayedImageSize = GetImageViewerSize()).Height) { currentLocation.Y = actualDisplayedImageSize.Height; };
             };
             return currentLocation;
         }
@@ -410,23 +408,23 @@ namespace CyraNia.WPF.Imaging
             // allowed.
             if (hasSelection == false || allowReselection == true)
             {
-                currentSelectionEventArgs = new SelectionEventArgs(new System.Windows.Point(0.0, 0.0), new System.Windows.Size(0.0, 0.0));
+                selectionArgs = new SelectionEventArgs(new System.Windows.Point(0.0, 0.0), new System.Windows.Size(0.0, 0.0));
                 // The allowed area is the visible viewport in canvas coordinates. For example,
                 // horizontal offset 400 with viewport width 800 gives 400 to 1200.
-                canvasPanel.setBaseLeft(scrollViewer.HorizontalOffset);
-                canvasPanel.setBaseWidth(canvasPanel.getBaseLeft() + scrollViewer.ViewportWidth);
-                canvasPanel.setBaseTop(scrollViewer.VerticalOffset);
-                canvasPanel.setBaseHeight(canvasPanel.getBaseTop() + scrollViewer.ViewportHeight);
-                RectangleOriginPoint = e.GetPosition(CanvasImageBitmap);
-                if (IsPointValidOnView(RectangleOriginPoint) == true)
+                imageArea.setBaseLeft(scrollViewer.HorizontalOffset);
+                imageArea.setBaseWidth(imageArea.getBaseLeft() + scrollViewer.ViewportWidth);
+                imageArea.setBaseTop(scrollViewer.VerticalOffset);
+                imageArea.setBaseHeight(imageArea.getBaseTop() + scrollViewer.ViewportHeight);
+                selectionStartPoint = e.GetPosition(imageContainer);
+                if (IsPointValidOnView(selectionStartPoint) == true)
                 {
-                    Size tempStartSelectionSize = new Size(Math.Abs(RectangleOriginPoint.X - RectangleOriginPoint.X) / CurrentZoom, Math.Abs(RectangleOriginPoint.Y - RectangleOriginPoint.Y) / CurrentZoom);
-                    Point tempStartSelectionLocation = new Point(Math.Min(RectangleOriginPoint.X, RectangleOriginPoint.X) / CurrentZoom, Math.Min(RectangleOriginPoint.Y, RectangleOriginPoint.Y) / CurrentZoom);
+                    Size tempStartSelectionSize = new Size(Math.Abs(selectionStartPoint.X - selectionStartPoint.X) / displayResolution, Math.Abs(selectionStartPoint.Y - selectionStartPoint.Y) / displayResolution);
+                    Point tempStartSelectionLocation = new Point(Math.Min(selectionStartPoint.X, selectionStartPoint.X) / displayResolution, Math.Min(selectionStartPoint.Y, selectionStartPoint.Y) / displayResolution);
                     // The origin is kept in canvas pixels in RectangleOriginPoint, while the event
                     // args hold it divided by zoom, which is image coordinates.
-                    currentSelectionEventArgs.StartSelectionLocation = new Point(RectangleOriginPoint.X / CurrentZoom, RectangleOriginPoint.Y / CurrentZoom);
-                    currentSelectionEventArgs.SelectionSize = tempStartSelectionSize;
-                    if (OnImageMouseDown != null) { OnImageMouseDown(this, currentSelectionEventArgs); };
+                    selectionArgs.StartSelectionLocation = new Point(selectionStartPoint.X / displayResolution, selectionStartPoint.Y / displayResolution);
+                    selectionArgs.SelectionSize = tempStartSelectionSize;
+                    if (selectionStartedHandler != null) { selectionStartedHandler(this, selectionArgs); };
                     // Capturing the mouse makes sure MouseUp arrives even if the pointer leaves
                     // the control.
                     this.CaptureMouse();
@@ -439,27 +437,26 @@ namespace CyraNia.WPF.Imaging
             Point tempPoint;
             // Updates only while the left button is held down and the pointer stays inside the
             // allowed view area.
-            if (mouseIsDown == true && IsPointValidOnView((tempPoint = e.GetPosition(CanvasImageBitmap))) == true)
+            if (mouseIsDown == true && IsPointValidOnView((tempPoint = e.GetPosition(imageContainer))) == true)
             {
                 Point tempFinalPoint = new Point(tempPoint.X, tempPoint.Y);
                 // Size is the absolute difference and location is the minimum, so a drag in any
                 // direction gives a positive rectangle. For example, origin 200 and pointer 100 at
                 // zoom 2 give start 50 and width 50.
-                Size tempSS = new Size(Math.Abs(RectangleOriginPoint.X - tempFinalPoint.X) / CurrentZoom, Math.Abs(RectangleOriginPoint.Y - tempFinalPoint.Y) / CurrentZoom);
-                Point tempPt = new Point(Math.Min(RectangleOriginPoint.X, tempFinalPoint.X) / CurrentZoom, Math.Min(RectangleOriginPoint.Y, tempFinalPoint.Y) / CurrentZoom);
-                if (currentSelectionEventArgs == null) { currentSelectionEventArgs = new SelectionEventArgs(new System.Windows.Point(0.0, 0.0), new System.Windows.Size(0.0, 0.0)); };
-                currentSelectionEventArgs.SelectionSize = tempSS;
-                currentSelectionEventArgs.StartSelectionLocation = tempPt;
-                switch (enableSelectionType)
+                Size tempSS = new Size(Math.Abs(selectionStartPoint.X - tempFinalPoint.X) / displayResolution, Math.Abs(selectionStartPoint.Y - tempFinalPoint.Y) / displayResolution);
+                Point tempPt = new Point(Math.Min(selectionStartPoint.X, tempFinalPoint.X) / displayResolution, Math.Min(selectionStartPoint.Y, tempFinalPoint.Y) / displayResolution);
+                if (selectionArgs == null) { selectionArgs = new SelectionEventArgs(new System.Windows.Point(0.0, 0.0), new System.Windows.Size(0.0, 0.0)); };
+                selectionArgs.SelectionSize = tempSS;
+                selectionArgs.StartSelectionLocation = tempPt;
+                switch (selectionType)
                 {
-                    case CyraNia.WPF.ImgEdit.ICSelectionType.ErrorDiffuseSelection:
-                    case CyraNia.WPF.ImgEdit.ICSelectionType.ZoomSelection:
+                                        case CyraNia.WPF.ImgEdit.ICSelectionType.ZoomSelection:
                     case CyraNia.WPF.ImgEdit.ICSelectionType.CropSelection:
                     case CyraNia.WPF.ImgEdit.ICSelectionType.ClearSelection:
                     case CyraNia.WPF.ImgEdit.ICSelectionType.OCRSelection:
                         // A rectangle is drawn only for these modes, and only once both sides
                         // exceed minimumSelectionSize.
-                        if (currentSelectionEventArgs.SelectionSize.Width > minimumSelectionSize & currentSelectionEventArgs.SelectionSize.Height > minimumSelectionSize)
+                        if (selectionArgs.SelectionSize.Width > minimumSelectionSize & selectionArgs.SelectionSize.Height > minimumSelectionSize)
                         {
                             AddSelectionRectangle();
                         }
@@ -467,7 +464,7 @@ namespace CyraNia.WPF.Imaging
                     default:
                         break;
                 }
-                if (OnImageDragging != null) { OnImageDragging(this, currentSelectionEventArgs); }
+                if (selectionHandler != null) { selectionHandler(this, selectionArgs); }
             }
         }
         void DisplayImageCanvas_MouseUp(MouseButtonEventArgs e)
@@ -477,9 +474,9 @@ namespace CyraNia.WPF.Imaging
             {
                 // AnnotationSelection goes ahead at any size. Other modes need both sides above
                 // minimumSelectionSize.
-                if (enableSelectionType == CyraNia.WPF.ImgEdit.ICSelectionType.AnnotationSelection || currentSelectionEventArgs.SelectionSize.Width > minimumSelectionSize & currentSelectionEventArgs.SelectionSize.Height > minimumSelectionSize)
+                if (selectionType == CyraNia.WPF.ImgEdit.ICSelectionType.AnnotationSelection || selectionArgs.SelectionSize.Width > minimumSelectionSize & selectionArgs.SelectionSize.Height > minimumSelectionSize)
                 {
-                    switch (enableSelectionType)
+                    switch (selectionType)
                     {
                         case CyraNia.WPF.ImgEdit.ICSelectionType.ZoomSelection:
                             Canvas_ZoomSelection();
@@ -494,16 +491,16 @@ namespace CyraNia.WPF.Imaging
                             ClearImagePreferences(true);
                             break;
                         case CyraNia.WPF.ImgEdit.ICSelectionType.OCRSelection:
-                            ImageOCR_pageSelection = ICImageOCRPageType.PageSelection;
+                            ocrPageType = ICImageOCRPageType.PageSelection;
                             // OCR output falls back to OCR.txt in the application base directory
                             // only when no path is set.
                             string _path = AppDomain.CurrentDomain.BaseDirectory + "OCR.txt";
                             if (string.IsNullOrEmpty(ImageOCR_FilePath)) { ImageOCR_FilePath = _path; }
-                            ImageOCR(true);
+                            OCRImageText(true);
                             ClearImagePreferences(true);
                             break;
                         case CyraNia.WPF.ImgEdit.ICSelectionType.Selection:
-                            if (OnSelectionComplete != null) { OnSelectionComplete(this, currentSelectionEventArgs); }
+                            if (selectionFinishedHandler != null) { selectionFinishedHandler(this, selectionArgs); }
                             DisplayImage();
                             break;
 
@@ -521,7 +518,7 @@ namespace CyraNia.WPF.Imaging
                     ClearImagePreferences(true);
                     DisplayImage();
                 }
-                if (OnSelectionComplete != null) { OnSelectionComplete(this, currentSelectionEventArgs); }
+                if (selectionFinishedHandler != null) { selectionFinishedHandler(this, selectionArgs); }
             }
             // Capture is released and the drag flag cleared on every mouse up, even when nothing
             // was handled.
@@ -530,35 +527,35 @@ namespace CyraNia.WPF.Imaging
         }
         void DisplayImageCanvas_MouseMoveTrackLocation(MouseEventArgs e)
         {
-            Point tempPoint = e.GetPosition(CanvasImageBitmap);
+            Point tempPoint = e.GetPosition(imageContainer);
             if (IsPointValidOnView(tempPoint) == true)
             {
                 mouseLocation = tempPoint;
                 // Converts a canvas position into whole image pixels, then clamps it to the image.
-                Point fPoint = new System.Windows.Point((double)(Math.Min(tempPoint.X, tempPoint.X) / CurrentZoom).ToInt(), (double)(Math.Min(tempPoint.Y, tempPoint.Y) / CurrentZoom).ToInt());
+                Point fPoint = new System.Windows.Point((double)(Math.Min(tempPoint.X, tempPoint.X) / displayResolution).ToInt(), (double)(Math.Min(tempPoint.Y, tempPoint.Y) / displayResolution).ToInt());
                 fPoint = FixMouseEventPointToBitmapBoundaries(fPoint);
-                if (OnImageMouseMove != null) { OnImageMouseMove(this, fPoint); };
+                if (selectionMouseMoveHandler != null) { selectionMouseMoveHandler(this, fPoint); };
             }
         }
         void DisplayImageCanvas_MouseRightButtonDown(MouseEventArgs e)
         {
-            Point tempPoint = e.GetPosition(CanvasImageBitmap);
+            Point tempPoint = e.GetPosition(imageContainer);
             if (IsPointValidOnView(tempPoint) == true)
             {
                 mouseLocation = tempPoint;
-                Point fPoint = new System.Windows.Point((double)(Math.Min(tempPoint.X, tempPoint.X) / CurrentZoom).ToInt(), (double)(Math.Min(tempPoint.Y, tempPoint.Y) / CurrentZoom).ToInt());
+                Point fPoint = new System.Windows.Point((double)(Math.Min(tempPoint.X, tempPoint.X) / displayResolution).ToInt(), (double)(Math.Min(tempPoint.Y, tempPoint.Y) / displayResolution).ToInt());
                 fPoint = FixMouseEventPointToBitmapBoundaries(fPoint);
-                if (OnImageRightMouseDown != null) { OnImageRightMouseDown(this, fPoint); };
+                if (selectionMouseDownHandler != null) { selectionMouseDownHandler(this, fPoint); };
             }
         }
         void DisplayImageCanvas_MouseRightButtonUp(MouseEventArgs e)
         {
-            Point tempPoint = e.GetPosition(CanvasImageBitmap);
+            Point tempPoint = e.GetPosition(imageContainer);
             if (IsPointValidOnView(tempPoint) == true)
             {
-                Point fPoint = new System.Windows.Point((double)(Math.Min(tempPoint.X, tempPoint.X) / CurrentZoom).ToInt(), (double)(Math.Min(tempPoint.Y, tempPoint.Y) / CurrentZoom).ToInt());
+                Point fPoint = new System.Windows.Point((double)(Math.Min(tempPoint.X, tempPoint.X) / displayResolution).ToInt(), (double)(Math.Min(tempPoint.Y, tempPoint.Y) / displayResolution).ToInt());
                 fPoint = FixMouseEventPointToBitmapBoundaries(fPoint);
-                if (OnImageRightMouseUp != null) { OnImageRightMouseUp(this, fPoint); };
+                if (selectionMouseUpHandler != null) { selectionMouseUpHandler(this, fPoint); };
             }
             // Resets the stored mouse location after a right click ends.
             mouseLocation = new System.Windows.Point(0.0, 0.0);
@@ -572,22 +569,22 @@ namespace CyraNia.WPF.Imaging
         /// </summary>
         internal void Canvas_ZoomSelection()
         {
-            if (isBitmapLoaded() & SelectionView != null)
+            if (isBitmapLoaded() & selectionShape != null)
             {
                 // The selection origin is read before ClearImagePreferences resets the selection.
-                Double x = currentSelectionEventArgs.StartSelectionLocation.X;
-                Double y = currentSelectionEventArgs.StartSelectionLocation.Y;
-                CurrentZoom = Math.Min(this.imageViewport.ActualWidth / currentSelectionEventArgs.SelectionSize.Width, this.imageViewport.ActualHeight / currentSelectionEventArgs.SelectionSize.Height);
+                Double x = selectionArgs.StartSelectionLocation.X;
+                Double y = selectionArgs.StartSelectionLocation.Y;
+                displayResolution = Math.Min(this.scrollViewer.ActualWidth / selectionArgs.SelectionSize.Width, this.scrollViewer.ActualHeight / selectionArgs.SelectionSize.Height);
                 DisplayImage();
                 // The layout is updated so the scroll extent matches the new size before scrolling
                 // to the origin.
                 scrollViewer.UpdateLayout();
-                scrollViewer.ScrollToHorizontalOffset(x * CurrentZoom);
-                scrollViewer.ScrollToVerticalOffset(y * CurrentZoom);
+                scrollViewer.ScrollToHorizontalOffset(x * displayResolution);
+                scrollViewer.ScrollToVerticalOffset(y * displayResolution);
                 ClearImagePreferences(true);
                 // The fit mode is set to None so a later fit does not override the zoom the user
                 // chose.
-                imageFitMode = ICImageFit.None;
+                imageFit = ICImageFit.None;
             }
         }
         internal void Canvas_CropSelection()
@@ -602,47 +599,47 @@ namespace CyraNia.WPF.Imaging
         internal void AddSelectionRectangle()
         {
             // The rectangle is created once and reused for every later drag.
-            if (SelectionView == null)
+            if (selectionShape == null)
             {
-                SelectionView = new System.Windows.Shapes.Rectangle();
-                SelectionView.SetValue(Canvas.NameProperty, "selectionBox");
-                SelectionView.Stroke = new SolidColorBrush(ImageSelectionStroke);
-                SelectionView.Fill = new SolidColorBrush(ImageSelectionColor);
+                selectionShape = new System.Windows.Shapes.Rectangle();
+                selectionShape.SetValue(Canvas.NameProperty, "SelectionRectangle");
+                selectionShape.Stroke = new SolidColorBrush(ImageSelectionStroke);
+                selectionShape.Fill = new SolidColorBrush(ImageSelectionColor);
                 // In annotation mode the rectangle is fully transparent, so only the selection
                 // data matters.
                 if (EnableSelectionType == CyraNia.WPF.ImgEdit.ICSelectionType.AnnotationSelection)
                 {
-                    SelectionView.Opacity = 0.0;
+                    selectionShape.Opacity = 0.0;
                 }
                 else
                 {
-                    SelectionView.Opacity = 0.5;
+                    selectionShape.Opacity = 0.5;
                 }
-                CanvasImageBitmap.Children.Add(SelectionView);
+                imageContainer.Children.Add(selectionShape);
             }
-            Point startSelectionPoint = currentSelectionEventArgs.StartSelectionLocation;
-            startSelectionPoint.X = startSelectionPoint.X * CurrentZoom;
-            startSelectionPoint.Y = startSelectionPoint.Y * CurrentZoom;
-            Size selectionSize = currentSelectionEventArgs.SelectionSize;
-            selectionSize.Width = selectionSize.Width * CurrentZoom;
-            selectionSize.Height = selectionSize.Height * CurrentZoom;
+            Point startSelectionPoint = selectionArgs.StartSelectionLocation;
+            startSelectionPoint.X = startSelectionPoint.X * displayResolution;
+            startSelectionPoint.Y = startSelectionPoint.Y * displayResolution;
+            Size selectionSize = selectionArgs.SelectionSize;
+            selectionSize.Width = selectionSize.Width * displayResolution;
+            selectionSize.Height = selectionSize.Height * displayResolution;
             // The rectangle is clamped to the bitmap in canvas pixels.
             if (startSelectionPoint.X <= 0) { startSelectionPoint.X = 0; };
             if (startSelectionPoint.Y <= 0) { startSelectionPoint.Y = 0; };
-            if ((startSelectionPoint.X + selectionSize.Width) >= ImageBitmap.ActualWidth) { selectionSize.Width = ImageBitmap.ActualWidth - startSelectionPoint.X; };
-            if ((startSelectionPoint.Y + selectionSize.Height) >= ImageBitmap.ActualHeight) { selectionSize.Height = ImageBitmap.ActualHeight - startSelectionPoint.Y; };
-            SelectionView.Width = selectionSize.Width;
-            SelectionView.Height = selectionSize.Height;
-            Canvas.SetLeft(SelectionView, startSelectionPoint.X);
-            Canvas.SetTop(SelectionView, startSelectionPoint.Y);
+            if ((startSelectionPoint.X + selectionSize.Width) >= imageBorder.ActualWidth) { selectionSize.Width = imageBorder.ActualWidth - startSelectionPoint.X; };
+            if ((startSelectionPoint.Y + selectionSize.Height) >= imageBorder.ActualHeight) { selectionSize.Height = imageBorder.ActualHeight - startSelectionPoint.Y; };
+            selectionShape.Width = selectionSize.Width;
+            selectionShape.Height = selectionSize.Height;
+            Canvas.SetLeft(selectionShape, startSelectionPoint.X);
+            Canvas.SetTop(selectionShape, startSelectionPoint.Y);
             // The clamped values are converted back to image coordinates, so the stored selection
             // matches the rectangle that is drawn.
-            startSelectionPoint.X = startSelectionPoint.X / CurrentZoom;
-            startSelectionPoint.Y = startSelectionPoint.Y / CurrentZoom;
-            selectionSize.Width = selectionSize.Width / CurrentZoom;
-            selectionSize.Height = selectionSize.Height / CurrentZoom;
-            currentSelectionEventArgs.StartSelectionLocation = startSelectionPoint;
-            currentSelectionEventArgs.SelectionSize = selectionSize;
+            startSelectionPoint.X = startSelectionPoint.X / displayResolution;
+            startSelectionPoint.Y = startSelectionPoint.Y / displayResolution;
+            selectionSize.Width = selectionSize.Width / displayResolution;
+            selectionSize.Height = selectionSize.Height / displayResolution;
+            selectionArgs.StartSelectionLocation = startSelectionPoint;
+            selectionArgs.SelectionSize = selectionSize;
             hasSelection = true;
             // Scrolls the view when the drag nears an edge.
             ConfigureScrollingSpeed();
@@ -656,7 +653,7 @@ namespace CyraNia.WPF.Imaging
             // The viewport is treated as 5 pixels smaller on each axis.
             System.Drawing.Rectangle viewRec = new System.Drawing.Rectangle(0, 0, (Int32)(scrollViewer.ViewportWidth - 5), (Int32)(scrollViewer.ViewportHeight - 5));
             // Step size grows with zoom. For example, zoom 2 gives 50 pixels.
-            Int32 pixel = (int)(25 * CurrentZoom);
+            Int32 pixel = (int)(25 * displayResolution);
 
             // Turns the canvas position into a position relative to the viewport.
             mouseLocation.X -= scrollViewer.HorizontalOffset;
@@ -667,12 +664,12 @@ namespace CyraNia.WPF.Imaging
                 scrollViewer.ScrollToHorizontalOffset(scrollViewer.HorizontalOffset + pixel);
                 if ((scrollViewer.HorizontalOffset + pixel + viewRec.Width) > (scrollViewer.ScrollableWidth + scrollViewer.ViewportWidth))
                 {
-                    canvasPanel.setBaseLeft(scrollViewer.HorizontalOffset - pixel);
-                    canvasPanel.setBaseWidth(scrollViewer.ScrollableWidth + viewRec.Width);
+                    imageArea.setBaseLeft(scrollViewer.HorizontalOffset - pixel);
+                    imageArea.setBaseWidth(scrollViewer.ScrollableWidth + viewRec.Width);
                 }
                 else
                 {
-                    canvasPanel.setBaseWidth(scrollViewer.HorizontalOffset + pixel + viewRec.Width);
+                    imageArea.setBaseWidth(scrollViewer.HorizontalOffset + pixel + viewRec.Width);
                 }
             }
             if (mouseLocation.X < pixel)
@@ -686,14 +683,14 @@ namespace CyraNia.WPF.Imaging
                 if (scrollViewer.HorizontalOffset - pixel < 0)
                 {
                     scrollViewer.ScrollToHorizontalOffset(0);
-                    canvasPanel.setBaseLeft(0);
-                    canvasPanel.setBaseWidth(viewRec.Width);
+                    imageArea.setBaseLeft(0);
+                    imageArea.setBaseWidth(viewRec.Width);
                 }
                 else
                 {
                     scrollViewer.ScrollToHorizontalOffset(scrollViewer.HorizontalOffset - pixel);
-                    canvasPanel.setBaseLeft(scrollViewer.HorizontalOffset - pixel);
-                    canvasPanel.setBaseWidth(scrollViewer.HorizontalOffset - pixel + viewRec.Width);
+                    imageArea.setBaseLeft(scrollViewer.HorizontalOffset - pixel);
+                    imageArea.setBaseWidth(scrollViewer.HorizontalOffset - pixel + viewRec.Width);
                 }
             }
             if (mouseLocation.Y > viewRec.Height - pixel)
@@ -701,12 +698,12 @@ namespace CyraNia.WPF.Imaging
                 scrollViewer.ScrollToVerticalOffset(scrollViewer.VerticalOffset + pixel);
                 if ((scrollViewer.VerticalOffset + pixel + viewRec.Height) > (scrollViewer.ScrollableHeight + scrollViewer.ViewportHeight))
                 {
-                    canvasPanel.setBaseTop(scrollViewer.VerticalOffset - pixel);
-                    canvasPanel.setBaseHeight(scrollViewer.ScrollableHeight + viewRec.Height);
+                    imageArea.setBaseTop(scrollViewer.VerticalOffset - pixel);
+                    imageArea.setBaseHeight(scrollViewer.ScrollableHeight + viewRec.Height);
                 }
                 else
                 {
-                    canvasPanel.setBaseHeight(scrollViewer.VerticalOffset + pixel + viewRec.Height);
+                    imageArea.setBaseHeight(scrollViewer.VerticalOffset + pixel + viewRec.Height);
                 }
             }
             if (mouseLocation.Y < pixel)
@@ -717,14 +714,14 @@ namespace CyraNia.WPF.Imaging
                 if (scrollViewer.VerticalOffset - pixel < 0)
                 {
                     scrollViewer.ScrollToVerticalOffset(0);
-                    canvasPanel.setBaseTop(0);
-                    canvasPanel.setBaseHeight(viewRec.Height);
+                    imageArea.setBaseTop(0);
+                    imageArea.setBaseHeight(viewRec.Height);
                     return;
                 }
 
                 scrollViewer.ScrollToVerticalOffset(scrollViewer.VerticalOffset - pixel);
-                canvasPanel.setBaseTop(scrollViewer.VerticalOffset - pixel);
-                canvasPanel.setBaseHeight(scrollViewer.VerticalOffset - pixel + viewRec.Height);
+                imageArea.setBaseTop(scrollViewer.VerticalOffset - pixel);
+                imageArea.setBaseHeight(scrollViewer.VerticalOffset - pixel + viewRec.Height);
             }
         }
         #endregion

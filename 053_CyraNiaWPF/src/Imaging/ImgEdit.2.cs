@@ -24,13 +24,13 @@ namespace CyraNia.WPF.Imaging
         /// </summary>
         private void imageManager_DeletedPageFinished(object sender, int count, int page)
         {
-            ij = hg.ICImage.ImagePagesCount;
-            ik = -1;
+            pageCount = imageManager.ICImage.ImagePagesCount;
+            pageIndex = -1;
 
             // If the reported page is between 1 and the new page count, the page before it is
             // shown. Otherwise, including 0, the reported value is used as it is. For example,
             // with page 3 and 5 pages left, page index 2 is shown.
-            if (page > 0 && page <= ij)
+            if (page > 0 && page <= pageCount)
             {
                 Page = page - 1;
                 return;
@@ -47,12 +47,12 @@ namespace CyraNia.WPF.Imaging
             {
                 this.UIThreadBeginInvoke(() =>
                 {
-                    if (hd != null)
-                        hd.Source = ImageManager.GetPageBitmapSource(page, true, null, false);
+                    if (imageControl != null)
+                        imageControl.Source = ImageManager.GetPageBitmapSource(page, true, null, false);
 
                     if (providerPageWords != null)
                     {
-                        hh.ICImage.LoadPageWords(hh.ICImage.ImagePages[page], providerPageWords);
+                        outputImageManager.ICImage.LoadPageWords(outputImageManager.ICImage.ImagePages[page], providerPageWords);
                     }
                 });
             }
@@ -65,12 +65,12 @@ namespace CyraNia.WPF.Imaging
             }
             catch (Exception exp)
             {
-                if (mb != null)
+                if (ErrorOccurred != null)
                 {
                     // The error callback gets an empty title and null details here, unlike the
                     // other handlers, which pass a title, a message and the exception text.
-                    this.UIThreadBeginInvoke(() => mb(this, string.Empty, null, null));
-                    OnErrorOccurred(exp.Message);
+                    this.UIThreadBeginInvoke(() => ErrorOccurred(this, string.Empty, null, null));
+                    LogError(exp.Message);
                 }
             }
         }
@@ -85,12 +85,12 @@ namespace CyraNia.WPF.Imaging
             {
                 this.UIThreadBeginInvoke(() =>
                 {
-                    if (hd != null)
-                        hd.Source = ImageManager.GetPageBitmapSource(page, true, null, true);
+                    if (imageControl != null)
+                        imageControl.Source = ImageManager.GetPageBitmapSource(page, true, null, true);
 
                     if (providerPageWords != null)
                     {
-                        hh.ICImage.LoadPageWords(hh.ICImage.ImagePages[page], providerPageWords);
+                        outputImageManager.ICImage.LoadPageWords(outputImageManager.ICImage.ImagePages[page], providerPageWords);
                     }
                 });
             }
@@ -104,10 +104,10 @@ namespace CyraNia.WPF.Imaging
             }
             catch (Exception exp)
             {
-                if (mb != null)
+                if (ErrorOccurred != null)
                 {
-                    this.UIThreadBeginInvoke(() => mb(this, string.Empty, null, null));
-                    OnErrorOccurred(exp.Message);
+                    this.UIThreadBeginInvoke(() => ErrorOccurred(this, string.Empty, null, null));
+                    LogError(exp.Message);
                 }
             }
         }
@@ -120,12 +120,12 @@ namespace CyraNia.WPF.Imaging
             {
                 if (annotationOnly == true)
                 {
-                    if (hd != null)
-                        hd.Source = ImageManager.GetPageBitmapSource(page, true, null, true);
+                    if (imageControl != null)
+                        imageControl.Source = ImageManager.GetPageBitmapSource(page, true, null, true);
 
                     if (providerPageWords != null)
                     {
-                        hh.ICImage.LoadPageWords(hh.ICImage.ImagePages[page], providerPageWords);
+                        outputImageManager.ICImage.LoadPageWords(outputImageManager.ICImage.ImagePages[page], providerPageWords);
                     }
                 }
             });
@@ -135,13 +135,13 @@ namespace CyraNia.WPF.Imaging
         {
             // The result is copied into a field on the calling thread, so OnInvokeImageSaved can
             // read it later on the UI thread.
-            jb = new ImageSavedOutputEventArgs();
-            jb.OutputAnnotations = res.OutputAnnotations;
-            jb.OutputByteArray = res.OutputByteArray;
-            jb.OutputFileName = res.OutputFileName;
-            jb.OutputMemoryStream = res.OutputMemoryStream;
-            jb.PageCount = res.PageCount;
-            jb.PagePosition = res.PagePosition;
+            savedOutputArgs = new ImageSavedOutputEventArgs();
+            savedOutputArgs.OutputAnnotations = res.OutputAnnotations;
+            savedOutputArgs.OutputByteArray = res.OutputByteArray;
+            savedOutputArgs.OutputFileName = res.OutputFileName;
+            savedOutputArgs.OutputMemoryStream = res.OutputMemoryStream;
+            savedOutputArgs.PageCount = res.PageCount;
+            savedOutputArgs.PagePosition = res.PagePosition;
             this.UIThreadBeginInvoke(() =>
                 {
                     OnInvokeImageSaved();
@@ -152,9 +152,9 @@ namespace CyraNia.WPF.Imaging
         {
             // This handler unsubscribes itself, so it runs once per capture. To catch the next
             // capture, the caller has to subscribe again.
-            hg.ScreenCaptureCompleted -= imageManager_ScreenCaptureCompleted;
-            if (ly != null)
-                ly(this, captureActive);
+            imageManager.ScreenCaptureCompleted -= imageManager_ScreenCaptureCompleted;
+            if (screenCaptureCompletedHandler != null)
+                screenCaptureCompletedHandler(this, captureActive);
         }
 
         private void imageManager_BatchCompleted(object sender, int totalPages)
@@ -165,29 +165,29 @@ namespace CyraNia.WPF.Imaging
                     {
                         // After a batch, the displayed bitmap is cleared and the view goes back to
                         // the first page.
-                        if (hd != null)
-                            hd.Source = null;
+                        if (imageControl != null)
+                            imageControl.Source = null;
                         Page = 0;
                     });
             }
             catch (Exception exp)
             {
-                if (mb != null)
+                if (ErrorOccurred != null)
                 {
-                    mb(this, u.fc(-819938872), u.fc(-819939262), exp.Message);
-                    OnErrorOccurred(exp.Message);
+                    ErrorOccurred(this, u.fc(-819938872), u.fc(-819939262), exp.Message);
+                    LogError(exp.Message);
                 }
-                OnErrorOccurred(exp.Message);
+                LogError(exp.Message);
             }
         }
 
-        void imageManager_OCRCompleted(object sender, ImageOCRZone ocrZone, bool isCurrentPage)
+        void imageManager_OCRZoneCompleted(object sender, ImageOCRZone ocrZone, bool isCurrentPage)
         {
             if (isCurrentPage)
             {
                 // The image is redrawn only when recognition ran on the current page, and it uses
                 // the current page index ik rather than a page number passed in.
-                this.UIThreadBeginInvoke(() => hd.Source = hg.GetPageBitmapSource(pageNumber: ik, addAnnotation: true));
+                this.UIThreadBeginInvoke(() => imageControl.Source = imageManager.GetPageBitmapSource(pageIndex, true, null, false));
             }
             try
             {
@@ -195,19 +195,19 @@ namespace CyraNia.WPF.Imaging
             }
             catch (Exception exp)
             {
-                if (mb != null)
+                if (ErrorOccurred != null)
                 {
-                    mb(this, u.fc(-819938872), u.fc(-819939225), exp.Message);
-                    OnErrorOccurred(exp.Message);
+                    ErrorOccurred(this, u.fc(-819938872), u.fc(-819939225), exp.Message);
+                    LogError(exp.Message);
                 }
             }
         }
 
-        void imageManager_OCRZoneCompleted(object sender, int pageNumber, ICImageWordList pageWords, bool isCurrentPage)
+        void imageManager_OCRCompleted(object sender, int pageNumber, ICImageWordList pageWords, bool isCurrentPage)
         {
             if (isCurrentPage)
             {
-                this.UIThreadBeginInvoke(() => hd.Source = hg.GetPageBitmapSource(pageNumber: ik, addAnnotation: true));
+                this.UIThreadBeginInvoke(() => imageControl.Source = imageManager.GetPageBitmapSource(pageIndex, true, null, false));
             }
             try
             {
@@ -215,10 +215,10 @@ namespace CyraNia.WPF.Imaging
             }
             catch (Exception exp)
             {
-                if (mb != null)
+                if (ErrorOccurred != null)
                 {
-                    mb(this, u.fc(-819938872), u.fc(-819937400), exp.Message);
-                    OnErrorOccurred(exp.Message);
+                    ErrorOccurred(this, u.fc(-819938872), u.fc(-819937400), exp.Message);
+                    LogError(exp.Message);
                 }
             }
         }
@@ -227,27 +227,27 @@ namespace CyraNia.WPF.Imaging
         {
             // A newly created manager is not used straight away. It is adopted only once it raises
             // ImageManagerActivated.
-            hh = icImageManager;
-            hh.ImageManagerActivated += imageManager_ImageManagerActivated;
+            outputImageManager = icImageManager;
+            outputImageManager.ImageManagerActivated += imageManager_ImageManagerActivated;
         }
 
         private void imageManager_ImageManagerActivated(object sender)
         {
             // The sender becomes the active manager. The subscription is removed so that
             // activation is handled only once.
-            hh = sender as ICImageManager;
-            if (hh == null)
+            outputImageManager = sender as ICImageManager;
+            if (outputImageManager == null)
                 return;
 
-            hh.ImageManagerActivated -= imageManager_ImageManagerActivated;
+            outputImageManager.ImageManagerActivated -= imageManager_ImageManagerActivated;
             // The handlers move from the old manager to the new one: first detach, then swap, then
             // attach. Doing it in another order would leave handlers on the old manager, or attach
             // them twice to the new one.
-            if (hg != null)
+            if (imageManager != null)
             {
-                RegisterImageManager(hg, false);
-                hg = hh;
-                RegisterImageManager(hg, true);
+                RegisterImageManager(imageManager, false);
+                imageManager = outputImageManager;
+                RegisterImageManager(imageManager, true);
             }
         }
 
@@ -267,9 +267,9 @@ namespace CyraNia.WPF.Imaging
                 icImageManager.LoadFinished -= imageManager_LoadFast;
 
                 icImageManager.SaveFinished -= imageManager_SaveFinished;
-                icImageManager.InsertedPage -= imageManager_InsertedPage;
+                icImageManager.InsertedPage -= ImageManager_InsertedPage;
                 icImageManager.InsertedPageFinished -= imageManager_InsertedPageFinished;
-                icImageManager.AppendedPage -= imageManager_AppendedPage;
+                icImageManager.AppendedPage -= ImageManager_AppendedPage;
                 icImageManager.AppendedPageFinished -= imageManager_AppendedPageFinished;
                 icImageManager.DeletedPageFinished -= imageManager_DeletedPageFinished;
 
@@ -280,12 +280,13 @@ namespace CyraNia.WPF.Imaging
                 icImageManager.TextZoneReaderCompleted -= imageManager_TextZoneReaderCompleted;
                 icImageManager.TextSearchCompleted -= imageManager_TextSearchCompleted;
 
-                icImageManager.PageChanged -= imageManager_PageChanged;
-                icImageManager.PageRequested -= imageManager_PageRequested;
+                icImageManager.PageChanged -= ImageManager_PageChanged;
+                icImageManager.PageRequested -= ImageManager_PageRequested;
                 icImageManager.ErrorOccurred -= imageManager_ErrorOccurred;
                 icImageManager.ImageManagerCreated -= imageManager_ImageManagerCreated;
+                icImageManager.ImageManagerCreated -= ImageManager_ImageManagerCreated;
                 icImageManager.PageCollectionChanged -= imageManager_PageCollectionChanged;
-                icImageManager.PagePreviewRequested -= imageManager_PagePreviewRequested;
+                icImageManager.PagePreviewRequested -= ImageManager_PagePreviewRequested;
                 icImageManager.BatchCompleted -= imageManager_BatchCompleted;
                 icImageManager.BatchItemFinished -= imageManager_BatchItemFinished;
                 icImageManager.ProcessingStatus -= imageManager_ProcessingStatus;
@@ -298,16 +299,16 @@ namespace CyraNia.WPF.Imaging
                 // The error trace settings are pushed to the manager before any handler is
                 // attached.
                 icImageManager.ErrorFilePath = this.ErrorFilePath;
-                icImageManager.ErrorTraceOutputType = this.ErrorTraceOutputType;
+                icImageManager.ErrorTraceOutputType = (CyraNia.Shared.Common.ICTraceOutputType)this.ErrorTraceOutputType;
 
                 icImageManager.PageLoaded += new ICImageManager.PageLoadedDelegate(imageManager_PageLoaded);
                 icImageManager.PageSaved += new ICImageManager.PageSavedDelegate(imageManager_PageSaved);
                 icImageManager.LoadFinished += new ICImageManager.LoadFinishedDelegate(imageManager_LoadFast);
 
                 icImageManager.SaveFinished += new ICImageManager.SaveFinishedDelegate(imageManager_SaveFinished);
-                icImageManager.InsertedPage += new ICImageManager.InsertedPageDelegate(imageManager_InsertedPage);
+                icImageManager.InsertedPage += new ICImageManager.InsertedPageDelegate(ImageManager_InsertedPage);
                 icImageManager.InsertedPageFinished += new ICImageManager.InsertedPageFinishedDelegate(imageManager_InsertedPageFinished);
-                icImageManager.AppendedPage += new ICImageManager.AppendedPageDelegate(imageManager_AppendedPage);
+                icImageManager.AppendedPage += new ICImageManager.AppendedPageDelegate(ImageManager_AppendedPage);
                 icImageManager.AppendedPageFinished += new ICImageManager.AppendedPageFinishedDelegate(imageManager_AppendedPageFinished);
                 icImageManager.DeletedPageFinished += new ICImageManager.DeletedPageFinishedDelegate(imageManager_DeletedPageFinished);
 
@@ -319,11 +320,12 @@ namespace CyraNia.WPF.Imaging
                 icImageManager.TextSearchCompleted += new ICImageManager.TextSearchCompletedEventHandler(imageManager_TextSearchCompleted);
 
                 icImageManager.ErrorOccurred += new ICImageManager.ErrorOccurredEventHandler(imageManager_ErrorOccurred);
-                icImageManager.PageChanged += new ICImageManager.PageChangedDelegate(imageManager_PageChanged);
-                icImageManager.PageRequested += new ICImageManager.PageRequestedEventHandler(imageManager_PageRequested);
+                icImageManager.PageChanged += new ICImageManager.PageChangedDelegate(ImageManager_PageChanged);
+                icImageManager.PageRequested += new ICImageManager.PageRequestedEventHandler(ImageManager_PageRequested);
                 icImageManager.ImageManagerCreated += new ICImageManager.ImageManagerCreatedEventHandler(imageManager_ImageManagerCreated);
+                icImageManager.ImageManagerCreated += new ICImageManager.ImageManagerCreatedEventHandler(ImageManager_ImageManagerCreated);
                 icImageManager.PageCollectionChanged += new ICImageManager.PageCollectionChangedDelegate(imageManager_PageCollectionChanged);
-                icImageManager.PagePreviewRequested += new ICImageManager.PagePreviewRequestedEventHandler(imageManager_PagePreviewRequested);
+                icImageManager.PagePreviewRequested += new ICImageManager.PagePreviewRequestedEventHandler(ImageManager_PagePreviewRequested);
                 icImageManager.BatchCompleted += new ICImageManager.BatchCompletedEventHandler(imageManager_BatchCompleted);
                 icImageManager.BatchItemFinished += new ICImageManager.BatchItemFinishedEventHandler(imageManager_BatchItemFinished);
                 icImageManager.ProcessingStatus += new ICImageManager.ProcessingStatusEventHandler(imageManager_ProcessingStatus);
@@ -339,14 +341,14 @@ namespace CyraNia.WPF.Imaging
             // cleared. The cached kp is dropped, and ko is closed, disposed and released.
             if (e.PagePosition < 0 && e.ImageStream == null && e.ImageBitmap == null)
             {
-                if (kp != null)
-                    kp = null;
+                if (imageSource != null)
+                    imageSource = null;
 
-                if (ko != null)
+                if (drawingStream != null)
                 {
-                    ko.Close();
-                    ko.Dispose();
-                    ko = null;
+                    drawingStream.Close();
+                    drawingStream.Dispose();
+                    drawingStream = null;
                 }
 
                 return;
@@ -360,25 +362,25 @@ namespace CyraNia.WPF.Imaging
             }
             else if (e.PagePosition == -2)
             {
-                pagePosition = ik;
-                totalPages = ij;
+                pagePosition = pageIndex;
+                totalPages = pageCount;
             }
 
             // The event args are kept in a field so the deferred UI call can read them.
-            kr = e;
+            collectionChangedArgs = e;
             try
             {
                 this.UIThreadBeginInvoke(() =>
                     {
-                        OnPageCollectionChanged(kr);
+                        OnPageCollectionChanged(collectionChangedArgs);
                     });
             }
             catch (Exception exp)
             {
-                if (mb != null)
+                if (ErrorOccurred != null)
                 {
-                    mb(this, u.fc(-819938872), u.fc(-819937363), exp.Message);
-                    OnErrorOccurred(exp.Message);
+                    ErrorOccurred(this, u.fc(-819938872), u.fc(-819937363), exp.Message);
+                    LogError(exp.Message);
                 }
             }
         }
@@ -407,9 +409,9 @@ namespace CyraNia.WPF.Imaging
         {
             this.UIThreadBeginInvoke(() =>
                 {
-                    if (mb != null)
-                        mb(this, e.TraceFileName, e.Exception, e.Message);
-                    OnErrorOccurred(e.Message);
+                    if (ErrorOccurred != null)
+                        ErrorOccurred(this, e.ClassName, e.MethodName, e.ErrorDescription);
+                    LogError(e.ErrorDescription);
                 });
         }
 
@@ -419,19 +421,19 @@ namespace CyraNia.WPF.Imaging
         /// </summary>
         internal System.Drawing.Size GetImageViewerSize()
         {
-            if (kp != null)
+            if (imageSource != null)
             {
-                if (kq.IsEmpty)
-                    kq = new System.Drawing.Size((int)kp.Width, (int)kp.Height);
+                if (imageSize.IsEmpty)
+                    imageSize = new System.Drawing.Size((int)imageSource.Width, (int)imageSource.Height);
 
-                return kq;
+                return imageSize;
             }
 
             // Otherwise the size comes from the current page's properties. Any failure, such as no
             // manager or a page out of range, gives an empty Size.
             try
             {
-                return new System.Drawing.Size(hg.ICImage.ImagePages[Page].ImagePageProperties.Width, hg.ICImage.ImagePages[Page].ImagePageProperties.Height);
+                return new System.Drawing.Size(imageManager.ICImage.ImagePages[Page].ImagePageProperties.Width, imageManager.ICImage.ImagePages[Page].ImagePageProperties.Height);
             }
             catch
             {
@@ -448,11 +450,11 @@ namespace CyraNia.WPF.Imaging
         {
             get
             {
-                return la;
+                return enableAsynchronousWork;
             }
             set
             {
-                la = value;
+                enableAsynchronousWork = value;
             }
         }
 
@@ -465,7 +467,7 @@ namespace CyraNia.WPF.Imaging
         {
             get
             {
-                return hg;
+                return imageManager;
             }
         }
 
@@ -492,13 +494,13 @@ namespace CyraNia.WPF.Imaging
         {
             get
             {
-                return ik;
+                return pageIndex;
             }
             set
             {
                 // Setting Page goes through DisplayPage, which loads and shows the page. The
                 // getter only returns the cached index ik.
-                DisplayPage(value, true);
+                displayImage(value, true);
             }
         }
 
@@ -510,9 +512,9 @@ namespace CyraNia.WPF.Imaging
             get
             {
                 // Out-of-range indexes, including -1 after a delete, give an empty label.
-                if (IsPageInRage(ik))
+                if (isPageNumberValid(pageIndex))
                 {
-                    return hg.ICImage.ImagePages[ik].PageLabel;
+                    return imageManager.ICImage.ImagePages[pageIndex].PageLabel;
                 }
                 return string.Empty;
             }
@@ -529,15 +531,15 @@ namespace CyraNia.WPF.Imaging
         {
             get
             {
-                return il;
+                return imageFit;
             }
             set
             {
                 // The fit is always stored, but it is applied only when an image is loaded.
-                il = value;
-                if (ImageIsLoaded())
+                imageFit = value;
+                if (isBitmapLoaded())
                 {
-                    FitImageType();
+                    FitTo(imageFit, true);
                 }
             }
         }
@@ -550,7 +552,7 @@ namespace CyraNia.WPF.Imaging
         {
             get
             {
-                return ij;
+                return pageCount;
             }
         }
 
@@ -562,7 +564,7 @@ namespace CyraNia.WPF.Imaging
         {
             get
             {
-                return im;
+                return displayResolution;
             }
         }
 
@@ -574,11 +576,11 @@ namespace CyraNia.WPF.Imaging
         {
             get
             {
-                return ik;
+                return pageIndex;
             }
             set
             {
-                SelectPage(value);
+                SelectedPageIndex(value);
             }
         }
 
@@ -589,23 +591,23 @@ namespace CyraNia.WPF.Imaging
         {
             get
             {
-                if (hb != null)
-                    return new System.Windows.Point(hb.HorizontalOffset, hb.VerticalOffset);
+                if (scrollViewer != null)
+                    return new System.Windows.Point(scrollViewer.HorizontalOffset, scrollViewer.VerticalOffset);
                 return default(System.Windows.Point);
             }
             set
             {
-                if (hb != null)
+                if (scrollViewer != null)
                 {
                     // Layout is updated first so the scroll extents match the current zoom before
                     // the offsets are set.
-                    hb.UpdateLayout();
+                    scrollViewer.UpdateLayout();
                     // The offsets are image coordinates scaled by the zoom. For example, X = 100
                     // at zoom 2 scrolls to 200. The getter returns the raw scroller offsets
                     // without dividing by the zoom, so reading the value and writing it back is
                     // not a round trip unless the zoom is 1.
-                    hb.ScrollToHorizontalOffset(value.X * im);
-                    hb.ScrollToVerticalOffset(value.Y * im);
+                    scrollViewer.ScrollToHorizontalOffset(value.X * displayResolution);
+                    scrollViewer.ScrollToVerticalOffset(value.Y * displayResolution);
                 }
             }
         }
@@ -617,7 +619,7 @@ namespace CyraNia.WPF.Imaging
         {
             get
             {
-                return hs;
+                return selectionType;
             }
             set
             {
@@ -625,28 +627,28 @@ namespace CyraNia.WPF.Imaging
                 // and resets ig.
                 if (value == ICSelectionType.None)
                 {
-                    this.hd.Cursor = Cursors.Arrow;
+                    this.imageControl.Cursor = Cursors.Arrow;
                     ClearSelectionRectangle();
-                    ig = false;
+                    isPanning = false;
                 }
                 else
                 {
                     if (value == ICSelectionType.HandPan)
-                        this.hd.Cursor = Cursors.Hand;
+                        this.imageControl.Cursor = Cursors.Hand;
                     else if (value == ICSelectionType.MagnifyingGlass)
-                        this.hd.Cursor = Cursors.Arrow;
+                        this.imageControl.Cursor = Cursors.Arrow;
                     else if (value == ICSelectionType.TextSelection)
-                        SetUpTextEditing();
+                        OCRSelectedPage();
                     else
-                        this.hd.Cursor = Cursors.Cross;
+                        this.imageControl.Cursor = Cursors.Cross;
                 }
 
                 // Any type other than the magnifying glass stops the magnifier, so it never stays
                 // visible after switching.
                 if (value != ICSelectionType.MagnifyingGlass)
-                    StopDisplayMagnifyingGlass();
+                    StopMagnifier();
 
-                hs = value;
+                selectionType = value;
             }
         }
 
@@ -658,7 +660,7 @@ namespace CyraNia.WPF.Imaging
         {
             get
             {
-                return hu;
+                return hasSelection;
             }
         }
 
@@ -670,7 +672,7 @@ namespace CyraNia.WPF.Imaging
         {
             get
             {
-                return ht;
+                return selectionArgs;
             }
         }
 
@@ -683,11 +685,11 @@ namespace CyraNia.WPF.Imaging
         {
             get
             {
-                return hw;
+                return enableContinuousSelection;
             }
             set
             {
-                hw = value;
+                enableContinuousSelection = value;
             }
         }
 
@@ -698,11 +700,11 @@ namespace CyraNia.WPF.Imaging
         {
             get
             {
-                return lb;
+                return pagePreviewSize;
             }
             set
             {
-                lb = value;
+                pagePreviewSize = value;
             }
         }
 
@@ -715,8 +717,8 @@ namespace CyraNia.WPF.Imaging
             get
             {
                 // With no manager, this reports false.
-                if (hg != null)
-                    return hg.IsImageDirty;
+                if (imageManager != null)
+                    return imageManager.IsImageDirty;
                 return false;
             }
         }
@@ -727,11 +729,11 @@ namespace CyraNia.WPF.Imaging
         {
             get
             {
-                return io;
+                return outputFormat;
             }
             set
             {
-                io = value;
+                outputFormat = value;
             }
         }
 
@@ -741,11 +743,11 @@ namespace CyraNia.WPF.Imaging
         {
             get
             {
-                return ip;
+                return compression;
             }
             set
             {
-                ip = value;
+                compression = value;
             }
         }
 
@@ -755,11 +757,11 @@ namespace CyraNia.WPF.Imaging
         {
             get
             {
-                return iq;
+                return savePageOptions;
             }
             set
             {
-                iq = value;
+                savePageOptions = value;
             }
         }
     }

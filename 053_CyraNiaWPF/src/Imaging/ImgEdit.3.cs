@@ -25,8 +25,8 @@ namespace CyraNia.WPF.Imaging
 		[DefaultValue(ICImageOutputType.File)]
 		public ICImageOutputType SaveOutputType
 		{
-			get { return ix; }
-			set { ix = value; }
+			get { return outputType; }
+			set { outputType = value; }
 		}
 		/// <summary>
 		/// Gets or sets the output image save page range
@@ -38,8 +38,8 @@ namespace CyraNia.WPF.Imaging
 		{
 			// The list is stored by reference, so later changes to the caller's list also change
 			// the saved page range.
-			get { return ir; }
-			set { ir = value; }
+			get { return selectedSavePages; }
+			set { selectedSavePages = value; }
 		}
 		/// <summary>
 		/// Gets or sets the output jpg image save quality
@@ -50,8 +50,8 @@ namespace CyraNia.WPF.Imaging
 		public long SaveJPGQuality
 		{
 			// The value is stored as given; this setter does not clamp it to a quality range.
-			get { return it; }
-			set { it = value; }
+			get { return outputQuality; }
+			set { outputQuality = value; }
 		}
 		/// <summary>
 		/// Gets or sets the output jpg image save flags
@@ -61,8 +61,8 @@ namespace CyraNia.WPF.Imaging
 		[DefaultValue(ICJPEGImageFlags.JPEGQUALITY)]
 		public ICJPEGImageFlags SaveJPGFlags
 		{
-			get { return iu; }
-			set { iu = value; }
+			get { return jpegFlags; }
+			set { jpegFlags = value; }
 		}
 		/// <summary>
 		/// Gets or sets the output png image save flags
@@ -72,8 +72,8 @@ namespace CyraNia.WPF.Imaging
 		[DefaultValue(ICPNGImageFlags.DEFAULT)]
 		public ICPNGImageFlags SavePNGFlags
 		{
-			get { return iv; }
-			set { iv = value; }
+			get { return pngFlags; }
+			set { pngFlags = value; }
 		}
 		/// <summary>
 		/// Gets or sets the output PDF file as search-able
@@ -83,8 +83,8 @@ namespace CyraNia.WPF.Imaging
 		[DefaultValue(false)]
 		public bool SavePDFAsSearchable
 		{
-			get { return iy; }
-			set { iy = value; }
+			get { return savePdfAsSearchable; }
+			set { savePdfAsSearchable = value; }
 		}
 		/// <summary>
 		/// Gets or sets the output PDF file as PDFA1
@@ -94,8 +94,8 @@ namespace CyraNia.WPF.Imaging
 		[DefaultValue(false)]
 		public bool SavePDFAsPDFA
 		{
-			get { return iz; }
-			set { iz = value; }
+			get { return savePdfAsPdfA; }
+			set { savePdfAsPdfA = value; }
 		}
 		/// <summary>
 		/// Gets or sets the burn annotations on save
@@ -105,8 +105,8 @@ namespace CyraNia.WPF.Imaging
 		[DefaultValue(false)]
 		public bool SaveBurnAnnotations
 		{
-			get { return ja; }
-			set { ja = value; }
+			get { return saveBurnAnnotations; }
+			set { saveBurnAnnotations = value; }
 		}
 		/// <summary>
 		/// Gets the Image saved output result
@@ -119,7 +119,7 @@ namespace CyraNia.WPF.Imaging
 		public ImageSavedOutputEventArgs ImageSavedOutput
 		{
 			// Read-only; holds the result of the last save, and is null until a save has set it.
-			get { return jb; }
+			get { return savedOutputArgs; }
 		}
 		/// <summary>
 		/// Gets or sets the save compressed stream value
@@ -128,8 +128,8 @@ namespace CyraNia.WPF.Imaging
 		[Description("Gets or sets the save compressed stream value.")]
 		public bool CompressSavedStream
 		{
-			get { return iw; }
-			set { iw = value; }
+			get { return compressSavedStream; }
+			set { compressSavedStream = value; }
 		}
 		/// <summary>
 		/// Gets or sets the PDF view DPI size
@@ -139,8 +139,8 @@ namespace CyraNia.WPF.Imaging
 		[DefaultValue(ICImageDPISize.DPI_100)]
 		public ICImageDPISize PDFViewDPISize
 		{
-			get { return jc; }
-			set { jc = value; }
+			get { return dpiSize; }
+			set { dpiSize = value; }
 		}
 		/// <summary>
 		/// Gets or sets the PDF document password
@@ -152,8 +152,8 @@ namespace CyraNia.WPF.Imaging
 		public string PDFPassword {
 			// Reads and writes through the security values object, so it shares its value with
 			// PDFSecurityValues; a null security object makes this throw.
-			get { return je.PDFPassword; }
-			set { je.PDFPassword = value; }
+			get { return pdfSecurity.PDFPassword; }
+			set { pdfSecurity.PDFPassword = value; }
 		}
 		/// <summary>
 		/// Gets or sets the PDF document save permissions
@@ -165,8 +165,8 @@ namespace CyraNia.WPF.Imaging
 		public PDFPermissionType SavePDFPermissions
 		{
 			// Shares storage with PDFSecurityValues, like PDFPassword, and has the same null rule.
-			get { return je.PDFPermissions; }
-			set { je.PDFPermissions = value; }
+			get { return pdfSecurity.PDFPermissions; }
+			set { pdfSecurity.PDFPermissions = value; }
 		}
 		/// <summary>
 		/// Gets or sets the PDF document security values
@@ -176,9 +176,9 @@ namespace CyraNia.WPF.Imaging
 		[DefaultValue(null)]
 		public ICPDFSecurity PDFSecurityValues
 		{
-			get { return je; }
+			get { return pdfSecurity; }
 			// Replacing this object also changes what PDFPassword and SavePDFPermissions return.
-			set { je = value; }
+			set { pdfSecurity = value; }
 		}
 
 		/// <summary>
@@ -191,7 +191,7 @@ namespace CyraNia.WPF.Imaging
 		{
 			// Read-only; the returned list is the control's own, so changes made by a caller
 			// affect the stored outline items.
-			get { return jd; }
+			get { return imageOutlines; }
 		}
 
 		/// <summary>
@@ -202,8 +202,8 @@ namespace CyraNia.WPF.Imaging
 		[DefaultValue("")]
 		public string OCRLanguagesPath
 		{
-			get { return jf; }
-			set { jf = value; }
+			get { return ocrLanguagesPath; }
+			set { ocrLanguagesPath = value; }
 		}
 		/// <summary>
 		/// Gets or sets the image OCR language
@@ -215,11 +215,11 @@ namespace CyraNia.WPF.Imaging
 		{
 			// Returns the first entry as the primary language; an empty or null list reads as
 			// English so callers always get a value.
-			get { return jg == null || jg.Count <= 0 ? ICImageOCRLanguages.English : jg[0]; }
+			get { return ocrLanguages == null || ocrLanguages.Count <= 0 ? ICImageOCRLanguages.English : ocrLanguages[0]; }
 			// Adds the language instead of replacing the list, so setting this property never
 			// removes languages already chosen, and a value already present is not added twice.
 			// The list is not checked for null here.
-			set { if (!jg.Contains(value)) { jg.Add(value); } }
+			set { if (!ocrLanguages.Contains(value)) { ocrLanguages.Add(value); } }
 		}
 		/// <summary>
 		/// Gets or sets the image OCR languages
@@ -228,7 +228,7 @@ namespace CyraNia.WPF.Imaging
 		[Description("Gets or sets the image OCR languages.")]
 		public List<ICImageOCRLanguages> ImageOCRLanguages
 		{
-			get { return jg; }
+			get { return ocrLanguages; }
 			set
 			{
 				// A null list is replaced with an empty one so the checks below and later readers
@@ -248,7 +248,7 @@ namespace CyraNia.WPF.Imaging
 				// Duplicates are removed and a new list is stored, so later changes to the
 				// caller's list do not reach the control. For example, English, German, English is
 				// stored as English, German.
-				jg = value.Distinct().ToList();
+				ocrLanguages = value.Distinct().ToList();
 			}
 		}
 		/// <summary>
@@ -258,8 +258,8 @@ namespace CyraNia.WPF.Imaging
 		[Description("Gets or sets the image OCR type.")]
 		public ICImageOCRType ImageOCRType
 		{
-			get { return jh; }
-			set { jh = value; }
+			get { return ocrType; }
+			set { ocrType = value; }
 		}
 		/// <summary>
 		/// Gets or sets the image OCR page type
@@ -268,8 +268,8 @@ namespace CyraNia.WPF.Imaging
 		[Description("Gets or sets the image OCR page type.")]
 		public ICImageOCRPageType ImageOCRPageType
 		{
-			get { return ji; }
-			set { ji = value; }
+			get { return ocrPageType; }
+			set { ocrPageType = value; }
 		}
 		/// <summary>
 		/// Gets or sets the OCR numeric reading only
@@ -279,8 +279,8 @@ namespace CyraNia.WPF.Imaging
 		[DefaultValue(false)]
 		public bool OCRNumericOnly
 		{
-			get { return jl; }
-			set { jl = value; }
+			get { return ocrNumericOnly; }
+			set { ocrNumericOnly = value; }
 		}
 		/// <summary>
 		/// Gets or sets the OCR recognition white list 
@@ -290,8 +290,8 @@ namespace CyraNia.WPF.Imaging
 		[DefaultValue("")]
 		public string OCRWhiteList
 		{
-			get { return jj; }
-			set { jj = value; }
+			get { return ocrWhiteList; }
+			set { ocrWhiteList = value; }
 		}
 		/// <summary>
 		/// Gets or sets the OCR recognition black list 
@@ -301,8 +301,8 @@ namespace CyraNia.WPF.Imaging
 		[DefaultValue("")]
 		public string OCRBlackList
 		{
-			get { return jk; }
-			set { jk = value; }
+			get { return ocrBlackList; }
+			set { ocrBlackList = value; }
 		}
 		/// <summary>
 		/// Gets or sets the OCR page orientation detection
@@ -312,8 +312,8 @@ namespace CyraNia.WPF.Imaging
 		[DefaultValue(false)]
 		public bool OCRAutoOrientation
 		{
-			get { return jm; }
-			set { jm = value; }
+			get { return ocrAutoOrientation; }
+			set { ocrAutoOrientation = value; }
 		}
 		/// <summary>
 		/// Enables or disables the text reading and uses the OCR engine for text extraction
@@ -323,8 +323,8 @@ namespace CyraNia.WPF.Imaging
 		[DefaultValue(false)]
 		public bool DisableTextReader
 		{
-			get { return jn; }
-			set { jn = value; }
+			get { return disableTextReader; }
+			set { disableTextReader = value; }
 		}
 		/// <summary>
 		/// Gets or sets the printer name
@@ -334,8 +334,8 @@ namespace CyraNia.WPF.Imaging
 		[DefaultValue("")]
 		public string PrinterName
 		{
-			get { return js; }
-			set { js = value; }
+			get { return printerName; }
+			set { printerName = value; }
 		}
 		/// <summary>
 		/// Gets or sets the print image with annotations
@@ -345,8 +345,8 @@ namespace CyraNia.WPF.Imaging
 		[DefaultValue(true)]
 		public bool PrintWithAnnotations
 		{
-			get { return jo; }
-			set { jo = value; }
+			get { return printAnnotations; }
+			set { printAnnotations = value; }
 		}
 		/// <summary>
 		/// Gets or sets the visibility of the printer settings dialog
@@ -356,8 +356,8 @@ namespace CyraNia.WPF.Imaging
 		[DefaultValue(true)]
 		public bool ShowPrinterSettings
 		{
-			get { return jr; }
-			set { jr = value; }
+			get { return showPrinterSettings; }
+			set { showPrinterSettings = value; }
 		}
 		/// <summary>
 		/// Gets or sets the visibility of the printing dialog
@@ -367,8 +367,8 @@ namespace CyraNia.WPF.Imaging
 		[DefaultValue(true)]
 		public bool ShowPrintingDialog
 		{
-			get { return jt; }
-			set { jt = value; }
+			get { return showPrintingDialog; }
+			set { showPrintingDialog = value; }
 		}
 		/// <summary>
 		/// Gets or sets the image print fit options
@@ -378,8 +378,8 @@ namespace CyraNia.WPF.Imaging
 		[DefaultValue(ICImagePrintOptions.ActualSize)]
 		public ICImagePrintOptions ImagePrintFitOptions
 		{
-			get { return jp; }
-			set { jp = value; }
+			get { return printOptions; }
+			set { printOptions = value; }
 		}
 		/// <summary>
 		/// Gets or sets the image print orientation
@@ -389,8 +389,8 @@ namespace CyraNia.WPF.Imaging
 		[DefaultValue(ICImagePrintOrientation.Automatic)]
 		public ICImagePrintOrientation ImagePrintOrientation
 		{
-			get { return jq; }
-			set { jq = value; }
+			get { return printOrientation; }
+			set { printOrientation = value; }
 		}
 		/// <summary>
 		/// Gets or sets the image border color
@@ -444,8 +444,8 @@ namespace CyraNia.WPF.Imaging
 		{
 			// The value is stored as given without any range check, so zero or negative values are
 			// accepted here.
-			get { return kb; }
-			set { kb = value; }
+			get { return magnifyingGlassRadius; }
+			set { magnifyingGlassRadius = value; }
 		}
 		/// <summary>
 		/// Gets the loaded image properties
@@ -455,7 +455,7 @@ namespace CyraNia.WPF.Imaging
 		[Browsable(false)]
 		public ImageProperties ImageFileProperties
 		{
-			get { return ju; }
+			get { return imageProperties; }
 		}
 		/// <summary>
 		/// Gets the displayed page properties
@@ -465,7 +465,7 @@ namespace CyraNia.WPF.Imaging
 		[Browsable(false)]
 		public PageProperties ImagePageProperties
 		{
-			get { return jv; }
+			get { return pageProperties; }
 		}
 		/// <summary>
 		/// Gets or sets the displayed page metadata
@@ -475,8 +475,8 @@ namespace CyraNia.WPF.Imaging
 		[Browsable(false)]
 		public PageMetadata ImagePageMetadata
 		{
-			get { return jw; }
-			set { jw = value; }
+			get { return pageMetadata; }
+			set { pageMetadata = value; }
 		}
 		/// <summary>
 		/// Gets or sets the displayed page paper size
@@ -486,8 +486,8 @@ namespace CyraNia.WPF.Imaging
 		[Browsable(false)]
 		public PagePaperSize ImagePagePaperSize
 		{
-			get { return jx; }
-			set { jx = value; }
+			get { return pagePaperSize; }
+			set { pagePaperSize = value; }
 		}
 		/// <summary>
 		/// Gets the image display canvas
@@ -497,7 +497,7 @@ namespace CyraNia.WPF.Imaging
 		[Browsable(false)]
 		public Canvas ImageEditCanvas
 		{
-			get { return ha; }
+			get { return imageContainer; }
 		}
 		/// <summary>
 		/// Gets the ImgEdit control shortcut keys manager object
@@ -513,15 +513,15 @@ namespace CyraNia.WPF.Imaging
 			{
 				// Created on first access so the shortcut manager always exists and is bound to
 				// this control before it is returned.
-				if (hx == null)
+				if (shortcuts == null)
 				{
-					hx = new ICShortcuts();
+					shortcuts = new ICShortcuts();
 					// The manager needs its owning control; this is set once here, when it is
 					// created.
-					hx.ContainerControl = this;
+					shortcuts.ContainerControl = this;
 				}
 
-				return hx;
+				return shortcuts;
 			}
 		}
 		#region | Undo/Redo Objects |
@@ -534,19 +534,19 @@ namespace CyraNia.WPF.Imaging
 		[DefaultValue(true)]
 		public bool EnableChangesStorage
 		{
-			get { return ia; }
+			get { return enableChangesStorage; }
 			set
 			{
 				// The value is stored even when the undo object is not yet created, so it can be
 				// applied when that object is made; an existing one is updated at once.
-				ia = value;
-				if (hg != null) { hg.EnableChangesStorage = ia; }
+				enableChangesStorage = value;
+				if (imageManager != null) { imageManager.EnableChangesStorage = enableChangesStorage; }
 			}
 		}
 
 		internal int GetMaxChangesStorage()
 		{
-			return ib;
+			return maxChangesStorage;
 		}
 
 		internal void SetMaxChangesStorage(int maxChanges)
@@ -555,9 +555,9 @@ namespace CyraNia.WPF.Imaging
 			// is always positive once set.
 			if (maxChanges > 0)
 			{
-				ib = maxChanges;
+				maxChangesStorage = maxChanges;
 				// Keeps an existing undo object's limit in step with the stored value.
-				if (hg != null) { hg.MaxChangesStorage = ib; }
+				if (imageManager != null) { imageManager.MaxChangesStorage = maxChangesStorage; }
 			}
 		}
 		#endregion
@@ -576,12 +576,12 @@ namespace CyraNia.WPF.Imaging
 			{
 				// Created on first access, so this getter never returns null and every caller
 				// shares one settings object.
-				if (hy == null)
+				if (ftpSettings == null)
 				{
-					hy = new ICFTPSettings();
+					ftpSettings = new ICFTPSettings();
 				}
 
-				return hy;
+				return ftpSettings;
 			}
 		}
 		/// <summary>
@@ -594,11 +594,11 @@ namespace CyraNia.WPF.Imaging
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public IDataAccess DataSettings
 		{
-			get { return hz; }
-			set { hz = value; }
+			get { return dataAccess; }
+			set { dataAccess = value; }
 		}
 		#endregion
-		#region | Trace Log objects |
+		#region | Trace LogError objects |
 		/// <summary>
 		/// Gets the last error message
 		/// </summary>
@@ -608,14 +608,14 @@ namespace CyraNia.WPF.Imaging
 		[Browsable(false)]
 		public string LastError
 		{
-			get { return lc; }
+			get { return lastError; }
 		}
 
 		private void SetLastError(string message)
 		{
 			// The only writer of LastError; the public property is read-only, so callers see the
 			// most recent message passed here.
-			lc = message;
+			lastError = message;
 		}
 		/// <summary>
 		/// Gets or sets the trace log output type
@@ -627,13 +627,13 @@ namespace CyraNia.WPF.Imaging
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public ICTraceOutputType ErrorTraceOutputType
 		{
-			get { return ky; }
+			get { return traceOutputType; }
 			set
 			{
 				// Stored first, then passed to the undo object if it already exists, so both
 				// report the same trace output type.
-				ky = value;
-				if (hg != null) { hg.ErrorTraceOutputType = ky; }
+				traceOutputType = value;
+				if (imageManager != null) { imageManager.ErrorTraceOutputType = (CyraNia.Shared.Common.ICTraceOutputType)traceOutputType; }
 			}
 		}
 
@@ -647,13 +647,13 @@ namespace CyraNia.WPF.Imaging
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public string ErrorFilePath
 		{
-			get { return kz; }
+			get { return errorFilePath; }
 			set
 			{
 				// Stored first, then passed to the undo object if it exists, so both write to the
 				// same log path.
-				kz = value;
-				if (hg != null) { hg.ErrorFilePath = kz; }
+				errorFilePath = value;
+				if (imageManager != null) { imageManager.ErrorFilePath = errorFilePath; }
 			}
 		}
 
@@ -682,8 +682,8 @@ namespace CyraNia.WPF.Imaging
 		{
 			// Handlers are kept in a private delegate field, so adding the same handler twice
 			// makes it run twice, and removing it once leaves one copy.
-			add { ld += value; }
-			remove { ld -= value; }
+			add { imageLoadedHandler += value; }
+			remove { imageLoadedHandler -= value; }
 		}
 
 		#endregion

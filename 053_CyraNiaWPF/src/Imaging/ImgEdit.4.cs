@@ -30,10 +30,10 @@ namespace CyraNia.WPF.Imaging
 			// delegate type, so a handler is only called where code invokes that field. Adding a
 			// null handler leaves the field unchanged. Adding the same handler twice means it is
 			// called twice.
-			add { le += value; }
+			add { imageChangedHandler += value; }
 			// Removing a handler that was never added does nothing and does not throw. When the
 			// same handler was added more than once, one remove takes away only the last copy.
-			remove { le -= value; }
+			remove { imageChangedHandler -= value; }
 		}
 
 		/// <summary>
@@ -43,8 +43,8 @@ namespace CyraNia.WPF.Imaging
 		[Description("Occurs every saved image.")]
 		public event ImageSavedEventHandler ImageSaved
 		{
-			add { lf += value; }
-			remove { lf -= value; }
+			add { imageSavedHandler += value; }
+			remove { imageSavedHandler -= value; }
 		}
 
 		/// <summary>
@@ -54,8 +54,8 @@ namespace CyraNia.WPF.Imaging
 		[Description("Occurs every closed image.")]
 		public event ImageClosedEventHandler ImageClosed
 		{
-			add { lg += value; }
-			remove { lg -= value; }
+			add { imageClosedHandler += value; }
+			remove { imageClosedHandler -= value; }
 		}
 
 		/// <summary>
@@ -65,8 +65,8 @@ namespace CyraNia.WPF.Imaging
 		[Description("Occurs every loaded image page.")]
 		public event PageLoadedEventHandler PageLoaded
 		{
-			add { lh += value; }
-			remove { lh -= value; }
+			add { pageLoadedHandler += value; }
+			remove { pageLoadedHandler -= value; }
 		}
 
 		/// <summary>
@@ -76,8 +76,8 @@ namespace CyraNia.WPF.Imaging
 		[Description("Occurs every saved image page.")]
 		public event PageSavedEventHandler PageSaved
 		{
-			add { li += value; }
-			remove { li -= value; }
+			add { pageSavedHandler += value; }
+			remove { pageSavedHandler -= value; }
 		}
 
 		/// <summary>
@@ -87,8 +87,8 @@ namespace CyraNia.WPF.Imaging
 		[Description("Occurs every changed image page.")]
 		public event PageChangedEventHandler PageChanged
 		{
-			add { lj += value; }
-			remove { lj -= value; }
+			add { pageChangedHandler += value; }
+			remove { pageChangedHandler -= value; }
 		}
 
 		/// <summary>
@@ -100,8 +100,8 @@ namespace CyraNia.WPF.Imaging
 		{
 			// Each request event has its own field, so handlers for PageRequested never receive
 			// PagePreviewRequested notices.
-			add { lk += value; }
-			remove { lk -= value; }
+			add { pageRequestedHandler += value; }
+			remove { pageRequestedHandler -= value; }
 		}
 
 		/// <summary>
@@ -111,8 +111,8 @@ namespace CyraNia.WPF.Imaging
 		[Description("Occurs every requested image page preview.")]
 		public event PagePreviewRequestedEventHandler PagePreviewRequested
 		{
-			add { ll += value; }
-			remove { ll -= value; }
+			add { pagePreviewRequestedHandler += value; }
+			remove { pagePreviewRequestedHandler -= value; }
 		}
 
 		/// <summary>
@@ -122,8 +122,8 @@ namespace CyraNia.WPF.Imaging
 		[Description("Occurs every displayed image page.")]
 		public event PageDisplayedEventHandler PageDisplayed
 		{
-			add { lm += value; }
-			remove { lm -= value; }
+			add { pageDisplayedHandler += value; }
+			remove { pageDisplayedHandler -= value; }
 		}
 
 		/// <summary>
@@ -133,8 +133,8 @@ namespace CyraNia.WPF.Imaging
 		[Description("Occurs every time a page redraw has finished.")]
 		public event PageRepaintedEventHandler PageRepainted
 		{
-			add { ln += value; }
-			remove { ln -= value; }
+			add { pageRepaintedHandler += value; }
+			remove { pageRepaintedHandler -= value; }
 		}
 
 		/// <summary>
@@ -144,8 +144,8 @@ namespace CyraNia.WPF.Imaging
 		[Description(" Occurs every successfully navigated page.")]
 		public event PageNavigatedEventHandler PageNavigated
 		{
-			add { lo += value; }
-			remove { lo -= value; }
+			add { pageNavigatedHandler += value; }
+			remove { pageNavigatedHandler -= value; }
 		}
 
 		/// <summary>
@@ -157,8 +157,8 @@ namespace CyraNia.WPF.Imaging
 		{
 			// SelectionStarted, SelectionChanged and SelectionFinished each have their own field,
 			// so a host that wants the whole selection gesture must subscribe to all three.
-			add { lp += value; }
-			remove { lp -= value; }
+			add { selectionStartedHandler += value; }
+			remove { selectionStartedHandler -= value; }
 		}
 
 		/// <summary>
@@ -168,8 +168,8 @@ namespace CyraNia.WPF.Imaging
 		[Description("Occurs when a image selection is in progress.")]
 		public event SelectionEventHandler SelectionChanged
 		{
-			add { lq += value; }
-			remove { lq -= value; }
+			add { selectionHandler += value; }
+			remove { selectionHandler -= value; }
 		}
 
 		/// <summary>
@@ -179,8 +179,8 @@ namespace CyraNia.WPF.Imaging
 		[Description("Occurs when a image selection is completed.")]
 		public event SelectionFinishedEventHandler SelectionFinished
 		{
-			add { lr += value; }
-			remove { lr -= value; }
+			add { selectionFinishedHandler += value; }
+			remove { selectionFinishedHandler -= value; }
 		}
 
 		/// <summary>
@@ -192,8 +192,8 @@ namespace CyraNia.WPF.Imaging
 		{
 			// The selection mouse events use fields separate from the MouseDown and
 			// MouseLeftButtonDown events, so a handler on one set is not called for the other.
-			add { ls += value; }
-			remove { ls -= value; }
+			add { selectionMouseDownHandler += value; }
+			remove { selectionMouseDownHandler -= value; }
 		}
 
 		/// <summary>
@@ -203,8 +203,8 @@ namespace CyraNia.WPF.Imaging
 		[Description("Occurs for every image selection mouse move.")]
 		public event SelectionMouseMoveEventHandler SelectionMouseMove
 		{
-			add { lt += value; }
-			remove { lt -= value; }
+			add { selectionMouseMoveHandler += value; }
+			remove { selectionMouseMoveHandler -= value; }
 		}
 
 		/// <summary>
@@ -214,8 +214,8 @@ namespace CyraNia.WPF.Imaging
 		[Description("Occurs for every image selection mouse up.")]
 		public event SelectionMouseUpEventHandler SelectionMouseUp
 		{
-			add { lu += value; }
-			remove { lu -= value; }
+			add { selectionMouseUpHandler += value; }
+			remove { selectionMouseUpHandler -= value; }
 		}
 
 		/// <summary>
@@ -227,8 +227,8 @@ namespace CyraNia.WPF.Imaging
 		{
 			// OCRCompleted and OCRZoneCompleted each have their own field, so a handler on one is
 			// not called for the other.
-			add { lv += value; }
-			remove { lv -= value; }
+			add { ocrCompletedHandler += value; }
+			remove { ocrCompletedHandler -= value; }
 		}
 
 		/// <summary>
@@ -238,8 +238,8 @@ namespace CyraNia.WPF.Imaging
 		[Description("Occurs in every successful completed page zone OCR.")]
 		public event OCRZoneCompletedEventHandler OCRZoneCompleted
 		{
-			add { lw += value; }
-			remove { lw -= value; }
+			add { ocrZoneCompletedHandler += value; }
+			remove { ocrZoneCompletedHandler -= value; }
 		}
 
 		/// <summary>
@@ -249,8 +249,8 @@ namespace CyraNia.WPF.Imaging
 		[Description("Occurs in every completed page text search.")]
 		public event TextSearchCompletedEventHandler TextSearchCompleted
 		{
-			add { lx += value; }
-			remove { lx -= value; }
+			add { textSearchCompletedHandler += value; }
+			remove { textSearchCompletedHandler -= value; }
 		}
 
 		/// <summary>
@@ -260,8 +260,8 @@ namespace CyraNia.WPF.Imaging
 		[Description("Occurs when the screen capture function is completed.")]
 		public event ScreenCaptureCompletedEventHandler ScreenCaptureCompleted
 		{
-			add { ly += value; }
-			remove { ly -= value; }
+			add { screenCaptureCompletedHandler += value; }
+			remove { screenCaptureCompletedHandler -= value; }
 		}
 
 		/// <summary>
@@ -272,8 +272,8 @@ namespace CyraNia.WPF.Imaging
 		/// </summary>
 		public new event MouseButtonEventHandler MouseLeftButtonDown
 		{
-			add { lz += value; }
-			remove { lz -= value; }
+			add { imageMouseDownHandler += value; }
+			remove { imageMouseDownHandler -= value; }
 		}
 
 		/// <summary>
@@ -283,8 +283,8 @@ namespace CyraNia.WPF.Imaging
 		/// </summary>
 		public new event MouseButtonEventHandler MouseDown
 		{
-			add { ma += value; }
-			remove { ma -= value; }
+			add { previewMouseDownHandler += value; }
+			remove { previewMouseDownHandler -= value; }
 		}
 
 		#endregion Event handlers

@@ -33,7 +33,7 @@ namespace CyraNia.WPF.Imaging
 			List<ICImageMetadata> images = new List<ICImageMetadata>();
 			
 			ICImageMetadata metadata = null;
-			foreach (var page in hg.ICImage.ImagePages)
+			foreach (var page in imageManager.ICImage.ImagePages)
 			{
 				metadata = new ICImageMetadata();
 				metadata = page.ImagePageMetadata;
@@ -53,7 +53,7 @@ namespace CyraNia.WPF.Imaging
 			
 			ICAnnotationObjects annotation = null;
 			
-			foreach (var page in hg.ICImage.ImagePages)
+			foreach (var page in imageManager.ICImage.ImagePages)
 			{
 				annotation = new ICAnnotationObjects();
 
@@ -78,14 +78,14 @@ namespace CyraNia.WPF.Imaging
 			{
 				// kv guards against adding a second placeholder when design mode is selected more
 				// than once.
-				if (kv == false)
+				if (designerCall == false)
 				{
-					this.kx = new StackPanel();
+					this.taskPanel = new StackPanel();
 					// The panel is a fixed 138 by 148 so the 128 by 128 icon plus one line of
 					// caption fits in it.
-					this.kx.Orientation = Orientation.Vertical;
-					this.kx.Width = 138;
-					this.kx.Height = 148;
+					this.taskPanel.Orientation = Orientation.Vertical;
+					this.taskPanel.Width = 138;
+					this.taskPanel.Height = 148;
 
 					var tmg = new Image();
 					tmg.HorizontalAlignment = HorizontalAlignment.Center;
@@ -93,26 +93,26 @@ namespace CyraNia.WPF.Imaging
 					tmg.Height = 128;
 					tmg.Width = 128;
 
-					this.kx.Children.Add(tmg);
+					this.taskPanel.Children.Add(tmg);
 
 					var txt = new TextBlock();
 					txt.Text = u.fc(-819937535);
 
-					this.kx.Children.Add(txt);
+					this.taskPanel.Children.Add(txt);
 
-					this.kx.Opacity = 0.5;
+					this.taskPanel.Opacity = 0.5;
 
 					// The placeholder is only marked as shown once the host grid exists; otherwise
 					// kw stays set so the placeholder can be added on a later attempt.
-					if (this.gz != null)
+					if (this.rootGrid != null)
 					{
-						this.gz.Children.Add(this.kx);
-						this.kv = true;
-						kw = false;
+						this.rootGrid.Children.Add(this.taskPanel);
+						this.designerCall = true;
+						templateRefreshPending = false;
 					}
 					else
 					{
-						kw = true;
+						templateRefreshPending = true;
 					}
 				}
 			}
@@ -120,12 +120,12 @@ namespace CyraNia.WPF.Imaging
 			{
 				// Errors are only reported, and only through the handler when one is attached;
 				// with no handler the exception is swallowed silently.
-				if (mb != null)
+				if (ErrorOccurred != null)
 				{
-                   mb(this, u.fc(-819938872),
+                   ErrorOccurred(this, u.fc(-819938872),
 						u.fc(-819937500), ex.Message);
 
-					this.mg(ex.Message);
+					this.LogError(ex.Message);
 				}
 			}
 		} 
@@ -137,22 +137,22 @@ namespace CyraNia.WPF.Imaging
 		/// <param name="e">The <see cref="System.Windows.Input.MouseButtonEventArgs"/> instance containing the event data.</param>
 		private void OnPanMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
 		{
-			Point point = e.GetPosition(this.hb);
+			Point point = e.GetPosition(this.scrollViewer);
 			// Pressing on the vertical scroll bar, right of the viewport width, must not start a
 			// pan, so the drag flag is set only inside the content area.
-			if (point.X < this.hb.ViewportWidth)
+			if (point.X < this.scrollViewer.ViewportWidth)
 			{
-				this.ig = true;
+				this.isPanning = true;
 			}
 
 			// The scroll offsets and the press point are captured together so every later move is
 			// measured from the same origin.
-			this.ie.Y = this.hb.VerticalOffset;
-			this.ie.X = this.hb.HorizontalOffset;
-			this.ic.Y = point.Y;
-			this.ic.X = (point = e.GetPosition(this.hb)).X;
-			this.id.Y = this.ie.Y;
-			this.id.X = this.ie.X;
+			this.panStartOffset.Y = this.scrollViewer.VerticalOffset;
+			this.panStartOffset.X = this.scrollViewer.HorizontalOffset;
+			this.panStartPoint.Y = point.Y;
+			this.panStartPoint.X = (point = e.GetPosition(this.scrollViewer)).X;
+			this.panOffset.Y = this.panStartOffset.Y;
+			this.panOffset.X = this.panStartOffset.X;
 		}
 
 		/// <summary>
@@ -162,14 +162,14 @@ namespace CyraNia.WPF.Imaging
 		private void OnPanMouseMove(MouseEventArgs e)
 		{
 			Point point;
-			if (this.ig)
+			if (this.isPanning)
 			{
 				// The offset moves opposite to the mouse: dragging down by 30 from a vertical
 				// offset of 100 scrolls to 70, so the page follows the cursor.
-				this.id.Y = this.ic.Y - (point = e.GetPosition(this.hb)).Y + this.ie.Y;
-				this.id.X = this.ic.X - (point = e.GetPosition(this.hb)).X + this.ie.X;
-				this.hb.ScrollToVerticalOffset(this.id.Y);
-				this.hb.ScrollToHorizontalOffset(this.id.X);
+				this.panOffset.Y = this.panStartPoint.Y - (point = e.GetPosition(this.scrollViewer)).Y + this.panStartOffset.Y;
+				this.panOffset.X = this.panStartPoint.X - (point = e.GetPosition(this.scrollViewer)).X + this.panStartOffset.X;
+				this.scrollViewer.ScrollToVerticalOffset(this.panOffset.Y);
+				this.scrollViewer.ScrollToHorizontalOffset(this.panOffset.X);
 			}
 		}
 
@@ -180,7 +180,7 @@ namespace CyraNia.WPF.Imaging
 		private void OnPanMouseUp(MouseButtonEventArgs e)
 		{
 			// Clearing the flag ends the pan; moves after release no longer scroll.
-			this.ig = false;
+			this.isPanning = false;
 		}
 
 		/// <summary>
@@ -190,7 +190,7 @@ namespace CyraNia.WPF.Imaging
 		/// <param name="e">The <see cref="System.Windows.Input.MouseButtonEventArgs"/> instance containing the event data.</param>
 		private void OnMagnifierMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
 		{ 
-			this.StartMagnifier(e.GetPosition(this.ha));
+			this.StartMagnifier(e.GetPosition(this.imageContainer));
 		}
 
 		/// <summary>
@@ -199,7 +199,7 @@ namespace CyraNia.WPF.Imaging
 		/// <param name="e">The <see cref="System.Windows.Input.MouseEventArgs"/> instance containing the event data.</param>
 		private void OnMagnifierMouseMove(MouseEventArgs e)
 		{
-			this.MoveMagnifier(e.GetPosition(this.ha));
+			this.MoveMagnifier(e.GetPosition(this.imageContainer));
 		}
 
 		/// <summary>
@@ -219,23 +219,23 @@ namespace CyraNia.WPF.Imaging
 		private void StartMagnifier(Point position)
 		{
 			// Only one magnifier can exist at a time; a second press while it is open is ignored.
-			if (this.jy != null)
+			if (this.outputImage != null)
 			{
 				return;
 			}
 
-			this.jy = new Image();
+			this.outputImage = new Image();
 			// The image starts collapsed and only becomes visible on the first MoveMagnifier, so
 			// it never flashes at the wrong spot.
-			this.jy.Visibility = Visibility.Collapsed;
-			this.jy.Width = this.hd.Width;
-			this.jy.Height = this.hd.Height;
-			this.jy.IsHitTestVisible = false;
+			this.outputImage.Visibility = Visibility.Collapsed;
+			this.outputImage.Width = this.imageControl.Width;
+			this.outputImage.Height = this.imageControl.Height;
+			this.outputImage.IsHitTestVisible = false;
 
 			BitmapImage bmpSource = new BitmapImage();
 			// The page is decoded from a fresh stream of the selected page so the lens shows the
 			// page itself, not the scaled on-screen copy.
-			using (MemoryStream ms = new MemoryStream(this.hg.GetImagePageStream(this.SelectedPage, true, false)))
+			using (MemoryStream ms = new MemoryStream(this.imageManager.GetImagePageStream(this.SelectedPage, true, false)))
 			{
 				bmpSource.BeginInit();
 				// OnLoad reads the whole stream during EndInit, which is what lets the stream be
@@ -243,23 +243,23 @@ namespace CyraNia.WPF.Imaging
 				bmpSource.CacheOption = BitmapCacheOption.OnLoad;
 				bmpSource.StreamSource = ms;
 				bmpSource.EndInit();
-				this.jy.Source = bmpSource;
+				this.outputImage.Source = bmpSource;
 			}
 
 			// The copy is scaled by ka and clipped to a circle of radius kb, which gives the round
 			// lens.
 			ScaleTransform scaleTransform = new ScaleTransform();
-			scaleTransform.ScaleX = this.ka;
-			scaleTransform.ScaleY = this.ka;
-			this.jy.RenderTransform = scaleTransform;
-			this.jz = new EllipseGeometry();
-			this.jz.RadiusX = this.kb;
-			this.jz.RadiusY = this.kb;
-			this.jy.Clip = this.jz;
-			this.ha.Children.Add(this.jy);
+			scaleTransform.ScaleX = this.sourceImageScale;
+			scaleTransform.ScaleY = this.sourceImageScale;
+			this.outputImage.RenderTransform = scaleTransform;
+			this.outputBounds = new EllipseGeometry();
+			this.outputBounds.RadiusX = this.magnifyingGlassRadius;
+			this.outputBounds.RadiusY = this.magnifyingGlassRadius;
+			this.outputImage.Clip = this.outputBounds;
+			this.imageContainer.Children.Add(this.outputImage);
 			// The page underneath is dimmed while the lens is open; StopMagnifier restores full
 			// opacity.
-			this.hd.Opacity = 0.5;
+			this.imageControl.Opacity = 0.5;
 			this.MoveMagnifier(position);
 		}
 
@@ -268,24 +268,24 @@ namespace CyraNia.WPF.Imaging
 		/// </summary>
 		private void StopMagnifier()
 		{
-			if (this.jy != null)
+			if (this.outputImage != null)
 			{
 				// Dropping the source and removing the image from the canvas releases the decoded
 				// page, so the next press builds a new lens from the current page.
-				this.jy.Source = null;
-				this.ha.Children.Remove(this.jy);
+				this.outputImage.Source = null;
+				this.imageContainer.Children.Remove(this.outputImage);
 
-				if (this.jz != null)
+				if (this.outputBounds != null)
 				{
-					this.jz = null;
+					this.outputBounds = null;
 				}
 
-				this.jy = null;
+				this.outputImage = null;
 			}
 
-			if (this.hd != null)
+			if (this.imageControl != null)
 			{
-				this.hd.Opacity = 1.0;
+				this.imageControl.Opacity = 1.0;
 			}
 		}
 
@@ -295,14 +295,14 @@ namespace CyraNia.WPF.Imaging
 		/// <param name="position">The position.</param>
 		private void MoveMagnifier(Point position)
 		{
-			if (this.jy != null)
+			if (this.outputImage != null)
 			{
-				this.jy.Visibility = Visibility.Visible;
+				this.outputImage.Visibility = Visibility.Visible;
 				// The clip centre follows the pointer while the image is shifted by the negated
 				// position, keeping the lens over the point under the cursor.
-				this.jz.Center = new Point(position.X, position.Y);
-				this.jy.SetValue(Canvas.LeftProperty, -position.X);
-				this.jy.SetValue(Canvas.TopProperty, -position.Y);
+				this.outputBounds.Center = new Point(position.X, position.Y);
+				this.outputImage.SetValue(Canvas.LeftProperty, -position.X);
+				this.outputImage.SetValue(Canvas.TopProperty, -position.Y);
 			}
 		}
 
@@ -323,7 +323,7 @@ namespace CyraNia.WPF.Imaging
 				{ 
 					foreach (var item in page.ImageAnnotations.Items)
 					{
-						if (item.AnnotationObjectType == CyraNia.Shared.ImgAnnotations.AnnotationType.OCRZone)
+						if (item.AnnotationObjectType == CyraNia.Imaging.AnnotationType.OCRZoneAnnotation)
 						{
 							imageZones.Add(new ImageOCRZone((ICOCRZoneAnnotation)item, page.PagePosition));
 							imageZones[imageZones.Count - 1].ItemIndex = zoneItemIndex;
@@ -351,7 +351,7 @@ namespace CyraNia.WPF.Imaging
 				{ 
 					foreach (var item in page.ImageAnnotations.Items)
 					{
-						if (item.AnnotationObjectType == CyraNia.Shared.ImgAnnotations.AnnotationType.OCRZone)
+						if (item.AnnotationObjectType == CyraNia.Imaging.AnnotationType.OCRZoneAnnotation)
 						{
 							imageZones.Add(new ImagePDFZone((ICOCRZoneAnnotation)item, page.PagePosition));
 						}
@@ -368,30 +368,30 @@ namespace CyraNia.WPF.Imaging
 		/// </summary>
 		private void OCRImageText(bool includeWordsLocation)
 		{
-			if (!this.yb())
+			if (!this.isBitmapLoaded())
 			{
 				return;
 			}
 
-			if (!Directory.Exists(this.jf))
+			if (!Directory.Exists(this.ocrLanguagesPath))
 			{
-				if (this.mb != null)
+				if (this.ErrorOccurred != null)
 				{
-					this.mb(this, u.fc(-819938379),
+					this.ErrorOccurred(this, u.fc(-819938379),
 						u.fc(-819937458), u.fc(-819937409));
 				}
 
-				this.mg(u.fc(-819937409));
+				this.LogError(u.fc(-819937409));
 				return;
 			}
 
 			// Recognising a selection needs an existing selection; without one the call reports
 			// the problem and stops before any engine settings are changed.
-			if (this.ji == ICImageOCRPageType.PageSelection && this.hu == false)
+			if (this.ocrPageType == ICImageOCRPageType.PageSelection && this.hasSelection == false)
 			{
-				if (this.mb != null)
+				if (this.ErrorOccurred != null)
 				{
-					this.mb(this, u.fc(-819938379),
+					this.ErrorOccurred(this, u.fc(-819938379),
 						u.fc(-819937458), u.fc(-819937642));
 				}
 
@@ -402,49 +402,49 @@ namespace CyraNia.WPF.Imaging
 			{
 				// The engine settings are copied to hg on every run, so changes to the control's
 				// properties take effect at the next recognition.
-				this.hg.OCRLanguagesPath = this.jf;
-				this.hg.ImageOCRLanguages = new List<CyraNia.Shared.Common.ICImageOCRLanguages>();
-				foreach (CyraNia.Shared.Common.ICImageOCRLanguages item in this.jg)
+				this.imageManager.OCRLanguagesPath = this.ocrLanguagesPath;
+				this.imageManager.ImageOCRLanguages = new List<CyraNia.Shared.Common.ICImageOCRLanguages>();
+				foreach (CyraNia.Shared.Common.ICImageOCRLanguages item in this.ocrLanguages)
 				{
-					this.hg.ImageOCRLanguages.Add(item);
+					this.imageManager.ImageOCRLanguages.Add(item);
 				}
 
-				this.hg.ImageOCRType = this.jh;
-				this.hg.OCRNumericOnly = this.jl;
-				this.hg.OCRWhiteList = this.jj;
-				this.hg.OCRBlackList = this.jk;
-				this.hg.OCRAutoOrientation = this.jm;
+				this.imageManager.ImageOCRType = (CyraNia.Imaging.ICImageOCRType)this.ocrType;
+				this.imageManager.OCRNumericOnly = this.ocrNumericOnly;
+				this.imageManager.OCRWhiteList = this.ocrWhiteList;
+				this.imageManager.OCRBlackList = this.ocrBlackList;
+				this.imageManager.OCRAutoOrientation = this.ocrAutoOrientation;
 
 				// Listeners are told recognition is starting only after the settings are applied
 				// and just before the work runs.
-				if (this.md != null)
+				if (this.WorkingStarted != null)
 				{
-					this.md(this);
+					this.WorkingStarted(this);
 				}
 
-				switch (this.ji)
+				switch (this.ocrPageType)
 				{
 					case ICImageOCRPageType.SelectedPage:
-						this.hg.OCRImage(this.ik, includeWordsLocation);
+						this.imageManager.OCRImage(this.pageIndex);
 						break;
 					case ICImageOCRPageType.PageSelection:
 						// The selection is kept in page units as doubles and cut to whole pixels
 						// here; fractions are dropped, not rounded.
-						this.hg.OCRImage(this.ik, new System.Drawing.Rectangle((int)ht.StartSelectionLocation.X,
-							(int)ht.StartSelectionLocation.Y, (int)ht.SelectionSize.Width,
-							(int)ht.SelectionSize.Height), includeWordsLocation);
+						this.imageManager.OCRImage(this.pageIndex, new System.Drawing.Rectangle((int)selectionArgs.StartSelectionLocation.X,
+							(int)selectionArgs.StartSelectionLocation.Y, (int)selectionArgs.SelectionSize.Width,
+							(int)selectionArgs.SelectionSize.Height));
 						break;
 					case ICImageOCRPageType.AllPages:
-						this.hg.OCRImage(includeWordsLocation);
+						this.imageManager.OCRImage();
 						break;
 					case ICImageOCRPageType.ImageZoneOCR:
-						List<ImageOCRZone> imageZones = this.GetImageOCRZones(this.hg.ICImage);
+						List<ImageOCRZone> imageZones = this.GetImageOCRZones(this.imageManager.ICImage);
 						// Zone recognition with no OCR zone annotations in the document is an
 						// error, raised as an exception so it reaches the common error report
 						// below.
 						if (imageZones.Count > 0)
 						{
-							this.hg.OCRImage(imageZones, includeWordsLocation);
+							this.imageManager.OCRImage(imageZones);
 						}
 						else
 						{
@@ -458,12 +458,12 @@ namespace CyraNia.WPF.Imaging
 			}
 			catch (Exception ex)
 			{
-				if (this.mb != null)
+				if (this.ErrorOccurred != null)
 				{
-					this.mb.Invoke(this, u.fc(-819938379),
+					this.ErrorOccurred(this, u.fc(-819938379),
 						u.fc(-819937458), ex.Message);
 
-					this.mg(ex.Message);
+					this.LogError(ex.Message);
 				}
 			}
 		}
@@ -475,54 +475,54 @@ namespace CyraNia.WPF.Imaging
 		{
 			try
 			{
-				if (!Directory.Exists(this.jf))
+				if (!Directory.Exists(this.ocrLanguagesPath))
 				{
-					if (this.mb != null)
+					if (this.ErrorOccurred != null)
 					{
-						this.mb.Invoke(this, u.fc(-819938379),
+						this.ErrorOccurred(this, u.fc(-819938379),
 							u.fc(-819937566), u.fc(-819937409));
 					}
 
-					this.mg(u.fc(-819937409));
+					this.LogError(u.fc(-819937409));
 					return;
 				}
 
-				this.hg.OCRLanguagesPath = this.jf;
-				this.hg.OCRNumericOnly = this.jl;
-				this.hg.OCRWhiteList = this.jj;
-				this.hg.OCRBlackList = this.jk;
-				this.hg.OCRAutoOrientation = this.jm;
+				this.imageManager.OCRLanguagesPath = this.ocrLanguagesPath;
+				this.imageManager.OCRNumericOnly = this.ocrNumericOnly;
+				this.imageManager.OCRWhiteList = this.ocrWhiteList;
+				this.imageManager.OCRBlackList = this.ocrBlackList;
+				this.imageManager.OCRAutoOrientation = this.ocrAutoOrientation;
 
-				this.hg.ImageOCRLanguages = new List<CyraNia.Shared.Common.ICImageOCRLanguages>();
-				foreach (CyraNia.Shared.Common.ICImageOCRLanguages item in this.jg)
+				this.imageManager.ImageOCRLanguages = new List<CyraNia.Shared.Common.ICImageOCRLanguages>();
+				foreach (CyraNia.Shared.Common.ICImageOCRLanguages item in this.ocrLanguages)
 				{
-					this.hg.ImageOCRLanguages.Add(item);
+					this.imageManager.ImageOCRLanguages.Add(item);
 				}
 
-				this.hg.ImageOCRType = this.jh;
+				this.imageManager.ImageOCRType = (CyraNia.Imaging.ICImageOCRType)this.ocrType;
 				// Unlike OCRImageText, this path also passes the setting that can turn off reading
 				// embedded text.
-				this.hg.DisableTextReader = this.jn;
+				this.imageManager.DisableTextReader = this.disableTextReader;
 
 				// Any page type not listed, including ImageZoneOCR, falls to the zone branch.
-				switch (this.ji)
+				switch (this.ocrPageType)
 				{
 					case ICImageOCRPageType.AllPages:
-						this.hg.GetPDFImageText(includeWordsLocation);
+						this.imageManager.GetPDFImageText();
 						break;
 					case ICImageOCRPageType.SelectedPage:
-						this.hg.GetPDFImageText(this.ik, includeWordsLocation);
+						this.imageManager.GetPDFImageText(this.pageIndex);
 						break;
 					case ICImageOCRPageType.PageSelection:
-						this.hg.GetPDFImageText(this.ik, new System.Drawing.Rectangle((int)ht.StartSelectionLocation.X,
-							(int)ht.StartSelectionLocation.Y, (int)ht.SelectionSize.Width,
-							(int)ht.SelectionSize.Height));
+						this.imageManager.GetPDFImageText(this.pageIndex, new System.Drawing.Rectangle((int)selectionArgs.StartSelectionLocation.X,
+							(int)selectionArgs.StartSelectionLocation.Y, (int)selectionArgs.SelectionSize.Width,
+							(int)selectionArgs.SelectionSize.Height));
 						break;
 					default:
-						List<ImagePDFZone> imageZones = this.GetImagePDFZones(this.hg.ICImage);
+						List<ImagePDFZone> imageZones = this.GetImagePDFZones(this.imageManager.ICImage);
 						if (imageZones.Count > 0)
 						{
-							this.hg.GetPDFImageText(imageZones, includeWordsLocation);
+							this.imageManager.GetPDFImageText(imageZones);
 						}
 						else
 						{
@@ -534,12 +534,12 @@ namespace CyraNia.WPF.Imaging
 			}
 			catch (Exception ex)
 			{
-				if (this.mb != null)
+				if (this.ErrorOccurred != null)
 				{
-					this.mb.Invoke(this, u.fc(-819938379),
+					this.ErrorOccurred(this, u.fc(-819938379),
 						u.fc(-819937458), ex.Message);
 
-					this.mg(ex.Message);
+					this.LogError(ex.Message);
 				}
 			}
 		}
@@ -559,7 +559,7 @@ namespace CyraNia.WPF.Imaging
 				CyraNia.WPF.ImgEdit.ICImageWordItem item = null;
 				// The page is looked up by the word list's PageIndex, so an index outside the page
 				// list throws here.
-				ICImage.ICImagePage imagePage = this.hg.ICImage.ImagePages[icWordList.PageIndex];
+				ICImage.ICImagePage imagePage = this.imageManager.ICImage.ImagePages[icWordList.PageIndex];
 				foreach (CyraNia.Imaging.ICImageWordItem word in icWordList.ICImageWordItems)
 				{
 					item = new CyraNia.WPF.ImgEdit.ICImageWordItem();
@@ -664,7 +664,7 @@ namespace CyraNia.WPF.Imaging
 		{
 			// The outline is cleared first, so a null or empty input leaves it empty rather than
 			// holding an older document's entries.
-			this.jd.Clear();
+			this.imageOutlines.Clear();
 			if (outline != null)
 			{
 				if (outline.Count > 0)
@@ -679,7 +679,7 @@ namespace CyraNia.WPF.Imaging
 						ICOutlinePage icOutlinePage = new ICOutlinePage {PageNumber = (icComponentImageOutline.DestinationPage == null) ? -1 : (icComponentImageOutline.DestinationPage.PageNumber - 1), X = (icComponentImageOutline.DestinationPage == null) ? 0 : icComponentImageOutline.DestinationPage.X, Y = (icComponentImageOutline.DestinationPage == null) ? 0 : icComponentImageOutline.DestinationPage.Y, Z = (icComponentImageOutline.DestinationPage == null) ? 0 : icComponentImageOutline.DestinationPage.Z};
 						icImageOutline.DestinationPage = icOutlinePage;
 						icImageOutline.Title = icComponentImageOutline.Title;
-						this.jd.Add(icImageOutline);
+						this.imageOutlines.Add(icImageOutline);
 						if (icComponentImageOutline.Count > 0)
 						{
 							// Children are added to each entry by the recursive overload, so the
@@ -725,41 +725,41 @@ namespace CyraNia.WPF.Imaging
 		{
 			// The four selection markers reset to -1 so nothing counts as selected until a new
 			// drag begins.
-			this.ki = -1;
-			this.kj = -1;
-			this.kk = -1;
-			this.kl = -1;
+			this.selectedLineIndex = -1;
+			this.previousLineIndex = -1;
+			this.firstLineIndex = -1;
+			this.firstWordIndex = -1;
 
-			if (this.km == null)
+			if (this.wordList == null)
 			{
-				this.km = new CyraNia.WPF.ImgEdit.ICImageWordList();
+				this.wordList = new CyraNia.WPF.ImgEdit.ICImageWordList();
 			}
 			else
 			{
-				km.Clear();
+				wordList.Clear();
 			}
 			
 			// Passing -1 for both indexes clears the highlight left by an earlier selection on
 			// this page.
-			this.mg(this.hg.ICImage.ImagePages[this.ik].PageWordList, -1, -1);
-			this.kh = new SelectionEventArgs(new Point(0.0, 0.0), new Size(0.0, 0.0));
+			this.SelectWordsItems(this.imageManager.ICImage.ImagePages[this.pageIndex].PageWordList, -1, -1);
+			this.textSelectionArgs = new SelectionEventArgs(new Point(0.0, 0.0), new Size(0.0, 0.0));
 			// The visible viewport bounds are recorded at press time so later hit tests use the
 			// scroll position the drag started from.
-			ho.cr(hb.HorizontalOffset);
-			ho.ct(ho.cr() + this.hb.ViewportWidth);
-			ho.cs(this.hb.VerticalOffset);
-			ho.cu(ho.cs() + this.hb.ViewportHeight);
-			hq = e.GetPosition(this.ha);
+			imageArea.setBaseLeft(scrollViewer.HorizontalOffset);
+			imageArea.setBaseWidth(imageArea.getBaseLeft() + this.scrollViewer.ViewportWidth);
+			imageArea.setBaseTop(this.scrollViewer.VerticalOffset);
+			imageArea.setBaseHeight(imageArea.getBaseTop() + this.scrollViewer.ViewportHeight);
+			selectionStartPoint = e.GetPosition(this.imageContainer);
 
-			if (mg(hq))
+			if (IsPointValidOnView(selectionStartPoint))
 			{
 				// Positions are divided by the zoom factor im so the selection is stored in page
 				// units; at zoom 2 a press at 200,100 starts at 100,50.
-				kh.StartSelectionLocation = new Point(hq.X / im, hq.Y / im);
+				textSelectionArgs.StartSelectionLocation = new Point(selectionStartPoint.X / displayResolution, selectionStartPoint.Y / displayResolution);
 				// The mouse is captured so moves and release still arrive when the drag leaves the
 				// control.
 				this.CaptureMouse();
-				this.hv = true;
+				this.mouseIsDown = true;
 			}
 		}
 
@@ -769,25 +769,25 @@ namespace CyraNia.WPF.Imaging
 		/// <param name="e">The <see cref="System.Windows.Input.MouseEventArgs"/> instance containing the event data.</param>
 		private void OnTextSelectionMouseMove(MouseEventArgs e)
 		{
-			Point pos = e.GetPosition(this.ha);
-			if (this.hv && mg(pos))
+			Point pos = e.GetPosition(this.imageContainer);
+			if (this.mouseIsDown && IsPointValidOnView(pos))
 			{
 				// Taking the minimum corner and absolute sizes lets the drag run in any direction
 				// and still give a positive rectangle.
-				Size sz = new Size(Math.Abs(hq.X - pos.X) / im, Math.Abs(hq.Y - pos.Y) / im);
-				Point sp = new Point(Math.Min(hq.X, pos.X) / im, Math.Min(hq.Y, pos.Y) / im);
+				Size sz = new Size(Math.Abs(selectionStartPoint.X - pos.X) / displayResolution, Math.Abs(selectionStartPoint.Y - pos.Y) / displayResolution);
+				Point sp = new Point(Math.Min(selectionStartPoint.X, pos.X) / displayResolution, Math.Min(selectionStartPoint.Y, pos.Y) / displayResolution);
 
-				if (this.kh == null)
+				if (this.textSelectionArgs == null)
 				{
-					this.kh = new SelectionEventArgs(sp, sz);
+					this.textSelectionArgs = new SelectionEventArgs(sp, sz);
 				}
 				else
 				{
-					this.kh.SelectionSize = sz;
-					this.kh.StartSelectionLocation = sp;
+					this.textSelectionArgs.SelectionSize = sz;
+					this.textSelectionArgs.StartSelectionLocation = sp;
 				}
 
-				this.mg(this.hg.ICImage.ImagePages[this.ik].PageWordList, this.kh);
+				this.OCRSelectWordItems(this.imageManager.ICImage.ImagePages[this.pageIndex].PageWordList, this.textSelectionArgs);
 			}
 		}
 
@@ -797,20 +797,20 @@ namespace CyraNia.WPF.Imaging
 		/// <param name="e">The <see cref="System.Windows.Input.MouseButtonEventArgs"/> instance containing the event data.</param>
 		private void OnTextSelectionMouseUp(MouseButtonEventArgs e)
 		{
-			if (this.hv)
+			if (this.mouseIsDown)
 			{ 
 				CyraNia.WPF.ImgEdit.ICImageWordList wordList = null;
-				if (km != null)
+				if (this.wordList != null)
 				{
-					if (km.Count > 0)
+					if (this.wordList.Count > 0)
 					{
 						// Selected words are only gathered when a listener is attached; otherwise
 						// the release just ends the drag.
-						if (mf != null)
+						if (TextSelectionCompleted != null)
 						{
 							// Words are sorted by WordIndex so the text follows reading order, not
 							// the order in which they were selected.
-							IOrderedEnumerable<CyraNia.WPF.ImgEdit.ICImageWordItem> items = this.km.ICImageWordItems.OrderBy(i => i.WordIndex);
+							IOrderedEnumerable<CyraNia.WPF.ImgEdit.ICImageWordItem> items = this.wordList.ICImageWordItems.OrderBy(i => i.WordIndex);
 							wordList = new CyraNia.WPF.ImgEdit.ICImageWordList();
 							int lineIndex = 0;
 							foreach (var item in items)
@@ -833,7 +833,7 @@ namespace CyraNia.WPF.Imaging
 
 							// The plain text is set to the same string as the formatted text.
 							wordList.ImageText = wordList.ImageFormatedText;
-							mf(this, wordList);
+							TextSelectionCompleted(this, wordList);
 						}
 					}
 				}
@@ -842,7 +842,7 @@ namespace CyraNia.WPF.Imaging
 				// every case.
 				this.ReleaseMouseCapture();
 
-				this.hv = false;
+				this.mouseIsDown = false;
 			}
 		}
 

@@ -26,24 +26,24 @@ namespace CyraNia.WPF.Imaging
 		{
 			// OCR runs only when the page has not been processed yet. For a finished page, the
 			// cursor just switches to IBeam so the user can select text.
-			if (Validate())
+			if (isBitmapLoaded())
 			{
-				if (hg.ICImage.ImagePages[ik].IsOCRPageCompleted == false)
+				if (imageManager.ICImage.ImagePages[pageIndex].IsOCRPageCompleted == false)
 				{
-					kg = true;
+					ocrInProgress = true;
 
 					// The OCR folder under the application base directory is the default, used
 					// only when jf has not been set.
 					string ocrPath = System.AppDomain.CurrentDomain.BaseDirectory + "\\OCR\\";
-					if (string.IsNullOrEmpty(jf))
-						jf = ocrPath;
-					ji = ICImageOCRPageType.SelectedPage;
+					if (string.IsNullOrEmpty(ocrLanguagesPath))
+						ocrLanguagesPath = ocrPath;
+					ocrPageType = ICImageOCRPageType.SelectedPage;
 					// PDF documents use the document-level OCR path, and every other format uses
 					// the image path.
-					if (hg.ImageFileFormat != CyraNia.Shared.Common.ICImageFormat.PDF)
-						InitializeOCRImplements(true);
+					if (imageManager.ImageFileFormat != CyraNia.Shared.Common.ICImageFormat.PDF)
+						OCRImageText(true);
 					else
-						InitializeOCRDocumentImplements(true);
+						ReadPDFImageText(true);
 				}
 				else
 					Cursor = System.Windows.Input.Cursors.IBeam;
@@ -61,13 +61,13 @@ namespace CyraNia.WPF.Imaging
 				return;
 			CyraNia.Imaging.ICImageWordItem firstItem = null;
 			Rect firstRect = new Rect();
-			double XResolution = hg.ICImage.ImagePages[ICWordList.PageIndex].ImagePageProperties.XResolution;
-			double YResolution = hg.ICImage.ImagePages[ICWordList.PageIndex].ImagePageProperties.YResolution;
+			double XResolution = imageManager.ICImage.ImagePages[ICWordList.PageIndex].ImagePageProperties.XResolution;
+			double YResolution = imageManager.ICImage.ImagePages[ICWordList.PageIndex].ImagePageProperties.YResolution;
 			// When the page resolution and jc share the same integer part, the truncated jc is
 			// used instead. For example, with jc 300.0 and XResolution 300.4, the value becomes
 			// 300. Otherwise the page's own resolution is kept.
-			XResolution = ((int)jc != (int)XResolution) ? XResolution : (int)jc;
-			YResolution = ((int)jc != (int)YResolution) ? YResolution : (int)jc;
+			XResolution = ((int)dpiSize != (int)XResolution) ? XResolution : (int)dpiSize;
+			YResolution = ((int)dpiSize != (int)YResolution) ? YResolution : (int)dpiSize;
 			foreach (CyraNia.Imaging.ICImageWordItem item in ICWordList)
 			{
 				firstItem = item;
@@ -98,20 +98,20 @@ namespace CyraNia.WPF.Imaging
 					// A value of -1 in ki means no line has been touched yet in this selection.
 					// The first hit line becomes the anchor in kk, and later calls compare against
 					// that anchor.
-					if (ki == -1)
+					if (selectedLineIndex == -1)
 					{
 						//Get the selection start line index
-						kj = firstItem.LineIndex;
-						ki = kj;
-						kk = ki;
+						previousLineIndex = firstItem.LineIndex;
+						selectedLineIndex = previousLineIndex;
+						firstLineIndex = selectedLineIndex;
 					}
 					if ((selectionX >= firstRect.X) && (selectionX <= firstRect.X + firstRect.Width))
 					{
 						// kl keeps the first word index hit and is set only once per selection.
-						if (kl == -1)
-							kl = firstItem.WordIndex;
+						if (firstWordIndex == -1)
+							firstWordIndex = firstItem.WordIndex;
 						//Reselect the word(s)
-						if (firstItem.IsSelected && (ki == firstItem.LineIndex))
+						if (firstItem.IsSelected && (selectedLineIndex == firstItem.LineIndex))
 							this.SelectWordsItems(ICWordList, firstItem.LineIndex, firstItem.WordIndex);
 						//Select word item based on line index
 						this.SelectWordsItems(ICWordList, firstItem.LineIndex, firstItem.LineIndex, selectionX);
@@ -119,13 +119,13 @@ namespace CyraNia.WPF.Imaging
 					// When the drag moves to another line, the previous and new line indices are
 					// passed on together. The method then returns, so the remaining words in the
 					// list are not examined in this call.
-					if (ki != firstItem.LineIndex)
+					if (selectedLineIndex != firstItem.LineIndex)
 					{
-						kj = ki;
-						ki = firstItem.LineIndex;
+						previousLineIndex = selectedLineIndex;
+						selectedLineIndex = firstItem.LineIndex;
 						//Select word item based on line index and 
 						//Balance the correct inline words which will reselected on the next selection maneuver
-						this.SelectWordsItems(ICWordList, kj, ki, selectionX);
+						this.SelectWordsItems(ICWordList, previousLineIndex, selectedLineIndex, selectionX);
 						return;
 					}
 				}
@@ -154,17 +154,17 @@ namespace CyraNia.WPF.Imaging
 					if (item.IsSelected)
 					{
 						// Reomve old shape      
-						hi.Remove(item.Tag as ImageRectangle);
+						animator.Remove(item.Tag as ImageRectangle);
 						item.Tag = null;
 						item.IsSelected = false;
 						// Entries in km are matched by geometry, not by reference, because km
 						// holds converted copies. Only the first match is removed, so duplicate
 						// boxes leave further copies in place.
-						var selectedWordItemInSelection = from selectedword in km.ICImageWordItems
+						var selectedWordItemInSelection = from selectedword in wordList.ICImageWordItems
 														  where (selectedword.X == item.X) && (selectedword.Y == item.Y) && (selectedword.Width == item.Width) && (selectedword.Height == item.Height)
 														  select selectedword;
 						if (selectedWordItemInSelection != null && selectedWordItemInSelection.Count() > 0)
-							km.ICImageWordItems.Remove(selectedWordItemInSelection.First());
+							wordList.ICImageWordItems.Remove(selectedWordItemInSelection.First());
 					}
 				}
 			}
@@ -183,12 +183,12 @@ namespace CyraNia.WPF.Imaging
 				return;
 			// The same resolution rule as in OCRSelectWordsItems applies here, so the boxes drawn
 			// agree with the hit test.
-			double XResolution = hg.ICImage.ImagePages[ICWordList.PageIndex].ImagePageProperties.XResolution;
-			double YResolution = hg.ICImage.ImagePages[ICWordList.PageIndex].ImagePageProperties.YResolution;
-			XResolution = ((int)jc != (int)XResolution) ? XResolution : (int)jc;
-			YResolution = ((int)jc != (int)YResolution) ? YResolution : (int)jc;
+			double XResolution = imageManager.ICImage.ImagePages[ICWordList.PageIndex].ImagePageProperties.XResolution;
+			double YResolution = imageManager.ICImage.ImagePages[ICWordList.PageIndex].ImagePageProperties.YResolution;
+			XResolution = ((int)dpiSize != (int)XResolution) ? XResolution : (int)dpiSize;
+			YResolution = ((int)dpiSize != (int)YResolution) ? YResolution : (int)dpiSize;
 			//Left mouse down
-			if ((compareWordLine >= kk) && (SelectedWordLine < compareWordLine))
+			if ((compareWordLine >= firstLineIndex) && (SelectedWordLine < compareWordLine))
 			{
 				// Words that are already selected are skipped, so repeated calls during a drag
 				// never draw a second shape for the same word.
@@ -213,14 +213,14 @@ namespace CyraNia.WPF.Imaging
 							else
 								LineRect.Width = LineRect.Width + 2;
 							//Adding selection shape to shape array (this list contains all the words of a results of the OCR process)
-							DrawSelectionRectangle(ik, LineRect, LineItem);
+							DrawSelectionRectangle(pageIndex, LineRect, LineItem);
 							LineItem.IsSelected = true;
 						}
 					}
 				}
 			}
 			//Left mouse up
-			if (compareWordLine >= kk)
+			if (compareWordLine >= firstLineIndex)
 			{
 				var addSelectWordsItems = from word in ICWordList.ICImageWordItems
 										  where (word.LineIndex == SelectedWordLine) && ((word.WordIndex <= compareWordLine))
@@ -247,7 +247,7 @@ namespace CyraNia.WPF.Imaging
 						{
 							if (LineItem.IsSelected == false)
 							{
-								DrawSelectionRectangle(ik, LineRect, LineItem);
+								DrawSelectionRectangle(pageIndex, LineRect, LineItem);
 								LineItem.IsSelected = true;
 							}
 						}
@@ -256,7 +256,7 @@ namespace CyraNia.WPF.Imaging
 							if (LineItem.IsSelected)
 							{
 								//Reomve the shape    
-								hi.Remove(LineItem.Tag as ImageRectangle);
+								animator.Remove(LineItem.Tag as ImageRectangle);
 								LineItem.Tag = null;
 								LineItem.IsSelected = false;
 							}
@@ -274,14 +274,14 @@ namespace CyraNia.WPF.Imaging
 		/// <param name="OCRItem"></param>
 		private void DrawSelectionRectangle(int PageIndex, Rect OCRRectangle, CyraNia.Imaging.ICImageWordItem OCRItem)
 		{
-			if (km == null)
+			if (wordList == null)
 			{
 				// The list of selected words is created on first use and keeps growing until words
 				// are removed from it.
-				km = new CyraNia.WPF.ImgEdit.ICImageWordList();
+				wordList = new CyraNia.WPF.ImgEdit.ICImageWordList();
 			}
 
-			km.Add(ToWPFModel(OCRItem));
+			wordList.Add(ToICImageWordItem(OCRItem));
 
 			ImageRectangle selectionRectangle = new ImageRectangle();
 			selectionRectangle.ShapeObject.Width = OCRRectangle.Width;
@@ -299,7 +299,7 @@ namespace CyraNia.WPF.Imaging
 			OCRItem.Tag = selectionRectangle;
 
 			// Add  selection rectangle to history
-			hi.Add(selectionRectangle);
+			animator.Add(selectionRectangle);
 		}
 
 		/// <summary>
@@ -307,19 +307,19 @@ namespace CyraNia.WPF.Imaging
 		/// </summary>
 		private void ClearSelectionList()
 		{
-			if (Validate())
+			if (isBitmapLoaded())
 			{
 				try
 				{
 					// Clearing is recorded as a history action rather than done directly. A
 					// failure is reported only when a message handler is attached.
-					hi.Add(ImageHistoryAction.ClearSelection);
+					animator.Add(ImageHistoryAction.ClearSelection);
 				}
 				catch (System.Exception e)
 				{
-					if (mb != null)
+					if (ErrorOccurred != null)
 					{
-						mb(this, LocalizedResources.ClearSelectionErrorMessage,
+						ErrorOccurred(this, LocalizedResources.ClearSelectionErrorMessage,
 							LocalizedResources.ClearSelectionErrorHeader,
 							e.Message);
 					}
@@ -345,13 +345,13 @@ namespace CyraNia.WPF.Imaging
 				switch (dataSettings.DatabaseType)
 				{
 					case ICImageDataAccessType.MSSQL:
-						hg.DataSettings = new CyraNia.Shared.ImgEdit.ICMSSQLDataAccess(dataSettings);
+						imageManager.DataSettings = new CyraNia.Shared.ImgEdit.ICMSSQLDataAccess(dataSettings);
 						return true;
 					case ICImageDataAccessType.MySQL:
-						hg.DataSettings = new CyraNia.Shared.ImgEdit.ICMySQLDataAccess(dataSettings);
+						imageManager.DataSettings = new CyraNia.Shared.ImgEdit.ICMySQLDataAccess(dataSettings);
 						return true;
 					case ICImageDataAccessType.SQLite:
-						hg.DataSettings = new CyraNia.Shared.ImgEdit.ICSQLiteDataAccess(dataSettings);
+						imageManager.DataSettings = new CyraNia.Shared.ImgEdit.ICSQLiteDataAccess(dataSettings);
 						return true;
 				}
 			}
@@ -367,23 +367,23 @@ namespace CyraNia.WPF.Imaging
 			{
 				// The FTP settings are reset to a fresh empty object rather than null, so hg
 				// always holds a settings instance.
-				hy = new ICFTPSettings();
-				hg.FTPSettings = new CyraNia.Shared.ImgEdit.ICFTPSettings(hy);
-				hz = null;
-				if (Validate())
-					hg.Close();
+				ftpSettings = new ICFTPSettings();
+				imageManager.FTPSettings = new CyraNia.Shared.ImgEdit.ICFTPSettings(ftpSettings);
+				dataAccess = null;
+				if (isBitmapLoaded())
+					imageManager.Close();
 				// The page, count and fit states are reset after hg is closed, so the view does
 				// not render a stale page.
-				OnSelectedIndexChangingCompleted();
-				ih = false;
-				ij = 0;
-				ik = 0;
-				il = ICImageFit.BestFit;
-				jw = null;
-				jv = null;
-				jx = null;
-				kf = false;
-				ResetView(true);
+				DisplayImage();
+				selectionReset = false;
+				pageCount = 0;
+				pageIndex = 0;
+				imageFit = ICImageFit.BestFit;
+				pageMetadata = null;
+				pageProperties = null;
+				pagePaperSize = null;
+				pagesToRender = false;
+				ClearImagePreferences(true);
 				// The collection runs, then pending finalizers complete, then a second collection
 				// reclaims the objects those finalizers released. This lets large image buffers be
 				// freed before the next load.
@@ -392,14 +392,14 @@ namespace CyraNia.WPF.Imaging
 				System.GC.Collect(3);
 				// The close notification is raised only after the states are reset and memory has
 				// been collected.
-				if (lg != null)
-					lg(this);
+				if (imageClosedHandler != null)
+					imageClosedHandler(this);
 			}
 			catch (System.Exception e)
 			{
-				if (mb != null)
+				if (ErrorOccurred != null)
 				{
-					mb(this, LocalizedResources.CloseImageErrorMessage,
+					ErrorOccurred(this, LocalizedResources.CloseImageErrorMessage,
 						LocalizedResources.CloseImageErrorHeader,
 						e.Message);
 					// Errors are logged only when a message handler is attached.
@@ -421,19 +421,19 @@ namespace CyraNia.WPF.Imaging
 		public void NewImage(ICImageSizeTemplate ImageTemplate, ICImageDPISize DPISize, Color BackColor)
 		{
 			// A new image always replaces the current one, which is closed first.
-			if (Validate())
+			if (isBitmapLoaded())
 				CloseCurrentImage();
 			try
 			{
 				//Convert to drawing color
 				System.Drawing.Color backColor = System.Drawing.Color.FromArgb(BackColor.A, BackColor.R, BackColor.G, BackColor.B);
-				hg.CreateNewImage(ImageTemplate, DPISize, backColor);
+				imageManager.CreateNewImage((CyraNia.Shared.Common.ICImageSizeTemplate)ImageTemplate, (CyraNia.Imaging.ICImageDPISize)DPISize, backColor);
 			}
 			catch (System.Exception e)
 			{
-				if (mb != null)
+				if (ErrorOccurred != null)
 				{
-					mb(this, LocalizedResources.ImageCreationError,
+					ErrorOccurred(this, LocalizedResources.ImageCreationError,
 						LocalizedResources.NewImageErrorHeader,
 						e.Message);
 					LogError(e.Message);
@@ -450,19 +450,19 @@ namespace CyraNia.WPF.Imaging
 		/// <param name="BackColor">Background color of the new image</param>
 		public void NewImage(int PixelWidth, int PixelHeight, ICImageDPISize DPISize, Color BackColor)
 		{
-			if (Validate())
+			if (isBitmapLoaded())
 				CloseCurrentImage();
 			try
 			{
 				//Convert to drawing color
 				System.Drawing.Color backColor = System.Drawing.Color.FromArgb(BackColor.A, BackColor.R, BackColor.G, BackColor.B);
-				hg.CreateNewImage(PixelWidth, PixelHeight, DPISize, backColor);
+				imageManager.CreateNewImage(PixelWidth, PixelHeight, (CyraNia.Imaging.ICImageDPISize)DPISize, backColor);
 			}
 			catch (System.Exception e)
 			{
-				if (mb != null)
+				if (ErrorOccurred != null)
 				{
-					mb(this, LocalizedResources.ImageCreationError,
+					ErrorOccurred(this, LocalizedResources.ImageCreationError,
 						LocalizedResources.NewImageErrorHeader,
 						e.Message);
 					LogError(e.Message);
@@ -480,19 +480,19 @@ namespace CyraNia.WPF.Imaging
 		{
 			// A new page is added only when an image is already loaded. Otherwise the call does
 			// nothing.
-			if (Validate())
+			if (isBitmapLoaded())
 			{
 				try
 				{
 					//Convert to drawing color
 					System.Drawing.Color backColor = System.Drawing.Color.FromArgb(BackColor.A, BackColor.R, BackColor.G, BackColor.B);
-					hg.CreateNewImagePage(ImageTemplate, DPISize, backColor);
+					imageManager.CreateNewImagePage((CyraNia.Shared.Common.ICImageSizeTemplate)ImageTemplate, (CyraNia.Imaging.ICImageDPISize)DPISize, backColor);
 				}
 				catch (System.Exception e)
 				{
-					if (mb != null)
+					if (ErrorOccurred != null)
 					{
-						mb(this, LocalizedResources.ImageCreationError,
+						ErrorOccurred(this, LocalizedResources.ImageCreationError,
 							LocalizedResources.NewImageErrorHeader,
 							e.Message);
 						LogError(e.Message);
@@ -510,19 +510,19 @@ namespace CyraNia.WPF.Imaging
 		/// <param name="BackColor">Background color of the new image</param>
 		public void NewImagePage(int PixelWidth, int PixelHeight, ICImageDPISize DPISize, Color BackColor)
 		{
-			if (Validate())
+			if (isBitmapLoaded())
 			{
 				try
 				{
 					//Convert to drawing color
 					System.Drawing.Color backColor = System.Drawing.Color.FromArgb(BackColor.A, BackColor.R, BackColor.G, BackColor.B);
-					hg.CreateNewImagePage(PixelWidth, PixelHeight, DPISize, backColor);
+					imageManager.CreateNewImagePage(PixelWidth, PixelHeight, (CyraNia.Imaging.ICImageDPISize)DPISize, backColor);
 				}
 				catch (System.Exception e)
 				{
-					if (mb != null)
+					if (ErrorOccurred != null)
 					{
-						mb(this, LocalizedResources.ImageCreationError,
+						ErrorOccurred(this, LocalizedResources.ImageCreationError,
 							LocalizedResources.NewImageErrorHeader,
 							e.Message);
 						LogError(e.Message);
@@ -550,26 +550,26 @@ namespace CyraNia.WPF.Imaging
 		/// </summary>
 		public void Load()
 		{
-			if (Validate())
+			if (isBitmapLoaded())
 				CloseCurrentImage();
 			try
 			{
-				this.UIThreadBeginInvoke(new Action(OnDisplayInitializing));
+				this.UIThreadBeginInvoke(new Action(ClearImgEditProperties));
 				// All options are copied to hg before LoadImage, because loading reads them at
 				// that point.
-				hg.ImageFilePath = ImageFilePath; //Set the image by file
-				hg.ImageLoadOptions = CyraNia.Imaging.ICImageLoadPageOptions.All; //Set the load page by all pages option only.
-				hg.PDFViewDPISize = jc;
-				hg.PDFSecurity = new CyraNia.Shared.ImgEdit.ICPDFSecurity(je);
-				hg.EnableChangesStorage = ia;
-				hg.MaxChangesStorage = ib;
-				this.hg.LoadImage();
+				imageManager.ImageFilePath = ImageFilePath; //Set the image by file
+				imageManager.ImageLoadOptions = CyraNia.Imaging.ICImageLoadPageOptions.WPF; //Set the load page by all pages option only.
+				imageManager.PDFViewDPISize = (CyraNia.Imaging.ICImageDPISize)dpiSize;
+				imageManager.PDFSecurity = new CyraNia.Shared.ImgEdit.ICPDFSecurity(pdfSecurity);
+				imageManager.EnableChangesStorage = enableChangesStorage;
+				imageManager.MaxChangesStorage = maxChangesStorage;
+				this.imageManager.LoadImage();
 			}
 			catch (System.Exception e)
 			{
-				if (mb != null)
+				if (ErrorOccurred != null)
 				{
-					mb(this, LocalizedResources.ErrorDisplayingImage,
+					ErrorOccurred(this, LocalizedResources.ErrorDisplayingImage,
 						LocalizedResources.LicenseErrorHeader,
 						e.Message);
 					LogError(e.Message);
@@ -593,15 +593,15 @@ namespace CyraNia.WPF.Imaging
 		/// <param name="ImageFileStream">The image file stream</param>
 		public void Load(FileStream ImageFileStream)
 		{
-			if (Validate())
+			if (isBitmapLoaded())
 				CloseCurrentImage();
 			try
 			{
 				// The page index and page count are reset before loading, so events raised during
 				// the load see page 0.
-				ik = 0;
-				ij = 0;
-				this.UIThreadBeginInvoke(new Action(OnDisplayInitializing));
+				pageIndex = 0;
+				pageCount = 0;
+				this.UIThreadBeginInvoke(new Action(ClearImgEditProperties));
 				BinaryReader reader = new BinaryReader(ImageFileStream);
 				// The whole stream is read from its start, measured by its length, so the file
 				// must be smaller than 2 GB. The caller's stream is closed and disposed here and
@@ -616,9 +616,9 @@ namespace CyraNia.WPF.Imaging
 			}
 			catch (System.Exception e)
 			{
-				if (mb != null)
+				if (ErrorOccurred != null)
 				{
-					mb(this, LocalizedResources.ErrorDisplayingImage,
+					ErrorOccurred(this, LocalizedResources.ErrorDisplayingImage,
 						LocalizedResources.NullReference_Label,
 						e.Message);
 					LogError(e.Message);
@@ -643,26 +643,26 @@ namespace CyraNia.WPF.Imaging
 		/// <param name="ImageSource">The image source in binary format</param>
 		public void Load(byte[] ImageSource)
 		{
-			if (Validate())
+			if (isBitmapLoaded())
 				CloseCurrentImage();
 			try
 			{
-				ik = 0;
-				ij = 0;
-				this.UIThreadBeginInvoke(new Action(OnDisplayInitializing));
-				hg.ImageFilePath = ImageFilePath; //Set the image by file
-				hg.ImageLoadOptions = CyraNia.Imaging.ICImageLoadPageOptions.All; //Set the load page by all pages option only.
-				hg.PDFViewDPISize = jc;
-				hg.PDFSecurity = new CyraNia.Shared.ImgEdit.ICPDFSecurity(je);
-				hg.EnableChangesStorage = ia;
-				hg.MaxChangesStorage = ib;
-				hg.LoadImage(ImageSource);
+				pageIndex = 0;
+				pageCount = 0;
+				this.UIThreadBeginInvoke(new Action(ClearImgEditProperties));
+				imageManager.ImageFilePath = ImageFilePath; //Set the image by file
+				imageManager.ImageLoadOptions = CyraNia.Imaging.ICImageLoadPageOptions.WPF; //Set the load page by all pages option only.
+				imageManager.PDFViewDPISize = (CyraNia.Imaging.ICImageDPISize)dpiSize;
+				imageManager.PDFSecurity = new CyraNia.Shared.ImgEdit.ICPDFSecurity(pdfSecurity);
+				imageManager.EnableChangesStorage = enableChangesStorage;
+				imageManager.MaxChangesStorage = maxChangesStorage;
+				imageManager.LoadImage(ImageSource);
 			}
 			catch (System.Exception e)
 			{
-				if (mb != null)
+				if (ErrorOccurred != null)
 				{
-					mb(this, LocalizedResources.ErrorDisplayingImage,
+					ErrorOccurred(this, LocalizedResources.ErrorDisplayingImage,
 						LocalizedResources.LicenseErrorHeader,
 						e.Message);
 					LogError(e.Message);
@@ -687,27 +687,27 @@ namespace CyraNia.WPF.Imaging
 		/// <param name="ImageUri">The image file URI</param>
 		public void Load(System.Uri ImageUri)
 		{
-			if (Validate())
+			if (isBitmapLoaded())
 				CloseCurrentImage();
 			try
 			{
-				ik = 0;
-				ij = 0;
-				this.UIThreadBeginInvoke(new Action(OnDisplayInitializing));
-				hg.ImageFilePath = ImageFilePath; //Set the image by file
-				hg.ImageLoadOptions = CyraNia.Imaging.ICImageLoadPageOptions.All; //Set the load page by all pages option only.
-				hg.PDFViewDPISize = jc;
-				hg.PDFSecurity = new CyraNia.Shared.ImgEdit.ICPDFSecurity(je);
-				hg.EnableChangesStorage = ia;
-				hg.MaxChangesStorage = ib;
+				pageIndex = 0;
+				pageCount = 0;
+				this.UIThreadBeginInvoke(new Action(ClearImgEditProperties));
+				imageManager.ImageFilePath = ImageFilePath; //Set the image by file
+				imageManager.ImageLoadOptions = CyraNia.Imaging.ICImageLoadPageOptions.WPF; //Set the load page by all pages option only.
+				imageManager.PDFViewDPISize = (CyraNia.Imaging.ICImageDPISize)dpiSize;
+				imageManager.PDFSecurity = new CyraNia.Shared.ImgEdit.ICPDFSecurity(pdfSecurity);
+				imageManager.EnableChangesStorage = enableChangesStorage;
+				imageManager.MaxChangesStorage = maxChangesStorage;
 				// false loads synchronously. LoadAsync passes true for the same call.
-				hg.LoadImage(ImageUri, false);
+				imageManager.LoadImage(ImageUri, false);
 			}
 			catch (System.Exception e)
 			{
-				if (mb != null)
+				if (ErrorOccurred != null)
 				{
-					mb(this, LocalizedResources.ErrorDisplayingImage,
+					ErrorOccurred(this, LocalizedResources.ErrorDisplayingImage,
 						LocalizedResources.LicenseErrorHeader,
 						e.Message);
 				}
@@ -720,26 +720,26 @@ namespace CyraNia.WPF.Imaging
 		/// <param name="ImageUri">The image file URI</param>
 		public void LoadAsync(System.Uri ImageUri)
 		{
-			if (Validate())
+			if (isBitmapLoaded())
 				CloseCurrentImage();
 			try
 			{
-				ik = 0;
-				ij = 0;
-				this.UIThreadBeginInvoke(new Action(OnDisplayInitializing));
-				hg.ImageFilePath = ImageFilePath; //Set the image by file
-				hg.ImageLoadOptions = CyraNia.Imaging.ICImageLoadPageOptions.All; //Set the load page by all pages option only.
-				hg.PDFViewDPISize = jc;
-				hg.PDFSecurity = new CyraNia.Shared.ImgEdit.ICPDFSecurity(je);
-				hg.EnableChangesStorage = ia;
-				hg.MaxChangesStorage = ib;
-				hg.LoadImage(ImageUri, true);
+				pageIndex = 0;
+				pageCount = 0;
+				this.UIThreadBeginInvoke(new Action(ClearImgEditProperties));
+				imageManager.ImageFilePath = ImageFilePath; //Set the image by file
+				imageManager.ImageLoadOptions = CyraNia.Imaging.ICImageLoadPageOptions.WPF; //Set the load page by all pages option only.
+				imageManager.PDFViewDPISize = (CyraNia.Imaging.ICImageDPISize)dpiSize;
+				imageManager.PDFSecurity = new CyraNia.Shared.ImgEdit.ICPDFSecurity(pdfSecurity);
+				imageManager.EnableChangesStorage = enableChangesStorage;
+				imageManager.MaxChangesStorage = maxChangesStorage;
+				imageManager.LoadImage(ImageUri, true);
 			}
 			catch (System.Exception e)
 			{
-				if (mb != null)
+				if (ErrorOccurred != null)
 				{
-					mb(this, LocalizedResources.ErrorDisplayingImage,
+					ErrorOccurred(this, LocalizedResources.ErrorDisplayingImage,
 						LocalizedResources.LicenseErrorHeader,
 						e.Message);
 				}
@@ -763,29 +763,29 @@ namespace CyraNia.WPF.Imaging
 		/// <param name="ftpSettings">The FTP settings</param>
 		public void Load(ICFTPSettings ftpSettings)
 		{
-			if (Validate())
+			if (isBitmapLoaded())
 				CloseCurrentImage();
 			try
 			{
-				hy = ftpSettings;
-				hg.FTPSettings = new CyraNia.Shared.ImgEdit.ICFTPSettings(hy);
+				this.ftpSettings = ftpSettings;
+				imageManager.FTPSettings = new CyraNia.Shared.ImgEdit.ICFTPSettings(ftpSettings);
 				// The output type is set to FTP, so later saves go back to the same server.
 				this.SaveOutputType = ICImageOutputType.FTP;
-				ik = 0;
-				ij = 0;
-				this.UIThreadBeginInvoke(new Action(OnDisplayInitializing));
-				hg.ImageLoadOptions = CyraNia.Imaging.ICImageLoadPageOptions.All; //Set the load page by all pages option only.
-				hg.PDFViewDPISize = jc;
-				hg.PDFSecurity = new CyraNia.Shared.ImgEdit.ICPDFSecurity(je);
-				hg.EnableChangesStorage = ia;
-				hg.MaxChangesStorage = ib;
-				hg.LoadImage(hg.FTPSettings);
+				pageIndex = 0;
+				pageCount = 0;
+				this.UIThreadBeginInvoke(new Action(ClearImgEditProperties));
+				imageManager.ImageLoadOptions = CyraNia.Imaging.ICImageLoadPageOptions.WPF; //Set the load page by all pages option only.
+				imageManager.PDFViewDPISize = (CyraNia.Imaging.ICImageDPISize)dpiSize;
+				imageManager.PDFSecurity = new CyraNia.Shared.ImgEdit.ICPDFSecurity(pdfSecurity);
+				imageManager.EnableChangesStorage = enableChangesStorage;
+				imageManager.MaxChangesStorage = maxChangesStorage;
+				imageManager.LoadImage(imageManager.FTPSettings);
 			}
 			catch (System.Exception e)
 			{
-				if (mb != null)
+				if (ErrorOccurred != null)
 				{
-					mb(this, LocalizedResources.ErrorDisplayingImage,
+					ErrorOccurred(this, LocalizedResources.ErrorDisplayingImage,
 						LocalizedResources.LicenseErrorHeader,
 						e.Message);
 				}
@@ -809,30 +809,30 @@ namespace CyraNia.WPF.Imaging
 		/// <param name="dataSettings">The data settings object includes the connection string, table name and query string</param>
 		public void Load(IDataAccess dataSettings)
 		{
-			if (Validate())
+			if (isBitmapLoaded())
 				CloseCurrentImage();
 			try
 			{
-				hz = dataSettings;
+				dataAccess = dataSettings;
 				// An unsupported database type is raised as an exception, so it is reported
 				// through the same handler as load errors.
 				if (SetDataAccess(dataSettings) == false)
 					throw new Exception(LocalizedResources.DatabaseTypeNotValid);
 				this.SaveOutputType = ICImageOutputType.Database;
-				ik = 0;
-				ij = 0;
-				hg.ImageLoadOptions = CyraNia.Imaging.ICImageLoadPageOptions.All; //Set the load page by all pages option only.
-				hg.PDFViewDPISize = jc;
-				hg.PDFSecurity = new CyraNia.Shared.ImgEdit.ICPDFSecurity(je);
-				hg.EnableChangesStorage = ia;
-				hg.MaxChangesStorage = ib;
-				hg.LoadImage(hg.DataSettings);
+				pageIndex = 0;
+				pageCount = 0;
+				imageManager.ImageLoadOptions = CyraNia.Imaging.ICImageLoadPageOptions.WPF; //Set the load page by all pages option only.
+				imageManager.PDFViewDPISize = (CyraNia.Imaging.ICImageDPISize)dpiSize;
+				imageManager.PDFSecurity = new CyraNia.Shared.ImgEdit.ICPDFSecurity(pdfSecurity);
+				imageManager.EnableChangesStorage = enableChangesStorage;
+				imageManager.MaxChangesStorage = maxChangesStorage;
+				imageManager.LoadImage(imageManager.DataSettings);
 			}
 			catch (System.Exception e)
 			{
-				if (mb != null)
+				if (ErrorOccurred != null)
 				{
-					mb(this, LocalizedResources.ErrorDisplayingImage,
+					ErrorOccurred(this, LocalizedResources.ErrorDisplayingImage,
 						LocalizedResources.LicenseErrorHeader,
 						e.Message);
 				}
@@ -845,22 +845,22 @@ namespace CyraNia.WPF.Imaging
 		/// <param name="Repaint">Repaints the control or not</param>
 		public void ImgEditRefresh(bool Repaint)
 		{
-			if (Validate())
+			if (isBitmapLoaded())
 			{
 				try
 				{
 					//Repaint = true  The image is repainted
 					//Repaint = false The page choser is only refreshed
 					if (Repaint)
-						this.UIThreadBeginInvoke(new Action(InitializeControlImages)); //Call the main repaint
+						this.UIThreadBeginInvoke(new Action(DisplayImage)); //Call the main repaint
 					else
-						ij = hg.ICImage.ImagePagesCount; //Refresh the number of pages only
+						pageCount = imageManager.ICImage.ImagePagesCount; //Refresh the number of pages only
 				}
 				catch (System.Exception e)
 				{
-					if (mb != null)
+					if (ErrorOccurred != null)
 					{
-						mb(this, LocalizedResources.RefreshViewErrorMessage,
+						ErrorOccurred(this, LocalizedResources.RefreshViewErrorMessage,
 							LocalizedResources.LicenseErrorHeader,
 							e.Message);
 						LogError(e.Message);
@@ -876,9 +876,9 @@ namespace CyraNia.WPF.Imaging
 		{
 			// ih is set before the states are reset, and the stored fit mode is then applied
 			// again.
-			ih = true;
-			ResetControlStates();
-			FitTo(il, true);
+			selectionReset = true;
+			ClearImagePreferences(false);
+			FitTo(imageFit, true);
 		}
 
 		/// <summary>
@@ -887,16 +887,16 @@ namespace CyraNia.WPF.Imaging
 		/// <param name="Value">Value to be added to the image zoom</param>
 		public void ImageZoom(float Value)
 		{
-			if (Validate())
+			if (isBitmapLoaded())
 			{
 				// Values outside the range (0, 2] are ignored without any message.
 				if (Value > 0 && Value <= 2)
 				{
-					im = Value;
-					OnSelectedIndexChangingCompleted();
+					displayResolution = Value;
+					DisplayImage();
 					// The fit mode becomes None, so a manual zoom is not overridden by automatic
 					// fitting.
-					il = ICImageFit.None;
+					imageFit = ICImageFit.None;
 				}
 			}
 		}
@@ -906,16 +906,16 @@ namespace CyraNia.WPF.Imaging
 		/// </summary>
 		public void MoreZoom()
 		{
-			if (Validate())
+			if (isBitmapLoaded())
 			{
 				// Each step multiplies by about 1.1. For example, 1.0 becomes 1.1, and the zoom
 				// never goes past 10.
-				double newZoom = im * 1.1f;
+				double newZoom = displayResolution * 1.1f;
 				if (newZoom <= 10)
 				{
-					im = newZoom;
-					OnSelectedIndexChangingCompleted();
-					il = ICImageFit.None;
+					displayResolution = newZoom;
+					DisplayImage();
+					imageFit = ICImageFit.None;
 				}
 			}
 		}
@@ -925,15 +925,15 @@ namespace CyraNia.WPF.Imaging
 		/// </summary>
 		public void LessZoom()
 		{
-			if (Validate())
+			if (isBitmapLoaded())
 			{
 				// Each step divides by about 1.1. For example, 1.1 goes back to 1.0.
-				double newZoom = im / 1.1f;
+				double newZoom = displayResolution / 1.1f;
 				if (newZoom > 0)
 				{
-					im = newZoom;
-					OnSelectedIndexChangingCompleted();
-					il = ICImageFit.None;
+					displayResolution = newZoom;
+					DisplayImage();
+					imageFit = ICImageFit.None;
 				}
 			}
 		}
@@ -943,7 +943,7 @@ namespace CyraNia.WPF.Imaging
 		/// </summary>
 		public void ZoomToSelection()
 		{
-			ZoomToRectangle();
+			Canvas_ZoomSelection();
 		}
 
 		#endregion

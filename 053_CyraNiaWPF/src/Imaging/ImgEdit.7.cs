@@ -24,33 +24,33 @@ namespace CyraNia.WPF.Imaging
             System.Drawing.Rectangle area;
             Exception error;
             // When yb() fails, the method returns silently and reports nothing to subscribers.
-            if (!yb())
+            if (!isBitmapLoaded())
                 return;
             // hp stays null while no selection rectangle is drawn, so in that case there is no
             // area to clear and nothing happens.
-            if (!(hp == null))
+            if (!(selectionShape == null))
             {
                 try
                 {
                     // The area to clear is taken from the current selection through ht.ri(). The
                     // selection itself is kept.
-                    area = ht.ri();
-                    hg.ClearSelection(this.ik, area, false);
+                    area = selectionArgs.GetSelectedRegion();
+                    imageManager.ClearSelection(this.pageIndex, area, false);
                     // mh(true) runs only after the clear has succeeded. If it fails, the catch
                     // block is reached without it.
-                    mh(true);
+                    SetIsProcessing(true);
                 }
                 catch (Exception ex)
                 {
                     error = ex;
                     // A failure is reported only when mb has a subscriber, and the mg call happens
                     // only then as well. With no subscriber, the exception is swallowed.
-                    if (this.mb != null)
+                    if (this.ErrorOccurred != null)
                     {
                         // The first key groups the failure and the second tells the synchronous
                         // clear apart from the asynchronous one.
-                        this.mb(this, "FailedClearSelection", "FailedClearSelection", error.Message);
-                        mg(error.Message);
+                        this.ErrorOccurred(this, "FailedClearSelection", "FailedClearSelection", error.Message);
+                        LogError(error.Message);
                     }
                 }
             }
@@ -63,27 +63,27 @@ namespace CyraNia.WPF.Imaging
         {
             System.Drawing.Rectangle area;
             Exception error;
-            if (!yb())
+            if (!isBitmapLoaded())
                 return;
             // This overload needs a drawn selection, just like the synchronous one.
-            if (!(hp == null))
+            if (!(selectionShape == null))
             {
                 try
                 {
-                    area = ht.ri();
+                    area = selectionArgs.GetSelectedRegion();
                     // Passing true hands the clear to the background. Errors that happen later are
                     // not caught here.
-                    hg.ClearSelection(this.ik, area, true);
-                    mh(true);
+                    imageManager.ClearSelection(this.pageIndex, area, true);
+                    SetIsProcessing(true);
                 }
                 catch (Exception ex)
                 {
                     error = ex;
-                    if (this.mb != null)
+                    if (this.ErrorOccurred != null)
                     {
                         // The second key marks this failure as coming from the asynchronous clear.
-                        this.mb(this, "FailedClearSelection", "FailedAsyncSelectionClear", error.Message);
-                        mg(error.Message);
+                        this.ErrorOccurred(this, "FailedClearSelection", "FailedAsyncSelectionClear", error.Message);
+                        LogError(error.Message);
                     }
                 }
             }
@@ -101,26 +101,26 @@ namespace CyraNia.WPF.Imaging
         public void ClearSelection(int x, int y, int width, int height)
         {
             Exception error;
-            if (!yb())
+            if (!isBitmapLoaded())
                 return;
             // This overload does not check hp, so it works even when no selection is drawn.
             try
             {
                 // Here mh(true) runs before the clear, so it has already run even if building the
                 // rectangle or the clear throws.
-                mh(true);
+                SetIsProcessing(true);
                 // The rectangle is built from the caller's values as given. A zero or negative
                 // width or height is not rejected here.
                 System.Drawing.Rectangle area = new System.Drawing.Rectangle(x, y, width, height);
-                hg.ClearSelection(this.ik, area, false);
+                imageManager.ClearSelection(this.pageIndex, area, false);
             }
             catch (Exception ex)
             {
                 error = ex;
-                if (this.mb != null)
+                if (this.ErrorOccurred != null)
                 {
-                    this.mb(this, "FailedClearSelection", "FailedClearSelection", error.Message);
-                    mg(error.Message);
+                    this.ErrorOccurred(this, "FailedClearSelection", "FailedClearSelection", error.Message);
+                    LogError(error.Message);
                 }
             }
         }
@@ -137,24 +137,24 @@ namespace CyraNia.WPF.Imaging
         public void ClearSelectionAsync(int x, int y, int width, int height)
         {
             Exception error;
-            if (!yb())
+            if (!isBitmapLoaded())
                 return;
             try
             {
                 // As in the synchronous region overload, mh(true) comes before the clear.
-                mh(true);
+                SetIsProcessing(true);
                 System.Drawing.Rectangle area = new System.Drawing.Rectangle(x, y, width, height);
                 // The region clear runs in the background, so only errors raised while starting it
                 // are reported here.
-                hg.ClearSelection(this.ik, area, true);
+                imageManager.ClearSelection(this.pageIndex, area, true);
             }
             catch (Exception ex)
             {
                 error = ex;
-                if (this.mb != null)
+                if (this.ErrorOccurred != null)
                 {
-                    this.mb(this, "FailedClearSelection", "FailedAsyncSelectionClear", error.Message);
-                    mg(error.Message);
+                    this.ErrorOccurred(this, "FailedClearSelection", "FailedAsyncSelectionClear", error.Message);
+                    LogError(error.Message);
                 }
             }
         }
@@ -166,9 +166,9 @@ namespace CyraNia.WPF.Imaging
         {
             // With no drawn selection there is nothing to remove from ha, but the selection state
             // below is still reset.
-            if (!(hp == null))
+            if (!(selectionShape == null))
             {
-                foreach (UIElement element in this.ha.Children)
+                foreach (UIElement element in this.imageContainer.Children)
                 {
                     // The match is on the exact runtime type name, so a type derived from
                     // Rectangle is never removed here, even if it carries the selection name.
@@ -180,25 +180,25 @@ namespace CyraNia.WPF.Imaging
                             // collection would make the next step of the loop throw. The break
                             // right after it is needed for that reason, and it also means only the
                             // first matching rectangle is removed.
-                            ha.Children.Remove(element);
+                            imageContainer.Children.Remove(element);
                             break;
                         }
                     }
                 }
                 // hp is cleared even when no rectangle with that name was found among the
                 // children.
-                hp = null;
+                selectionShape = null;
             }
             // The selection type, the selection area and the hu flag are reset on every call,
             // including when hp was already null.
-            hs = ICSelectionType.None;
-            ht = null;
-            hu = false;
+            selectionType = ICSelectionType.None;
+            selectionArgs = null;
+            hasSelection = false;
             // The cursor is reset and the layout is updated only when hd exists. With no hd, the
             // fields are still reset.
-            if (!(hd == null))
+            if (!(imageControl == null))
             {
-                hd.Cursor = Cursors.Arrow;
+                imageControl.Cursor = Cursors.Arrow;
                 this.UpdateLayout();
             }
         }
@@ -219,8 +219,8 @@ namespace CyraNia.WPF.Imaging
             Point origin = new Point(x, y);
             Size extent = new Size(width, height);
             // ht is set before mm runs, so mm sees the new area.
-            ht = new SelectionEventArgs(origin, extent);
-            mm();
+            selectionArgs = new SelectionEventArgs(origin, extent);
+            AddSelectionRectangle();
         }
 
         /// <summary>
@@ -230,26 +230,26 @@ namespace CyraNia.WPF.Imaging
         public void AppendPage(string FileName)
         {
             Exception error;
-            if (!yb())
+            if (!isBitmapLoaded())
                 return;
             // mh(true) runs before the try, so it has already run even when the append fails.
-            mh(true);
+            SetIsProcessing(true);
             try
             {
-                this.hg.AppendPage(FileName, false);
+                this.imageManager.AppendPage(FileName, false);
                 // The page count is refreshed only after a synchronous append that succeeded. If
                 // it fails, ij keeps its earlier value.
-                this.ij = hg.ICImage.ImagePagesCount;
+                this.pageCount = imageManager.ICImage.ImagePagesCount;
             }
             catch (Exception ex)
             {
                 error = ex;
-                if (this.mb != null)
+                if (this.ErrorOccurred != null)
                 {
                     // Append failures share the "FailedAppendPage" group. The second key tells the
                     // synchronous append apart from the asynchronous one.
-                    this.mb(this, "FailedAppendPage", "FailedAppendPage", error.Message);
-                    mg(error.Message);
+                    this.ErrorOccurred(this, "FailedAppendPage", "FailedAppendPage", error.Message);
+                    LogError(error.Message);
                 }
             }
         }
@@ -263,23 +263,23 @@ namespace CyraNia.WPF.Imaging
         public void AppendPage(string FileName, int StartPage, int EndPage)
         {
             Exception error;
-            if (!yb())
+            if (!isBitmapLoaded())
                 return;
-            mh(true);
+            SetIsProcessing(true);
             try
             {
                 if (EndPage != -1)
                     EndPage += 1;
-                this.hg.AppendPage(FileName, StartPage, EndPage, false);
-                this.ij = hg.ICImage.ImagePagesCount;
+                this.imageManager.AppendPage(FileName, StartPage, EndPage, false);
+                this.pageCount = imageManager.ICImage.ImagePagesCount;
             }
             catch (Exception ex)
             {
                 error = ex;
-                if (this.mb != null)
+                if (this.ErrorOccurred != null)
                 {
-                    this.mb(this, "FailedAppendPage", "FailedAppendPage", error.Message);
-                    mg(error.Message);
+                    this.ErrorOccurred(this, "FailedAppendPage", "FailedAppendPage", error.Message);
+                    LogError(error.Message);
                 }
             }
         }
@@ -291,9 +291,9 @@ namespace CyraNia.WPF.Imaging
         public void AppendPage(Stream ImageStream)
         {
             byte[] imageData;
-            if (!yb())
+            if (!isBitmapLoaded())
                 return;
-            mh(true);
+            SetIsProcessing(true);
             try
             {
                 {
@@ -311,18 +311,18 @@ namespace CyraNia.WPF.Imaging
                     ImageStream = null;
                     // Only the copied bytes go on to hg, because the stream has already been
                     // closed by this point.
-                    this.hg.AppendPage(imageData, false);
-                    this.ij = hg.ICImage.ImagePagesCount;
+                    this.imageManager.AppendPage(imageData, false);
+                    this.pageCount = imageManager.ICImage.ImagePagesCount;
                 }
             }
             catch (Exception ex)
             {
                 // The exception is reported only when mb has a subscriber. With no subscriber it
                 // is swallowed.
-                if (this.mb != null)
+                if (this.ErrorOccurred != null)
                 {
-                    this.mb(this, "FailedAppendPage", "FailedAppendPage", ex.Message);
-                    mg(ex.Message);
+                    this.ErrorOccurred(this, "FailedAppendPage", "FailedAppendPage", ex.Message);
+                    LogError(ex.Message);
                 }
             }
         }
@@ -336,9 +336,9 @@ namespace CyraNia.WPF.Imaging
         public void AppendPage(Stream ImageStream, int StartPage, int EndPage)
         {
             byte[] imageData;
-            if (!yb())
+            if (!isBitmapLoaded())
                 return;
-            mh(true);
+            SetIsProcessing(true);
             try
             {
                 {
@@ -353,16 +353,16 @@ namespace CyraNia.WPF.Imaging
                     ImageStream = null;
                     if (EndPage != -1)
                         EndPage += 1;
-                    this.hg.AppendPage(imageData, StartPage, EndPage, false);
-                    this.ij = hg.ICImage.ImagePagesCount;
+                    this.imageManager.AppendPage(imageData, StartPage, EndPage, false);
+                    this.pageCount = imageManager.ICImage.ImagePagesCount;
                 }
             }
             catch (Exception ex)
             {
-                if (this.mb != null)
+                if (this.ErrorOccurred != null)
                 {
-                    this.mb(this, "FailedAppendPage", "FailedAppendPage", ex.Message);
-                    mg(ex.Message);
+                    this.ErrorOccurred(this, "FailedAppendPage", "FailedAppendPage", ex.Message);
+                    LogError(ex.Message);
                 }
             }
         }
@@ -374,23 +374,23 @@ namespace CyraNia.WPF.Imaging
         public void AppendPage(byte[] ImageByteArray)
         {
             Exception error;
-            if (!yb())
+            if (!isBitmapLoaded())
                 return;
-            mh(true);
+            SetIsProcessing(true);
             try
             {
                 // The byte array is handed on as it is. It is not copied or checked here,
                 // including when it is null or empty.
-                this.hg.AppendPage(ImageByteArray, false);
-                this.ij = hg.ICImage.ImagePagesCount;
+                this.imageManager.AppendPage(ImageByteArray, false);
+                this.pageCount = imageManager.ICImage.ImagePagesCount;
             }
             catch (Exception ex)
             {
                 error = ex;
-                if (this.mb != null)
+                if (this.ErrorOccurred != null)
                 {
-                    this.mb(this, "FailedAppendPage", "FailedAppendPage", error.Message);
-                    mg(error.Message);
+                    this.ErrorOccurred(this, "FailedAppendPage", "FailedAppendPage", error.Message);
+                    LogError(error.Message);
                 }
             }
         }
@@ -404,23 +404,23 @@ namespace CyraNia.WPF.Imaging
         public void AppendPage(byte[] ImageByteArray, int StartPage, int EndPage)
         {
             Exception error;
-            if (!yb())
+            if (!isBitmapLoaded())
                 return;
-            mh(true);
+            SetIsProcessing(true);
             try
             {
                 if (EndPage != -1)
                     EndPage += 1;
-                this.hg.AppendPage(ImageByteArray, StartPage, EndPage, false);
-                this.ij = hg.ICImage.ImagePagesCount;
+                this.imageManager.AppendPage(ImageByteArray, StartPage, EndPage, false);
+                this.pageCount = imageManager.ICImage.ImagePagesCount;
             }
             catch (Exception ex)
             {
                 error = ex;
-                if (this.mb != null)
+                if (this.ErrorOccurred != null)
                 {
-                    this.mb(this, "FailedAppendPage", "FailedAppendPage", error.Message);
-                    mg(error.Message);
+                    this.ErrorOccurred(this, "FailedAppendPage", "FailedAppendPage", error.Message);
+                    LogError(error.Message);
                 }
             }
         }
@@ -445,9 +445,9 @@ namespace CyraNia.WPF.Imaging
         public void AppendPage(Uri ImageUri, int StartPage, int EndPage)
         {
             Exception error;
-            if (!yb())
+            if (!isBitmapLoaded())
                 return;
-            mh(true);
+            SetIsProcessing(true);
             try
             {
                 // The overload without a range calls this one with -1 for both bounds. The -1
@@ -455,16 +455,16 @@ namespace CyraNia.WPF.Imaging
                 // is raised by one, so an inclusive end of 4 goes on as 5.
                 if (EndPage != -1)
                     EndPage += 1;
-                this.hg.AppendPage(ImageUri, StartPage, EndPage, false);
-                this.ij = hg.ICImage.ImagePagesCount;
+                this.imageManager.AppendPage(ImageUri, StartPage, EndPage, false);
+                this.pageCount = imageManager.ICImage.ImagePagesCount;
             }
             catch (Exception ex)
             {
                 error = ex;
-                if (this.mb != null)
+                if (this.ErrorOccurred != null)
                 {
-                    this.mb(this, "FailedAppendPage", "FailedAppendPage", error.Message);
-                    mg(error.Message);
+                    this.ErrorOccurred(this, "FailedAppendPage", "FailedAppendPage", error.Message);
+                    LogError(error.Message);
                 }
             }
         }
@@ -476,23 +476,23 @@ namespace CyraNia.WPF.Imaging
         public void AppendPageAsync(string FileName)
         {
             Exception error;
-            if (!yb())
+            if (!isBitmapLoaded())
                 return;
-            mh(true);
+            SetIsProcessing(true);
             try
             {
                 // The asynchronous paths never refresh ij here, because the pages are not yet in
                 // place when this call returns.
-                this.hg.AppendPage(FileName, true);
+                this.imageManager.AppendPage(FileName, true);
             }
             catch (Exception ex)
             {
                 error = ex;
-                if (this.mb != null)
+                if (this.ErrorOccurred != null)
                 {
                     // The second key marks this failure as coming from the asynchronous append.
-                    this.mb(this, "FailedAppendPage", "FailedAppendAsync", error.Message);
-                    mg(error.Message);
+                    this.ErrorOccurred(this, "FailedAppendPage", "FailedAppendAsync", error.Message);
+                    LogError(error.Message);
                 }
             }
         }
@@ -507,23 +507,23 @@ namespace CyraNia.WPF.Imaging
         public void AppendPageAsync(string FileName, int StartPage, int EndPage)
         {
             Exception error;
-            if (!yb())
+            if (!isBitmapLoaded())
                 return;
-            mh(true);
+            SetIsProcessing(true);
             try
             {
                 if (EndPage != -1)
                     EndPage += 1;
                 // ij is not updated in this path, unlike the synchronous overloads.
-                this.hg.AppendPage(FileName, StartPage, EndPage, true);
+                this.imageManager.AppendPage(FileName, StartPage, EndPage, true);
             }
             catch (Exception ex)
             {
                 error = ex;
-                if (this.mb != null)
+                if (this.ErrorOccurred != null)
                 {
-                    this.mb(this, "FailedAppendPage", "FailedAppendAsync", error.Message);
-                    mg(error.Message);
+                    this.ErrorOccurred(this, "FailedAppendPage", "FailedAppendAsync", error.Message);
+                    LogError(error.Message);
                 }
             }
         }
@@ -535,9 +535,9 @@ namespace CyraNia.WPF.Imaging
         public void AppendPageAsync(Stream ImageStream)
         {
             byte[] imageData;
-            if (!yb())
+            if (!isBitmapLoaded())
                 return;
-            mh(true);
+            SetIsProcessing(true);
             try
             {
                 {
@@ -550,15 +550,15 @@ namespace CyraNia.WPF.Imaging
                     ImageStream.Close();
                     ImageStream.Dispose();
                     ImageStream = null;
-                    this.hg.AppendPage(imageData, true);
+                    this.imageManager.AppendPage(imageData, true);
                 }
             }
             catch (Exception ex)
             {
-                if (this.mb != null)
+                if (this.ErrorOccurred != null)
                 {
-                    this.mb(this, "FailedAppendPage", "FailedAppendAsync", ex.Message);
-                    mg(ex.Message);
+                    this.ErrorOccurred(this, "FailedAppendPage", "FailedAppendAsync", ex.Message);
+                    LogError(ex.Message);
                 }
             }
         }
@@ -573,9 +573,9 @@ namespace CyraNia.WPF.Imaging
         public void AppendPageAsync(Stream ImageStream, int StartPage, int EndPage)
         {
             byte[] imageData;
-            if (!yb())
+            if (!isBitmapLoaded())
                 return;
-            mh(true);
+            SetIsProcessing(true);
             try
             {
                 {
@@ -590,15 +590,15 @@ namespace CyraNia.WPF.Imaging
                     ImageStream = null;
                     if (EndPage != -1)
                         EndPage += 1;
-                    this.hg.AppendPage(imageData, StartPage, EndPage, true);
+                    this.imageManager.AppendPage(imageData, StartPage, EndPage, true);
                 }
             }
             catch (Exception ex)
             {
-                if (this.mb != null)
+                if (this.ErrorOccurred != null)
                 {
-                    this.mb(this, "FailedAppendPage", "FailedAppendAsync", ex.Message);
-                    mg(ex.Message);
+                    this.ErrorOccurred(this, "FailedAppendPage", "FailedAppendAsync", ex.Message);
+                    LogError(ex.Message);
                 }
             }
         }
@@ -610,20 +610,20 @@ namespace CyraNia.WPF.Imaging
         public void AppendPageAsync(byte[] ImageByteArray)
         {
             Exception error;
-            if (!yb())
+            if (!isBitmapLoaded())
                 return;
-            mh(true);
+            SetIsProcessing(true);
             try
             {
-                this.hg.AppendPage(ImageByteArray, true);
+                this.imageManager.AppendPage(ImageByteArray, true);
             }
             catch (Exception ex)
             {
                 error = ex;
-                if (this.mb != null)
+                if (this.ErrorOccurred != null)
                 {
-                    this.mb(this, "FailedAppendPage", "FailedAppendAsync", error.Message);
-                    mg(error.Message);
+                    this.ErrorOccurred(this, "FailedAppendPage", "FailedAppendAsync", error.Message);
+                    LogError(error.Message);
                 }
             }
         }
@@ -638,22 +638,22 @@ namespace CyraNia.WPF.Imaging
         public void AppendPageAsync(byte[] ImageByteArray, int StartPage, int EndPage)
         {
             Exception error;
-            if (!yb())
+            if (!isBitmapLoaded())
                 return;
-            mh(true);
+            SetIsProcessing(true);
             try
             {
                 if (EndPage != -1)
                     EndPage += 1;
-                this.hg.AppendPage(ImageByteArray, StartPage, EndPage, true);
+                this.imageManager.AppendPage(ImageByteArray, StartPage, EndPage, true);
             }
             catch (Exception ex)
             {
                 error = ex;
-                if (this.mb != null)
+                if (this.ErrorOccurred != null)
                 {
-                    this.mb(this, "FailedAppendPage", "FailedAppendAsync", error.Message);
-                    mg(error.Message);
+                    this.ErrorOccurred(this, "FailedAppendPage", "FailedAppendAsync", error.Message);
+                    LogError(error.Message);
                 }
             }
         }
@@ -679,9 +679,9 @@ namespace CyraNia.WPF.Imaging
         public void AppendPageAsync(Uri ImageUri, int StartPage, int EndPage)
         {
             Exception error;
-            if (!yb())
+            if (!isBitmapLoaded())
                 return;
-            mh(true);
+            SetIsProcessing(true);
             try
             {
                 // The -1 from the range-less overload passes through as it is. Every other EndPage
@@ -689,15 +689,15 @@ namespace CyraNia.WPF.Imaging
                 // hg as 0..1.
                 if (EndPage != -1)
                     EndPage += 1;
-                this.hg.AppendPage(ImageUri, StartPage, EndPage, true);
+                this.imageManager.AppendPage(ImageUri, StartPage, EndPage, true);
             }
             catch (Exception ex)
             {
                 error = ex;
-                if (this.mb != null)
+                if (this.ErrorOccurred != null)
                 {
-                    this.mb(this, "FailedAppendPage", "FailedAppendAsync", error.Message);
-                    mg(error.Message);
+                    this.ErrorOccurred(this, "FailedAppendPage", "FailedAppendAsync", error.Message);
+                    LogError(error.Message);
                 }
             }
         }
@@ -711,24 +711,24 @@ namespace CyraNia.WPF.Imaging
         public void InsertPage(string FileName, int BeginPosition)
         {
             Exception error;
-            if (!yb())
+            if (!isBitmapLoaded())
                 return;
-            mh(true);
+            SetIsProcessing(true);
             try
             {
                 // The page count is refreshed only on the synchronous path, after hg has finished
                 // the insert.
-                this.hg.InsertPage(FileName, BeginPosition, false);
-                this.ij = hg.ICImage.ImagePagesCount;
+                this.imageManager.InsertPage(FileName, BeginPosition, false);
+                this.pageCount = imageManager.ICImage.ImagePagesCount;
             }
             catch (Exception ex)
             {
                 error = ex;
-                if (this.mb != null)
+                if (this.ErrorOccurred != null)
                 {
                     // Insert failures share the "FailedInsertPage" group.
-                    this.mb(this, "FailedInsertPage", "FailedInsertPage", error.Message);
-                    mg(error.Message);
+                    this.ErrorOccurred(this, "FailedInsertPage", "FailedInsertPage", error.Message);
+                    LogError(error.Message);
                 }
             }
         }
@@ -744,23 +744,23 @@ namespace CyraNia.WPF.Imaging
         public void InsertPage(string FileName, int BeginPosition, int StartPage, int EndPage)
         {
             Exception error;
-            if (!yb())
+            if (!isBitmapLoaded())
                 return;
-            mh(true);
+            SetIsProcessing(true);
             try
             {
                 if (EndPage != -1)
                     EndPage += 1;
-                this.hg.InsertPage(FileName, BeginPosition, StartPage, EndPage, false);
-                this.ij = hg.ICImage.ImagePagesCount;
+                this.imageManager.InsertPage(FileName, BeginPosition, StartPage, EndPage, false);
+                this.pageCount = imageManager.ICImage.ImagePagesCount;
             }
             catch (Exception ex)
             {
                 error = ex;
-                if (this.mb != null)
+                if (this.ErrorOccurred != null)
                 {
-                    this.mb(this, "FailedInsertPage", "FailedInsertPage", error.Message);
-                    mg(error.Message);
+                    this.ErrorOccurred(this, "FailedInsertPage", "FailedInsertPage", error.Message);
+                    LogError(error.Message);
                 }
             }
         }
@@ -774,9 +774,9 @@ namespace CyraNia.WPF.Imaging
         public void InsertPage(Stream ImageStream, int BeginPosition)
         {
             byte[] imageData;
-            if (!yb())
+            if (!isBitmapLoaded())
                 return;
-            mh(true);
+            SetIsProcessing(true);
             try
             {
                 {
@@ -789,16 +789,16 @@ namespace CyraNia.WPF.Imaging
                     ImageStream.Close();
                     ImageStream.Dispose();
                     ImageStream = null;
-                    this.hg.InsertPage(imageData, BeginPosition, false);
-                    this.ij = hg.ICImage.ImagePagesCount;
+                    this.imageManager.InsertPage(imageData, BeginPosition, false);
+                    this.pageCount = imageManager.ICImage.ImagePagesCount;
                 }
             }
             catch (Exception ex)
             {
-                if (this.mb != null)
+                if (this.ErrorOccurred != null)
                 {
-                    this.mb(this, "FailedInsertPage", "FailedInsertPage", ex.Message);
-                    mg(ex.Message);
+                    this.ErrorOccurred(this, "FailedInsertPage", "FailedInsertPage", ex.Message);
+                    LogError(ex.Message);
                 }
             }
         }
@@ -814,9 +814,9 @@ namespace CyraNia.WPF.Imaging
         public void InsertPage(Stream ImageStream, int BeginPosition, int StartPage, int EndPage)
         {
             byte[] imageData;
-            if (!yb())
+            if (!isBitmapLoaded())
                 return;
-            mh(true);
+            SetIsProcessing(true);
             try
             {
                 {
@@ -831,16 +831,16 @@ namespace CyraNia.WPF.Imaging
                     ImageStream = null;
                     if (EndPage != -1)
                         EndPage += 1;
-                    this.hg.InsertPage(imageData, BeginPosition, StartPage, EndPage, false);
-                    this.ij = hg.ICImage.ImagePagesCount;
+                    this.imageManager.InsertPage(imageData, BeginPosition, StartPage, EndPage, false);
+                    this.pageCount = imageManager.ICImage.ImagePagesCount;
                 }
             }
             catch (Exception ex)
             {
-                if (this.mb != null)
+                if (this.ErrorOccurred != null)
                 {
-                    this.mb(this, "FailedInsertPage", "FailedInsertPage", ex.Message);
-                    mg(ex.Message);
+                    this.ErrorOccurred(this, "FailedInsertPage", "FailedInsertPage", ex.Message);
+                    LogError(ex.Message);
                 }
             }
         }
@@ -854,22 +854,22 @@ namespace CyraNia.WPF.Imaging
         public void InsertPage(byte[] ImageByteArray, int BeginPosition)
         {
             Exception error;
-            if (!yb())
+            if (!isBitmapLoaded())
                 return;
-            mh(true);
+            SetIsProcessing(true);
             try
             {
                 // The array goes straight to hg, and BeginPosition is not checked here.
-                this.hg.InsertPage(ImageByteArray, BeginPosition, false);
-                this.ij = hg.ICImage.ImagePagesCount;
+                this.imageManager.InsertPage(ImageByteArray, BeginPosition, false);
+                this.pageCount = imageManager.ICImage.ImagePagesCount;
             }
             catch (Exception ex)
             {
                 error = ex;
-                if (this.mb != null)
+                if (this.ErrorOccurred != null)
                 {
-                    this.mb(this, "FailedInsertPage", "FailedInsertPage", error.Message);
-                    mg(error.Message);
+                    this.ErrorOccurred(this, "FailedInsertPage", "FailedInsertPage", error.Message);
+                    LogError(error.Message);
                 }
             }
         }
@@ -885,23 +885,23 @@ namespace CyraNia.WPF.Imaging
         public void InsertPage(byte[] ImageByteArray, int BeginPosition, int StartPage, int EndPage)
         {
             Exception error;
-            if (!yb())
+            if (!isBitmapLoaded())
                 return;
-            mh(true);
+            SetIsProcessing(true);
             try
             {
                 if (EndPage != -1)
                     EndPage += 1;
-                this.hg.InsertPage(ImageByteArray, BeginPosition, StartPage, EndPage, false);
-                this.ij = hg.ICImage.ImagePagesCount;
+                this.imageManager.InsertPage(ImageByteArray, BeginPosition, StartPage, EndPage, false);
+                this.pageCount = imageManager.ICImage.ImagePagesCount;
             }
             catch (Exception ex)
             {
                 error = ex;
-                if (this.mb != null)
+                if (this.ErrorOccurred != null)
                 {
-                    this.mb(this, "FailedInsertPage", "FailedInsertPage", error.Message);
-                    mg(error.Message);
+                    this.ErrorOccurred(this, "FailedInsertPage", "FailedInsertPage", error.Message);
+                    LogError(error.Message);
                 }
             }
         }
@@ -930,9 +930,9 @@ namespace CyraNia.WPF.Imaging
         public void InsertPage(Uri ImageUri, int BeginPosition, int StartPage, int EndPage)
         {
             Exception error;
-            if (!yb())
+            if (!isBitmapLoaded())
                 return;
-            mh(true);
+            SetIsProcessing(true);
             try
             {
                 // The -1 from the range-less overload is kept as it is. Other values become
@@ -940,16 +940,16 @@ namespace CyraNia.WPF.Imaging
                 // 2.
                 if (EndPage != -1)
                     EndPage += 1;
-                this.hg.InsertPage(ImageUri, BeginPosition, StartPage, EndPage, false);
-                this.ij = hg.ICImage.ImagePagesCount;
+                this.imageManager.InsertPage(ImageUri, BeginPosition, StartPage, EndPage, false);
+                this.pageCount = imageManager.ICImage.ImagePagesCount;
             }
             catch (Exception ex)
             {
                 error = ex;
-                if (this.mb != null)
+                if (this.ErrorOccurred != null)
                 {
-                    this.mb(this, "FailedInsertPage", "FailedInsertPage", error.Message);
-                    mg(error.Message);
+                    this.ErrorOccurred(this, "FailedInsertPage", "FailedInsertPage", error.Message);
+                    LogError(error.Message);
                 }
             }
         }
@@ -963,23 +963,23 @@ namespace CyraNia.WPF.Imaging
         public void InsertPageAsync(string FileName, int BeginPosition)
         {
             Exception error;
-            if (!yb())
+            if (!isBitmapLoaded())
                 return;
-            mh(true);
+            SetIsProcessing(true);
             try
             {
                 // ij is left as it is, because the asynchronous insert may still be running when
                 // this method returns.
-                this.hg.InsertPage(FileName, BeginPosition, true);
+                this.imageManager.InsertPage(FileName, BeginPosition, true);
             }
             catch (Exception ex)
             {
                 error = ex;
-                if (this.mb != null)
+                if (this.ErrorOccurred != null)
                 {
                     // The second key marks this failure as coming from the asynchronous insert.
-                    this.mb(this, "FailedInsertPage", "FailedInsertAsync", error.Message);
-                    mg(error.Message);
+                    this.ErrorOccurred(this, "FailedInsertPage", "FailedInsertAsync", error.Message);
+                    LogError(error.Message);
                 }
             }
         }
@@ -995,22 +995,22 @@ namespace CyraNia.WPF.Imaging
         public void InsertPageAsync(string FileName, int BeginPosition, int StartPage, int EndPage)
         {
             Exception error;
-            if (!yb())
+            if (!isBitmapLoaded())
                 return;
-            mh(true);
+            SetIsProcessing(true);
             try
             {
                 if (EndPage != -1)
                     EndPage += 1;
-                this.hg.InsertPage(FileName, BeginPosition, StartPage, EndPage, true);
+                this.imageManager.InsertPage(FileName, BeginPosition, StartPage, EndPage, true);
             }
             catch (Exception ex)
             {
                 error = ex;
-                if (this.mb != null)
+                if (this.ErrorOccurred != null)
                 {
-                    this.mb(this, "FailedInsertPage", "FailedInsertAsync", error.Message);
-                    mg(error.Message);
+                    this.ErrorOccurred(this, "FailedInsertPage", "FailedInsertAsync", error.Message);
+                    LogError(error.Message);
                 }
             }
         }
@@ -1024,9 +1024,9 @@ namespace CyraNia.WPF.Imaging
         public void InsertPageAsync(Stream ImageStream, int BeginPosition)
         {
             byte[] imageData;
-            if (!yb())
+            if (!isBitmapLoaded())
                 return;
-            mh(true);
+            SetIsProcessing(true);
             try
             {
                 {
@@ -1039,15 +1039,15 @@ namespace CyraNia.WPF.Imaging
                     ImageStream.Close();
                     ImageStream.Dispose();
                     ImageStream = null;
-                    this.hg.InsertPage(imageData, BeginPosition, true);
+                    this.imageManager.InsertPage(imageData, BeginPosition, true);
                 }
             }
             catch (Exception ex)
             {
-                if (this.mb != null)
+                if (this.ErrorOccurred != null)
                 {
-                    this.mb(this, "FailedInsertPage", "FailedInsertAsync", ex.Message);
-                    mg(ex.Message);
+                    this.ErrorOccurred(this, "FailedInsertPage", "FailedInsertAsync", ex.Message);
+                    LogError(ex.Message);
                 }
             }
         }
@@ -1063,9 +1063,9 @@ namespace CyraNia.WPF.Imaging
         public void InsertPageAsync(Stream ImageStream, int BeginPosition, int StartPage, int EndPage)
         {
             byte[] imageData;
-            if (!yb())
+            if (!isBitmapLoaded())
                 return;
-            mh(true);
+            SetIsProcessing(true);
             try
             {
                 {
@@ -1080,15 +1080,15 @@ namespace CyraNia.WPF.Imaging
                     ImageStream = null;
                     if (EndPage != -1)
                         EndPage += 1;
-                    this.hg.InsertPage(imageData, BeginPosition, StartPage, EndPage, true);
+                    this.imageManager.InsertPage(imageData, BeginPosition, StartPage, EndPage, true);
                 }
             }
             catch (Exception ex)
             {
-                if (this.mb != null)
+                if (this.ErrorOccurred != null)
                 {
-                    this.mb(this, "FailedInsertPage", "FailedInsertAsync", ex.Message);
-                    mg(ex.Message);
+                    this.ErrorOccurred(this, "FailedInsertPage", "FailedInsertAsync", ex.Message);
+                    LogError(ex.Message);
                 }
             }
         }

@@ -6,6 +6,8 @@ namespace CyraNia.WPF.Imaging
     {
         // The event handler types of ImgEdit's events (written from the events, their raisers and
         // their subscribers in the editor; the set of the Silverlight ImgEdit, 038, where it has them).
+        // Their word lists are the control's own model (CyraNia.WPF.ImgEdit), as its text selection
+        // hands it.
 
         public delegate void ErrorOccurredEventHandler(object sender, string ControlName, string MethodName, string ErrorMessage);
 
@@ -17,9 +19,9 @@ namespace CyraNia.WPF.Imaging
 
         public delegate void ImageSavedEventHandler(object sender, ImageSavedOutputEventArgs e);
 
-        public delegate void OCRCompletedEventHandler(object sender, int PagePosition, ICImageWordList Result);
+        public delegate void OCRCompletedEventHandler(object sender, int PagePosition, CyraNia.WPF.ImgEdit.ICImageWordList Result);
 
-        public delegate void OCRZoneCompletedEventHandler(object sender, int PagePosition, int ZoneID, ICImageWordList Result);
+        public delegate void OCRZoneCompletedEventHandler(object sender, int PagePosition, int ZoneID, CyraNia.WPF.ImgEdit.ICImageWordList Result);
 
         public delegate void PageChangedEventHandler(object sender, int PagePosition);
 
@@ -51,9 +53,9 @@ namespace CyraNia.WPF.Imaging
 
         public delegate void SelectionMouseUpEventHandler(object sender, Point ImagePoint);
 
-        public delegate void TextSearchCompletedEventHandler(object sender, int PagePosition, ICImageWordList Result, bool SearchFinished);
+        public delegate void TextSearchCompletedEventHandler(object sender, int PagePosition, CyraNia.WPF.ImgEdit.ICImageWordList Result, bool SearchFinished);
 
-        public delegate void TextSelectionCompletedEventHandler(object sender, ICImageWordList Result);
+        public delegate void TextSelectionCompletedEventHandler(object sender, CyraNia.WPF.ImgEdit.ICImageWordList Result);
 
         public delegate void WorkingFinishedEventHandler(object sender);
 

@@ -82,24 +82,107 @@ namespace CyraNia.WPF.Imaging
         public Point Location { get { return this.mLocation; } set { this.mLocation = value; } }
 
         public Size Size { get { return this.mSize; } set { this.mSize = value; } }
+
+        // The visible part of the canvas (canvas pixels) a selection drag may reach.
+        public double getBaseLeft() { return this.mLocation.X; }
+        public void setBaseLeft(double value) { this.mLocation.X = value; }
+        public double getBaseTop() { return this.mLocation.Y; }
+        public void setBaseTop(double value) { this.mLocation.Y = value; }
+        public double getBaseWidth() { return this.mSize.Width; }
+        public void setBaseWidth(double value) { this.mSize.Width = Math.Max(0, value); }
+        public double getBaseHeight() { return this.mSize.Height; }
+        public void setBaseHeight(double value) { this.mSize.Height = Math.Max(0, value); }
     }
 
     /// <summary>
     /// The user interface animations of one ImgEdit; it holds its owner until disposed.
     /// </summary>
+    /// <summary>
+    /// Draws ImgEdit's overlays (the text selection's word rectangles) on its image canvas.
+    /// </summary>
     internal class ImageAnimator : IDisposable
     {
         private ImgEdit mOwner;
+        private Dictionary<ImageRectangle, System.Windows.Shapes.Rectangle> mShapes = new Dictionary<ImageRectangle, System.Windows.Shapes.Rectangle>();
 
         public ImageAnimator(ImgEdit Owner)
         {
             this.mOwner = Owner;
         }
 
+        public void Add(ImageRectangle Item)
+        {
+            ImageShapeObject shape = Item.ShapeObject;
+            double zoom = this.mOwner.GetImageZoom;
+            System.Windows.Shapes.Rectangle view = new System.Windows.Shapes.Rectangle();
+            view.Width = shape.Width * zoom;
+            view.Height = shape.Height * zoom;
+            view.Fill = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromArgb(shape.BackAlpha, shape.FillColor.R, shape.FillColor.G, shape.FillColor.B));
+            view.Stroke = new System.Windows.Media.SolidColorBrush(shape.SelectColor);
+            view.StrokeThickness = shape.SelectStroke;
+            view.Visibility = shape.Visible ? Visibility.Visible : Visibility.Hidden;
+            view.IsHitTestVisible = false;
+            System.Windows.Controls.Canvas.SetLeft(view, shape.X * zoom);
+            System.Windows.Controls.Canvas.SetTop(view, shape.Y * zoom);
+            this.Remove(Item);
+            this.mShapes[Item] = view;
+            if (this.mOwner.ImageEditCanvas != null)
+                this.mOwner.ImageEditCanvas.Children.Add(view);
+        }
+
+        public void Remove(ImageRectangle Item)
+        {
+            System.Windows.Shapes.Rectangle view;
+            if (Item != null && this.mShapes.TryGetValue(Item, out view))
+            {
+                if (this.mOwner.ImageEditCanvas != null)
+                    this.mOwner.ImageEditCanvas.Children.Remove(view);
+                this.mShapes.Remove(Item);
+            }
+        }
+
+        public void Add(ImageHistoryAction Action)
+        {
+            if (Action == ImageHistoryAction.ClearSelection)
+            {
+                foreach (ImageRectangle item in new List<ImageRectangle>(this.mShapes.Keys))
+                    this.Remove(item);
+            }
+        }
+
         public void Dispose()
         {
+            this.Add(ImageHistoryAction.ClearSelection);
             this.mOwner = null;
         }
+    }
+
+    internal enum ImageHistoryAction
+    {
+        ClearSelection
+    }
+
+    /// <summary>
+    /// A rectangle overlay in image pixels, drawn by ImgEdit's ImageAnimator.
+    /// </summary>
+    internal class ImageRectangle
+    {
+        private ImageShapeObject mShapeObject = new ImageShapeObject();
+
+        public ImageShapeObject ShapeObject { get { return this.mShapeObject; } }
+    }
+
+    internal class ImageShapeObject
+    {
+        public double X { get; set; }
+        public double Y { get; set; }
+        public double Width { get; set; }
+        public double Height { get; set; }
+        public byte BackAlpha { get; set; }
+        public System.Windows.Media.Color FillColor { get; set; }
+        public bool Visible { get; set; }
+        public double SelectStroke { get; set; }
+        public System.Windows.Media.Color SelectColor { get; set; }
     }
 
     /// <summary>
@@ -133,33 +216,41 @@ namespace CyraNia.WPF.Imaging
     /// <summary>
     /// The loaded image file's properties for a property grid.
     /// </summary>
+    /// <summary>
+    /// The loaded image file's properties, read from the image manager.
+    /// </summary>
     public class ImageProperties : IDisposable
     {
-        private string mImageFilePath;
+        private CyraNia.Imaging.ICImageManager mImageManager;
 
-        public ImageProperties(string ImageFilePath)
+        public ImageProperties(CyraNia.Imaging.ICImageManager ImageManager)
         {
-            this.mImageFilePath = ImageFilePath;
+            this.mImageManager = ImageManager;
         }
 
-        public string ImageFilePath { get { return this.mImageFilePath; } }
+        internal void SetImgEdit(CyraNia.Imaging.ICImageManager ImageManager)
+        {
+            this.mImageManager = ImageManager;
+        }
 
-        public string ImageFileDirectory { get { return Path.GetDirectoryName(this.mImageFilePath); } }
+        public string ImageFilePath { get { return this.mImageManager.ImageFilePath; } }
 
-        public string ImageFileName { get { return Path.GetFileName(this.mImageFilePath); } }
+        public string ImageFileDirectory { get { return Path.GetDirectoryName(this.ImageFilePath); } }
 
-        public string ImageFileExtension { get { return Path.GetExtension(this.mImageFilePath); } }
+        public string ImageFileName { get { return Path.GetFileName(this.ImageFilePath); } }
+
+        public string ImageFileExtension { get { return Path.GetExtension(this.ImageFilePath); } }
+
+        public CyraNia.WPF.ImgEdit.ICImageOutputFormat ImageFormat { get { return (CyraNia.WPF.ImgEdit.ICImageOutputFormat)(int)this.mImageManager.ImageFileFormat; } }
+
+        public int PageCount { get { return this.mImageManager.PageCount; } }
 
         public void Dispose()
         {
-            this.mImageFilePath = null;
+            this.mImageManager = null;
         }
     }
 
-    /// <summary>
-    /// What the last save handed back: the file, bytes or stream written, with the annotations and
-    /// the page it came from.
-    /// </summary>
     public class ImageSavedOutputEventArgs : System.EventArgs
     {
         public string OutputAnnotations { get; set; }

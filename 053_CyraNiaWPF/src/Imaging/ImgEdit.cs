@@ -441,45 +441,46 @@ namespace CyraNia.WPF.Imaging
                 // If the manager cannot be built, imageManager stays null and the constructor
                 // returns before any subscription. Later code, including Dispose, has to handle a
                 // null manager and a null animator.
-                this.Terminate(ex.Message);
-                if (this.errorOccurredHandler != null)
+                this.SetLastError(ex.Message);
+                if (this.ErrorOccurred != null)
                 {
-                    this.errorOccurredHandler(this, ErrorConstants.ErrorInternal20, "Unable to create the image manager.", this.LastError);
+                    this.ErrorOccurred(this, ErrorConstants.ErrorInternal20, "Unable to create the image manager.", this.LastError);
                 }
                 return;
             }
             // These values are still the field defaults at this point (a null path and
             // ICTraceOutputType.None), because nothing has had a chance to set them yet.
             this.imageManager.ErrorFilePath = this.errorFilePath;
-            this.imageManager.ErrorTraceOutputType = this.traceOutputType;
+            this.imageManager.ErrorTraceOutputType = (CyraNia.Shared.Common.ICTraceOutputType)this.traceOutputType;
             // The manager gets its own ICFTPSettings built from the current property value. Later
             // changes to FTPSettings do not reach it through this line.
             this.imageManager.FTPSettings = new CyraNia.Shared.ImgEdit.ICFTPSettings(this.FTPSettings);
-            this.imageManager.PageLoaded += new ICImageManager.PageLoadedDelegate(this.ImageManager_PageLoaded);
-            this.imageManager.PageSaved += new ICImageManager.PageSavedDelegate(this.ImageManager_PageSaved);
-            this.imageManager.LoadFinished += new ICImageManager.LoadFinishedDelegate(this.ImageManager_LoadFinished);
-            this.imageManager.SaveFinished += new ICImageManager.SaveFinishedDelegate(this.ImageManager_SaveFinished);
+            this.imageManager.PageLoaded += new ICImageManager.PageLoadedDelegate(this.imageManager_PageLoaded);
+            this.imageManager.PageSaved += new ICImageManager.PageSavedDelegate(this.imageManager_PageSaved);
+            this.imageManager.LoadFinished += new ICImageManager.LoadFinishedDelegate(this.imageManager_LoadFast);
+            this.imageManager.SaveFinished += new ICImageManager.SaveFinishedDelegate(this.imageManager_SaveFinished);
             this.imageManager.InsertedPage += new ICImageManager.InsertedPageDelegate(this.ImageManager_InsertedPage);
             this.imageManager.AppendedPage += new ICImageManager.AppendedPageDelegate(this.ImageManager_AppendedPage);
-            this.imageManager.DeletedPageFinished += new ICImageManager.DeletedPageFinishedDelegate(this.ImageManager_DeletedPageFinished);
-            this.imageManager.OCRCompleted += new ICImageManager.OCRCompletedEventHandler(this.ImageManager_OCRCompleted);
-            this.imageManager.OCRZoneCompleted += new ICImageManager.OCRZoneCompletedEventHandler(this.ImageManager_OCRZoneCompleted);
-            this.imageManager.OCRProgress += new ICImageManager.OCRProgressEventHandler(this.ImageManager_OCRProgress);
-            this.imageManager.TextReaderCompleted += new ICImageManager.TextReaderCompletedEventHandler(this.ImageManager_TextReaderCompleted);
-            this.imageManager.TextZoneReaderCompleted += new ICImageManager.TextZoneReaderCompletedEventHandler(this.ImageManager_TextZoneReaderCompleted);
-            this.imageManager.TextSearchCompleted += new ICImageManager.TextSearchCompletedEventHandler(this.ImageManager_TextSearchCompleted);
-            this.imageManager.ErrorOccurred += new ICImageManager.ErrorOccurredEventHandler(this.ImageManager_ErrorOccurred);
+            this.imageManager.DeletedPageFinished += new ICImageManager.DeletedPageFinishedDelegate(this.imageManager_DeletedPageFinished);
+            this.imageManager.OCRCompleted += new ICImageManager.OCRCompletedEventHandler(this.imageManager_OCRCompleted);
+            this.imageManager.OCRZoneCompleted += new ICImageManager.OCRZoneCompletedEventHandler(this.imageManager_OCRZoneCompleted);
+            this.imageManager.OCRProgress += new ICImageManager.OCRProgressEventHandler(this.imageManager_OCRProgress);
+            this.imageManager.TextReaderCompleted += new ICImageManager.TextReaderCompletedEventHandler(this.imageManager_TextReaderCompleted);
+            this.imageManager.TextZoneReaderCompleted += new ICImageManager.TextZoneReaderCompletedEventHandler(this.imageManager_TextZoneReaderCompleted);
+            this.imageManager.TextSearchCompleted += new ICImageManager.TextSearchCompletedEventHandler(this.imageManager_TextSearchCompleted);
+            this.imageManager.ErrorOccurred += new ICImageManager.ErrorOccurredEventHandler(this.imageManager_ErrorOccurred);
             this.imageManager.PageChanged += new ICImageManager.PageChangedDelegate(this.ImageManager_PageChanged);
             this.imageManager.PageRequested += new ICImageManager.PageRequestedEventHandler(this.ImageManager_PageRequested);
             // The animator exists only when the manager was created, because both early returns
             // above skip this line.
             this.animator = new ImageAnimator(this);
+            this.imageManager.ImageManagerCreated += new ICImageManager.ImageManagerCreatedEventHandler(this.imageManager_ImageManagerCreated);
             this.imageManager.ImageManagerCreated += new ICImageManager.ImageManagerCreatedEventHandler(this.ImageManager_ImageManagerCreated);
-            this.imageManager.PageCollectionChanged += new ICImageManager.PageCollectionChangedDelegate(this.ImageManager_PageCollectionChanged);
+            this.imageManager.PageCollectionChanged += new ICImageManager.PageCollectionChangedDelegate(this.imageManager_PageCollectionChanged);
             this.imageManager.PagePreviewRequested += new ICImageManager.PagePreviewRequestedEventHandler(this.ImageManager_PagePreviewRequested);
-            this.imageManager.BatchCompleted += new ICImageManager.BatchCompletedEventHandler(this.ImageManager_BatchCompleted);
-            this.imageManager.BatchItemFinished += new ICImageManager.BatchItemFinishedEventHandler(this.OnBatchItemFinished);
-            this.imageManager.ProcessingStatus += new ICImageManager.ProcessingStatusEventHandler(this.ImageManager_ProcessingStatus);
+            this.imageManager.BatchCompleted += new ICImageManager.BatchCompletedEventHandler(this.imageManager_BatchCompleted);
+            this.imageManager.BatchItemFinished += new ICImageManager.BatchItemFinishedEventHandler(this.imageManager_BatchItemFinished);
+            this.imageManager.ProcessingStatus += new ICImageManager.ProcessingStatusEventHandler(this.imageManager_ProcessingStatus);
         }
 
         /// <summary>
@@ -502,7 +503,7 @@ namespace CyraNia.WPF.Imaging
             if (disposing)
             {
                 // Close runs first, while the manager and its event hooks are still in place.
-                this.Close();
+                this.CloseCurrentImage();
                 // Each member is checked for null, so Dispose can run when construction stopped
                 // early or after a previous Dispose.
                 if (this.license != null)
@@ -581,30 +582,31 @@ namespace CyraNia.WPF.Imaging
                 // manager events were ever attached.
                 if (this.imageManager != null)
                 {
-                    this.imageManager.PageLoaded -= new ICImageManager.PageLoadedDelegate(this.ImageManager_PageLoaded);
-                    this.imageManager.PageSaved -= new ICImageManager.PageSavedDelegate(this.ImageManager_PageSaved);
-                    this.imageManager.LoadFinished -= new ICImageManager.LoadFinishedDelegate(this.ImageManager_LoadFinished);
-                    this.imageManager.SaveFinished -= new ICImageManager.SaveFinishedDelegate(this.ImageManager_SaveFinished);
+                    this.imageManager.PageLoaded -= new ICImageManager.PageLoadedDelegate(this.imageManager_PageLoaded);
+                    this.imageManager.PageSaved -= new ICImageManager.PageSavedDelegate(this.imageManager_PageSaved);
+                    this.imageManager.LoadFinished -= new ICImageManager.LoadFinishedDelegate(this.imageManager_LoadFast);
+                    this.imageManager.SaveFinished -= new ICImageManager.SaveFinishedDelegate(this.imageManager_SaveFinished);
                     this.imageManager.InsertedPage -= new ICImageManager.InsertedPageDelegate(this.ImageManager_InsertedPage);
-                    this.imageManager.InsertedPageFinished -= new ICImageManager.InsertedPageFinishedDelegate(this.ImageManager_InsertedPageFinished);
+                    this.imageManager.InsertedPageFinished -= new ICImageManager.InsertedPageFinishedDelegate(this.imageManager_InsertedPageFinished);
                     this.imageManager.AppendedPage -= new ICImageManager.AppendedPageDelegate(this.ImageManager_AppendedPage);
-                    this.imageManager.AppendedPageFinished -= new ICImageManager.AppendedPageFinishedDelegate(this.ImageManager_SaveFinished);
-                    this.imageManager.DeletedPageFinished -= new ICImageManager.DeletedPageFinishedDelegate(this.ImageManager_DeletedPageFinished);
-                    this.imageManager.OCRCompleted -= new ICImageManager.OCRCompletedEventHandler(this.ImageManager_OCRCompleted);
-                    this.imageManager.OCRZoneCompleted -= new ICImageManager.OCRZoneCompletedEventHandler(this.ImageManager_OCRZoneCompleted);
-                    this.imageManager.OCRProgress -= new ICImageManager.OCRProgressEventHandler(this.ImageManager_OCRProgress);
-                    this.imageManager.TextReaderCompleted -= new ICImageManager.TextReaderCompletedEventHandler(this.ImageManager_TextReaderCompleted);
-                    this.imageManager.TextZoneReaderCompleted -= new ICImageManager.TextZoneReaderCompletedEventHandler(this.ImageManager_TextZoneReaderCompleted);
-                    this.imageManager.TextSearchCompleted -= new ICImageManager.TextSearchCompletedEventHandler(this.ImageManager_TextSearchCompleted);
-                    this.imageManager.ErrorOccurred -= new ICImageManager.ErrorOccurredEventHandler(this.ImageManager_ErrorOccurred);
+                    this.imageManager.AppendedPageFinished -= new ICImageManager.AppendedPageFinishedDelegate(this.imageManager_AppendedPageFinished);
+                    this.imageManager.DeletedPageFinished -= new ICImageManager.DeletedPageFinishedDelegate(this.imageManager_DeletedPageFinished);
+                    this.imageManager.OCRCompleted -= new ICImageManager.OCRCompletedEventHandler(this.imageManager_OCRCompleted);
+                    this.imageManager.OCRZoneCompleted -= new ICImageManager.OCRZoneCompletedEventHandler(this.imageManager_OCRZoneCompleted);
+                    this.imageManager.OCRProgress -= new ICImageManager.OCRProgressEventHandler(this.imageManager_OCRProgress);
+                    this.imageManager.TextReaderCompleted -= new ICImageManager.TextReaderCompletedEventHandler(this.imageManager_TextReaderCompleted);
+                    this.imageManager.TextZoneReaderCompleted -= new ICImageManager.TextZoneReaderCompletedEventHandler(this.imageManager_TextZoneReaderCompleted);
+                    this.imageManager.TextSearchCompleted -= new ICImageManager.TextSearchCompletedEventHandler(this.imageManager_TextSearchCompleted);
+                    this.imageManager.ErrorOccurred -= new ICImageManager.ErrorOccurredEventHandler(this.imageManager_ErrorOccurred);
                     this.imageManager.PageChanged -= new ICImageManager.PageChangedDelegate(this.ImageManager_PageChanged);
                     this.imageManager.PageRequested -= new ICImageManager.PageRequestedEventHandler(this.ImageManager_PageRequested);
+                    this.imageManager.ImageManagerCreated -= new ICImageManager.ImageManagerCreatedEventHandler(this.imageManager_ImageManagerCreated);
                     this.imageManager.ImageManagerCreated -= new ICImageManager.ImageManagerCreatedEventHandler(this.ImageManager_ImageManagerCreated);
-                    this.imageManager.PageCollectionChanged -= new ICImageManager.PageCollectionChangedDelegate(this.ImageManager_PageCollectionChanged);
+                    this.imageManager.PageCollectionChanged -= new ICImageManager.PageCollectionChangedDelegate(this.imageManager_PageCollectionChanged);
                     this.imageManager.PagePreviewRequested -= new ICImageManager.PagePreviewRequestedEventHandler(this.ImageManager_PagePreviewRequested);
-                    this.imageManager.BatchCompleted -= new ICImageManager.BatchCompletedEventHandler(this.ImageManager_BatchCompleted);
-                    this.imageManager.BatchItemFinished -= new ICImageManager.BatchItemFinishedEventHandler(this.OnBatchItemFinished);
-                    this.imageManager.ProcessingStatus -= new ICImageManager.ProcessingStatusEventHandler(this.ImageManager_ProcessingStatus);
+                    this.imageManager.BatchCompleted -= new ICImageManager.BatchCompletedEventHandler(this.imageManager_BatchCompleted);
+                    this.imageManager.BatchItemFinished -= new ICImageManager.BatchItemFinishedEventHandler(this.imageManager_BatchItemFinished);
+                    this.imageManager.ProcessingStatus -= new ICImageManager.ProcessingStatusEventHandler(this.imageManager_ProcessingStatus);
                     // The manager is closed before it is disposed, and the field is cleared so
                     // that later calls see no manager.
                     this.imageManager.Close();
@@ -734,7 +736,7 @@ namespace CyraNia.WPF.Imaging
                     // The control closes itself when its host window is destroyed. handled is left
                     // false and zero is returned, so the message still reaches the window's other
                     // handlers.
-                    this.Close();
+                    this.CloseCurrentImage();
                     break;
                 default:
                     break;
@@ -862,19 +864,19 @@ namespace CyraNia.WPF.Imaging
                         case ICSelectionType.CropSelection:
                         case ICSelectionType.AnnotationSelection:
                         case ICSelectionType.OCRSelection:
-                            ImageSelection_MouseDown(sender, e);
+                            DisplayImageCanvas_MouseLeftButtonDown(sender, e);
                             break;
                         case ICSelectionType.HandPan:
-                            ImagePan_MouseDown(sender, e);
+                            OnPanMouseLeftButtonDown(sender, e);
                             break;
                         case ICSelectionType.MagnifyingGlass:
-                            ImageMagnifyingGlass_MouseDown(sender, e);
+                            OnMagnifierMouseLeftButtonDown(sender, e);
                             break;
                         case ICSelectionType.TextSelection:
-                            ImageSelectText_MouseDown(sender, e);
+                            OnTextSelectionMouseLeftButtonDown(sender, e);
                             break;
                     }
-                    this.RaiseSelectionMouseDown(e);
+                    this.DisplayImageCanvas_MouseRightButtonDown(e);
                 }
             }
         }
@@ -898,19 +900,19 @@ namespace CyraNia.WPF.Imaging
                     case ICSelectionType.CropSelection:
                     case ICSelectionType.AnnotationSelection:
                     case ICSelectionType.OCRSelection:
-                        this.ImageSelection_MouseMove(e);
+                        this.DisplayImageCanvas_MouseMove(e);
                         break;
                     case ICSelectionType.HandPan:
-                        this.ImagePan_MouseMove(e);
+                        this.OnPanMouseMove(e);
                         break;
                     case ICSelectionType.MagnifyingGlass:
-                        this.ImageMagnifyingGlass_MouseMove(e);
+                        this.OnMagnifierMouseMove(e);
                         break;
                     case ICSelectionType.TextSelection:
-                        this.ImageSelectText_MouseMove(e);
+                        this.OnTextSelectionMouseMove(e);
                         break;
                 }
-                this.RaiseSelectionMouseMove(e);
+                this.DisplayImageCanvas_MouseMoveTrackLocation(e);
             }
         }
 
@@ -938,21 +940,21 @@ namespace CyraNia.WPF.Imaging
                     case ICSelectionType.CropSelection:
                     case ICSelectionType.AnnotationSelection:
                     case ICSelectionType.OCRSelection:
-                        this.ImageSelection_MouseUp(e);
+                        this.DisplayImageCanvas_MouseUp(e);
                         break;
                     case ICSelectionType.HandPan:
-                        this.ImagePan_MouseUp(e);
+                        this.OnPanMouseUp(e);
                         break;
                     case ICSelectionType.MagnifyingGlass:
-                        this.ImageMagnifyingGlass_MouseUp(e);
+                        this.OnMagnifierMouseUp(e);
                         break;
                     case ICSelectionType.TextSelection:
-                        this.ImageSelectText_MouseUp(e);
+                        this.OnTextSelectionMouseUp(e);
                         break;
                 }
                 // The selection mouse-up event is raised after the active tool has handled the
                 // release, so subscribers see the updated selection.
-                this.RaiseSelectionMouseUp(e);
+                this.DisplayImageCanvas_MouseRightButtonUp(e);
             }
         }
 
@@ -965,7 +967,7 @@ namespace CyraNia.WPF.Imaging
             // Image manager notifications can arrive off the interface thread. UIThreadBeginInvoke
             // queues the work without waiting, so the handler runs later and must not assume the
             // control's state is unchanged since the notification was raised.
-            this.UIThreadBeginInvoke(() => this.OnImageLoadFinished());
+            this.UIThreadBeginInvoke(() => this.LoadAllAccordingNewImage());
         }
 
         /// <summary>
@@ -981,9 +983,9 @@ namespace CyraNia.WPF.Imaging
                 {
                     // PagesChanging is checked when the queued work runs, not when the
                     // notification arrived, so a subscriber removed in between is not called.
-                    if (PagesChanging != null)
+                    if (WorkingProgress != null)
                     {
-                        this.PagesChanging(this, x, y);
+                        this.WorkingProgress(this, x, y);
                     }
                 }
             );
@@ -994,14 +996,14 @@ namespace CyraNia.WPF.Imaging
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="x"></param>
-        private void ImageManager_ImageManagerCreated(object sender, CyraNia.Imaging.ICImageOutputResult x)
+        private void ImageManager_ImageManagerCreated(object sender, CyraNia.Imaging.ICImageManager x)
         {
             this.UIThreadBeginInvoke(
                 () =>
                 {
                     // Page properties are refreshed before ImageManagerCreated is raised, so
                     // subscribers read the new values.
-                    this.UpdatePageProperties();
+                    this.PrepareICImageObject();
 
                     // Firing events from here!
                     if (ImageManagerCreated != null)
@@ -1065,7 +1067,7 @@ namespace CyraNia.WPF.Imaging
         private void ImageManager_BatchCompleted(object sender, int x, int y)
         {
             // The two counts from the manager are dropped. OnBatchCompleted takes no arguments.
-            this.UIThreadBeginInvoke(() => this.OnBatchCompleted());
+            this.UIThreadBeginInvoke(() => this.DisplayImage());
         }
 
         /// <summary>
@@ -1090,7 +1092,7 @@ namespace CyraNia.WPF.Imaging
             // the work is queued, so that OnImageSaveFinished sees the count as it stood when the
             // save finished.
             this.pageCount = this.imageManager.ICImage.ImagePagesCount;
-            this.UIThreadBeginInvoke(() => this.OnImageSaveFinished());
+            this.UIThreadBeginInvoke(() => this.OnInvokeImageSaved());
         }
     }
 }

@@ -27,7 +27,7 @@ namespace CyraNia.WPF.Imaging
         /// <param name="BeginPosition">The page number to insert the new page before it.</param>
         public void InsertPageAsync(byte[] ImageByteArray, int BeginPosition)
         {
-            if (IsLoaded())
+            if (isBitmapLoaded())
             {
                 // The processing state is set before the insert starts. This method never clears
                 // it, including when an exception is caught.
@@ -36,7 +36,7 @@ namespace CyraNia.WPF.Imaging
                 {
                     // The last argument requests asynchronous reading. Per the summary, completion
                     // is reported through ImageChanged, so nothing here updates PagesCount.
-                    imgManager.InsertPage(ImageByteArray, BeginPosition, true);
+                    imageManager.InsertPage(ImageByteArray, BeginPosition, true);
                 }
                 catch (Exception ex)
                 {
@@ -48,7 +48,7 @@ namespace CyraNia.WPF.Imaging
                             "ImgEdit_InsertPage", 
                             "@str_imaging_imgedit_common_insertpage", 
                             ex.Message);
-                        Log(ex.Message);
+                        LogError(ex.Message);
                     }
                 }
             }
@@ -66,7 +66,7 @@ namespace CyraNia.WPF.Imaging
         /// <param name="EndPage">End page number of the source file for insertion</param>
         public void InsertPageAsync(byte[] ImageByteArray, int BeginPosition, int StartPage, int EndPage)
         {
-            if (IsLoaded())
+            if (isBitmapLoaded())
             {
                 SetIsProcessing(true);
                 try
@@ -78,7 +78,7 @@ namespace CyraNia.WPF.Imaging
                     if (EndPage != -1)
                         EndPage += 1;
 
-                    imgManager.InsertPage(ImageByteArray, BeginPosition, StartPage, EndPage, true);
+                    imageManager.InsertPage(ImageByteArray, BeginPosition, StartPage, EndPage, true);
                 }
                 catch (Exception ex)
                 {
@@ -88,7 +88,7 @@ namespace CyraNia.WPF.Imaging
                             "ImgEdit_InsertPage", 
                             "@str_imaging_imgedit_common_insertpage", 
                             ex.Message);
-                        Log(ex.Message);
+                        LogError(ex.Message);
                     }
                 }
             }
@@ -121,7 +121,7 @@ namespace CyraNia.WPF.Imaging
         /// <param name="EndPage">End page number of the source file for insertion</param>                       
         public void InsertPageAsync(System.Uri ImageUri, int BeginPosition, int StartPage, int EndPage)
         {
-            if (IsLoaded())
+            if (isBitmapLoaded())
             {
                 SetIsProcessing(true);
 
@@ -134,7 +134,7 @@ namespace CyraNia.WPF.Imaging
                     if (EndPage != -1)
                         EndPage += 1;
 
-                    imgManager.InsertPage(ImageUri, BeginPosition, StartPage, EndPage, true);
+                    imageManager.InsertPage(ImageUri, BeginPosition, StartPage, EndPage, true);
                 }
                 catch (Exception ex)
                 {
@@ -144,7 +144,7 @@ namespace CyraNia.WPF.Imaging
                                       "ImgEdit_InsertPage",
                                       "@str_imaging_imgedit_common_insertpage",
                                       ex.Message);
-                        Log(ex.Message);
+                        LogError(ex.Message);
                     }
                 }
             }
@@ -164,7 +164,7 @@ namespace CyraNia.WPF.Imaging
         /// <param name="Page">Deleting page number</param>
         public void DeletePage(int Page)
         {
-            if (IsLoaded())
+            if (isBitmapLoaded())
             {
                 SetIsProcessing(true);
                 try
@@ -172,14 +172,15 @@ namespace CyraNia.WPF.Imaging
                     // PagesCount and ImageChanged are updated only when imgManager reports that
                     // the delete succeeded. A false result leaves both untouched and raises no
                     // error.
-                    bool result = imgManager.DeletePage(Page);
+                    imageManager.DeletePage(Page);
+                    bool result = true;
                     if (result)
                     {
                         // PagesCount is refreshed from the image so it reflects the removal before
                         // listeners handle ImageChanged.
-                        PagesCount = imgManager.ICImage.ImagePagesCount;
-                        if (ImageChanged != null)
-                            ImageChanged(this);
+                        pageCount = imageManager.ICImage.ImagePagesCount;
+                        if (imageChangedHandler != null)
+                            imageChangedHandler(this);
                     }
                 }
                 catch (Exception ex)
@@ -190,7 +191,7 @@ namespace CyraNia.WPF.Imaging
                                       "ImgEdit_DeletePage",
                                       "@str_imaging_imgedit_common_deletepage",
                                       ex.Message);
-                        Log(ex.Message);
+                        LogError(ex.Message);
                     }
                 }
             }
@@ -202,7 +203,7 @@ namespace CyraNia.WPF.Imaging
         /// <param name="Pages">Deleting page numbers</param>
         public void DeletePage(List<int> Pages)
         {
-            if (IsLoaded())
+            if (isBitmapLoaded())
             {
                 SetIsProcessing(true);
 
@@ -210,12 +211,13 @@ namespace CyraNia.WPF.Imaging
                 {
                     // PagesCount and ImageChanged are updated only when imgManager reports
                     // success, and this happens once for the whole list rather than once per page.
-                    bool result = imgManager.DeletePage(Pages);
+                    imageManager.DeletePage(Pages);
+                    bool result = true;
                     if (result)
                     {
-                        PagesCount = imgManager.ICImage.ImagePagesCount;
-                        if (ImageChanged != null)
-                            ImageChanged(this);
+                        pageCount = imageManager.ICImage.ImagePagesCount;
+                        if (imageChangedHandler != null)
+                            imageChangedHandler(this);
                     }
                 }
                 catch (Exception ex)
@@ -226,7 +228,7 @@ namespace CyraNia.WPF.Imaging
                                       "ImgEdit_DeletePage",
                                       "@str_imaging_imgedit_common_deletepage",
                                       ex.Message);
-                        Log(ex.Message);
+                        LogError(ex.Message);
                     }
                 }
             }
@@ -239,7 +241,7 @@ namespace CyraNia.WPF.Imaging
         /// <param name="TargetPage">Destination page number</param>
         public void MovePage(int SourcePage, int TargetPage)
         {
-            if (IsLoaded())
+            if (isBitmapLoaded())
             {
                 SetIsProcessing(true);
 
@@ -247,15 +249,16 @@ namespace CyraNia.WPF.Imaging
                 {
                     // On success, the page count is refreshed and the view is refitted before
                     // ImageChanged is raised, so listeners see the new layout.
-                    bool result = imgManager.MovePage(SourcePage, TargetPage);
+                    imageManager.MovePage(SourcePage, TargetPage);
+                    bool result = true;
                     if (result)
                     {
-                        PagesCount = imgManager.ICImage.ImagePagesCount;
+                        pageCount = imageManager.ICImage.ImagePagesCount;
                         // The view is refitted with the current imageFit after the pages are
                         // reordered.
                         FitTo(imageFit , true);
-                        if (ImageChanged != null)
-                            ImageChanged(this);
+                        if (imageChangedHandler != null)
+                            imageChangedHandler(this);
                     }
                 }
                 catch (Exception ex)
@@ -266,7 +269,7 @@ namespace CyraNia.WPF.Imaging
                                       "ImgEdit_MovePage",
                                       "@str_imaging_imgedit_common_movepage",
                                       ex.Message);
-                        Log(ex.Message);
+                        LogError(ex.Message);
                     }
                 }
             }
@@ -279,7 +282,7 @@ namespace CyraNia.WPF.Imaging
         /// <param name="SourcePage">Replaced page number</param>
         public void ReplacePage(string FileName, int SourcePage)
         {
-            if (IsLoaded())
+            if (isBitmapLoaded())
             {
                 SetIsProcessing(true);
 
@@ -287,9 +290,9 @@ namespace CyraNia.WPF.Imaging
                 {
                     // The replacement lands on SelectedPage, and PageChanged reports that page,
                     // not SourcePage. The event is raised only when imgManager reports success.
-                    if (imgManager.ReplacePage(FileName, SourcePage, SelectedPage))
-                        if (PageChanged != null)
-                            PageChanged(this, SelectedPage);
+                    if (imageManager.ReplacePage(FileName, SourcePage, SelectedPage))
+                        if (pageChangedHandler != null)
+                            pageChangedHandler(this, SelectedPage);
                 }
                 catch (Exception ex)
                 {
@@ -299,7 +302,7 @@ namespace CyraNia.WPF.Imaging
                                       "ImgEdit_ReplacePage",
                                       "@str_imaging_imgedit_common_replacepage_filename",
                                       ex.Message);
-                        Log(ex.Message);
+                        LogError(ex.Message);
                     }
                 }
             }
@@ -312,7 +315,7 @@ namespace CyraNia.WPF.Imaging
         /// <param name="SourcePage">Replaced page number</param>
         public void ReplacePage(Stream ImageStream, int SourcePage)
         {
-            if (IsLoaded())
+            if (isBitmapLoaded())
             {
                 SetIsProcessing(true);
 
@@ -335,9 +338,9 @@ namespace CyraNia.WPF.Imaging
                     ImageStream = null;
                     // The replacement lands on SelectedPage, and PageChanged reports that page
                     // only when imgManager reports success.
-                    if (imgManager.ReplacePage(data, SourcePage, SelectedPage))
-                        if (PageChanged != null)
-                            PageChanged(this, SelectedPage);
+                    if (imageManager.ReplacePage(data, SourcePage, SelectedPage))
+                        if (pageChangedHandler != null)
+                            pageChangedHandler(this, SelectedPage);
                 }
                 catch (Exception ex)
                 {
@@ -347,7 +350,7 @@ namespace CyraNia.WPF.Imaging
                                       "ImgEdit_ReplacePage",
                                       "@str_imaging_imgedit_common_replacepage_filename",
                                       ex.Message);
-                        Log(ex.Message);
+                        LogError(ex.Message);
                     }
                 }
             }
@@ -360,7 +363,7 @@ namespace CyraNia.WPF.Imaging
         /// <param name="SourcePage">Replaced page number</param>
         public void ReplacePage(byte[] ImageByteArray, int SourcePage)
         {
-            if (IsLoaded())
+            if (isBitmapLoaded())
             {
                 SetIsProcessing(true);
 
@@ -368,9 +371,9 @@ namespace CyraNia.WPF.Imaging
                 {
                     // The replacement lands on SelectedPage, and PageChanged reports that page
                     // only when imgManager reports success.
-                    if (imgManager.ReplacePage(ImageByteArray, SourcePage, SelectedPage))
-                        if (PageChanged != null)
-                            PageChanged(this, SelectedPage);
+                    if (imageManager.ReplacePage(ImageByteArray, SourcePage, SelectedPage))
+                        if (pageChangedHandler != null)
+                            pageChangedHandler(this, SelectedPage);
                 }
                 catch (Exception ex)
                 {
@@ -380,7 +383,7 @@ namespace CyraNia.WPF.Imaging
                                       "ImgEdit_ReplacePage",
                                       "@str_imaging_imgedit_common_replacepage_filename",
                                       ex.Message);
-                        Log(ex.Message);
+                        LogError(ex.Message);
                     }
                 }
             }
@@ -394,16 +397,16 @@ namespace CyraNia.WPF.Imaging
         /// <param name="TargetPage">Override page number</param>
         public void ReplacePage(string FileName, int SourcePage, int TargetPage)
         {
-            if (IsLoaded())
+            if (isBitmapLoaded())
             {
                 SetIsProcessing(true);
 
                 try
                 {
                     // PageChanged reports TargetPage, and only when imgManager reports success.
-                    if (imgManager.ReplacePage(FileName, SourcePage, TargetPage))
-                        if (PageChanged != null)
-                            PageChanged(this, TargetPage);
+                    if (imageManager.ReplacePage(FileName, SourcePage, TargetPage))
+                        if (pageChangedHandler != null)
+                            pageChangedHandler(this, TargetPage);
                 }
                 catch (Exception ex)
                 {
@@ -413,7 +416,7 @@ namespace CyraNia.WPF.Imaging
                                       "ImgEdit_ReplacePage",
                                       "@str_imaging_imgedit_common_replacepage_filename",
                                       ex.Message);
-                        Log(ex.Message);
+                        LogError(ex.Message);
                     }
                 }
             }
@@ -427,7 +430,7 @@ namespace CyraNia.WPF.Imaging
         /// <param name="TargetPage">Override page number</param>
         public void ReplacePage(Stream ImageStream, int SourcePage, int TargetPage)
         {
-            if (IsLoaded())
+            if (isBitmapLoaded())
             {
                 SetIsProcessing(true);
 
@@ -446,9 +449,9 @@ namespace CyraNia.WPF.Imaging
                     ImageStream.Close();
                     ImageStream.Dispose();
                     ImageStream = null;
-                    if (imgManager.ReplacePage(data, SourcePage, TargetPage))
-                        if (PageChanged != null)
-                            PageChanged(this, TargetPage);
+                    if (imageManager.ReplacePage(data, SourcePage, TargetPage))
+                        if (pageChangedHandler != null)
+                            pageChangedHandler(this, TargetPage);
                 }
                 catch (Exception ex)
                 {
@@ -458,7 +461,7 @@ namespace CyraNia.WPF.Imaging
                                       "ImgEdit_ReplacePage",
                                       "@str_imaging_imgedit_common_replacepage_filename",
                                       ex.Message);
-                        Log(ex.Message);
+                        LogError(ex.Message);
                     }
                 }
             }
@@ -472,15 +475,15 @@ namespace CyraNia.WPF.Imaging
         /// <param name="TargetPage">Override page number</param>
         public void ReplacePage(byte[] ImageByteArray, int SourcePage, int TargetPage)
         {
-            if (IsLoaded())
+            if (isBitmapLoaded())
             {
                 SetIsProcessing(true);
 
                 try
                 {
-                    if (imgManager.ReplacePage(ImageByteArray, SourcePage, TargetPage))
-                        if (PageChanged != null)
-                            PageChanged(this, TargetPage);
+                    if (imageManager.ReplacePage(ImageByteArray, SourcePage, TargetPage))
+                        if (pageChangedHandler != null)
+                            pageChangedHandler(this, TargetPage);
                 }
                 catch (Exception ex)
                 {
@@ -490,7 +493,7 @@ namespace CyraNia.WPF.Imaging
                                       "ImgEdit_ReplacePage",
                                       "@str_imaging_imgedit_common_replacepage_filename",
                                       ex.Message);
-                        Log(ex.Message);
+                        LogError(ex.Message);
                     }
                 }
             }
@@ -501,7 +504,7 @@ namespace CyraNia.WPF.Imaging
         /// </summary>
         public void Undo()
         {
-            if (IsLoaded())
+            if (isBitmapLoaded())
             {
                 SetIsProcessing(true);
 
@@ -509,7 +512,7 @@ namespace CyraNia.WPF.Imaging
                 {
                     // Undo works on the selected page only. The explicit cast to int is kept as
                     // the parameter type for the manager call.
-                    imgManager.Undo((int)SelectedPage);
+                    imageManager.Undo((int)SelectedPage);
                 }
                 catch (Exception ex)
                 {
@@ -519,7 +522,7 @@ namespace CyraNia.WPF.Imaging
                                       "ImgEdit_Undo",
                                       "@str_imaging_imgedit_common_undo",
                                       ex.Message);
-                        Log(ex.Message);
+                        LogError(ex.Message);
                     }
                 }
             }
@@ -530,14 +533,14 @@ namespace CyraNia.WPF.Imaging
         /// </summary>
         public void Redo()
         {
-            if (IsLoaded())
+            if (isBitmapLoaded())
             {
                 SetIsProcessing(true);
 
                 try
                 {
                     // Redo works on the selected page only.
-                    imgManager.Redo((int)SelectedPage);
+                    imageManager.Redo((int)SelectedPage);
                 }
                 catch (Exception ex)
                 {
@@ -547,7 +550,7 @@ namespace CyraNia.WPF.Imaging
                                       "ImgEdit_Redo",
                                       "@str_imaging_imgedit_common_redo",
                                       ex.Message);
-                        Log(ex.Message);
+                        LogError(ex.Message);
                     }
                 }
             }
@@ -558,12 +561,12 @@ namespace CyraNia.WPF.Imaging
         /// </summary>
         public Boolean? IsBlankPage()
         {
-            if (IsLoaded())
+            if (isBitmapLoaded())
             {
                 // Without a license for this product, the registration dialog is shown modally,
                 // and the check still runs after the dialog closes.
                 if (!LicenseInstance.LicensePresent || 
-                    !LicenseInstance.Products.Contains(Constants.IPWPIDOMeflA))
+                    !LicenseInstance.Products.Contains(ProductConstants.ImageEdit))
                 {
                     WPF.AppResources.Dialogs.RunTimeRegistrationDialog dlg = 
                         new RunTimeRegistrationDialog(this) { IsMethodCall = true };
@@ -574,7 +577,7 @@ namespace CyraNia.WPF.Imaging
                 {
                     // The selected page is always checked. A null return means the control is not
                     // loaded or the check threw.
-                    return imgManager.IsBlankPage(SelectedPage, true, false);
+                    return imageManager.IsBlankPage(SelectedPage, true, false);
                 }
                 catch (Exception ex)
                 {
@@ -584,7 +587,7 @@ namespace CyraNia.WPF.Imaging
                                       "ImgEdit_IsBlankPage",
                                       "@str_imaging_imgedit_common_blank_page",
                                       ex.Message);
-                        Log(ex.Message);
+                        LogError(ex.Message);
                     }
                 }
             }
@@ -596,12 +599,12 @@ namespace CyraNia.WPF.Imaging
         /// </summary>
         public Boolean? IsBlankPage(double Tolerance, Boolean RemoveEmptyData)
         {
-            if (IsLoaded())
+            if (isBitmapLoaded())
             {
                 // Without a license for this product, the registration dialog is shown modally,
                 // and the check continues once the dialog closes.
                 if (!LicenseInstance.LicensePresent ||
-                    !LicenseInstance.Products.Contains(Constants.IPWPIDOMeflA))
+                    !LicenseInstance.Products.Contains(ProductConstants.ImageEdit))
                 {
                     WPF.AppResources.Dialogs.RunTimeRegistrationDialog dlg = 
                         new RunTimeRegistrationDialog(this) { IsMethodCall = true };
@@ -610,7 +613,7 @@ namespace CyraNia.WPF.Imaging
                 try
                 {
                     // Tolerance and RemoveEmptyData are passed through unchanged to the manager.
-                    return imgManager.IsBlankPage(SelectedPage, Tolerance, true, RemoveEmptyData);
+                    return imageManager.IsBlankPage(SelectedPage, Tolerance, true, RemoveEmptyData);
                 }
                 catch (Exception ex)
                 {
@@ -620,7 +623,7 @@ namespace CyraNia.WPF.Imaging
                                       "ImgEdit_IsBlankPage",
                                       "@str_imaging_imgedit_common_blank_page",
                                       ex.Message);
-                        Log(ex.Message);
+                        LogError(ex.Message);
                     }
                 }
             }
@@ -632,7 +635,7 @@ namespace CyraNia.WPF.Imaging
         /// </summary>
         public Boolean? IsInvertedPage()
         {
-            if (IsLoaded())
+            if (isBitmapLoaded())
             {
                 // The WinForms registration dialog is shown only in an interactive session, so a
                 // non-interactive host runs the check without a modal prompt. The IsBlankPage
@@ -640,7 +643,7 @@ namespace CyraNia.WPF.Imaging
                 if (System.Environment.UserInteractive)
                 {
                     if (!LicenseInstance.LicensePresent || 
-                        !LicenseInstance.Products.Contains(Constants.IPWPIDOMeflA))
+                        !LicenseInstance.Products.Contains(ProductConstants.ImageEdit))
                     {
                         System.Windows.Forms.Form dlg = 
                             new CyraNia.Environment.Dialogs.Win32.RunTimeRegistrationDialog(this) 
@@ -652,7 +655,7 @@ namespace CyraNia.WPF.Imaging
                 try
                 {
                     // A null return means the control is not loaded or the check threw.
-                    return imgManager.IsInvertedPage(SelectedPage);
+                    return imageManager.IsInvertedPage(SelectedPage);
                 }
                 catch (Exception ex)
                 {
@@ -662,7 +665,7 @@ namespace CyraNia.WPF.Imaging
                                       "ImgEdit_IsInvertedPage",
                                       "@str_imaging_imgedit_isinvertedpage",
                                       ex.Message);
-                        Log(ex.Message);
+                        LogError(ex.Message);
                     }
                 }
             }
@@ -674,14 +677,14 @@ namespace CyraNia.WPF.Imaging
         /// </summary>
         public Boolean? IsInvertedPage(Int32 PageNumber)
         {
-            if (IsLoaded())
+            if (isBitmapLoaded())
             {
                 // The dialog is shown only in an interactive session, so a non-interactive host
                 // does not block on a modal prompt.
                 if (System.Environment.UserInteractive)
                 {
                     if (!LicenseInstance.LicensePresent ||
-                        !LicenseInstance.Products.Contains(Constants.IPWPIDOMeflA))
+                        !LicenseInstance.Products.Contains(ProductConstants.ImageEdit))
                     {
                         System.Windows.Forms.Form dlg =
                             new CyraNia.Environment.Dialogs.Win32.RunTimeRegistrationDialog(this)
@@ -692,7 +695,7 @@ namespace CyraNia.WPF.Imaging
 
                 try
                 {
-                    return imgManager.IsInvertedPage(PageNumber);
+                    return imageManager.IsInvertedPage(PageNumber);
                 }
                 catch (Exception ex)
                 {
@@ -702,7 +705,7 @@ namespace CyraNia.WPF.Imaging
                                       "ImgEdit_IsInvertedPage",
                                       "@str_imaging_imgedit_isinvertedpage",
                                       ex.Message);
-                        Log(ex.Message);
+                        LogError(ex.Message);
                     }
                 }
             }
@@ -715,12 +718,12 @@ namespace CyraNia.WPF.Imaging
         /// <param name="PageNumber">Image page number</param>
         public byte[] GetImagePageStream(int PageNumber)
         {
-            if (IsLoaded())
+            if (isBitmapLoaded())
             {
                 // This call has no try/catch, unlike the editing methods, so any exception reaches
                 // the caller instead of ErrorOccurred. A null return means the control is not
                 // loaded.
-                return imgManager.GetImagePageStream(PageNumber, false, false);
+                return imageManager.GetImagePageStream(PageNumber, false, false);
             }
             return null;
         }
@@ -732,11 +735,11 @@ namespace CyraNia.WPF.Imaging
         /// <param name="PageNumber">Image page number</param>
         public void GetImagePageStreamAsync(int PageNumber)
         {
-            if (IsLoaded())
+            if (isBitmapLoaded())
             {
                 // The true flag makes the call asynchronous. Its return value is ignored, and the
                 // result arrives through ImageStreamReceived.
-                imgManager.GetImagePageStream(PageNumber, false, true);
+                imageManager.GetImagePageStream(PageNumber, false, true);
             }
         }
 
@@ -747,9 +750,9 @@ namespace CyraNia.WPF.Imaging
         /// <param name="BurnAnnotations">Burn/Not burn annotations on the page</param>
         public byte[] GetImagePageStream(int PageNumber, bool BurnAnnotations)
         {
-            if (IsLoaded())
+            if (isBitmapLoaded())
             {
-                return imgManager.GetImagePageStream(PageNumber, BurnAnnotations, false);
+                return imageManager.GetImagePageStream(PageNumber, BurnAnnotations, false);
             }
             return null;
         }
@@ -762,9 +765,9 @@ namespace CyraNia.WPF.Imaging
         /// <param name="BurnAnnotations">Burn/Not burn annotations on the page</param>
         public void GetImagePageStreamAsync(int PageNumber, bool BurnAnnotations)
         {
-            if (IsLoaded())
+            if (isBitmapLoaded())
             {
-                imgManager.GetImagePageStream(PageNumber, BurnAnnotations, true);
+                imageManager.GetImagePageStream(PageNumber, BurnAnnotations, true);
             }
         }
 
@@ -777,11 +780,11 @@ namespace CyraNia.WPF.Imaging
         /// <returns>Thumbnail</returns>
         public byte[] GetImageThumbnail(int PageNumber, double Scale, bool BurnAnnotations)
         {
-            if (IsLoaded())
+            if (isBitmapLoaded())
             {
                 // Exceptions are not caught here and reach the caller. A null return means the
                 // control is not loaded.
-                return imgManager.GetImageThumbnail(PageNumber, Scale, BurnAnnotations);
+                return imageManager.GetImageThumbnail(PageNumber, Scale, BurnAnnotations);
             }
             return null;
         }
@@ -795,12 +798,12 @@ namespace CyraNia.WPF.Imaging
         /// <param name="BurnAnnotations">Burn/Not burn annotations on the thumbnail</param>
         public void GetImageThumbnailAsync(int PageNumber, double Scale, bool BurnAnnotations)
         {
-            if (IsLoaded())
+            if (isBitmapLoaded())
             {
                 // The same manager call as the synchronous overload is made here, and its return
                 // value is discarded. Per the summary, the result is delivered through
                 // ThumbnailStreamReceived.
-                imgManager.GetImageThumbnail(PageNumber, Scale, BurnAnnotations);
+                imageManager.GetImageThumbnail(PageNumber, Scale, BurnAnnotations);
             }
         }
 
@@ -809,13 +812,13 @@ namespace CyraNia.WPF.Imaging
         /// </summary>
         public void ChangeImagePagePixelFormat(ICImageBitFormat PixelFormat)
         {
-            if (IsLoaded())
+            if (isBitmapLoaded())
             {
                 try
                 {
                     // This method does not set the processing state, unlike the page edits, and it
                     // works only on SelectedPage.
-                    imgManager.ChangeImagePagePixelFormat(SelectedPage, PixelFormat);
+                    imageManager.ChangeImagePagePixelFormat(SelectedPage, (CyraNia.Shared.ImgEdit.ICImageBitFormat)PixelFormat);
                 }
                 catch (Exception ex)
                 {
@@ -825,7 +828,7 @@ namespace CyraNia.WPF.Imaging
                                       "ImgEdit_ChangeImagePagePixelFormat",
                                       "@str_imaging_imgedit_changeimagepagepixelformat",
                                       ex.Message);
-                        Log(ex.Message);
+                        LogError(ex.Message);
                     }
                 }
             }
@@ -836,11 +839,11 @@ namespace CyraNia.WPF.Imaging
         /// </summary>
         public void ChangeImagePageColorDepth(ICImageColorDepth ColorDepth)
         {
-            if (IsLoaded())
+            if (isBitmapLoaded())
             {
                 try
                 {
-                    imgManager.ChangeImagePageColorDepth(SelectedPage, ColorDepth);
+                    imageManager.ChangeImagePageColorDepth(SelectedPage, (CyraNia.Shared.ImgEdit.ICImageColorDepth)ColorDepth);
                 }
                 catch (Exception ex)
                 {
@@ -850,7 +853,7 @@ namespace CyraNia.WPF.Imaging
                                       "ImgEdit_ChangeImagePageColorDepth",
                                       "@str_imaging_imgedit_changeimagepagecolordepth",
                                       ex.Message);
-                        Log(ex.Message);
+                        LogError(ex.Message);
                     }
                 }
             }
@@ -872,15 +875,15 @@ namespace CyraNia.WPF.Imaging
         /// <param name="PageNumber">Previewing page number</param>
         public void GetImagePagePreview(int PageNumber)
         {
-            if (IsLoaded())
+            if (isBitmapLoaded())
             {
                 try
                 {
                     // The preview size is converted from the WPF size and pushed to the manager
                     // before every request, so a change to PagePreviewSize takes effect on the
                     // next call.
-                    imgManager.PagePreviewSize = PagePreviewSize.ToGDISize();
-                    imgManager.GetImagePagePreview(PageNumber);
+                    imageManager.PagePreviewSize = PagePreviewSize.ToGDISize();
+                    imageManager.GetImagePagePreview(PageNumber);
                 }
                 catch (Exception ex)
                 {
@@ -890,7 +893,7 @@ namespace CyraNia.WPF.Imaging
                                       "ImgEdit_GetImagePagePreview",
                                       "@str_imaging_imgedit_getimagepagepreview",
                                       ex.Message);
-                        Log(ex.Message);
+                        LogError(ex.Message);
                     }
                 }
             }
@@ -912,12 +915,12 @@ namespace CyraNia.WPF.Imaging
         /// <param name="StartPoint">Pixel color coordinate</param>
         public System.Windows.Media.Color? GetImagePagePixelColor(int PageNumber, System.Windows.Point StartPoint)
         {
-            if (IsLoaded())
+            if (isBitmapLoaded())
             {
                 try
                 {
                     // The WPF point is converted to a GDI point before the lookup.
-                    System.Nullable<System.Drawing.Color> color = imgManager.GetPixelColor(PageNumber, 
+                    System.Nullable<System.Drawing.Color> color = imageManager.GetPixelColor(PageNumber, 
                         StartPoint.ToGDIPoint());
                     System.Windows.Media.Color? mColor = null;
 
@@ -937,7 +940,7 @@ namespace CyraNia.WPF.Imaging
                                       "ImgEdit_GetImagePagePixelColor",
                                       "@str_imaging_imgedit_getimagepagepixelcolor",
                                       ex.Message);
-                        Log(ex.Message);
+                        LogError(ex.Message);
                     }
                 }
             }
@@ -960,14 +963,14 @@ namespace CyraNia.WPF.Imaging
         /// <param name="Selection">Selection rectangle</param>
         public int[] GetImagePagePixels(int PageNumber, System.Drawing.Rectangle Selection)
         {
-            if (IsLoaded())
+            if (isBitmapLoaded())
             {
                 try
                 {
                     // The selection is passed as a System.Drawing rectangle, and the pixels come
                     // back as int colours. A null return means the control is not loaded or the
                     // read threw.
-                    int[] ImagePixels = imgManager.GetPixelColorInt(PageNumber, Selection);
+                    int[] ImagePixels = imageManager.GetPixelColorInt(PageNumber, Selection);
                     return ImagePixels;
                 }
                 catch (Exception ex)
@@ -978,7 +981,7 @@ namespace CyraNia.WPF.Imaging
                                       "ImgEdit_GetImagePagePixelColor",
                                       "@str_imaging_imgedit_getimagepixels",
                                       ex.Message);
-                        Log(ex.Message); ;
+                        LogError(ex.Message); ;
                     }
                 }
             }
@@ -1003,7 +1006,7 @@ namespace CyraNia.WPF.Imaging
         /// <param name="Selection">Destination area rectangle</param>
         public void SetImagePagePixels(int PageNumber, int[] ImageData, System.Drawing.Rectangle Selection)
         {
-            if (IsLoaded())
+            if (isBitmapLoaded())
             {
                 // The processing state is set before writing the pixels, and this method never
                 // clears it.
@@ -1013,7 +1016,7 @@ namespace CyraNia.WPF.Imaging
                 {
                     // ImageData is written into Selection as given; this method does not check its
                     // length against the rectangle's area.
-                    imgManager.SetPixelColor(PageNumber, ImageData, Selection);
+                    imageManager.SetPixelColor(PageNumber, ImageData, Selection);
                 }
                 catch (Exception ex)
                 {
@@ -1023,7 +1026,7 @@ namespace CyraNia.WPF.Imaging
                                       "ImgEdit_SetImagePagePixels",
                                       "@str_imaging_imgedit_setimagepagepixels",
                                       ex.Message);
-                        Log(ex.Message);
+                        LogError(ex.Message);
                     }
                 }
             }
@@ -1037,8 +1040,8 @@ namespace CyraNia.WPF.Imaging
         public ICImageStatistics GetImagePageStatistics(Int32 PageNumber)
         {
             System.Drawing.Rectangle Selection = new System.Drawing.Rectangle();
-            if (isSelected)
-                Selection = selectionArg.SelectionRectangle;
+            if (hasSelection)
+                Selection = selectionArgs.SelectionRectangle;
             return GetImagePageStatistics(PageNumber, Selection);
         }
     }

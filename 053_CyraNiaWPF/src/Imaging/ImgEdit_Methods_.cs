@@ -22,40 +22,40 @@ namespace CyraNia.WPF.Imaging
         {
             try
             {
-                if (IsImageLoaded())
+                if (isBitmapLoaded())
                 {
                     System.Drawing.Size picSize = new System.Drawing.Size();
                     int picW = 0, picH = 0;
 
                     // The fit mode is stored before any early return. This lets displayImage apply
                     // it again on each page change, even if the control is not laid out yet.
-                    _CurrentZoomFit = Option;
+                    imageFit = Option;
 
                     // Width and height are read from two separate calls to GetPictureSize. Both
                     // values go into divisions below, so a zero size is not guarded here.
-                    picSize = GetPictureSize();
+                    picSize = GetImageViewerSize();
                     picW = picSize.Width;
 
-                    picSize = GetPictureSize();
+                    picSize = GetImageViewerSize();
                     picH = picSize.Height;
 
                     // Without a scroll viewer there is nothing to measure, so the zoom is left as
                     // it is and ApplyZoom is not called.
-                    if (containerScrollView == null) return;
+                    if (scrollViewer == null) return;
 
                     // Five units are kept as a margin on each axis. If the viewport is smaller
                     // than that margin, the method returns without changing the zoom.
-                    _iAdjustedViewportWidth = containerScrollView.ViewportWidth - 5;
-                    _iAdjustedViewportHeight = containerScrollView.ViewportHeight - 5;
+                    _iAdjustedViewportWidth = scrollViewer.ViewportWidth - 5;
+                    _iAdjustedViewportHeight = scrollViewer.ViewportHeight - 5;
                     if ((_iAdjustedViewportWidth < 0) || (_iAdjustedViewportHeight < 0))
                         return;
 
                     // Each bar is set to Hidden and then back to Auto, so the ScrollViewer works
                     // out again whether it needs the bar for the new zoom.
-                    containerScrollView.HorizontalScrollBarVisibility = ScrollBarVisibility.Hidden;
-                    containerScrollView.HorizontalScrollBarVisibility = ScrollBarVisibility.Auto;
-                    containerScrollView.VerticalScrollBarVisibility = ScrollBarVisibility.Hidden;
-                    containerScrollView.VerticalScrollBarVisibility = ScrollBarVisibility.Auto;
+                    scrollViewer.HorizontalScrollBarVisibility = ScrollBarVisibility.Hidden;
+                    scrollViewer.HorizontalScrollBarVisibility = ScrollBarVisibility.Auto;
+                    scrollViewer.VerticalScrollBarVisibility = ScrollBarVisibility.Hidden;
+                    scrollViewer.VerticalScrollBarVisibility = ScrollBarVisibility.Auto;
 
                     // The canvas margin is reset so no offset left from an earlier layout moves
                     // the fitted page.
@@ -67,64 +67,64 @@ namespace CyraNia.WPF.Imaging
                             // For BestFit, the 17-unit allowance is added back when a bar is
                             // currently shown, because the fitted page should not need that bar
                             // once it is scaled down.
-                            if (ShowVerticalScroll())
+                            if (imageReSize_Height())
                                 _iAdjustedViewportWidth = _iAdjustedViewportWidth + 17;
 
-                            if (ShowHorizontalScroll())
+                            if (imageReSize_Width())
                                 _iAdjustedViewportHeight = _iAdjustedViewportHeight + 17;
 
                             // BestFit takes the smaller of the width and height ratios so the
                             // whole page fits in both directions. For example, a 995x695 viewport
                             // and a 2000x1000 page give min(0.4975, 0.695), which is 0.4975.
-                            _dFitZoomValue = Math.Min(_iAdjustedViewportWidth / picW, _iAdjustedViewportHeight / picH);
+                            displayResolution = Math.Min(_iAdjustedViewportWidth / picW, _iAdjustedViewportHeight / picH);
                             break;
 
                         case ICImageFit.FitToWidth:
-                            _dFitZoomValue = _iAdjustedViewportWidth / picW;
+                            displayResolution = _iAdjustedViewportWidth / picW;
 
                             // This step makes room for the vertical bar when it will be needed and
                             // gives the room back when it will not. The 17 units stand for the
                             // bar's width.
-                            if (IsVerticalScrollRequired())
+                            if (imageHeightBiggerThanView())
                             {
-                                if (!ShowVerticalScroll())
+                                if (!imageReSize_Height())
                                     _iAdjustedViewportWidth = _iAdjustedViewportWidth - 17;
                             }
                             else
                             {
-                                if (ShowVerticalScroll())
+                                if (imageReSize_Height())
                                     _iAdjustedViewportWidth = _iAdjustedViewportWidth + 17;
                             }
 
                             // This final ratio replaces the provisional one above. For example,
                             // 995 - 17 = 978 and 978 / 1200 gives 0.815.
-                            _dFitZoomValue = (double)_iAdjustedViewportWidth / (double)picW;
+                            displayResolution = (double)_iAdjustedViewportWidth / (double)picW;
                             break;
 
                         case ICImageFit.FitToHeight:
-                            _dFitZoomValue = _iAdjustedViewportHeight / picH;
+                            displayResolution = _iAdjustedViewportHeight / picH;
 
                             // This mirrors FitToWidth on the other axis. The horizontal bar's 17
                             // units are taken from, or given back to, the usable height before the
                             // ratio is computed.
-                            if (IsHorizontalScrollRequired())
+                            if (imageWidthBiggerThanView())
                             {
-                                if (!ShowHorizontalScroll())
+                                if (!imageReSize_Width())
                                     _iAdjustedViewportHeight = _iAdjustedViewportHeight - 17;
                             }
                             else
                             {
-                                if (ShowHorizontalScroll())
+                                if (imageReSize_Width())
                                     _iAdjustedViewportHeight = _iAdjustedViewportHeight + 17;
                             }
 
-                            _dFitZoomValue = (double)_iAdjustedViewportHeight / (double)picH;
+                            displayResolution = (double)_iAdjustedViewportHeight / (double)picH;
                             break;
 
                         case ICImageFit.OriginalSize:
                             // OriginalSize always works out to a factor of 1.0, which is 100
                             // percent.
-                            _dFitZoomValue = (double)System.Convert.ToDouble(100) / (double)100;
+                            displayResolution = (double)System.Convert.ToDouble(100) / (double)100;
                             break;
 
                         case ICImageFit.ParentWidth:
@@ -147,12 +147,12 @@ namespace CyraNia.WPF.Imaging
                                 this.Width = dParentWidth;
                                 this.Height = dHeightParentWidthRatio - 5;
 
-                                containerScrollView.HorizontalScrollBarVisibility = ScrollBarVisibility.Hidden;
-                                containerScrollView.VerticalScrollBarVisibility = ScrollBarVisibility.Hidden;
+                                scrollViewer.HorizontalScrollBarVisibility = ScrollBarVisibility.Hidden;
+                                scrollViewer.VerticalScrollBarVisibility = ScrollBarVisibility.Hidden;
 
                                 // The control itself was resized, so the zoom is taken from its
                                 // new Width and Height and not from the viewport.
-                                _dFitZoomValue = Math.Min(this.Width / (double)picW, this.Height / (double)picH);
+                                displayResolution = Math.Min(this.Width / (double)picW, this.Height / (double)picH);
                                 #endregion
                             }
                             break;
@@ -171,10 +171,10 @@ namespace CyraNia.WPF.Imaging
                                 this.Width = dWidthParentHeightRatio - 5;
                                 this.Height = dParentHeigth;
 
-                                containerScrollView.HorizontalScrollBarVisibility = ScrollBarVisibility.Hidden;
-                                containerScrollView.VerticalScrollBarVisibility = ScrollBarVisibility.Hidden;
+                                scrollViewer.HorizontalScrollBarVisibility = ScrollBarVisibility.Hidden;
+                                scrollViewer.VerticalScrollBarVisibility = ScrollBarVisibility.Hidden;
 
-                                _dFitZoomValue = Math.Min(this.Width / (double)picW, this.Height / (double)picH);
+                                displayResolution = Math.Min(this.Width / (double)picW, this.Height / (double)picH);
                                 #endregion
                             }
                             break;
@@ -182,17 +182,17 @@ namespace CyraNia.WPF.Imaging
 
                     // The zoom is applied once, for every case, after the switch has set
                     // _dFitZoomValue.
-                    ApplyZoom(Repaint);
+                    DisplayImage(Repaint);
                 }
             }
             catch (Exception ex)
             {
                 // Errors are only reported when a handler is attached to PageErrorOccurred. With
                 // no handler, the exception is swallowed and no notification is raised.
-                if (PageErrorOccurred != null)
+                if (ErrorOccurred != null)
                 {
-                    PageErrorOccurred(this, StrRes.ImageOperationErrorCaption, StrRes.ImageFitProcessErrorCaption, ex.Message);
-                    GenerateEventNotification(ex.Message);
+                    ErrorOccurred(this, StrRes.ImageOperationErrorCaption, StrRes.ImageFitProcessErrorCaption, ex.Message);
+                    LogError(ex.Message);
                 }
             }
         }
@@ -206,10 +206,10 @@ namespace CyraNia.WPF.Imaging
         /// </summary>
         public void PreviousPage()
         {
-            if (_iPageCount > 0)
+            if (pageCount > 0)
             {
-                if (_iCurrentPageNumber > 0)
-                    displayImage(_iCurrentPageNumber - 1, true);
+                if (pageIndex > 0)
+                    displayImage(pageIndex - 1, true);
             }
         }
 
@@ -219,10 +219,10 @@ namespace CyraNia.WPF.Imaging
         /// </summary>
         public void NextPage()
         {
-            if (_iPageCount > 0)
+            if (pageCount > 0)
             {
-                if (_iCurrentPageNumber < _iPageCount - 1)
-                    displayImage(_iCurrentPageNumber + 1, true);
+                if (pageIndex < pageCount - 1)
+                    displayImage(pageIndex + 1, true);
             }
         }
 
@@ -239,7 +239,7 @@ namespace CyraNia.WPF.Imaging
         {
             // A page is shown only when the index falls inside the range from 0 up to _iPageCount
             // - 1. If it does not, the call does nothing and raises no events.
-            if (IsImageLoaded() && _ImageManager.ICImage.ImagePages.Count >= iPageIndex && _iPageCount > 0 && iPageIndex >= 0 && iPageIndex < _iPageCount)
+            if (isBitmapLoaded() && imageManager.ICImage.ImagePages.Count >= iPageIndex && pageCount > 0 && iPageIndex >= 0 && iPageIndex < pageCount)
             {
                 #region Safe Gard
                 bool bSelected = false;
@@ -247,36 +247,36 @@ namespace CyraNia.WPF.Imaging
                 // The current index is compared before it is overwritten, so PageNavigated fires
                 // only on a real change of page. PageLoaded and PageDisplayed fire even when the
                 // same page is shown again.
-                if (_iCurrentPageNumber != iPageIndex)
+                if (pageIndex != iPageIndex)
                 {
                     bSelected = true;
                 }
 
                 // The manager's selected page and the control's current page are set together so
                 // they cannot drift apart.
-                _ImageManager.SelectedPage = _iCurrentPageNumber = iPageIndex;
+                imageManager.SelectedPage = pageIndex = iPageIndex;
 
-                SelectedPageIndex(Repaint);
+                SetIsProcessing(Repaint);
                 // All pages other than the new current one are closed after the selection is made.
-                _ImageManager.CloseAllPages(_iCurrentPageNumber);
+                imageManager.CloseAllPages(pageIndex);
 
-                if (PageLoaded != null)
-                    PageLoaded(this, _iCurrentPageNumber);
+                if (pageLoadedHandler != null)
+                    pageLoadedHandler(this, pageIndex);
 
                 // The stored fit mode is applied again, so each new page gets the same zoom
                 // behaviour as the page before it.
-                if (containerScrollView != null)
-                    FitTo(_CurrentZoomFit, true);
+                if (scrollViewer != null)
+                    FitTo(imageFit, true);
 
                 // Compression details are refreshed before PageDisplayed, so handlers see values
                 // that belong to the new page.
-                GetCompressionInformation();
+                PrepareICImageObject();
 
-                if (PageDisplayed != null)
-                    PageDisplayed(this, iPageIndex);
+                if (pageDisplayedHandler != null)
+                    pageDisplayedHandler(this, iPageIndex);
 
-                if (bSelected && PageNavigated != null)
-                    PageNavigated(this, iPageIndex);
+                if (bSelected && pageNavigatedHandler != null)
+                    pageNavigatedHandler(this, iPageIndex);
                 #endregion
             }
         }
@@ -291,9 +291,9 @@ namespace CyraNia.WPF.Imaging
 
             if (!string.IsNullOrEmpty(PageID))
             {
-                if (IsImageLoaded())
+                if (isBitmapLoaded())
                 {
-                    IEnumerable<CyraNia.Imaging.ICImage.ICImagePage> Pages = _ImageManager.ICImage.ImagePages.Where(s => s.PageIdentifier == PageID);
+                    IEnumerable<CyraNia.Imaging.ICImage.ICImagePage> Pages = imageManager.ICImage.ImagePages.Where(s => s.PageIdentifier == PageID);
 
                     if (Pages != null && Pages.Count() > 0)
                     {
@@ -313,27 +313,27 @@ namespace CyraNia.WPF.Imaging
         /// </summary>
         private void SelectedPageIndex(int iPageIndex)
         {
-            if (IsImageLoaded() && _ImageManager.ICImage.ImagePages.Count >= iPageIndex && _iPageCount > 0 && iPageIndex >= 0 && iPageIndex < _iPageCount)
+            if (isBitmapLoaded() && imageManager.ICImage.ImagePages.Count >= iPageIndex && pageCount > 0 && iPageIndex >= 0 && iPageIndex < pageCount)
             {
                 bool bSelected = false;
 
-                if (_iCurrentPageNumber != iPageIndex)
+                if (pageIndex != iPageIndex)
                 {
                     bSelected = true;
                 }
 
-                _ImageManager.SelectedPage = _iCurrentPageNumber = iPageIndex;
+                imageManager.SelectedPage = pageIndex = iPageIndex;
 
-                if (PageLoaded != null)
-                    PageLoaded(this, _iCurrentPageNumber);
+                if (pageLoadedHandler != null)
+                    pageLoadedHandler(this, pageIndex);
 
-                GetCompressionInformation();
+                PrepareICImageObject();
 
-                if (PageDisplayed != null)
-                    PageDisplayed(this, iPageIndex);
+                if (pageDisplayedHandler != null)
+                    pageDisplayedHandler(this, iPageIndex);
 
-                if (bSelected && PageNavigated != null)
-                    PageNavigated(this, iPageIndex);
+                if (bSelected && pageNavigatedHandler != null)
+                    pageNavigatedHandler(this, iPageIndex);
             }
         }
 
@@ -343,24 +343,24 @@ namespace CyraNia.WPF.Imaging
 
         public void RotateLeft()
         {
-            if (IsImageLoaded())
+            if (isBitmapLoaded())
             {
                 // The page selection is refreshed before the manager call. The operation then
                 // works on _iCurrentPageNumber.
-                SelectedPageIndex(true);
+                SetIsProcessing(true);
 
                 try
                 {
                     // The second argument is false here, and the Async overloads below pass true.
                     // Apart from that flag and the error caption, each pair does the same thing.
-                    _ImageManager.RotateLeft(_iCurrentPageNumber, false);
+                    imageManager.RotateLeft(pageIndex, false);
                 }
                 catch (Exception ex)
                 {
-                    if (PageErrorOccurred != null)
+                    if (ErrorOccurred != null)
                     {
-                        PageErrorOccurred(this, StrRes.ImageOperationErrorCaption, StrRes.RotateLeftErrorCaption, ex.Message);
-                        GenerateEventNotification(ex.Message);
+                        ErrorOccurred(this, StrRes.ImageOperationErrorCaption, StrRes.RotateLeftErrorCaption, ex.Message);
+                        LogError(ex.Message);
                     }
                 }
             }
@@ -368,20 +368,20 @@ namespace CyraNia.WPF.Imaging
 
         public void RotateLeftAsync()
         {
-            if (IsImageLoaded())
+            if (isBitmapLoaded())
             {
-                SelectedPageIndex(true);
+                SetIsProcessing(true);
 
                 try
                 {
-                    _ImageManager.RotateLeft(_iCurrentPageNumber, true);
+                    imageManager.RotateLeft(pageIndex, true);
                 }
                 catch (Exception ex)
                 {
-                    if (PageErrorOccurred != null)
+                    if (ErrorOccurred != null)
                     {
-                        PageErrorOccurred(this, StrRes.ImageOperationErrorCaption, StrRes.RotateLeftErrorAsyncCaption, ex.Message);
-                        GenerateEventNotification(ex.Message);
+                        ErrorOccurred(this, StrRes.ImageOperationErrorCaption, StrRes.RotateLeftErrorAsyncCaption, ex.Message);
+                        LogError(ex.Message);
                     }
                 }
             }
@@ -389,20 +389,20 @@ namespace CyraNia.WPF.Imaging
 
         public void RotateRight()
         {
-            if (IsImageLoaded())
+            if (isBitmapLoaded())
             {
-                SelectedPageIndex(true);
+                SetIsProcessing(true);
 
                 try
                 {
-                    _ImageManager.RotateRight(_iCurrentPageNumber, false);
+                    imageManager.RotateRight(pageIndex, false);
                 }
                 catch (Exception ex)
                 {
-                    if (PageErrorOccurred != null)
+                    if (ErrorOccurred != null)
                     {
-                        PageErrorOccurred(this, StrRes.ImageOperationErrorCaption, StrRes.RotateRightErrorCaption, ex.Message);
-                        GenerateEventNotification(ex.Message);
+                        ErrorOccurred(this, StrRes.ImageOperationErrorCaption, StrRes.RotateRightErrorCaption, ex.Message);
+                        LogError(ex.Message);
                     }
                 }
             }
@@ -410,20 +410,20 @@ namespace CyraNia.WPF.Imaging
 
         public void RotateRightAsync()
         {
-            if (IsImageLoaded())
+            if (isBitmapLoaded())
             {
-                SelectedPageIndex(true);
+                SetIsProcessing(true);
 
                 try
                 {
-                    _ImageManager.RotateRight(_iCurrentPageNumber, true);
+                    imageManager.RotateRight(pageIndex, true);
                 }
                 catch (Exception ex)
                 {
-                    if (PageErrorOccurred != null)
+                    if (ErrorOccurred != null)
                     {
-                        PageErrorOccurred(this, StrRes.ImageOperationErrorCaption, StrRes.RotateRightErrorAsyncCaption, ex.Message);
-                        GenerateEventNotification(ex.Message);
+                        ErrorOccurred(this, StrRes.ImageOperationErrorCaption, StrRes.RotateRightErrorAsyncCaption, ex.Message);
+                        LogError(ex.Message);
                     }
                 }
             }
@@ -431,20 +431,20 @@ namespace CyraNia.WPF.Imaging
 
         public void Rotate(float Angle)
         {
-            if (IsImageLoaded())
+            if (isBitmapLoaded())
             {
-                SelectedPageIndex(true);
+                SetIsProcessing(true);
 
                 try
                 {
-                    _ImageManager.RotatePage(_iCurrentPageNumber, Angle, false, false);
+                    imageManager.RotatePage(pageIndex, Angle, false, false);
                 }
                 catch (Exception ex)
                 {
-                    if (PageErrorOccurred != null)
+                    if (ErrorOccurred != null)
                     {
-                        PageErrorOccurred(this, StrRes.ImageOperationErrorCaption, StrRes.RotateErrorCaption, ex.Message);
-                        GenerateEventNotification(ex.Message);
+                        ErrorOccurred(this, StrRes.ImageOperationErrorCaption, StrRes.RotateErrorCaption, ex.Message);
+                        LogError(ex.Message);
                     }
                 }
             }
@@ -452,20 +452,20 @@ namespace CyraNia.WPF.Imaging
 
         public void RotateAsync(float Angle)
         {
-            if (IsImageLoaded())
+            if (isBitmapLoaded())
             {
-                SelectedPageIndex(true);
+                SetIsProcessing(true);
 
                 try
                 {
-                    _ImageManager.RotatePage(_iCurrentPageNumber, Angle, false, true);
+                    imageManager.RotatePage(pageIndex, Angle, false, true);
                 }
                 catch (Exception ex)
                 {
-                    if (PageErrorOccurred != null)
+                    if (ErrorOccurred != null)
                     {
-                        PageErrorOccurred(this, StrRes.ImageOperationErrorCaption, StrRes.RotateErrorAsyncCaption, ex.Message);
-                        GenerateEventNotification(ex.Message);
+                        ErrorOccurred(this, StrRes.ImageOperationErrorCaption, StrRes.RotateErrorAsyncCaption, ex.Message);
+                        LogError(ex.Message);
                     }
                 }
             }
@@ -473,20 +473,20 @@ namespace CyraNia.WPF.Imaging
 
         public void Rotate(float Angle, bool PreserveEdges)
         {
-            if (IsImageLoaded())
+            if (isBitmapLoaded())
             {
-                SelectedPageIndex(true);
+                SetIsProcessing(true);
 
                 try
                 {
-                    _ImageManager.RotatePage(_iCurrentPageNumber, Angle, PreserveEdges, false);
+                    imageManager.RotatePage(pageIndex, Angle, PreserveEdges, false);
                 }
                 catch (Exception ex)
                 {
-                    if (PageErrorOccurred != null)
+                    if (ErrorOccurred != null)
                     {
-                        PageErrorOccurred(this, StrRes.ImageOperationErrorCaption, StrRes.RotateErrorCaption, ex.Message);
-                        GenerateEventNotification(ex.Message);
+                        ErrorOccurred(this, StrRes.ImageOperationErrorCaption, StrRes.RotateErrorCaption, ex.Message);
+                        LogError(ex.Message);
                     }
                 }
             }
@@ -494,20 +494,20 @@ namespace CyraNia.WPF.Imaging
 
         public void RotateAsync(float Angle, bool PreserveEdges)
         {
-            if (IsImageLoaded())
+            if (isBitmapLoaded())
             {
-                SelectedPageIndex(true);
+                SetIsProcessing(true);
 
                 try
                 {
-                    _ImageManager.RotatePage(_iCurrentPageNumber, Angle, PreserveEdges, true);
+                    imageManager.RotatePage(pageIndex, Angle, PreserveEdges, true);
                 }
                 catch (Exception ex)
                 {
-                    if (PageErrorOccurred != null)
+                    if (ErrorOccurred != null)
                     {
-                        PageErrorOccurred(this, StrRes.ImageOperationErrorCaption, StrRes.RotateErrorAsyncCaption, ex.Message);
-                        GenerateEventNotification(ex.Message);
+                        ErrorOccurred(this, StrRes.ImageOperationErrorCaption, StrRes.RotateErrorAsyncCaption, ex.Message);
+                        LogError(ex.Message);
                     }
                 }
             }
@@ -516,21 +516,21 @@ namespace CyraNia.WPF.Imaging
         //By PageNumber
         public void Rotate(int PageNumber, float Angle)
         {
-            if (IsImageLoaded())
+            if (isBitmapLoaded())
             {
-                SelectedPageIndex(true);
+                SetIsProcessing(true);
 
                 try
                 {
                     // PageNumber is passed to the manager as it is. It is not range-checked here.
-                    _ImageManager.RotatePage(PageNumber, Angle, false, false);
+                    imageManager.RotatePage(PageNumber, Angle, false, false);
                 }
                 catch (Exception ex)
                 {
-                    if (PageErrorOccurred != null)
+                    if (ErrorOccurred != null)
                     {
-                        PageErrorOccurred(this, StrRes.ImageOperationErrorCaption, StrRes.RotateErrorCaption, ex.Message);
-                        GenerateEventNotification(ex.Message);
+                        ErrorOccurred(this, StrRes.ImageOperationErrorCaption, StrRes.RotateErrorCaption, ex.Message);
+                        LogError(ex.Message);
                     }
                 }
             }
@@ -538,20 +538,20 @@ namespace CyraNia.WPF.Imaging
 
         public void RotateAsync(int PageNumber, float Angle)
         {
-            if (IsImageLoaded())
+            if (isBitmapLoaded())
             {
-                SelectedPageIndex(true);
+                SetIsProcessing(true);
 
                 try
                 {
-                    _ImageManager.RotatePage(PageNumber, Angle, false, true);
+                    imageManager.RotatePage(PageNumber, Angle, false, true);
                 }
                 catch (Exception ex)
                 {
-                    if (PageErrorOccurred != null)
+                    if (ErrorOccurred != null)
                     {
-                        PageErrorOccurred(this, StrRes.ImageOperationErrorCaption, StrRes.RotateErrorAsyncCaption, ex.Message);
-                        GenerateEventNotification(ex.Message);
+                        ErrorOccurred(this, StrRes.ImageOperationErrorCaption, StrRes.RotateErrorAsyncCaption, ex.Message);
+                        LogError(ex.Message);
                     }
                 }
             }
@@ -560,20 +560,20 @@ namespace CyraNia.WPF.Imaging
         //By PageNumber
         public void Rotate(int PageNumber, float Angle, bool PreserveEdges)
         {
-            if (IsImageLoaded())
+            if (isBitmapLoaded())
             {
-                SelectedPageIndex(true);
+                SetIsProcessing(true);
 
                 try
                 {
-                    _ImageManager.RotatePage(PageNumber, Angle, PreserveEdges, false);
+                    imageManager.RotatePage(PageNumber, Angle, PreserveEdges, false);
                 }
                 catch (Exception ex)
                 {
-                    if (PageErrorOccurred != null)
+                    if (ErrorOccurred != null)
                     {
-                        PageErrorOccurred(this, StrRes.ImageOperationErrorCaption, StrRes.RotateErrorCaption, ex.Message);
-                        GenerateEventNotification(ex.Message);
+                        ErrorOccurred(this, StrRes.ImageOperationErrorCaption, StrRes.RotateErrorCaption, ex.Message);
+                        LogError(ex.Message);
                     }
                 }
             }
@@ -581,20 +581,20 @@ namespace CyraNia.WPF.Imaging
 
         public void RotateAsync(int PageNumber, float Angle, bool PreserveEdges)
         {
-            if (IsImageLoaded())
+            if (isBitmapLoaded())
             {
-                SelectedPageIndex(true);
+                SetIsProcessing(true);
 
                 try
                 {
-                    _ImageManager.RotatePage(PageNumber, Angle, PreserveEdges, true);
+                    imageManager.RotatePage(PageNumber, Angle, PreserveEdges, true);
                 }
                 catch (Exception ex)
                 {
-                    if (PageErrorOccurred != null)
+                    if (ErrorOccurred != null)
                     {
-                        PageErrorOccurred(this, StrRes.ImageOperationErrorCaption, StrRes.RotateErrorAsyncCaption, ex.Message);
-                        GenerateEventNotification(ex.Message);
+                        ErrorOccurred(this, StrRes.ImageOperationErrorCaption, StrRes.RotateErrorAsyncCaption, ex.Message);
+                        LogError(ex.Message);
                     }
                 }
             }
@@ -602,20 +602,20 @@ namespace CyraNia.WPF.Imaging
 
         public void Flip()
         {
-            if (IsImageLoaded())
+            if (isBitmapLoaded())
             {
-                SelectedPageIndex(true);
+                SetIsProcessing(true);
 
                 try
                 {
-                    _ImageManager.Flip(_iCurrentPageNumber, false);
+                    imageManager.Flip(pageIndex, false);
                 }
                 catch (Exception ex)
                 {
-                    if (PageErrorOccurred != null)
+                    if (ErrorOccurred != null)
                     {
-                        PageErrorOccurred(this, StrRes.ImageOperationErrorCaption, StrRes.FlipErrorCaption, ex.Message);
-                        GenerateEventNotification(ex.Message);
+                        ErrorOccurred(this, StrRes.ImageOperationErrorCaption, StrRes.FlipErrorCaption, ex.Message);
+                        LogError(ex.Message);
                     }
                 }
             }
@@ -623,20 +623,20 @@ namespace CyraNia.WPF.Imaging
 
         public void FlipAsync()
         {
-            if (IsImageLoaded())
+            if (isBitmapLoaded())
             {
-                SelectedPageIndex(true);
+                SetIsProcessing(true);
 
                 try
                 {
-                    _ImageManager.Flip(_iCurrentPageNumber, true);
+                    imageManager.Flip(pageIndex, true);
                 }
                 catch (Exception ex)
                 {
-                    if (PageErrorOccurred != null)
+                    if (ErrorOccurred != null)
                     {
-                        PageErrorOccurred(this, StrRes.ImageOperationErrorCaption, StrRes.FlipErrorAsyncCaption, ex.Message);
-                        GenerateEventNotification(ex.Message);
+                        ErrorOccurred(this, StrRes.ImageOperationErrorCaption, StrRes.FlipErrorAsyncCaption, ex.Message);
+                        LogError(ex.Message);
                     }
                 }
             }
@@ -644,20 +644,20 @@ namespace CyraNia.WPF.Imaging
 
         public void Mirror()
         {
-            if (IsImageLoaded())
+            if (isBitmapLoaded())
             {
-                SelectedPageIndex(true);
+                SetIsProcessing(true);
 
                 try
                 {
-                    _ImageManager.Mirror(_iCurrentPageNumber, false);
+                    imageManager.Mirror(pageIndex, false);
                 }
                 catch (Exception ex)
                 {
-                    if (PageErrorOccurred != null)
+                    if (ErrorOccurred != null)
                     {
-                        PageErrorOccurred(this, StrRes.ImageOperationErrorCaption, StrRes.MirrorErrorCaption, ex.Message);
-                        GenerateEventNotification(ex.Message);
+                        ErrorOccurred(this, StrRes.ImageOperationErrorCaption, StrRes.MirrorErrorCaption, ex.Message);
+                        LogError(ex.Message);
                     }
                 }
             }
@@ -665,20 +665,20 @@ namespace CyraNia.WPF.Imaging
 
         public void MirrorAsync()
         {
-            if (IsImageLoaded())
+            if (isBitmapLoaded())
             {
-                SelectedPageIndex(true);
+                SetIsProcessing(true);
 
                 try
                 {
-                    _ImageManager.Mirror(_iCurrentPageNumber, true);
+                    imageManager.Mirror(pageIndex, true);
                 }
                 catch (Exception ex)
                 {
-                    if (PageErrorOccurred != null)
+                    if (ErrorOccurred != null)
                     {
-                        PageErrorOccurred(this, StrRes.ImageOperationErrorCaption, StrRes.MirrorErrorAsyncCaption, ex.Message);
-                        GenerateEventNotification(ex.Message);
+                        ErrorOccurred(this, StrRes.ImageOperationErrorCaption, StrRes.MirrorErrorAsyncCaption, ex.Message);
+                        LogError(ex.Message);
                     }
                 }
             }
@@ -686,9 +686,9 @@ namespace CyraNia.WPF.Imaging
 
         public void AutoRotate()
         {
-            if (IsImageLoaded())
+            if (isBitmapLoaded())
             {
-                SelectedPageIndex(true);
+                SetIsProcessing(true);
 
                 try
                 {
@@ -697,26 +697,26 @@ namespace CyraNia.WPF.Imaging
                     // later calls.
                     string Path = AppDomain.CurrentDomain.BaseDirectory + "CyraNiaTessdata\\";
 
-                    if (string.IsNullOrEmpty(this._OCRLanguagesPath))
-                        this._OCRLanguagesPath = Path;
+                    if (string.IsNullOrEmpty(this.ocrLanguagesPath))
+                        this.ocrLanguagesPath = Path;
 
-                    _ImageManager.OCRLanguagesPath = _OCRLanguagesPath;
+                    imageManager.OCRLanguagesPath = ocrLanguagesPath;
                     // The manager's language list is rebuilt on every call, so removals from
                     // _ImageOCRLanguages are reflected. Each entry is cast to the shared enum
                     // type.
-                    _ImageManager.ImageOCRLanguages = new List<Shared.Common.ICImageOCRLanguages>();
+                    imageManager.ImageOCRLanguages = new List<Shared.Common.ICImageOCRLanguages>();
 
-                    foreach (ICImageOCRLanguages Language in _ImageOCRLanguages)
-                        _ImageManager.ImageOCRLanguages.Add((Shared.Common.ICImageOCRLanguages)Language);
+                    foreach (ICImageOCRLanguages Language in ocrLanguages)
+                        imageManager.ImageOCRLanguages.Add((Shared.Common.ICImageOCRLanguages)Language);
 
-                    _ImageManager.AutoRotate(_iCurrentPageNumber, false);
+                    imageManager.AutoRotate(pageIndex, false);
                 }
                 catch (Exception ex)
                 {
-                    if (PageErrorOccurred != null)
+                    if (ErrorOccurred != null)
                     {
-                        PageErrorOccurred(this, StrRes.ImageOperationErrorCaption, StrRes.AutoRotateErrorCaption, ex.Message);
-                        GenerateEventNotification(ex.Message);
+                        ErrorOccurred(this, StrRes.ImageOperationErrorCaption, StrRes.AutoRotateErrorCaption, ex.Message);
+                        LogError(ex.Message);
                     }
                 }
             }
@@ -724,31 +724,31 @@ namespace CyraNia.WPF.Imaging
 
         public void AutoRotateAsync()
         {
-            if (IsImageLoaded())
+            if (isBitmapLoaded())
             {
-                SelectedPageIndex(true);
+                SetIsProcessing(true);
 
                 try
                 {
                     string Path = AppDomain.CurrentDomain.BaseDirectory + "CyraNiaTessdata\\";
 
-                    if (string.IsNullOrEmpty(this._OCRLanguagesPath))
-                        this._OCRLanguagesPath = Path;
+                    if (string.IsNullOrEmpty(this.ocrLanguagesPath))
+                        this.ocrLanguagesPath = Path;
 
-                    _ImageManager.OCRLanguagesPath = _OCRLanguagesPath;
-                    _ImageManager.ImageOCRLanguages = new List<Shared.Common.ICImageOCRLanguages>();
+                    imageManager.OCRLanguagesPath = ocrLanguagesPath;
+                    imageManager.ImageOCRLanguages = new List<Shared.Common.ICImageOCRLanguages>();
 
-                    foreach (ICImageOCRLanguages Language in _ImageOCRLanguages)
-                        _ImageManager.ImageOCRLanguages.Add((Shared.Common.ICImageOCRLanguages)Language);
+                    foreach (ICImageOCRLanguages Language in ocrLanguages)
+                        imageManager.ImageOCRLanguages.Add((Shared.Common.ICImageOCRLanguages)Language);
 
-                    _ImageManager.AutoRotate(_iCurrentPageNumber, true);
+                    imageManager.AutoRotate(pageIndex, true);
                 }
                 catch (Exception ex)
                 {
-                    if (PageErrorOccurred != null)
+                    if (ErrorOccurred != null)
                     {
-                        PageErrorOccurred(this, StrRes.ImageOperationErrorCaption, StrRes.AutoRotateErrorAsyncCaption, ex.Message);
-                        GenerateEventNotification(ex.Message);
+                        ErrorOccurred(this, StrRes.ImageOperationErrorCaption, StrRes.AutoRotateErrorAsyncCaption, ex.Message);
+                        LogError(ex.Message);
                     }
                 }
             }
@@ -759,20 +759,20 @@ namespace CyraNia.WPF.Imaging
 
         public void ResizeImage(float Value)
         {
-            if (IsImageLoaded())
+            if (isBitmapLoaded())
             {
-                SelectedPageIndex(true);
+                SetIsProcessing(true);
 
                 try
                 {
-                    _ImageManager.ResizeImage(_iCurrentPageNumber, Value, false);
+                    imageManager.ResizeImage(pageIndex, Value, false);
                 }
                 catch (Exception ex)
                 {
-                    if (PageErrorOccurred != null)
+                    if (ErrorOccurred != null)
                     {
-                        PageErrorOccurred(this, StrRes.ImageOperationErrorCaption, StrRes.ResizeErrorCaption, ex.Message);
-                        GenerateEventNotification(ex.Message);
+                        ErrorOccurred(this, StrRes.ImageOperationErrorCaption, StrRes.ResizeErrorCaption, ex.Message);
+                        LogError(ex.Message);
                     }
                 }
             }
@@ -780,20 +780,20 @@ namespace CyraNia.WPF.Imaging
 
         public void ResizeImageAsync(float Value)
         {
-            if (IsImageLoaded())
+            if (isBitmapLoaded())
             {
-                SelectedPageIndex(true);
+                SetIsProcessing(true);
 
                 try
                 {
-                    _ImageManager.ResizeImage(_iCurrentPageNumber, Value, true);
+                    imageManager.ResizeImage(pageIndex, Value, true);
                 }
                 catch (Exception ex)
                 {
-                    if (PageErrorOccurred != null)
+                    if (ErrorOccurred != null)
                     {
-                        PageErrorOccurred(this, StrRes.ImageOperationErrorCaption, StrRes.ResizeErrorAsyncCaption, ex.Message);
-                        GenerateEventNotification(ex.Message);
+                        ErrorOccurred(this, StrRes.ImageOperationErrorCaption, StrRes.ResizeErrorAsyncCaption, ex.Message);
+                        LogError(ex.Message);
                     }
                 }
             }
@@ -801,20 +801,20 @@ namespace CyraNia.WPF.Imaging
 
         public void ResizeImage(int Width, int Height, bool MaintainRatio)
         {
-            if (IsImageLoaded())
+            if (isBitmapLoaded())
             {
-                SelectedPageIndex(true);
+                SetIsProcessing(true);
 
                 try
                 {
-                    _ImageManager.ResizeImage(_iCurrentPageNumber, Width, Height, MaintainRatio, false);
+                    imageManager.ResizeImage(pageIndex, Width, Height, MaintainRatio, false);
                 }
                 catch (Exception ex)
                 {
-                    if (PageErrorOccurred != null)
+                    if (ErrorOccurred != null)
                     {
-                        PageErrorOccurred(this, StrRes.ImageOperationErrorCaption, StrRes.ResizeErrorCaption, ex.Message);
-                        GenerateEventNotification(ex.Message);
+                        ErrorOccurred(this, StrRes.ImageOperationErrorCaption, StrRes.ResizeErrorCaption, ex.Message);
+                        LogError(ex.Message);
                     }
                 }
             }
@@ -822,20 +822,20 @@ namespace CyraNia.WPF.Imaging
 
         public void ResizeImageAsync(int Width, int Height, bool MaintainRatio)
         {
-            if (IsImageLoaded())
+            if (isBitmapLoaded())
             {
-                SelectedPageIndex(true);
+                SetIsProcessing(true);
 
                 try
                 {
-                    _ImageManager.ResizeImage(_iCurrentPageNumber, Width, Height, MaintainRatio, true);
+                    imageManager.ResizeImage(pageIndex, Width, Height, MaintainRatio, true);
                 }
                 catch (Exception ex)
                 {
-                    if (PageErrorOccurred != null)
+                    if (ErrorOccurred != null)
                     {
-                        PageErrorOccurred(this, StrRes.ImageOperationErrorCaption, StrRes.ResizeErrorAsyncCaption, ex.Message);
-                        GenerateEventNotification(ex.Message);
+                        ErrorOccurred(this, StrRes.ImageOperationErrorCaption, StrRes.ResizeErrorAsyncCaption, ex.Message);
+                        LogError(ex.Message);
                     }
                 }
             }
@@ -843,22 +843,22 @@ namespace CyraNia.WPF.Imaging
 
         public byte[] ResizeImagePage(int PageIndex, int Width, int Height, bool MaintainRatio)
         {
-            if (IsImageLoaded())
+            if (isBitmapLoaded())
             {
-                SelectedPageIndex(true);
+                SetIsProcessing(true);
 
                 try
                 {
                     // The extra true asks the manager for the page bytes. If the page is not
                     // loaded or an error is caught, the method returns null.
-                    return _ImageManager.ResizeImage(PageIndex, Width, Height, MaintainRatio, true, false);
+                    return imageManager.ResizeImage(PageIndex, Width, Height, MaintainRatio, true, false);
                 }
                 catch (Exception ex)
                 {
-                    if (PageErrorOccurred != null)
+                    if (ErrorOccurred != null)
                     {
-                        PageErrorOccurred(this, StrRes.PageOperationErrorCaption, StrRes.ResizeImagePageErrorAsyncCaption, ex.Message);
-                        GenerateEventNotification(ex.Message);
+                        ErrorOccurred(this, StrRes.PageOperationErrorCaption, StrRes.ResizeImagePageErrorAsyncCaption, ex.Message);
+                        LogError(ex.Message);
                     }
                 }
             }
@@ -868,20 +868,20 @@ namespace CyraNia.WPF.Imaging
 
         public void ResizeImagePageAsync(int PageIndex, int Width, int Height, bool MaintainRatio)
         {
-            if (IsImageLoaded())
+            if (isBitmapLoaded())
             {
-                SelectedPageIndex(true);
+                SetIsProcessing(true);
 
                 try
                 {
-                    _ImageManager.ResizeImage(PageIndex, Width, Height, MaintainRatio, true, true);
+                    imageManager.ResizeImage(PageIndex, Width, Height, MaintainRatio, true, true);
                 }
                 catch (Exception ex)
                 {
-                    if (PageErrorOccurred != null)
+                    if (ErrorOccurred != null)
                     {
-                        PageErrorOccurred(this, StrRes.PageOperationErrorCaption, StrRes.ResizeImagePageErrorAsyncCaption, ex.Message);
-                        GenerateEventNotification(ex.Message);
+                        ErrorOccurred(this, StrRes.PageOperationErrorCaption, StrRes.ResizeImagePageErrorAsyncCaption, ex.Message);
+                        LogError(ex.Message);
                     }
                 }
             }
@@ -893,26 +893,26 @@ namespace CyraNia.WPF.Imaging
 
             // Cropping needs an active selection region. When _ROI is null, the call does nothing
             // and reports no error.
-            if (IsImageLoaded() && _ROI != null)
+            if (isBitmapLoaded() && selectionShape != null)
             {
                 try
                 {
                     // The rectangle comes from the current selection event arguments, in whatever
                     // units GetSelectedRegion returns.
-                    R = _ICSelectionEventArgs.GetSelectedRegion();
-                    _ImageManager.CropImage(_iCurrentPageNumber, R, false);
+                    R = selectionArgs.GetSelectedRegion();
+                    imageManager.CropImage(pageIndex, R, false);
 
                     // Here the selection is refreshed after the crop rather than before it, so the
                     // page events report the cropped page.
-                    SelectedPageIndex(true);
+                    SetIsProcessing(true);
                     return;
                 }
                 catch (Exception ex)
                 {
-                    if (PageErrorOccurred != null)
+                    if (ErrorOccurred != null)
                     {
-                        PageErrorOccurred(this, StrRes.ImageOperationErrorCaption, StrRes.CropImageErrorCaption, ex.Message);
-                        GenerateEventNotification(ex.Message);
+                        ErrorOccurred(this, StrRes.ImageOperationErrorCaption, StrRes.CropImageErrorCaption, ex.Message);
+                        LogError(ex.Message);
                     }
                 }
             }
@@ -922,22 +922,22 @@ namespace CyraNia.WPF.Imaging
         {
             Rectangle R = new Rectangle();
 
-            if (IsImageLoaded() && _ROI != null)
+            if (isBitmapLoaded() && selectionShape != null)
             {
                 try
                 {
-                    R = _ICSelectionEventArgs.GetSelectedRegion();
-                    _ImageManager.CropImage(_iCurrentPageNumber, R, true);
+                    R = selectionArgs.GetSelectedRegion();
+                    imageManager.CropImage(pageIndex, R, true);
 
-                    SelectedPageIndex(true);
+                    SetIsProcessing(true);
                     return;
                 }
                 catch (Exception ex)
                 {
-                    if (PageErrorOccurred != null)
+                    if (ErrorOccurred != null)
                     {
-                        PageErrorOccurred(this, StrRes.ImageOperationErrorCaption, StrRes.CropImageErrorAsyncCaption, ex.Message);
-                        GenerateEventNotification(ex.Message);
+                        ErrorOccurred(this, StrRes.ImageOperationErrorCaption, StrRes.CropImageErrorAsyncCaption, ex.Message);
+                        LogError(ex.Message);
                     }
                 }
             }
@@ -945,23 +945,23 @@ namespace CyraNia.WPF.Imaging
 
         public void CropImage(int x, int y, int width, int height)
         {
-            if (IsImageLoaded())
+            if (isBitmapLoaded())
             {
                 try
                 {
                     // The rectangle is built from the caller's values without clamping. Bounds
                     // problems come back from the manager through the catch block.
                     Rectangle R = new Rectangle(x, y, width, height);
-                    _ImageManager.CropImage(_iCurrentPageNumber, R, false);
+                    imageManager.CropImage(pageIndex, R, false);
 
-                    SelectedPageIndex(true);
+                    SetIsProcessing(true);
                 }
                 catch (Exception ex)
                 {
-                    if (PageErrorOccurred != null)
+                    if (ErrorOccurred != null)
                     {
-                        PageErrorOccurred(this, StrRes.ImageOperationErrorCaption, StrRes.CropImageErrorCaption, ex.Message);
-                        GenerateEventNotification(ex.Message);
+                        ErrorOccurred(this, StrRes.ImageOperationErrorCaption, StrRes.CropImageErrorCaption, ex.Message);
+                        LogError(ex.Message);
                     }
                 }
             }
@@ -969,21 +969,21 @@ namespace CyraNia.WPF.Imaging
 
         public void CropImageAsync(int x, int y, int width, int height)
         {
-            if (IsImageLoaded())
+            if (isBitmapLoaded())
             {
                 try
                 {
                     Rectangle R = new Rectangle(x, y, width, height);
-                    _ImageManager.CropImage(_iCurrentPageNumber, R, true);
+                    imageManager.CropImage(pageIndex, R, true);
 
-                    SelectedPageIndex(true);
+                    SetIsProcessing(true);
                 }
                 catch (Exception ex)
                 {
-                    if (PageErrorOccurred != null)
+                    if (ErrorOccurred != null)
                     {
-                        PageErrorOccurred(this, StrRes.ImageOperationErrorCaption, StrRes.CropImageErrorAsyncCaption, ex.Message);
-                        GenerateEventNotification(ex.Message);
+                        ErrorOccurred(this, StrRes.ImageOperationErrorCaption, StrRes.CropImageErrorAsyncCaption, ex.Message);
+                        LogError(ex.Message);
                     }
                 }
             }
@@ -991,7 +991,7 @@ namespace CyraNia.WPF.Imaging
 
         public byte[] CropImagePage(int PageIndex, int x, int y, int width, int height)
         {
-            if (IsImageLoaded())
+            if (isBitmapLoaded())
             {
                 Rectangle R = new Rectangle(x, y, width, height);
 
@@ -999,16 +999,16 @@ namespace CyraNia.WPF.Imaging
                 {
                     // The crop result is returned as bytes. If the page is not loaded or an error
                     // is caught, the method returns null.
-                    byte[] ImageBytes = _ImageManager.CropImage(PageIndex, R, true, false);
+                    byte[] ImageBytes = imageManager.CropImage(PageIndex, R, true, false);
 
                     return ImageBytes;
                 }
                 catch (Exception ex)
                 {
-                    if (PageErrorOccurred != null)
+                    if (ErrorOccurred != null)
                     {
-                        PageErrorOccurred(this, StrRes.PageOperationErrorCaption, StrRes.CropImagePageErrorCaption, ex.Message);
-                        GenerateEventNotification(ex.Message);
+                        ErrorOccurred(this, StrRes.PageOperationErrorCaption, StrRes.CropImagePageErrorCaption, ex.Message);
+                        LogError(ex.Message);
                     }
                 }
             }
@@ -1018,20 +1018,20 @@ namespace CyraNia.WPF.Imaging
 
         public void CropImagePageAsync(int PageIndex, int x, int y, int width, int height)
         {
-            if (IsImageLoaded())
+            if (isBitmapLoaded())
             {
                 Rectangle R = new Rectangle(x, y, width, height);
 
                 try
                 {
-                    _ImageManager.CropImage(PageIndex, R, true, true);
+                    imageManager.CropImage(PageIndex, R, true, true);
                 }
                 catch (Exception ex)
                 {
-                    if (PageErrorOccurred != null)
+                    if (ErrorOccurred != null)
                     {
-                        PageErrorOccurred(this, StrRes.PageOperationErrorCaption, StrRes.CropImagePageErrorAsyncCaption, ex.Message);
-                        GenerateEventNotification(ex.Message);
+                        ErrorOccurred(this, StrRes.PageOperationErrorCaption, StrRes.CropImagePageErrorAsyncCaption, ex.Message);
+                        LogError(ex.Message);
                     }
                 }
             }
