@@ -35,7 +35,7 @@ namespace CyraNia.WPF.Imaging
         }
         [System.ComponentModel.Category("ImgAnnotations")]
         [System.ComponentModel.Description("Enables the creation of annotation types by selection.")]
-        public CyraNia.WPF.ImgAnnotations.AnnotationType EnableAnnotationType
+        public CyraNia.WPF.Imaging.Annotations.AnnotationType EnableAnnotationType
         {
             get
             {
@@ -48,11 +48,11 @@ namespace CyraNia.WPF.Imaging
             set
             {
                 this.ow = value;
-                if (value != CyraNia.WPF.ImgAnnotations.AnnotationType.None)
+                if (value != CyraNia.WPF.Imaging.Annotations.AnnotationType.None)
                 {
                     if (this.ov != null)
                     {
-                        this.ov.EnableSelectionType = CyraNia.WPF.ImgEdit.ICSelectionType.Rectangle;
+                        this.ov.EnableSelectionType = CyraNia.WPF.ImgEdit.ICSelectionType.AnnotationSelection;
                     }
                 }
                 else if (this.ov != null)
@@ -175,7 +175,7 @@ namespace CyraNia.WPF.Imaging
                 cache.SetHandler(new CyraNia.WPF.Imaging.Annotations.ICAnnotationObjects.ProtectAnnotationsHandler(this.SetAnnotationsProtected));
                 cache.SetHandler(new CyraNia.WPF.Imaging.Annotations.ICAnnotationObjects.RedrawPageHandler(this.RedrawPageAnnotations));
                 cache.SetHandler(new CyraNia.WPF.Imaging.Annotations.ICAnnotationObjects.ProtectPageAnnotationsHandler(this.SetPageAnnotationsProtected));
-                cache.SetHandler(new CyraNia.WPF.Imaging.Annotations.ICAnnotationObjects.RefreshHandler(this.pp));
+                cache.SetHandler(new CyraNia.WPF.Imaging.Annotations.ICAnnotationObjects.RefreshHandler(this.RedrawAnnotations));
                 cache.SetSource(this.ov.ImageManager.ICImage.ImagePages[this.ov.SelectedPage].ImageAnnotations);
                 cache.SetPageIndex(this.ov.SelectedPage);
                 this.ov.ImageManager.ICImage.ImagePages[this.ov.SelectedPage].ImageAnnotationsCache = cache;
@@ -216,7 +216,7 @@ namespace CyraNia.WPF.Imaging
                 CyraNia.WPF.Imaging.Annotations.ICAnnotationObjects cache = new CyraNia.WPF.Imaging.Annotations.ICAnnotationObjects();
                 cache.SetHandler(new CyraNia.WPF.Imaging.Annotations.ICAnnotationObjects.ProtectAnnotationsHandler(this.SetAnnotationsProtected));
                 cache.SetHandler(new CyraNia.WPF.Imaging.Annotations.ICAnnotationObjects.RedrawPageHandler(this.RedrawPageAnnotations));
-                cache.SetHandler(new CyraNia.WPF.Imaging.Annotations.ICAnnotationObjects.RefreshHandler(this.pp));
+                cache.SetHandler(new CyraNia.WPF.Imaging.Annotations.ICAnnotationObjects.RefreshHandler(this.RedrawAnnotations));
                 cache.SetSource(this.ov.ImageManager.ICImage.ImagePages[pageIndex].ImageAnnotations);
                 cache.SetPageIndex(pageIndex);
                 this.ov.ImageManager.ICImage.ImagePages[pageIndex].ImageAnnotationsCache = cache;
@@ -237,7 +237,7 @@ namespace CyraNia.WPF.Imaging
             this.pa = ImgAnnotations.ObjectsType.All;
             this.pb = 0;
             this.pc = false;
-            this.ow = CyraNia.WPF.ImgAnnotations.AnnotationType.None;
+            this.ow = CyraNia.WPF.Imaging.Annotations.AnnotationType.None;
         }
 
         /// <summary>
@@ -296,7 +296,7 @@ namespace CyraNia.WPF.Imaging
                     if (cacheAnnotations.Contains(source.UID) == null)
                     {
                         CyraNia.WPF.Imaging.Annotations.ICAnnotationObject annotation = null;
-                        switch (source.AnnotationObjectType)
+                        switch ((CyraNia.Shared.ImgAnnotations.AnnotationType)source.AnnotationObjectType)
                         {
                             case CyraNia.Shared.ImgAnnotations.AnnotationType.BarcodeZoneAnnotation:
                                 {
@@ -446,12 +446,12 @@ namespace CyraNia.WPF.Imaging
                         CyraNia.WPF.Imaging.Annotations.ICAnnotationObjects cache = new CyraNia.WPF.Imaging.Annotations.ICAnnotationObjects();
                         cache.SetHandler(new CyraNia.WPF.Imaging.Annotations.ICAnnotationObjects.ProtectAnnotationsHandler(this.SetAnnotationsProtected));
                         cache.SetHandler(new CyraNia.WPF.Imaging.Annotations.ICAnnotationObjects.RedrawPageHandler(this.RedrawPageAnnotations));
-                        cache.SetHandler(new CyraNia.WPF.Imaging.Annotations.ICAnnotationObjects.RefreshHandler(this.pp));
+                        cache.SetHandler(new CyraNia.WPF.Imaging.Annotations.ICAnnotationObjects.RefreshHandler(this.RedrawAnnotations));
                         page.ImageAnnotationsCache = cache;
                         foreach (CyraNia.Imaging.Annotations.ICAnnotationObject source in page.ImageAnnotations.Items)
                         {
                             CyraNia.WPF.Imaging.Annotations.ICAnnotationObject annotation = null;
-                            switch (source.AnnotationObjectType)
+                            switch ((CyraNia.Shared.ImgAnnotations.AnnotationType)source.AnnotationObjectType)
                             {
                                 case CyraNia.Shared.ImgAnnotations.AnnotationType.BarcodeZoneAnnotation:
                                     {
@@ -576,27 +576,27 @@ namespace CyraNia.WPF.Imaging
         /// </summary>
         private void AttachEditorEvents()
         {
-            this.ov.MouseLeftButtonDown -= new System.Windows.Input.MouseButtonEventHandler(this.pn);
-            this.ov.ImageLoaded -= new ImgEdit.ImageLoadedEventHandler(this.pn);
-            this.ov.MouseLeftButtonDown -= new System.Windows.Input.MouseButtonEventHandler(this.pn);
-            this.ov.PageRepainted -= new ImgEdit.PageRepaintedEventHandler(this.RedrawPageAnnotations);
-            this.ov.PageNavigated -= new ImgEdit.PageNavigatedEventHandler(this.pn);
-            this.ov.SelectionStarted -= new ImgEdit.SelectionStartedEventHandler(this.pn);
-            this.ov.SelectionChanged -= new ImgEdit.SelectionEventHandler(this.po);
-            this.ov.SelectionFinished -= new ImgEdit.SelectionFinishedEventHandler(this.pp);
-            this.ov.SelectionMouseDown -= new ImgEdit.SelectionMouseDownEventHandler(this.pn);
-            this.ov.SelectionMouseMove -= new ImgEdit.SelectionMouseMoveEventHandler(this.po);
-            this.ov.ImageClosed -= new ImgEdit.ImageClosedEventHandler(this.pp);
-            this.ov.ImageLoaded += new ImgEdit.ImageLoadedEventHandler(this.pn);
-            this.ov.MouseLeftButtonDown += new System.Windows.Input.MouseButtonEventHandler(this.pn);
-            this.ov.PageRepainted += new ImgEdit.PageRepaintedEventHandler(this.RedrawPageAnnotations);
-            this.ov.PageNavigated += new ImgEdit.PageNavigatedEventHandler(this.pn);
-            this.ov.SelectionStarted += new ImgEdit.SelectionStartedEventHandler(this.pn);
-            this.ov.SelectionChanged += new ImgEdit.SelectionEventHandler(this.po);
-            this.ov.SelectionFinished += new ImgEdit.SelectionFinishedEventHandler(this.pp);
-            this.ov.SelectionMouseDown += new ImgEdit.SelectionMouseDownEventHandler(this.pn);
-            this.ov.SelectionMouseMove += new ImgEdit.SelectionMouseMoveEventHandler(this.po);
-            this.ov.ImageClosed += new ImgEdit.ImageClosedEventHandler(this.pp);
+            this.ov.MouseLeftButtonDown -= new System.Windows.Input.MouseButtonEventHandler(this.ImageEdit_MouseLeftButtonDown);
+            this.ov.ImageLoaded -= new ImgEdit.ImageLoadedEventHandler(this.ImageEdit_ImageLoaded);
+            this.ov.MouseLeftButtonDown -= new System.Windows.Input.MouseButtonEventHandler(this.ImageEdit_MouseLeftButtonDown);
+            this.ov.PageRepainted -= new ImgEdit.PageRepaintedEventHandler(this.ImageEdit_PageRepainted);
+            this.ov.PageNavigated -= new ImgEdit.PageNavigatedEventHandler(this.ImageEdit_PageNavigated);
+            this.ov.SelectionStarted -= new ImgEdit.SelectionStartedEventHandler(this.ImageEdit_SelectionStarted);
+            this.ov.SelectionChanged -= new ImgEdit.SelectionEventHandler(this.ImageEdit_SelectionChanged);
+            this.ov.SelectionFinished -= new ImgEdit.SelectionFinishedEventHandler(this.ImageEdit_SelectionFinished);
+            this.ov.SelectionMouseDown -= new ImgEdit.SelectionMouseDownEventHandler(this.ImageEdit_SelectionMouseDown);
+            this.ov.SelectionMouseMove -= new ImgEdit.SelectionMouseMoveEventHandler(this.ImageEdit_SelectionMouseMove);
+            this.ov.ImageClosed -= new ImgEdit.ImageClosedEventHandler(this.ImageEdit_ImageClosed);
+            this.ov.ImageLoaded += new ImgEdit.ImageLoadedEventHandler(this.ImageEdit_ImageLoaded);
+            this.ov.MouseLeftButtonDown += new System.Windows.Input.MouseButtonEventHandler(this.ImageEdit_MouseLeftButtonDown);
+            this.ov.PageRepainted += new ImgEdit.PageRepaintedEventHandler(this.ImageEdit_PageRepainted);
+            this.ov.PageNavigated += new ImgEdit.PageNavigatedEventHandler(this.ImageEdit_PageNavigated);
+            this.ov.SelectionStarted += new ImgEdit.SelectionStartedEventHandler(this.ImageEdit_SelectionStarted);
+            this.ov.SelectionChanged += new ImgEdit.SelectionEventHandler(this.ImageEdit_SelectionChanged);
+            this.ov.SelectionFinished += new ImgEdit.SelectionFinishedEventHandler(this.ImageEdit_SelectionFinished);
+            this.ov.SelectionMouseDown += new ImgEdit.SelectionMouseDownEventHandler(this.ImageEdit_SelectionMouseDown);
+            this.ov.SelectionMouseMove += new ImgEdit.SelectionMouseMoveEventHandler(this.ImageEdit_SelectionMouseMove);
+            this.ov.ImageClosed += new ImgEdit.ImageClosedEventHandler(this.ImageEdit_ImageClosed);
         }
 
         /// <summary>
@@ -624,8 +624,8 @@ namespace CyraNia.WPF.Imaging
                 System.Windows.Point endPoint = this.ClampToCanvas(selection.EndSelectionLocation);
                 switch (this.ox.AnnotationObjectType)
                 {
-                    case CyraNia.WPF.ImgAnnotations.AnnotationType.ArrowAnnotation:
-                    case CyraNia.WPF.ImgAnnotations.AnnotationType.LineAnnotation:
+                    case CyraNia.WPF.Imaging.Annotations.AnnotationType.ArrowAnnotation:
+                    case CyraNia.WPF.Imaging.Annotations.AnnotationType.LineAnnotation:
                         {
                             // Arrows and lines keep X and Y as the fixed end, and Width and Height
                             // are signed offsets to the moving end, so they can be negative. Only
@@ -661,15 +661,15 @@ namespace CyraNia.WPF.Imaging
                         }
 
                     // Stamps and free-draw annotations are not changed by the selection rectangle.
-                    case CyraNia.WPF.ImgAnnotations.AnnotationType.StampAnnotation:
-                    case CyraNia.WPF.ImgAnnotations.AnnotationType.FreeDrawAnnotation:
+                    case CyraNia.WPF.Imaging.Annotations.AnnotationType.StampAnnotation:
+                    case CyraNia.WPF.Imaging.Annotations.AnnotationType.FreeDrawAnnotation:
                         {
                             break;
                         }
 
                     // The current segment's X2 and Y2 are stored as offsets from its X1 and Y1.
                     // When there is no current segment, the method returns without a redraw.
-                    case CyraNia.WPF.ImgAnnotations.AnnotationType.LineSegmentsAnnotation:
+                    case CyraNia.WPF.Imaging.Annotations.AnnotationType.LineSegmentsAnnotation:
                         {
                             CyraNia.WPF.Imaging.Annotations.Objects.ICLineSegmentsAnnotation lineSegments = this.ox as CyraNia.WPF.Imaging.Annotations.Objects.ICLineSegmentsAnnotation;
                             if (lineSegments.CurrentSegment() == null)

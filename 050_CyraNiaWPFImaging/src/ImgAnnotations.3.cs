@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using CyraNia.Imaging;
-using CyraNia.WPF.ImgAnnotations;
 
 namespace CyraNia.WPF.Imaging
 {

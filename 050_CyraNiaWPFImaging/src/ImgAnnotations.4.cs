@@ -11,13 +11,8 @@ using System.Runtime.Serialization.Json;
 using CyraNia.Environment;
 using CyraNia.Environment.Utilities;
 using CyraNia.Imaging;
-using CyraNia.WPF.ImgAnnotations;
 using CyraNia.WPF.Imaging.Annotations;
-using CyraNia.WPF.Imaging.Annotations.Shapes;
 using CyraNia.WPF.Imaging.Annotations.Objects;
-using CyraNia.WPF.Imaging.Annotations.Dialogs;
-using CyraNia.WPF.Imaging.Annotations.Utilities;
-using CyraNia.WPF.Imaging.Events;
 
 using img = CyraNia.Environment.Utilities.Localization.Localize;
 

@@ -14,12 +14,12 @@ using System.Globalization;
 using CyraNia.Shared;
 using CyraNia.WPF.AppResources;
 using CyraNia.WPF.AppResources.Dialogs;
-using CyraNia.Imaging.ICImage;
+using static CyraNia.Imaging.ICImage;
 using CyraNia.Imaging.Annotations;
 using CyraNia.Imaging.Annotations.Objects;
 using CyraNia.Environment;
 using System.Windows;
-using SharedImgAnnotations = CyraNia.Shared.ImgAnnotations;
+using SharedImgAnnotations = CyraNia.WPF.Imaging.Annotations.Saved;
 
 namespace CyraNia.WPF.Imaging
 {

@@ -1,9 +1,7 @@
 using CyraNia.Imaging;
 using System;
-using CyraNia.Imaging.Environment;
 using CyraNia.WPF.Imaging.Annotations;
-using CyraNia.Imaging.ICImage;
-using CyraNia.Imaging.ICImageControl;
+using static CyraNia.Imaging.ICImage;
 using CyraNia.WPF.Imaging.Annotations.Objects;
 
 namespace CyraNia.WPF.Imaging
@@ -36,12 +34,12 @@ namespace CyraNia.WPF.Imaging
                     // value, so both enums must keep the same numeric values.
                     _annotationsObjects.RenderShapeIcAnnotations(ImgEditComponent.ImageEditCanvas, ImgEditComponent.GetImageZoom, (ICAnnotationObjects.DrawAnnotationsType)Convert.ToInt32(DrawAnnotationsType));
 
-                    if (null != AnnotationAdded)
-                        AnnotationAdded(this, _annotationsObjects.Items[_annotationsObjects.Count() - 1]);
+                    if (null != annotationAddedHandler)
+                        annotationAddedHandler(this, _annotationsObjects.Items[_annotationsObjects.Count - 1]);
 
-                    if (null != SelectedAnnotation)
+                    if (null != selectedAnnotationHandler)
                     {
-                        SelectedAnnotation(this, hideAnnotation);
+                        selectedAnnotationHandler(this, hideAnnotation);
                         // _objectSelected is set only when a SelectedAnnotation handler is
                         // attached.
                         _objectSelected = true;
@@ -54,8 +52,8 @@ namespace CyraNia.WPF.Imaging
                 // Every exception lands here, including those thrown by the event handlers, and
                 // only its message is passed on. With no ErrorOccurred handler, the error is
                 // dropped.
-                if (null != ErrorOccurred)
-                    ErrorOccurred(this, LocalAppResources.Error_Title,
+                if (null != errorOccurredHandler)
+                    errorOccurredHandler(this, LocalAppResources.Error_Title,
                         LocalAppResources.Error_UnknownError, ex.Message);
             }
         }
@@ -78,12 +76,12 @@ namespace CyraNia.WPF.Imaging
                     _annotationsObjects.AddAnnotationObject(ellipseAnnotation);
                     _annotationsObjects.RenderShapeIcAnnotations(ImgEditComponent.ImageEditCanvas, ImgEditComponent.GetImageZoom, (ICAnnotationObjects.DrawAnnotationsType)Convert.ToInt32(DrawAnnotationsType));
 
-                    if (null != AnnotationAdded)
-                        AnnotationAdded(this, _annotationsObjects.Items[_annotationsObjects.Count() - 1]);
+                    if (null != annotationAddedHandler)
+                        annotationAddedHandler(this, _annotationsObjects.Items[_annotationsObjects.Count - 1]);
 
-                    if (null != SelectedAnnotation)
+                    if (null != selectedAnnotationHandler)
                     {
-                        SelectedAnnotation(this, ellipseAnnotation);
+                        selectedAnnotationHandler(this, ellipseAnnotation);
                         _objectSelected = true;
                     }
                 }
@@ -91,8 +89,8 @@ namespace CyraNia.WPF.Imaging
             }
             catch (Exception ex)
             {
-                if (null != ErrorOccurred)
-                    ErrorOccurred(this, LocalAppResources.Error_Title,
+                if (null != errorOccurredHandler)
+                    errorOccurredHandler(this, LocalAppResources.Error_Title,
                         LocalAppResources.Error_UnknownError, ex.Message);
             }
         }
@@ -115,12 +113,12 @@ namespace CyraNia.WPF.Imaging
                     _annotationsObjects.AddAnnotationObject(lineAnnotation);
                     _annotationsObjects.RenderShapeIcAnnotations(ImgEditComponent.ImageEditCanvas, ImgEditComponent.GetImageZoom, (ICAnnotationObjects.DrawAnnotationsType)Convert.ToInt32(DrawAnnotationsType));
 
-                    if (null != AnnotationAdded)
-                        AnnotationAdded(this, _annotationsObjects.Items[_annotationsObjects.Count() - 1]);
+                    if (null != annotationAddedHandler)
+                        annotationAddedHandler(this, _annotationsObjects.Items[_annotationsObjects.Count - 1]);
 
-                    if (null != SelectedAnnotation)
+                    if (null != selectedAnnotationHandler)
                     {
-                        SelectedAnnotation(this, lineAnnotation);
+                        selectedAnnotationHandler(this, lineAnnotation);
                         _objectSelected = true;
                     }
                 }
@@ -128,8 +126,8 @@ namespace CyraNia.WPF.Imaging
             }
             catch (Exception ex)
             {
-                if (null != ErrorOccurred)
-                    ErrorOccurred(this, LocalAppResources.Error_Title,
+                if (null != errorOccurredHandler)
+                    errorOccurredHandler(this, LocalAppResources.Error_Title,
                         LocalAppResources.Error_UnknownError, ex.Message);
             }
         }
@@ -152,12 +150,12 @@ namespace CyraNia.WPF.Imaging
                     _annotationsObjects.AddAnnotationObject(arrowAnnotation);
                     _annotationsObjects.RenderShapeIcAnnotations(ImgEditComponent.ImageEditCanvas, ImgEditComponent.GetImageZoom, (ICAnnotationObjects.DrawAnnotationsType)Convert.ToInt32(DrawAnnotationsType));
 
-                    if (null != AnnotationAdded)
-                        AnnotationAdded(this, _annotationsObjects.Items[_annotationsObjects.Count() - 1]);
+                    if (null != annotationAddedHandler)
+                        annotationAddedHandler(this, _annotationsObjects.Items[_annotationsObjects.Count - 1]);
 
-                    if (null != SelectedAnnotation)
+                    if (null != selectedAnnotationHandler)
                     {
-                        SelectedAnnotation(this, arrowAnnotation);
+                        selectedAnnotationHandler(this, arrowAnnotation);
                         _objectSelected = true;
                     }
                 }
@@ -165,8 +163,8 @@ namespace CyraNia.WPF.Imaging
             }
             catch (Exception ex)
             {
-                if (null != ErrorOccurred)
-                    ErrorOccurred(this, LocalAppResources.Error_Title,
+                if (null != errorOccurredHandler)
+                    errorOccurredHandler(this, LocalAppResources.Error_Title,
                         LocalAppResources.Error_UnknownError, ex.Message);
             }
         }
@@ -189,20 +187,20 @@ namespace CyraNia.WPF.Imaging
                     _annotationsObjects.AddAnnotationObject(embeddedImageAnnotation);
                     _annotationsObjects.RenderShapeIcAnnotations(ImgEditComponent.ImageEditCanvas, ImgEditComponent.GetImageZoom, (ICAnnotationObjects.DrawAnnotationsType)Convert.ToInt32(DrawAnnotationsType));
 
-                    if (null != AnnotationAdded)
-                        AnnotationAdded(this, _annotationsObjects.Items[_annotationsObjects.Count() - 1]);
+                    if (null != annotationAddedHandler)
+                        annotationAddedHandler(this, _annotationsObjects.Items[_annotationsObjects.Count - 1]);
 
-                    if (null != SelectedAnnotation)
+                    if (null != selectedAnnotationHandler)
                     {
-                        SelectedAnnotation(this, embeddedImageAnnotation);
+                        selectedAnnotationHandler(this, embeddedImageAnnotation);
                         _objectSelected = true;
                     }
                 }
             }
             catch (Exception ex)
             {
-                if (null != ErrorOccurred)
-                    ErrorOccurred(this, LocalAppResources.Error_Title,
+                if (null != errorOccurredHandler)
+                    errorOccurredHandler(this, LocalAppResources.Error_Title,
                         LocalAppResources.Error_UnknownError, ex.Message);
             }
         }
@@ -227,19 +225,19 @@ namespace CyraNia.WPF.Imaging
                     // The refresh runs before the events, so handlers see the new segments already
                     // on screen.
                     ImgEditComponent.ImgEditRefresh(true);
-                    if (null != AnnotationAdded)
-                        AnnotationAdded(this, _annotationsObjects.Items[_annotationsObjects.Count() - 1]);
+                    if (null != annotationAddedHandler)
+                        annotationAddedHandler(this, _annotationsObjects.Items[_annotationsObjects.Count - 1]);
 
-                    if (null != SelectedAnnotation)
+                    if (null != selectedAnnotationHandler)
                     {
-                        SelectedAnnotation(this, lineSegmentAnnotation);
+                        selectedAnnotationHandler(this, lineSegmentAnnotation);
                     }
                 }
             }
             catch (Exception ex)
             {
-                if (null != ErrorOccurred)
-                    ErrorOccurred(this, LocalAppResources.Error_Title,
+                if (null != errorOccurredHandler)
+                    errorOccurredHandler(this, LocalAppResources.Error_Title,
                         LocalAppResources.Error_InvalidImage, ex.Message);
             }
         }
@@ -263,12 +261,12 @@ namespace CyraNia.WPF.Imaging
                     // The refresh runs before the events, so handlers see the drawing already on
                     // screen.
                     ImgEditComponent.ImgEditRefresh(true);
-                    if (null != AnnotationAdded)
-                        AnnotationAdded(this, _annotationsObjects.Items[_annotationsObjects.Count() - 1]);
+                    if (null != annotationAddedHandler)
+                        annotationAddedHandler(this, _annotationsObjects.Items[_annotationsObjects.Count - 1]);
 
-                    if (null != SelectedAnnotation)
+                    if (null != selectedAnnotationHandler)
                     {
-                        SelectedAnnotation(this, freeDrawAnnotation);
+                        selectedAnnotationHandler(this, freeDrawAnnotation);
                         _objectSelected = true;
                     }
                 }
@@ -276,8 +274,8 @@ namespace CyraNia.WPF.Imaging
             }
             catch (Exception ex)
             {
-                if (null != ErrorOccurred)
-                    ErrorOccurred(this, LocalAppResources.Error_Title,
+                if (null != errorOccurredHandler)
+                    errorOccurredHandler(this, LocalAppResources.Error_Title,
                         LocalAppResources.Error_UnknownError, ex.Message);
             }
         }

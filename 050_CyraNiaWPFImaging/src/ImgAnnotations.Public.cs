@@ -2,14 +2,9 @@ using System;
 using System.Windows.Controls;
 using CyraNia.Imaging;
 using System.Windows;
-using CyraNia.Imaging.FileFormats.SignToPad;
-using CyraNia.Imaging.Properties;
-using CyraNia.Imaging.ICImage;
-using CyraNia.Imaging.ICImageControl;
-using CyraNia.Imaging.Environment;
+using static CyraNia.Imaging.ICImage;
 using CyraNia.WPF.Imaging.Annotations;
 using CyraNia.WPF.Imaging.Annotations.Objects;
-using CyraNia.WPF.ImgAnnotations;
 using CyraNia.WPF.ImgEdit;
 
 
@@ -57,8 +52,8 @@ namespace CyraNia.WPF.Imaging
             }
             catch (Exception ex)
             {
-                if (null != ErrorOccurred)
-                    ErrorOccurred(this, LocalAppResources.Error_Title,
+                if (null != errorOccurredHandler)
+                    errorOccurredHandler(this, LocalAppResources.Error_Title,
                         LocalAppResources.Error_UnknownError, ex.Message);
             }
         }
@@ -84,8 +79,8 @@ namespace CyraNia.WPF.Imaging
             }
             catch (Exception ex)
             {
-                if (null != ErrorOccurred)
-                    ErrorOccurred(this, LocalAppResources.Error_Title,
+                if (null != errorOccurredHandler)
+                    errorOccurredHandler(this, LocalAppResources.Error_Title,
                         LocalAppResources.Error_UnknownError, ex.Message);
             }
         }
@@ -119,12 +114,12 @@ namespace CyraNia.WPF.Imaging
                                 // The page-changed event is raised for the selected page, not for
                                 // the page the object was removed from.
                                 ImgEditComponent.ImageManager.FirePageChangedEvent(ImgEditComponent.SelectedPage);
-                                if (null != AnnotationDeleted)
-                                    AnnotationDeleted(this);
+                                if (null != annotationDeletedHandler)
+                                    annotationDeletedHandler(this);
                                 // Circular selection mode is switched off after a delete. The same
                                 // happens after a clear.
-                                if (ImgEditComponent.EnableSelectionType == ICSelectionType.CircularSelection)
-                                    ImgEditComponent.EnableSelectionType=ICSelectionType.NoneSelection;
+                                if (ImgEditComponent.EnableSelectionType == ICSelectionType.AnnotationSelection)
+                                    ImgEditComponent.EnableSelectionType=ICSelectionType.None;
                                 // A full redraw of the selected page follows the per-object
                                 // render.
                                 RedrawAnnotations();
@@ -136,8 +131,8 @@ namespace CyraNia.WPF.Imaging
             }
             catch (Exception ex)
             {
-                if (null != ErrorOccurred)
-                    ErrorOccurred(this, LocalAppResources.Error_Title,
+                if (null != errorOccurredHandler)
+                    errorOccurredHandler(this, LocalAppResources.Error_Title,
                         LocalAppResources.Error_DeleteAnnotation, ex.Message);
             }
         }
@@ -170,8 +165,8 @@ namespace CyraNia.WPF.Imaging
                                 _selectedAnnotation = null;
                                 ImgEditComponent.ImageManager.FirePageChangedEvent(ImgEditComponent.SelectedPage);
                                 RedrawAnnotations();
-                                if (ImgEditComponent.EnableSelectionType == ICSelectionType.CircularSelection)
-                                    ImgEditComponent.EnableSelectionType=ICSelectionType.NoneSelection;
+                                if (ImgEditComponent.EnableSelectionType == ICSelectionType.AnnotationSelection)
+                                    ImgEditComponent.EnableSelectionType=ICSelectionType.None;
                             }
                         }                        
                     }
@@ -179,8 +174,8 @@ namespace CyraNia.WPF.Imaging
             }
             catch (Exception ex)
             {
-                if (null != ErrorOccurred)
-                    ErrorOccurred(this, LocalAppResources.Error_Title,
+                if (null != errorOccurredHandler)
+                    errorOccurredHandler(this, LocalAppResources.Error_Title,
                         LocalAppResources.Error_DeleteAnnotation, ex.Message);
             }
         }
@@ -208,8 +203,8 @@ namespace CyraNia.WPF.Imaging
                     ImgEditComponent.ImageManager.FirePageChangedEvent(ImgEditComponent.SelectedPage);
                     RedrawAnnotations();
                     _selectedAnnotation = null;
-                    if (ImgEditComponent.EnableSelectionType == ICSelectionType.CircularSelection)
-                        ImgEditComponent.EnableSelectionType=ICSelectionType.NoneSelection;
+                    if (ImgEditComponent.EnableSelectionType == ICSelectionType.AnnotationSelection)
+                        ImgEditComponent.EnableSelectionType=ICSelectionType.None;
                 }
             }
         }
@@ -231,8 +226,8 @@ namespace CyraNia.WPF.Imaging
             }
             catch (Exception ex)
             {
-                if (null != ErrorOccurred)
-                    ErrorOccurred(this, LocalAppResources.Error_Title,
+                if (null != errorOccurredHandler)
+                    errorOccurredHandler(this, LocalAppResources.Error_Title,
                         LocalAppResources.Error_DeleteAnnotation, ex.Message);
             }
         }
@@ -296,8 +291,8 @@ namespace CyraNia.WPF.Imaging
             }
             catch (Exception ex)
             {
-                if (null != ErrorOccurred)
-                    ErrorOccurred(this, LocalAppResources.Error_Title,
+                if (null != errorOccurredHandler)
+                    errorOccurredHandler(this, LocalAppResources.Error_Title,
                         LocalAppResources.Error_UnknownError, ex.Message);
             }
             return null;
@@ -344,8 +339,8 @@ namespace CyraNia.WPF.Imaging
             }
             catch (Exception ex)
             {
-                if (null != ErrorOccurred)
-                    ErrorOccurred(this, LocalAppResources.Error_Title,
+                if (null != errorOccurredHandler)
+                    errorOccurredHandler(this, LocalAppResources.Error_Title,
                         LocalAppResources.Error_UnknownError, ex.Message);
             }
             return null;
@@ -384,8 +379,8 @@ namespace CyraNia.WPF.Imaging
             }
             catch (Exception ex)
             {
-                if (null != ErrorOccurred)
-                    ErrorOccurred(this, LocalAppResources.Error_Title,
+                if (null != errorOccurredHandler)
+                    errorOccurredHandler(this, LocalAppResources.Error_Title,
                         LocalAppResources.Error_UnknownError, ex.Message);
             }
             return null;

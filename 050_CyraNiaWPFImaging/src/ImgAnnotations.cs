@@ -1,5 +1,4 @@
 using CyraNia.WPF.AppResources;
-using CyraNia.WPF.ImgAnnotations;
 using CyraNia.WPF.Imaging.Annotations;
 using CyraNia.WPF.Imaging.Annotations.Objects;
 using CyraNia.WPF.ImgEdit;
@@ -179,7 +178,7 @@ namespace CyraNia.WPF.Imaging
     /// </summary>
     private void ImageEdit_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
     {
-      if (!this.HasImage() || this.imageEdit.EnableSelectionType == ICSelectionType.FreeSelection)
+      if (!this.HasImage() || this.imageEdit.EnableSelectionType == ICSelectionType.AnnotationSelection)
         return;
       ICAnnotationObjects annotationObjects = this.imageEdit.ImageManager.ICImage.ImagePages[this.imageEdit.SelectedPage].ImageAnnotationsCache as ICAnnotationObjects;
       annotationObjects?.DeselectAll(true);
@@ -264,7 +263,7 @@ namespace CyraNia.WPF.Imaging
     /// </summary>
     private void ImageEdit_SelectionStarted(object sender, SelectionEventArgs e)
     {
-      if (this.imageEdit.EnableSelectionType != ICSelectionType.FreeSelection)
+      if (this.imageEdit.EnableSelectionType != ICSelectionType.AnnotationSelection)
         return;
       switch (this.currentAnnotationType)
       {
@@ -343,7 +342,7 @@ namespace CyraNia.WPF.Imaging
 
     private void ImageEdit_SelectionChanged(object sender, SelectionEventArgs e)
     {
-      if (this.imageEdit.EnableSelectionType != ICSelectionType.FreeSelection)
+      if (this.imageEdit.EnableSelectionType != ICSelectionType.AnnotationSelection)
         return;
       this.UpdateDrawing(e);
     }
@@ -380,7 +379,7 @@ namespace CyraNia.WPF.Imaging
       }
       // Turning free selection off ends drawing mode, so the next one-shot annotation needs its
       // type chosen again.
-      if (this.imageEdit.EnableSelectionType != ICSelectionType.FreeSelection)
+      if (this.imageEdit.EnableSelectionType != ICSelectionType.AnnotationSelection)
         return;
       this.imageEdit.EnableSelectionType = ICSelectionType.None;
     }
@@ -399,7 +398,7 @@ namespace CyraNia.WPF.Imaging
         this.imageEdit.ImageManager.FirePageChangedEvent(this.imageEdit.SelectedPage);
         this.pageChangePending = false;
       }
-      if (this.imageEdit.EnableSelectionType != ICSelectionType.FreeSelection)
+      if (this.imageEdit.EnableSelectionType != ICSelectionType.AnnotationSelection)
         return;
       this.imageEdit.EnableSelectionType = ICSelectionType.None;
     }

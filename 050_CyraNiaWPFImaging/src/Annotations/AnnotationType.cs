@@ -32,6 +32,12 @@ namespace CyraNia.WPF.Imaging.Annotations
 
         TextAnnotation,
 
-        ZoomToZoneAnnotation
+        ZoomToZoneAnnotation,
+
+        // The two kinds ImgAnnotations names and this enum lacked, at the values 031's and the
+        // engine's enums give them.
+        FreeDrawAnnotation = 13,
+
+        LineSegmentsAnnotation = 14
 	}
 }

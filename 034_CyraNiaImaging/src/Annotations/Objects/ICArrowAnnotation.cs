@@ -12,5 +12,9 @@ namespace CyraNia.Imaging.Annotations.Objects
         {
             this.AnnotationObjectType = AnnotationType.ArrowAnnotation;
         }
+
+        // Whether the WPF annotation draws the arrow head at both ends (050's ImgAnnotations).
+        [System.Runtime.Serialization.DataMember()]
+        public bool ShowBothPointers { get; set; }
     }
 }

@@ -125,5 +125,8 @@ namespace CyraNia.Imaging.Annotations.Objects
                 this.m_AppendData = value;
             }
         }
+        // The search mode the WPF annotation keeps and saves (050's ImgAnnotations).
+        [System.Runtime.Serialization.DataMember()]
+        public ICImageBarcodeSearchMode ImageBarcodeSearchMode { get; set; }
     }
 }

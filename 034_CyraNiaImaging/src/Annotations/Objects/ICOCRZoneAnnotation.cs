@@ -120,5 +120,20 @@ namespace CyraNia.Imaging.Annotations.Objects
                 this.m_BlackList = value;
             }
         }
+        // The keyword search settings the WPF annotations keep and save (050's ImgAnnotations).
+        [System.Runtime.Serialization.DataMember()]
+        public bool UseKeyWordSearch { get; set; }
+        [System.Runtime.Serialization.DataMember()]
+        public bool EnableKeyWordZone { get; set; }
+        [System.Runtime.Serialization.DataMember()]
+        public string KeyWord { get; set; }
+        [System.Runtime.Serialization.DataMember()]
+        public int MaxResultValues { get; set; }
+        [System.Runtime.Serialization.DataMember()]
+        public bool IsResultAfter { get; set; }
+        [System.Runtime.Serialization.DataMember()]
+        public int EqualityValue { get; set; }
+        [System.Runtime.Serialization.DataMember()]
+        public ICKeywordResultType ResultValueType { get; set; }
     }
 }

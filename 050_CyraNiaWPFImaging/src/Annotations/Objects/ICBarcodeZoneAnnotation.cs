@@ -5,11 +5,7 @@ using System.Collections.Generic;
 using System.Windows.Media;
 using System.Threading;
 using System.ComponentModel;
-using CyraNia.WPF.ImgAnnotations;
-using CyraNia.WPF.Imaging.Annotations.Operations;
-using CyraNia.WPF.Views;
 using CyraNia.WPF.Utilities;
-using CyraNia.WPF.Imaging.Annotations.Objects.AnnotationControls;
 
 namespace CyraNia.WPF.Imaging.Annotations.Objects
 {
@@ -289,7 +285,7 @@ namespace CyraNia.WPF.Imaging.Annotations.Objects
                 __AC.AnnotationControlsUnselected -= new AnnotationContainer.AnnotationControlsUnselectedEventHanlder(OnAnnotationControlsUnselected);
                 __AC.AnnotationControlsMoved -= new AnnotationContainer.AnnotationControlsMovedEventHandler(OnAnnotationControlsMoved);
                 __AC.AnnotationControlsResized -= new AnnotationContainer.AnnotationControlsResizedEventHandler(OnAnnotationControlsResized);
-                __AC.Container.Children.Clear();
+                __AC.ContainerCanvas.Children.Clear();
                 __AC = null;
             }
 

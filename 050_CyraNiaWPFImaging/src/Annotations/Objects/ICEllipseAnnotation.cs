@@ -14,8 +14,8 @@ namespace CyraNia.WPF.Imaging.Annotations.Objects {
         AnnotationContainer _container;
 
         internal override event ICAnnotationObject.af Selected;
-        internal override event ICAnnotationObject.ac SizeChanged;
-        internal override event ICAnnotationObject.ad Moved;
+        internal override event ICAnnotationObject.SizeChangedEventHandler SizeChanged;
+        internal override event ICAnnotationObject.MovedEventHandler Moved;
         internal override event ICAnnotationObject.ae Deleted;
 
         /// <summary>

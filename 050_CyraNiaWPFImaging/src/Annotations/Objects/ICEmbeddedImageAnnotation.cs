@@ -43,8 +43,8 @@ namespace CyraNia.WPF.Imaging.Annotations.Objects {
         }
 
         internal override event ICAnnotationObject.af Selected;
-        internal override event ICAnnotationObject.ac SizeChanged;
-        internal override event ICAnnotationObject.ad Moved;
+        internal override event ICAnnotationObject.SizeChangedEventHandler SizeChanged;
+        internal override event ICAnnotationObject.MovedEventHandler Moved;
         internal override event ICAnnotationObject.ae Deleted;
 
         internal override BitmapSource __n23b4bd6de7a3c019e1a64c9d() {

@@ -1,5 +1,6 @@
 using CyraNia.Imaging.Annotations;
 using CyraNia.WPF.Utilities;
+using CyraNia.Utilities;
 using System;
 using System.Collections.Generic;
 using System.Windows;
@@ -13,7 +14,7 @@ namespace CyraNia.WPF.Imaging.Annotations.Objects
     /// Free-hand stroke annotation. Its points live in _pathValues and are saved as text in Data.
     /// The visual is rebuilt whenever Data differs from the text it was last built from.
     /// </summary>
-    public class ICFreeDrawAnnotation : ICShapeAnnotation
+    public partial class ICFreeDrawAnnotation : ICShapeAnnotation
     {
 
         #region Private Members
@@ -52,7 +53,7 @@ namespace CyraNia.WPF.Imaging.Annotations.Objects
 
             MInstance = new CyraNia.Imaging.Annotations.Objects.ICFreeDrawAnnotation();
 
-            ICAnnotationType = CyraNia.WPF.ImgAnnotations.AnnotationType.FreeDrawAnnotation;
+            ICAnnotationType = CyraNia.WPF.Imaging.Annotations.AnnotationType.FreeDrawAnnotation;
 
         }
 
@@ -254,7 +255,7 @@ namespace CyraNia.WPF.Imaging.Annotations.Objects
             if (_shapeContainer == null)
             {
 
-                _shapeContainer = new CyraNia.WPF.Imaging.Annotations.Objects.ShapeContainer();
+                _shapeContainer = new CyraNia.WPF.Imaging.Annotations.ShapeContainer();
                 _shapeContainer.SetContainerPreviewMouseLeftButtonDown(ContainerPreviewMouseLeftButtonDown);
                 _shapeContainer.SetContainerPreviewMouseLeftButtonUp(ContainerPreviewMouseLeftButtonUp);
                 _shapeContainer.SetContainerModified(ContainerModified);

@@ -5,10 +5,7 @@ using System.Windows.Threading;
 using CyraNia.Shared;
 using CyraNia.WPF.Utilities;
 using CyraNia.Imaging;
-using CyraNia.Imaging.WPF;
 using CyraNia.WPF;
-using CyraNia.WPF.Drawing;
-using CyraNia.WPF.Imaging.Annotations.Objects.Primitives;
 
 namespace CyraNia.WPF.Imaging.Annotations.Objects
 {

@@ -1,7 +1,7 @@
 namespace CyraNia.WPF.Imaging.Annotations.Objects
 {
-    using CyraNia.WPF.ImgAnnotations;
     using CyraNia.WPF.Utilities;
+    using CyraNia.Utilities;
     using System;
     using System.Collections.Generic;
     using System.Threading;
@@ -14,7 +14,7 @@ namespace CyraNia.WPF.Imaging.Annotations.Objects
     /// last segment ends near the first segment's start and there are more than two segments, the
     /// shape counts as closed, and editing then wraps from the last segment to the first.
     /// </summary>
-    public class ICLineSegmentsAnnotation : ICShapeAnnotation
+    public partial class ICLineSegmentsAnnotation : ICShapeAnnotation
     {
         private ICPathValues currentSegment;
         private ICPathValues activeSegment;
@@ -239,7 +239,7 @@ namespace CyraNia.WPF.Imaging.Annotations.Objects
                     {
                         if (!string.IsNullOrEmpty(str))
                         {
-                            string[] strArray2 = str.Split(new char[] { Convert.ToChar(0x24) });
+                            string[] strArray2 = str.Split(new char[] { Convert.ToChar(1) });
                             if (strArray2.Length == 4)
                             {
                                 ICPathValues item = new ICPathValues {

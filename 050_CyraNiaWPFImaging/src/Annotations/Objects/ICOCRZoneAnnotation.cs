@@ -3,9 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.ComponentModel;
-using CyraNia.WPF.ImgEdit.Annotations;
-using CyraNia.WPF.ImgAnnotations;
-using CyraNia.WPF.Imaging.Annotations.Core;
 
 namespace CyraNia.WPF.Imaging.Annotations.Objects
 {
@@ -97,14 +94,14 @@ namespace CyraNia.WPF.Imaging.Annotations.Objects
 		{
 			get
 			{
-				// The stored key is "MaxResultValue", which differs from the property name.
-				return (int)Properties["MaxResultValue"];
+				// The stored key is "MaxResultValues", which differs from the property name.
+				return (int)Properties["MaxResultValues"];
 			}
 			set
 			{
-				if (IsRendered && !Properties["MaxResultValue"].Equals(value))
+				if (IsRendered && !Properties["MaxResultValues"].Equals(value))
 					SetModified(true);
-				Properties["MaxResultValue"] = value;
+				Properties["MaxResultValues"] = value;
 			}
 		}
 
@@ -240,7 +237,7 @@ namespace CyraNia.WPF.Imaging.Annotations.Objects
 		/// Redraws from scratch on each call. An invisible annotation returns early and leaves any
 		/// earlier container as it was.
 		/// </summary>
-		internal override void DrawAnnotation(Canvas surface, double angle)
+		internal override void Render(Canvas surface, double angle)
 		{
 			if (!IsVisible)
 				return;

@@ -17,7 +17,7 @@ namespace CyraNia.WPF.Imaging.Annotations.Objects
     /// AnnotationContainer. The container is rebuilt on every zoomed DrawObject, while _Grid and
     /// _TextBlock are kept and re-parented.
     /// </summary>
-    public class ICStampAnnotation : ICAnnotationObject
+    public partial class ICStampAnnotation : ICAnnotationObject
     {
         #region Constructor
 
@@ -34,7 +34,7 @@ namespace CyraNia.WPF.Imaging.Annotations.Objects
 
             _Font = new ICFont();
             _Font.CopyFrom(coreObject.TextFont);
-            base.ConfigureAnnotationType(global::CyraNia.WPF.ImgAnnotations.AnnotationType.StampAnnotation);
+            base.ConfigureAnnotationType(global::CyraNia.WPF.Imaging.Annotations.AnnotationType.StampAnnotation);
         }
         #endregion
 

@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using System.ComponentModel;
 using CyraNia.Imaging.Annotations;
-using CyraNia.WPF.ImgAnnotations;
 using CyraNia.Imaging.Annotations.Objects;
 
 namespace CyraNia.WPF.Imaging.Annotations.Objects
@@ -52,7 +51,7 @@ namespace CyraNia.WPF.Imaging.Annotations.Objects
 			// The font is copied from the model annotation through fg, so TextFont starts as a
 			// separate ICFont instance.
 			this.textFont.fg(annotation.TextFont);
-			this.em(CyraNia.WPF.ImgAnnotations.AnnotationType.TextAnnotation);
+			this.em(CyraNia.WPF.Imaging.Annotations.AnnotationType.TextAnnotation);
 			this.editBox.TextChanged += new System.Windows.Controls.TextChangedEventHandler(this.OnEditBoxTextChanged);
 		}
 
@@ -349,12 +348,12 @@ namespace CyraNia.WPF.Imaging.Annotations.Objects
 			{
 				if (this.__n85f3388168b68b68dccb372b())
 				{
-					if (!this.TextFont.fg().Equals(((qx() as CyraNia.Imaging.Annotations.Objects.ICTextAnnotation).TextFont)))
+					if (!this.TextFont.fg().Equals(((QueryCoreAnnotationObject() as CyraNia.Imaging.Annotations.Objects.ICTextAnnotation).TextFont)))
 					{
 						this.__n790aa4d503cc920c6307c03e(true);
 					}
 				}
-				this.TextFont.fg((qx() as CyraNia.Imaging.Annotations.Objects.ICTextAnnotation).TextFont);
+				this.TextFont.fg((QueryCoreAnnotationObject() as CyraNia.Imaging.Annotations.Objects.ICTextAnnotation).TextFont);
 			}
 		}
 

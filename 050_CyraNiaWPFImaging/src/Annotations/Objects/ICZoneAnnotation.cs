@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using System.ComponentModel;
 using CyraNia.Imaging.Annotations;
-using CyraNia.WPF.ImgAnnotations;
 using CyraNia.Imaging.Annotations.Objects;
 
 namespace CyraNia.WPF.Imaging.Annotations.Objects

@@ -5,24 +5,21 @@ namespace CyraNia.WPF.Imaging.Annotations.Objects
 	using System.Windows;
 	using System.Windows.Media;
 	using System.Windows.Controls;
-	using CyraNia.Shared.Environment;
-	using CyraNia.Shared.Messaging;
-	using CyraNia.Imaging.Annotations.Data;
 
 	public class ICZoomToZoneAnnotation : ICZoneAnnotation
 	{
 		private AnnotationContainer _container = null;
-		private ICAnnotationObject.ZoomChanged EhZoomChanged = null;
-		private ICAnnotationObject.PointChanged EhPointChanged = null;
-		private ICAnnotationObject.AnimationRequested EhAnimationRequested = null;
-		private ICAnnotationObject.StopAnimationsRequested EhStopAnimationsRequested = null;
+		private ICAnnotationObject.ZoomChangedEventHandler EhZoomChanged = null;
+		private ICAnnotationObject.PointChangedEventHandler EhPointChanged = null;
+		private ICAnnotationObject.AnimationRequestedEventHandler EhAnimationRequested = null;
+		private ICAnnotationObject.StopAnimationsRequestedEventHandler EhStopAnimationsRequested = null;
 
-		internal override event ICAnnotationObject.ZoomChanged ZoomChanged
+		internal override event ICAnnotationObject.ZoomChangedEventHandler ZoomChanged
 		{
 			add
 			{
-				ICAnnotationObject.ZoomChanged handler = EhZoomChanged;
-				ICAnnotationObject.ZoomChanged handler2;
+				ICAnnotationObject.ZoomChangedEventHandler handler = EhZoomChanged;
+				ICAnnotationObject.ZoomChangedEventHandler handler2;
 				// Delegates are immutable, so the new list is built aside and swapped in only if
 				// the field still holds the value read; if another thread changed it in between,
 				// the loop retries with the newer list. The other accessors below follow the same
@@ -30,101 +27,101 @@ namespace CyraNia.WPF.Imaging.Annotations.Objects
 				do
 				{
 					handler2 = handler;
-					ICAnnotationObject.ZoomChanged handler3 = (ICAnnotationObject.ZoomChanged)Delegate.Combine(handler2, value);
-					handler = (ICAnnotationObject.ZoomChanged)System.Threading.Interlocked.CompareExchange(ref EhZoomChanged, handler3, handler2);
+					ICAnnotationObject.ZoomChangedEventHandler handler3 = (ICAnnotationObject.ZoomChangedEventHandler)Delegate.Combine(handler2, value);
+					handler = (ICAnnotationObject.ZoomChangedEventHandler)System.Threading.Interlocked.CompareExchange(ref EhZoomChanged, handler3, handler2);
 
 				} while ((object)handler != (object)handler2);
 			}
 			remove
 			{
-				ICAnnotationObject.ZoomChanged handler = EhZoomChanged;
-				ICAnnotationObject.ZoomChanged handler2;
+				ICAnnotationObject.ZoomChangedEventHandler handler = EhZoomChanged;
+				ICAnnotationObject.ZoomChangedEventHandler handler2;
 				do
 				{
 					handler2 = handler;
-					ICAnnotationObject.ZoomChanged handler3 = (ICAnnotationObject.ZoomChanged)Delegate.Remove(handler2, value);
-					handler = (ICAnnotationObject.ZoomChanged)System.Threading.Interlocked.CompareExchange(ref EhZoomChanged, handler3, handler2);
+					ICAnnotationObject.ZoomChangedEventHandler handler3 = (ICAnnotationObject.ZoomChangedEventHandler)Delegate.Remove(handler2, value);
+					handler = (ICAnnotationObject.ZoomChangedEventHandler)System.Threading.Interlocked.CompareExchange(ref EhZoomChanged, handler3, handler2);
 				} while ((object)handler != (object)handler2);
 			}
 		}
 
-		internal override event ICAnnotationObject.PointChanged PointChanged
+		internal override event ICAnnotationObject.PointChangedEventHandler PointChanged
 		{
 			add
 			{
-				ICAnnotationObject.PointChanged handler = EhPointChanged;
-				ICAnnotationObject.PointChanged handler2;
+				ICAnnotationObject.PointChangedEventHandler handler = EhPointChanged;
+				ICAnnotationObject.PointChangedEventHandler handler2;
 				do
 				{
 					handler2 = handler;
-					ICAnnotationObject.PointChanged handler3 = (ICAnnotationObject.PointChanged)Delegate.Combine(handler2, value);
-					handler = (ICAnnotationObject.PointChanged)System.Threading.Interlocked.CompareExchange(ref EhPointChanged, handler3, handler2);
+					ICAnnotationObject.PointChangedEventHandler handler3 = (ICAnnotationObject.PointChangedEventHandler)Delegate.Combine(handler2, value);
+					handler = (ICAnnotationObject.PointChangedEventHandler)System.Threading.Interlocked.CompareExchange(ref EhPointChanged, handler3, handler2);
 
 				} while ((object)handler != (object)handler2);
 			}
 			remove
 			{
-				ICAnnotationObject.PointChanged handler = EhPointChanged;
-				ICAnnotationObject.PointChanged handler2;
+				ICAnnotationObject.PointChangedEventHandler handler = EhPointChanged;
+				ICAnnotationObject.PointChangedEventHandler handler2;
 				do
 				{
 					handler2 = handler;
-					ICAnnotationObject.PointChanged handler3 = (ICAnnotationObject.PointChanged)Delegate.Remove(handler2, value);
-					handler = (ICAnnotationObject.PointChanged)System.Threading.Interlocked.CompareExchange(ref EhPointChanged, handler3, handler2);
+					ICAnnotationObject.PointChangedEventHandler handler3 = (ICAnnotationObject.PointChangedEventHandler)Delegate.Remove(handler2, value);
+					handler = (ICAnnotationObject.PointChangedEventHandler)System.Threading.Interlocked.CompareExchange(ref EhPointChanged, handler3, handler2);
 				} while ((object)handler != (object)handler2);
 			}
 		}
 
-		internal override event ICAnnotationObject.AnimationRequested AnimationRequested
+		internal override event ICAnnotationObject.AnimationRequestedEventHandler AnimationRequested
 		{
 			add
 			{
-				ICAnnotationObject.AnimationRequested handler = EhAnimationRequested;
-				ICAnnotationObject.AnimationRequested handler2;
+				ICAnnotationObject.AnimationRequestedEventHandler handler = EhAnimationRequested;
+				ICAnnotationObject.AnimationRequestedEventHandler handler2;
 				do
 				{
 					handler2 = handler;
-					ICAnnotationObject.AnimationRequested handler3 = (ICAnnotationObject.AnimationRequested)Delegate.Combine(handler2, value);
-					handler = (ICAnnotationObject.AnimationRequested)System.Threading.Interlocked.CompareExchange(ref EhAnimationRequested, handler3, handler2);
+					ICAnnotationObject.AnimationRequestedEventHandler handler3 = (ICAnnotationObject.AnimationRequestedEventHandler)Delegate.Combine(handler2, value);
+					handler = (ICAnnotationObject.AnimationRequestedEventHandler)System.Threading.Interlocked.CompareExchange(ref EhAnimationRequested, handler3, handler2);
 
 				} while ((object)handler != (object)handler2);
 			}
 			remove
 			{
-				ICAnnotationObject.AnimationRequested handler = EhAnimationRequested;
-				ICAnnotationObject.AnimationRequested handler2;
+				ICAnnotationObject.AnimationRequestedEventHandler handler = EhAnimationRequested;
+				ICAnnotationObject.AnimationRequestedEventHandler handler2;
 				do
 				{
 					handler2 = handler;
-					ICAnnotationObject.AnimationRequested handler3 = (ICAnnotationObject.AnimationRequested)Delegate.Remove(handler2, value);
-					handler = (ICAnnotationObject.AnimationRequested)System.Threading.Interlocked.CompareExchange(ref EhAnimationRequested, handler3, handler2);
+					ICAnnotationObject.AnimationRequestedEventHandler handler3 = (ICAnnotationObject.AnimationRequestedEventHandler)Delegate.Remove(handler2, value);
+					handler = (ICAnnotationObject.AnimationRequestedEventHandler)System.Threading.Interlocked.CompareExchange(ref EhAnimationRequested, handler3, handler2);
 				} while ((object)handler != (object)handler2);
 			}
 		}
 
-		internal override event ICAnnotationObject.StopAnimationsRequested StopAnimationsRequested
+		internal override event ICAnnotationObject.StopAnimationsRequestedEventHandler StopAnimationsRequested
 		{
 			add
 			{
-				ICAnnotationObject.StopAnimationsRequested handler = EhStopAnimationsRequested;
-				ICAnnotationObject.StopAnimationsRequested handler2;
+				ICAnnotationObject.StopAnimationsRequestedEventHandler handler = EhStopAnimationsRequested;
+				ICAnnotationObject.StopAnimationsRequestedEventHandler handler2;
 				do
 				{
 					handler2 = handler;
-					ICAnnotationObject.StopAnimationsRequested handler3 = (ICAnnotationObject.StopAnimationsRequested)Delegate.Combine(handler2, value);
-					handler = (ICAnnotationObject.StopAnimationsRequested)System.Threading.Interlocked.CompareExchange(ref EhStopAnimationsRequested, handler3, handler2);
+					ICAnnotationObject.StopAnimationsRequestedEventHandler handler3 = (ICAnnotationObject.StopAnimationsRequestedEventHandler)Delegate.Combine(handler2, value);
+					handler = (ICAnnotationObject.StopAnimationsRequestedEventHandler)System.Threading.Interlocked.CompareExchange(ref EhStopAnimationsRequested, handler3, handler2);
 
 				} while ((object)handler != (object)handler2);
 			}
 			remove
 			{
-				ICAnnotationObject.StopAnimationsRequested handler = EhStopAnimationsRequested;
-				ICAnnotationObject.StopAnimationsRequested handler2;
+				ICAnnotationObject.StopAnimationsRequestedEventHandler handler = EhStopAnimationsRequested;
+				ICAnnotationObject.StopAnimationsRequestedEventHandler handler2;
 				do
 				{
 					handler2 = handler;
-					ICAnnotationObject.StopAnimationsRequested handler3 = (ICAnnotationObject.StopAnimationsRequested)Delegate.Remove(handler2, value);
-					handler = (ICAnnotationObject.StopAnimationsRequested)System.Threading.Interlocked.CompareExchange(ref EhStopAnimationsRequested, handler3, handler2);
+					ICAnnotationObject.StopAnimationsRequestedEventHandler handler3 = (ICAnnotationObject.StopAnimationsRequestedEventHandler)Delegate.Remove(handler2, value);
+					handler = (ICAnnotationObject.StopAnimationsRequestedEventHandler)System.Threading.Interlocked.CompareExchange(ref EhStopAnimationsRequested, handler3, handler2);
 				} while ((object)handler != (object)handler2);
 			}
 		}
@@ -140,19 +137,19 @@ namespace CyraNia.WPF.Imaging.Annotations.Objects
 			// replaced.
 			if (_container != null)
 			{
-				_container.RemoveEvents(_container_Click);
-				_container.RemoveEvents(_container_Click);
-				_container.RemoveEvents(_container_MouseEnter);
-				_container.RemoveEvents(_container_MouseLeave);
+				_container.RemoveEvents(new AnnotationContainer.ClickEventHandler(_container_Click));
+				_container.RemoveEvents(new AnnotationContainer.PointEventHandler(_container_Click));
+				_container.RemoveEvents(new AnnotationContainer.MouseEnterEventHandler(_container_MouseEnter));
+				_container.RemoveEvents(new AnnotationContainer.MouseLeaveEventHandler(_container_MouseLeave));
 				_container.mm_Container.Children.Clear();
 				_container = null;
 			}
 
 			_container = new AnnotationContainer();
-			_container.AddEvents(_container_Click);
-			_container.AddEvents(_container_Click);
-			_container.AddEvents(_container_MouseEnter);
-			_container.AddEvents(_container_MouseLeave);
+			_container.AddEvents(new AnnotationContainer.ClickEventHandler(_container_Click));
+			_container.AddEvents(new AnnotationContainer.PointEventHandler(_container_Click));
+			_container.AddEvents(new AnnotationContainer.MouseEnterEventHandler(_container_MouseEnter));
+			_container.AddEvents(new AnnotationContainer.MouseLeaveEventHandler(_container_MouseLeave));
 			Initialize(_container);
 
 			_container.SetProtectedThumb(IsProtected);
