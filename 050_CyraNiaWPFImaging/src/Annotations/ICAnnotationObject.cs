@@ -242,7 +242,15 @@ namespace CyraNia.WPF.Imaging.Annotations
 
         internal virtual void Render(Canvas canvas) { }
         internal virtual void RemoveFrom(Canvas canvas) { }
-        internal virtual void __n790aa4d503cc920c6307c03e(Canvas canvas) { }
+        /// <summary>
+        /// The remove step of one build; called on the base with the build's own container (a
+        /// canvas too) it keeps that container, as the other builds' names do.
+        /// </summary>
+        internal virtual void __n790aa4d503cc920c6307c03e(Canvas canvas)
+        {
+            if (canvas is IAnnotationVisual)
+                SetContainer(canvas);
+        }
         internal virtual void RemoveVisual(Canvas canvas) { }
         internal virtual void DisposeAnnotationObject(Canvas canvas) { }
         internal virtual void RemoveAnnotation(Canvas canvas) { }
