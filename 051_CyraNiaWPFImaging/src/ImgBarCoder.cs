@@ -474,7 +474,7 @@ namespace CyraNia.WPF.Imaging
 				// when it is created.
 				if (this.mImageManager != null)
 				{
-					this.mImageManager.ErrorTraceOutputType = this.mErrorTraceOutputType;
+					this.mImageManager.ErrorTraceOutputType = (CyraNia.Shared.Common.ICTraceOutputType)this.mErrorTraceOutputType;
 				}
 			}
 		}
@@ -600,7 +600,7 @@ namespace CyraNia.WPF.Imaging
 			// Runs on both new and existing managers so that trace settings given before creation
 			// still take effect.
 			this.mImageManager.ErrorFilePath = this.ErrorFilePath;
-			this.mImageManager.ErrorTraceOutputType = this.ErrorTraceOutputType;
+			this.mImageManager.ErrorTraceOutputType = (CyraNia.Shared.Common.ICTraceOutputType)this.ErrorTraceOutputType;
 		}
 
 		/// <summary>
@@ -622,7 +622,7 @@ namespace CyraNia.WPF.Imaging
 			this.mBarCoder.HeaderValue = this.mHeaderValue;
 			this.mBarCoder.ShowFooter = this.mShowFooter;
 			this.mBarCoder.ShowHeader = this.mShowHeader;
-			this.mBarCoder.EncodeBarcodeType = this.mEncodeBarcodeType;
+			this.mBarCoder.EncodeBarcodeType = (CyraNia.Shared.ImgBarcodes.ICImageBarcodeType)this.mEncodeBarcodeType;
 			this.mBarCoder.BarcodeValue = this.mBarcodeValue;
 			this.mBarCoder.Width = this.mWidth;
 			this.mBarCoder.Height = this.mHeight;
@@ -651,13 +651,14 @@ namespace CyraNia.WPF.Imaging
                     }
                     else
                     {
-                        this.mImageManager.ImageOutputType = CyraNia.Imaging.ICImageOutputType.MemoryStream;
+                        // In memory, as the bytes ImageManagerSaveFinished reads (OutputByteArray).
+                        this.mImageManager.ImageOutputType = CyraNia.Imaging.ICImageOutputType.ByteArray;
                     }
                     // Subscribed just before SaveImageAs and removed inside
                     // ImageManagerSaveFinished, so at most one subscription is live per save as
                     // long as each save completes.
                     this.mImageManager.SaveFinished += new ICImageManager.SaveFinishedDelegate(this.ImageManagerSaveFinished);
-					this.mImageManager.SaveImageAs(this.mOutputFileName, this.mEncodeBarcodeOutputFormat, this.mEncodeBarcodeOutputCompression, EncodeHeaderValue);
+					this.mImageManager.SaveImageAs(this.mOutputFileName, (CyraNia.Shared.Common.ICImageOutputFormat)this.mEncodeBarcodeOutputFormat, (CyraNia.Shared.Common.ICPritaRiaression)this.mEncodeBarcodeOutputCompression, EncodeHeaderValue);
 				}
 				else
 				{
