@@ -33,7 +33,7 @@ namespace CyraNia.Shared.ImgEdit
       {
         if (m_ParentObject != null)
           return (string)m_ParentObject.GetType().InvokeMember("FTPUrl",
-            System.Reflection.BindingFlags.GetField, null, m_ParentObject, null);
+            System.Reflection.BindingFlags.GetField | System.Reflection.BindingFlags.GetProperty, null, m_ParentObject, null);
         else
           return m_FTPUrl;
       }
@@ -41,7 +41,7 @@ namespace CyraNia.Shared.ImgEdit
       {
         if (m_ParentObject != null)
           m_ParentObject.GetType().InvokeMember("FTPUrl",
-            System.Reflection.BindingFlags.SetField, null, m_ParentObject, new object[] { value });
+            System.Reflection.BindingFlags.SetField | System.Reflection.BindingFlags.SetProperty, null, m_ParentObject, new object[] { value });
         else
           m_FTPUrl = value;
       }
@@ -54,7 +54,7 @@ namespace CyraNia.Shared.ImgEdit
       {
         if (m_ParentObject != null)
           return (string)m_ParentObject.GetType().InvokeMember("FTPUserName",
-            System.Reflection.BindingFlags.GetField, null, m_ParentObject, null);
+            System.Reflection.BindingFlags.GetField | System.Reflection.BindingFlags.GetProperty, null, m_ParentObject, null);
         else
           return m_FTPUserName;
       }
@@ -62,7 +62,7 @@ namespace CyraNia.Shared.ImgEdit
       {
         if (m_ParentObject != null)
           m_ParentObject.GetType().InvokeMember("FTPUserName",
-            System.Reflection.BindingFlags.SetField, null, m_ParentObject, new object[] { value });
+            System.Reflection.BindingFlags.SetField | System.Reflection.BindingFlags.SetProperty, null, m_ParentObject, new object[] { value });
         else
           m_FTPUserName = value;
       }
@@ -75,7 +75,7 @@ namespace CyraNia.Shared.ImgEdit
       {
         if (m_ParentObject != null)
           return (string)m_ParentObject.GetType().InvokeMember("FTPPassword",
-            System.Reflection.BindingFlags.GetField, null, m_ParentObject, null);
+            System.Reflection.BindingFlags.GetField | System.Reflection.BindingFlags.GetProperty, null, m_ParentObject, null);
         else
           return m_FTPPassword;
       }
@@ -83,7 +83,7 @@ namespace CyraNia.Shared.ImgEdit
       {
         if (m_ParentObject != null)
           m_ParentObject.GetType().InvokeMember("FTPPassword",
-            System.Reflection.BindingFlags.SetField, null, m_ParentObject, new object[] { value });
+            System.Reflection.BindingFlags.SetField | System.Reflection.BindingFlags.SetProperty, null, m_ParentObject, new object[] { value });
         else
           m_FTPPassword = value;
       }
@@ -96,7 +96,7 @@ namespace CyraNia.Shared.ImgEdit
       {
         if (m_ParentObject != null)
           return (string)m_ParentObject.GetType().InvokeMember("FTPDomain",
-            System.Reflection.BindingFlags.GetField, null, m_ParentObject, null);
+            System.Reflection.BindingFlags.GetField | System.Reflection.BindingFlags.GetProperty, null, m_ParentObject, null);
         else
           return m_FTPDomain;
       }
@@ -104,7 +104,7 @@ namespace CyraNia.Shared.ImgEdit
       {
         if (m_ParentObject != null)
           m_ParentObject.GetType().InvokeMember("FTPDomain",
-            System.Reflection.BindingFlags.SetField, null, m_ParentObject, new object[] { value });
+            System.Reflection.BindingFlags.SetField | System.Reflection.BindingFlags.SetProperty, null, m_ParentObject, new object[] { value });
         else
           m_FTPDomain = value;
       }
@@ -117,7 +117,7 @@ namespace CyraNia.Shared.ImgEdit
       {
         if (m_ParentObject != null)
           return (bool)m_ParentObject.GetType().InvokeMember("FTPAnonymous",
-            System.Reflection.BindingFlags.GetField, null, m_ParentObject, null);
+            System.Reflection.BindingFlags.GetField | System.Reflection.BindingFlags.GetProperty, null, m_ParentObject, null);
         else
           return m_FTPAnonymous;
       }
@@ -125,7 +125,7 @@ namespace CyraNia.Shared.ImgEdit
       {
         if (m_ParentObject != null)
           m_ParentObject.GetType().InvokeMember("FTPAnonymous",
-            System.Reflection.BindingFlags.SetField, null, m_ParentObject, new object[] { value });
+            System.Reflection.BindingFlags.SetField | System.Reflection.BindingFlags.SetProperty, null, m_ParentObject, new object[] { value });
         else
           m_FTPAnonymous = value;
       }
@@ -138,7 +138,7 @@ namespace CyraNia.Shared.ImgEdit
       {
         if (m_ParentObject != null)
           return (int)m_ParentObject.GetType().InvokeMember("FTPTimeout",
-            System.Reflection.BindingFlags.GetField, null, m_ParentObject, null);
+            System.Reflection.BindingFlags.GetField | System.Reflection.BindingFlags.GetProperty, null, m_ParentObject, null);
         else
           return m_FTPTimeout;
       }
@@ -146,7 +146,7 @@ namespace CyraNia.Shared.ImgEdit
       {
         if (m_ParentObject != null)
           m_ParentObject.GetType().InvokeMember("FTPTimeout",
-            System.Reflection.BindingFlags.SetField, null, m_ParentObject, new object[] { value });
+            System.Reflection.BindingFlags.SetField | System.Reflection.BindingFlags.SetProperty, null, m_ParentObject, new object[] { value });
         else
           m_FTPTimeout = value;
       }

@@ -54,14 +54,14 @@ namespace CyraNia.Shared.ImgEdit
             get
             {
                 if (m_ICImageControl != null)
-                    return (string)Utils.Reflection.Helper.GetPropertyValue(m_ICImageControl, "SQLConnectionString");
+                    return (string)Utils.Reflection.Helper.GetPropertyValue(m_ICImageControl, "ConnectionString");
                 else
                     return m_ConnectionString;
             }
             set
             {
                 if (m_ICImageControl != null)
-                    Utils.Reflection.Helper.SetPropertyValue(m_ICImageControl, "SQLConnectionString", value);
+                    Utils.Reflection.Helper.SetPropertyValue(m_ICImageControl, "ConnectionString", value);
                 else
                     m_ConnectionString = value;
             }
@@ -76,14 +76,14 @@ namespace CyraNia.Shared.ImgEdit
             get
             {
                 if (m_ICImageControl != null)
-                    return (string)Utils.Reflection.Helper.GetPropertyValue(m_ICImageControl, "SQLGetValueQuery");
+                    return (string)Utils.Reflection.Helper.GetPropertyValue(m_ICImageControl, "GetValueScript");
                 else
                     return m_GetValueScript;
             }
             set
             {
                 if (m_ICImageControl != null)
-                    Utils.Reflection.Helper.SetPropertyValue(m_ICImageControl, "SQLGetValueQuery", value);
+                    Utils.Reflection.Helper.SetPropertyValue(m_ICImageControl, "GetValueScript", value);
                 else
                     m_GetValueScript = value;
             }
@@ -98,14 +98,14 @@ namespace CyraNia.Shared.ImgEdit
             get
             {
                 if (m_ICImageControl != null)
-                    return (string)Utils.Reflection.Helper.GetPropertyValue(m_ICImageControl, "SQLSetValueQuery");
+                    return (string)Utils.Reflection.Helper.GetPropertyValue(m_ICImageControl, "SetValueScript");
                 else
                     return m_SetValueScript;
             }
             set
             {
                 if (m_ICImageControl != null)
-                    Utils.Reflection.Helper.SetPropertyValue(m_ICImageControl, "SQLSetValueQuery", value);
+                    Utils.Reflection.Helper.SetPropertyValue(m_ICImageControl, "SetValueScript", value);
                 else
                     m_SetValueScript = value;
             }

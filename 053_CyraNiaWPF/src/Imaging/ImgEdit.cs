@@ -460,7 +460,9 @@ namespace CyraNia.WPF.Imaging
             this.imageManager.LoadFinished += new ICImageManager.LoadFinishedDelegate(this.imageManager_LoadFast);
             this.imageManager.SaveFinished += new ICImageManager.SaveFinishedDelegate(this.imageManager_SaveFinished);
             this.imageManager.InsertedPage += new ICImageManager.InsertedPageDelegate(this.ImageManager_InsertedPage);
+            this.imageManager.InsertedPageFinished += new ICImageManager.InsertedPageFinishedDelegate(this.imageManager_InsertedPageFinished);
             this.imageManager.AppendedPage += new ICImageManager.AppendedPageDelegate(this.ImageManager_AppendedPage);
+            this.imageManager.AppendedPageFinished += new ICImageManager.AppendedPageFinishedDelegate(this.imageManager_AppendedPageFinished);
             this.imageManager.DeletedPageFinished += new ICImageManager.DeletedPageFinishedDelegate(this.imageManager_DeletedPageFinished);
             this.imageManager.OCRCompleted += new ICImageManager.OCRCompletedEventHandler(this.imageManager_OCRCompleted);
             this.imageManager.OCRZoneCompleted += new ICImageManager.OCRZoneCompletedEventHandler(this.imageManager_OCRZoneCompleted);
