@@ -908,6 +908,7 @@ namespace CyraNia.Imaging.Wrappers
             // Closes the shared multipage stream. The file-opened case reaches this as well, with
             // whatever pointer the field holds.
             FreeImage_CloseMemory(memoryMultiBitmap);
+            memoryMultiBitmap = null;
             return result;
         }
 
@@ -917,6 +918,7 @@ namespace CyraNia.Imaging.Wrappers
             // Every Unload closes the shared memoryBitmap stream, including for bitmaps that were
             // not loaded from memory.
             FreeImage_CloseMemory(memoryBitmap);
+            memoryBitmap = null;
         }
 
         /// <summary>
