@@ -55,6 +55,7 @@ namespace CyraNia.Win32.ImageEditor
             //
             // mnuMain
             //
+            mnuMain.Name = "mnuMain";
             ToolStripMenuItem mnuFile = AddMenu(mnuMain.Items, "&File", null);
             AddMenu(mnuFile.DropDownItems, "&Open...", mnuFileOpen_Click);
             AddMenu(mnuFile.DropDownItems, "Save &As...", mnuFileSaveAs_Click);
@@ -101,6 +102,7 @@ namespace CyraNia.Win32.ImageEditor
             // annotationsToolbar
             //
             annotationsToolbar.Dock = DockStyle.Top;
+            annotationsToolbar.Name = "annotationsToolbar";
             annotationsToolbar.AddNotesButtonClick += (sender, e) => AddAnnotation(CyraNia.Win32.Imaging.Annotations.AnnotationType.TextAnnotation);
             annotationsToolbar.AddStampButtonClick += (sender, e) => AddAnnotation(CyraNia.Win32.Imaging.Annotations.AnnotationType.StampAnnotation);
             annotationsToolbar.AddHighlightButtonClick += (sender, e) => AddAnnotation(CyraNia.Win32.Imaging.Annotations.AnnotationType.HighlightAnnotation);
@@ -112,6 +114,7 @@ namespace CyraNia.Win32.ImageEditor
             // imgEdit
             //
             imgEdit.Dock = DockStyle.Fill;
+            imgEdit.Name = "imgEdit";
             imgEdit.ImageLoaded += imgEdit_ImageLoaded;
             imgEdit.PageNavigated += imgEdit_PageNavigated;
             //
@@ -123,8 +126,10 @@ namespace CyraNia.Win32.ImageEditor
             // statusBar, workProgress
             //
             statusBar.Dock = DockStyle.Bottom;
+            statusBar.Name = "statusBar";
             statusBar.NavigationChanged += statusBar_NavigationChanged;
             workProgress.Dock = DockStyle.Bottom;
+            workProgress.Name = "workProgress";
             //
             // FrmMain
             //

@@ -1,0 +1,229 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using CyraNia.Imaging.Wrappers;
+using CyraNia.Win32.ImageEditor;
+using CyraNia.Win32.Imaging;
+using StatusBar = CyraNia.Win32.Controls.StatusBar;
+using Xunit;
+
+namespace CyraNia.Tests.Win32Editor
+{
+    /// <summary>
+    /// The editor's jobs as its main form joins them: menus and toolbar clicked, the dialogs they open
+    /// answered as a user would.
+    /// </summary>
+    public class EditorTests : IDisposable
+    {
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "editor-" + Guid.NewGuid().ToString("N"));
+        private readonly FrmMain form = new FrmMain();
+
+        public EditorTests()
+        {
+            Directory.CreateDirectory(folder);
+            form.Show();
+        }
+
+        public void Dispose()
+        {
+            form.Dispose();
+            Directory.Delete(folder, true);
+        }
+
+        private T Find<T>(string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true)[0];
+        }
+
+        private ImgEdit Viewer
+        {
+            get { return Find<ImgEdit>("imgEdit"); }
+        }
+
+        private void Open(string path)
+        {
+            typeof(FrmMain).GetMethod("OpenImage", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { path });
+        }
+
+        private void ClickMenu(params string[] path)
+        {
+            ToolStripItemCollection items = form.MainMenuStrip.Items;
+            ToolStripMenuItem item = null;
+            foreach (string text in path)
+            {
+                item = items.OfType<ToolStripMenuItem>().First(i => i.Text.Replace("&", "") == text);
+                items = item.DropDownItems;
+            }
+            item.PerformClick();
+        }
+
+        /// <summary>
+        /// Answers the next dialog of type T that shows, from inside its modal loop.
+        /// </summary>
+        private static void Answer<T>(Action<T> respond) where T : Form
+        {
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (dialog != null)
+                {
+                    timer.Dispose();
+                    respond(dialog);
+                }
+            };
+            timer.Start();
+        }
+
+        private static T Child<T>(Form dialog, string name) where T : Control
+        {
+            return (T)dialog.Controls.Find(name, true)[0];
+        }
+
+        private static Bitmap Filled(int width, int height, Color color)
+        {
+            Bitmap picture = new Bitmap(width, height, PixelFormat.Format32bppArgb);
+            using (Graphics g = Graphics.FromImage(picture)) g.Clear(color);
+            return picture;
+        }
+
+        private static byte[] Png(Bitmap picture)
+        {
+            using (picture)
+            using (MemoryStream stream = new MemoryStream()) { picture.Save(stream, ImageFormat.Png); return stream.ToArray(); }
+        }
+
+        /// <summary>
+        /// A TIFF with a plain page per color, written through FreeImage (libgdiplus writes one page only).
+        /// </summary>
+        private string Tiff(params Color[] colors)
+        {
+            string path = Path.Combine(folder, "pages.tif");
+            FIMultiBitmap tiff = FreeImageWrapper.OpenMultiBitmap(FreeImageFormat.FIFTIFF, path, true, false, true, FreeImageSaveFlags.DEFAULT);
+            foreach (Color color in colors)
+            {
+                FIBitmap page = FreeImageWrapper.LoadFromMemory(FreeImageFormat.FIFPNG, Png(Filled(40, 30, color)), FreeImageSaveFlags.DEFAULT);
+                FreeImageWrapper.AppendPage(tiff, page);
+                FreeImageWrapper.Unload(page);
+            }
+            FreeImageWrapper.CloseMultiBitmap(tiff, FreeImageSaveFlags.DEFAULT);
+            return path;
+        }
+
+        private int[] PageColors()
+        {
+            return Viewer.ICActualImage.ImagePages.Select(p => ((Bitmap)p.Page).GetPixel(1, 1).ToArgb()).ToArray();
+        }
+
+        private Color Painted(int x, int y)
+        {
+            using (Bitmap shown = new Bitmap(Viewer.Width, Viewer.Height))
+            {
+                Viewer.DrawToBitmap(shown, new Rectangle(0, 0, Viewer.Width, Viewer.Height));
+                return shown.GetPixel(x, y);
+            }
+        }
+
+        [Fact]
+        public void OpenedMultipageImage_IsShownAndNavigatedFromTheStatusBar()
+        {
+            Open(Tiff(Color.Red, Color.Lime, Color.Blue));
+            StatusBar bar = Find<StatusBar>("statusBar");
+            TextBox pageBox = (TextBox)bar.Controls.Find("PageBoxEditor", true)[0];
+
+            Assert.Equal("Page 1 of 3", pageBox.Text);
+            Assert.Equal(Color.Red.ToArgb(), Painted(10, 10).ToArgb());
+
+            ((Button)bar.Controls.Find("btnNextPage", true)[0]).PerformClick();
+            Assert.Equal(1, Viewer.SelectedPage);
+            Assert.Equal("Page 2 of 3", pageBox.Text);
+            Assert.Equal(Color.Lime.ToArgb(), Painted(10, 10).ToArgb());
+
+            ClickMenu("View", "Zoom 50%");
+            Assert.Equal(0.5, Viewer.GetImageZoom);
+            Assert.Equal(Color.Lime.ToArgb(), Painted(15, 10).ToArgb());
+            Assert.NotEqual(Color.Lime.ToArgb(), Painted(25, 10).ToArgb());
+
+            ((Button)bar.Controls.Find("btnNextPage", true)[0]).PerformClick();
+            ((Button)bar.Controls.Find("btnNextPage", true)[0]).PerformClick();
+            Assert.Equal(2, Viewer.SelectedPage);
+            Assert.Equal("Page 3 of 3", pageBox.Text);
+        }
+
+        [Fact]
+        public void FilterValueChosenInDlgSingleValue_ChangesThePagePixels()
+        {
+            string path = Path.Combine(folder, "grey.png");
+            File.WriteAllBytes(path, Png(Filled(20, 20, Color.FromArgb(100, 100, 100))));
+            Open(path);
+
+            Answer<DlgSingleValue>(dialog =>
+            {
+                Child<TrackBar>(dialog, "sldSelectedValue").Value = 50;
+                Child<Button>(dialog, "btnOK").PerformClick();
+            });
+            ClickMenu("Filters", "Brightness...");
+
+            Assert.Equal(Color.FromArgb(150, 150, 150).ToArgb(), PageColors()[0]);
+        }
+
+        [Fact]
+        public void MovePage_RejectsAnEmptyPageNumber_ThenMovesThePage()
+        {
+            Open(Tiff(Color.Red, Color.Lime, Color.Blue));
+            bool rejected = false;
+            string error = null;
+
+            Answer<DlgMovePage>(dialog =>
+            {
+                Child<TextBox>(dialog, "txtFrom").Text = "1";
+                Child<Button>(dialog, "btnOK").PerformClick();
+                rejected = dialog.Visible && dialog.DialogResult == DialogResult.None;
+                ErrorProvider errors = (ErrorProvider)typeof(DlgMovePage).GetProperty("epPageValues", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+                error = errors.GetError(Child<TextBox>(dialog, "txtTo"));
+                Child<TextBox>(dialog, "txtTo").Text = "3";
+                Child<Button>(dialog, "btnOK").PerformClick();
+            });
+            ClickMenu("Page", "Move Page...");
+
+            Assert.True(rejected);
+            Assert.Equal("Please insert the 'to' value.", error);
+            Assert.Equal(new[] { Color.Lime.ToArgb(), Color.Blue.ToArgb(), Color.Red.ToArgb() }, PageColors());
+        }
+
+        [Fact]
+        public void AnnotationFromTheToolbar_IsDrawnByADragAndEditedInItsPropertiesDialog()
+        {
+            string path = Path.Combine(folder, "white.png");
+            File.WriteAllBytes(path, Png(Filled(100, 80, Color.White)));
+            Open(path);
+
+            ((Button)form.Controls.Find("addHideButton", true)[0]).PerformClick();
+            typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Viewer, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 20, 10, 0) });
+            typeof(Control).GetMethod("OnMouseMove", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Viewer, new object[] { new MouseEventArgs(MouseButtons.Left, 0, 60, 50, 0) });
+            typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Viewer, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 60, 50, 0) });
+
+            CyraNia.Imaging.Annotations.ICAnnotationObject stored = Viewer.ICActualImage.ImagePages[0].ImageAnnotations.Items.Single();
+            Assert.Equal(CyraNia.Imaging.AnnotationType.HideAnnotation, stored.AnnotationObjectType);
+            Assert.Equal(new[] { 20.0, 10.0, 40.0, 40.0 }, new[] { stored.X, stored.Y, stored.Width, stored.Height });
+            Assert.Equal(Color.Black.ToArgb(), Painted(40, 30).ToArgb());
+            Assert.Equal(ImgEdit.ICSelectionType.ICSelectionPointer, Viewer.EnableSelectionType);
+
+            object shown = null;
+            Answer<DlgAnnotationProperties>(dialog =>
+            {
+                shown = Child<PropertyGrid>(dialog, "pgAnnotationProperties").SelectedObject;
+                ((CyraNia.Win32.Imaging.Annotations.Objects.ICHideAnnotation)shown).FillColor = Color.Red;
+                dialog.DialogResult = DialogResult.OK;
+            });
+            ClickMenu("Annotations", "Properties...");
+
+            Assert.IsType<CyraNia.Win32.Imaging.Annotations.Objects.ICHideAnnotation>(shown);
+            Assert.Equal(Color.Red.ToArgb(), Painted(40, 30).ToArgb());
+        }
+    }
+}
