@@ -25,6 +25,14 @@ namespace CyraNia.Win32.ImageEditor
 			m_BeginAt = -1;
 			m_IsInsert = false;
 			InitializeComponent();
+			// The conversion from VB dropped the Handles clauses of these handlers.
+			Load += DlgPageManager_Load;
+			btnOK.Click += OK_Button_Click;
+			btnCancel.Click += Cancel_Button_Click;
+			btnOpen.Click += btnOpen_Click;
+			txtStartPage.KeyPress += OnlyNumbers;
+			txtFrom.KeyPress += OnlyNumbers;
+			txtTo.KeyPress += OnlyNumbers;
 		}
 
 		//Form overrides dispose to clean up the component list.

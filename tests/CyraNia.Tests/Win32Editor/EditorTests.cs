@@ -196,6 +196,26 @@ namespace CyraNia.Tests.Win32Editor
         }
 
         [Fact]
+        public void InsertPages_PutsTheFilesPagesAtTheStartPageGiven()
+        {
+            Open(Tiff(Color.Red, Color.Lime));
+            string other = Path.Combine(folder, "blue.png");
+            File.WriteAllBytes(other, Png(Filled(40, 30, Color.Blue)));
+
+            Answer<DlgPageManager>(dialog =>
+            {
+                // The file as btnOpen's file dialog leaves it.
+                typeof(DlgPageManager).GetField("m_FileName", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(dialog, other);
+                Child<TextBox>(dialog, "txtStartPage").Text = "2";
+                Child<Button>(dialog, "btnOK").PerformClick();
+            });
+            ClickMenu("Page", "Insert Pages...");
+
+            Assert.Equal(new[] { Color.Red.ToArgb(), Color.Blue.ToArgb(), Color.Lime.ToArgb() }, PageColors());
+            Assert.Equal("Page 1 of 3", ((TextBox)Find<StatusBar>("statusBar").Controls.Find("PageBoxEditor", true)[0]).Text);
+        }
+
+        [Fact]
         public void AnnotationFromTheToolbar_IsDrawnByADragAndEditedInItsPropertiesDialog()
         {
             string path = Path.Combine(folder, "white.png");
