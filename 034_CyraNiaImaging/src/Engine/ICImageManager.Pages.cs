@@ -5,6 +5,7 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Net;
 using CyraNia.Shared.Common;
+using CyraNia.Shared.ImgEdit;
 
 namespace CyraNia.Imaging {
   /// <summary>
@@ -59,15 +60,24 @@ namespace CyraNia.Imaging {
     /// Loads an image from a file or web address.
     /// </summary>
     public void LoadImage(Uri imageUri, bool async = false) {
-      RunWork("LoadImage", async, () => {
-        if (imageUri.IsFile) {
-          LoadFromBytes(File.ReadAllBytes(imageUri.LocalPath), imageUri.LocalPath);
+      RunWork("LoadImage", async, () => LoadFromBytes(ReadUri(imageUri), imageUri.IsFile ? imageUri.LocalPath : null));
+    }
+
+    /// <summary>
+    /// The database the image is read from by LoadImage(IDataAccess).
+    /// </summary>
+    public IDataAccess DataSettings { get; set; }
+
+    /// <summary>
+    /// Loads the image that the database settings' get script returns.
+    /// </summary>
+    public void LoadImage(IDataAccess dataSettings) {
+      RunWork("LoadImage", false, () => {
+        byte[] data = dataSettings.ExecuteGet() as byte[];
+        if (data == null) {
+          throw dataSettings.DataAccessException ?? new InvalidOperationException("The database returned no image.");
         }
-        else {
-          using (WebClient client = new WebClient()) {
-            LoadFromBytes(client.DownloadData(imageUri), null);
-          }
-        }
+        LoadFromBytes(data, null);
       });
     }
 
@@ -113,6 +123,7 @@ namespace CyraNia.Imaging {
       m_SelectedPage = 0;
       RaiseStatus(ICProcessingStatusEventArgs.ProcessingStatusType.End, pictures.Count, pictures.Count);
       RaisePageCollectionChanged(0);
+      m_IsImageDirty = false;
       if (LoadFinished != null) {
         LoadFinished(this);
       }
@@ -220,15 +231,10 @@ namespace CyraNia.Imaging {
     /// </summary>
     public void CreateNewImage(int pixelWidth, int pixelHeight, ICImageDPISize dpiSize, Color backColor) {
       RunWork("CreateNewImage", false, () => {
-        int dpi = dpiSize == ICImageDPISize.NONE ? 96 : (int)dpiSize;
-        Bitmap picture = new Bitmap(pixelWidth, pixelHeight, PixelFormat.Format32bppArgb);
-        picture.SetResolution(dpi, dpi);
-        using (Graphics g = Graphics.FromImage(picture)) {
-          g.Clear(backColor);
-        }
         m_ImageFilePath = string.Empty;
-        LoadFromBytes(ToPng(picture), null);
-        picture.Dispose();
+        using (Bitmap picture = Blank(pixelWidth, pixelHeight, dpiSize, backColor)) {
+          LoadFromBytes(ToPng(picture), null);
+        }
       });
     }
 
@@ -269,11 +275,27 @@ namespace CyraNia.Imaging {
     #endregion
 
     #region Page Operations
+    public void AppendPage(string fileName, bool async) {
+      AppendPage(fileName, -1, -1, async);
+    }
+
+    public void AppendPage(string fileName, int startPage, int endPage, bool async) {
+      AppendPage(ReadFile(fileName), startPage, endPage, async);
+    }
+
+    public void AppendPage(Uri imageUri, int startPage, int endPage, bool async) {
+      AppendPage(ReadUri(imageUri), startPage, endPage, async);
+    }
+
+    public void AppendPage(byte[] image, bool async) {
+      AppendPage(image, -1, -1, async);
+    }
+
     /// <summary>
     /// Appends pages of another image (start to end page, zero-based; -1, -1 for all).
     /// </summary>
-    public void AppendPage(byte[] image, int startPage, int endPage) {
-      RunWork("AppendPage", false, () => {
+    public void AppendPage(byte[] image, int startPage, int endPage, bool async = false) {
+      RunWork("AppendPage", async, () => {
         List<Bitmap> pictures = PagesOf(image, startPage, endPage);
         EnsureImage();
         foreach (Bitmap picture in pictures) {
@@ -300,8 +322,62 @@ namespace CyraNia.Imaging {
     /// <summary>
     /// Inserts pages of another image (start to end page) at a position.
     /// </summary>
-    public void InsertPage(byte[] image, int beginPosition, int startPage, int endPage) {
-      InsertPages(image, beginPosition, startPage, endPage, false);
+    public void InsertPage(byte[] image, int beginPosition, int startPage, int endPage, bool async = false) {
+      InsertPages(image, beginPosition, startPage, endPage, async);
+    }
+
+    public void InsertPage(string fileName, int beginPosition, bool async) {
+      InsertPages(ReadFile(fileName), beginPosition, -1, -1, async);
+    }
+
+    public void InsertPage(string fileName, int beginPosition, int startPage, int endPage, bool async) {
+      InsertPages(ReadFile(fileName), beginPosition, startPage, endPage, async);
+    }
+
+    public void InsertPage(Uri imageUri, int beginPosition, int startPage, int endPage, bool async) {
+      InsertPages(ReadUri(imageUri), beginPosition, startPage, endPage, async);
+    }
+
+    /// <summary>
+    /// Adds a blank page of a paper size at the end of the image.
+    /// </summary>
+    public void CreateNewImagePage(CyraNia.Shared.Common.ICImageSizeTemplate imageTemplate, ICImageDPISize dpiSize, Color backColor) {
+      SizeF millimetres = TemplateSize(imageTemplate);
+      int dpi = dpiSize == ICImageDPISize.NONE ? 96 : (int)dpiSize;
+      CreateNewImagePage((int)Math.Round(millimetres.Width * dpi / 25.4), (int)Math.Round(millimetres.Height * dpi / 25.4), dpiSize, backColor);
+    }
+
+    /// <summary>
+    /// Adds a blank page of a size in pixels at the end of the image.
+    /// </summary>
+    public void CreateNewImagePage(int pixelWidth, int pixelHeight, ICImageDPISize dpiSize, Color backColor) {
+      AppendPage(ToPng(Blank(pixelWidth, pixelHeight, dpiSize, backColor)), -1, -1);
+    }
+
+    private static Bitmap Blank(int pixelWidth, int pixelHeight, ICImageDPISize dpiSize, Color backColor) {
+      int dpi = dpiSize == ICImageDPISize.NONE ? 96 : (int)dpiSize;
+      Bitmap picture = new Bitmap(pixelWidth, pixelHeight, PixelFormat.Format32bppArgb);
+      picture.SetResolution(dpi, dpi);
+      using (Graphics g = Graphics.FromImage(picture)) {
+        g.Clear(backColor);
+      }
+      return picture;
+    }
+
+    private static byte[] ReadFile(string fileName) {
+      if (string.IsNullOrEmpty(fileName) || !File.Exists(fileName)) {
+        throw new FileNotFoundException("The image file does not exist.", fileName);
+      }
+      return File.ReadAllBytes(fileName);
+    }
+
+    private static byte[] ReadUri(Uri imageUri) {
+      if (imageUri.IsFile) {
+        return ReadFile(imageUri.LocalPath);
+      }
+      using (WebClient client = new WebClient()) {
+        return client.DownloadData(imageUri);
+      }
     }
 
     private void InsertPages(byte[] image, int beginPosition, int startPage, int endPage, bool async) {
@@ -326,14 +402,21 @@ namespace CyraNia.Imaging {
     }
 
     /// <summary>
-    /// Replaces the picture of a page by a page of another image.
+    /// Replaces the picture of a page by a page of another image; false when it failed.
     /// </summary>
-    public void ReplacePage(byte[] image, int sourcePage, int targetPage) {
-      RunWork("ReplacePage", false, () => {
+    public bool ReplacePage(byte[] image, int sourcePage, int targetPage) {
+      bool replaced = false;
+      RunNow("ReplacePage", () => {
         GetPage(targetPage);
         List<Bitmap> pictures = PagesOf(image, sourcePage, sourcePage);
         SetPageBitmap(targetPage, pictures[0], true);
+        replaced = true;
       });
+      return replaced;
+    }
+
+    public bool ReplacePage(string fileName, int sourcePage, int targetPage) {
+      return ReplacePage(ReadFile(fileName), sourcePage, targetPage);
     }
 
     /// <summary>
@@ -476,7 +559,7 @@ namespace CyraNia.Imaging {
     /// </summary>
     public byte[] GetImagePageStream(int pageIndex, bool burnAnnotations, bool requestEvent) {
       byte[] result = null;
-      RunWork("GetImagePageStream", false, () => {
+      RunNow("GetImagePageStream", () => {
         using (Bitmap picture = PagePicture(pageIndex, burnAnnotations, null)) {
           result = ToPng(picture);
         }
@@ -491,21 +574,12 @@ namespace CyraNia.Imaging {
     }
 
     /// <summary>
-    /// A page (or a selection of it) as a WPF BitmapSource, annotations drawn when asked; freeze
-    /// makes it usable from other threads.
+    /// A copy of a page (or a selection of it), annotations drawn when asked; GetPageBitmapSource
+    /// makes the WPF picture from it.
     /// </summary>
-    public System.Windows.Media.Imaging.BitmapSource GetPageBitmapSource(int pageIndex, bool drawAnnotations, ICImageSelection selection, bool freeze) {
-      System.Windows.Media.Imaging.BitmapSource result = null;
-      RunWork("GetPageBitmapSource", false, () => {
-        using (Bitmap picture = PagePicture(pageIndex, drawAnnotations, selection)) {
-          result = System.Windows.Media.Imaging.BitmapSource.Create(picture.Width, picture.Height,
-            picture.HorizontalResolution, picture.VerticalResolution, System.Windows.Media.PixelFormats.Bgra32, null,
-            ReadPixels(picture), picture.Width * 4);
-        }
-        if (freeze) {
-          result.Freeze();
-        }
-      });
+    internal Bitmap PageCopy(int pageIndex, bool drawAnnotations, ICImageSelection selection) {
+      Bitmap result = null;
+      RunNow("GetPageBitmapSource", () => result = PagePicture(pageIndex, drawAnnotations, selection));
       return result;
     }
 
@@ -554,5 +628,30 @@ namespace CyraNia.Imaging {
       ClearStack(m_RedoChanges, page);
     }
     #endregion
+  }
+
+  /// <summary>
+  /// The WPF picture of a page. It stands outside ICImageManager so that the manager, a data
+  /// contract, names no WPF type (Mono has no PresentationCore to resolve one).
+  /// </summary>
+  public static class ICImagePageSource {
+    /// <summary>
+    /// A page (or a selection of it) as a WPF BitmapSource, annotations drawn when asked; freeze
+    /// makes it usable from other threads.
+    /// </summary>
+    public static System.Windows.Media.Imaging.BitmapSource GetPageBitmapSource(this ICImageManager manager, int pageIndex, bool drawAnnotations, ICImageSelection selection, bool freeze) {
+      using (Bitmap picture = manager.PageCopy(pageIndex, drawAnnotations, selection)) {
+        if (picture == null) {
+          return null;
+        }
+        System.Windows.Media.Imaging.BitmapSource result = System.Windows.Media.Imaging.BitmapSource.Create(picture.Width, picture.Height,
+          picture.HorizontalResolution, picture.VerticalResolution, System.Windows.Media.PixelFormats.Bgra32, null,
+          ICImageManager.ReadPixels(picture), picture.Width * 4);
+        if (freeze) {
+          result.Freeze();
+        }
+        return result;
+      }
+    }
   }
 }
