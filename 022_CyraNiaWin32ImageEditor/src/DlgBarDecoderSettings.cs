@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using CyraNia.Win32.Imaging.ImgBarDecoder;
+using static CyraNia.Win32.Imaging.ImgBarDecoder;
 using CyraNia.Win32.Utilities;
 using Microsoft.VisualBasic.CompilerServices;
 

@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using CyraNia.Win32.Controls;
-using CyraNia.Win32.Imaging.ImgBarDecoder;
+using static CyraNia.Win32.Imaging.ImgBarDecoder;
 using CyraNia.Win32.Utilities;
 
 namespace CyraNia.Win32.ImageEditor

@@ -49,6 +49,7 @@ namespace CyraNia.Win32.ImageEditor
             statusBar = new StatusBar();
             workProgress = new WorkProgress();
             imgAnnotations = new ImgAnnotations();
+            imgBarDecoder = new ImgBarDecoder();
             dlgOpenFile = new OpenFileDialog();
             dlgSaveFile = new SaveFileDialog();
             SuspendLayout();
@@ -96,6 +97,9 @@ namespace CyraNia.Win32.ImageEditor
             AddMenu(mnuAnnotations.DropDownItems, "&Properties...", mnuAnnotationsProperties_Click);
             AddMenu(mnuAnnotations.DropDownItems, "&Load...", mnuAnnotationsLoad_Click);
             AddMenu(mnuAnnotations.DropDownItems, "&Save...", mnuAnnotationsSave_Click);
+            ToolStripMenuItem mnuTools = AddMenu(mnuMain.Items, "&Tools", null);
+            AddMenu(mnuTools.DropDownItems, "Read &Barcodes...", mnuToolsReadBarcodes_Click);
+            AddMenu(mnuTools.DropDownItems, "&OCR...", mnuToolsOCR_Click);
             ToolStripMenuItem mnuHelp = AddMenu(mnuMain.Items, "&Help", null);
             AddMenu(mnuHelp.DropDownItems, "&About...", (sender, e) => new DlgAbout().ShowDialog(this));
             //
@@ -122,6 +126,14 @@ namespace CyraNia.Win32.ImageEditor
             //
             imgAnnotations.ImgEditComponent = imgEdit;
             imgAnnotations.ErrorOccurred += Component_ErrorOccurred;
+            //
+            // imgBarDecoder
+            //
+            imgBarDecoder.ImgEditComponent = imgEdit;
+            imgBarDecoder.ScanResult += (sender, Result) => AddReaderResult(Result.BarcodeType + ": " + Result.Text);
+            imgBarDecoder.WorkingProgress += (sender, Total, Value) => ShowProgress(Total, Value);
+            imgBarDecoder.WorkingFinished += (sender) => ShowProgress(0, 0);
+            imgBarDecoder.ErrorOccurred += Component_ErrorOccurred;
             //
             // statusBar, workProgress
             //
@@ -154,6 +166,7 @@ namespace CyraNia.Win32.ImageEditor
         private StatusBar statusBar;
         private WorkProgress workProgress;
         private ImgAnnotations imgAnnotations;
+        private ImgBarDecoder imgBarDecoder;
         private OpenFileDialog dlgOpenFile;
         private SaveFileDialog dlgSaveFile;
     }

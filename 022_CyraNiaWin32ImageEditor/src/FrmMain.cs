@@ -59,6 +59,8 @@ namespace CyraNia.Win32.ImageEditor
         private void FrmMain_Load(object sender, EventArgs e)
         {
             imgEdit.ImageManager.ErrorOccurred += (s, ev) => Component_ErrorOccurred(s, ev.ClassName, ev.MethodName, ev.ErrorDescription);
+            imgEdit.ImageManager.OCRCompleted += (s, page, words, completed) => AddReaderResult(words == null ? string.Empty : words.ImageText);
+            imgEdit.ImageManager.OCRProgress += (s, value) => ShowProgress(100, value);
             statusBar.SetLoadedStatus(StatusBar.LoadedStatus.NotLoaded);
         }
 
@@ -201,6 +203,77 @@ namespace CyraNia.Win32.ImageEditor
             {
                 imgEdit.ImageManager.FilterColor(imgEdit.SelectedPage, (int)dlgColor.RedValue, (int)dlgColor.GreenValue, (int)dlgColor.BlueValue, null, false);
                 imgEdit.ImgEditRefresh(true);
+            }
+        }
+        #endregion
+
+        #region Tools
+        /// <summary>
+        /// The results dialog stays open while the reader streams its results into it.
+        /// </summary>
+        private DlgReadersResults dlgResults;
+
+        private void ShowReaderResults(DlgReadersResults.ReaderInUse ReaderType)
+        {
+            dlgResults = new DlgReadersResults();
+            dlgResults.ReaderType = ReaderType;
+            dlgResults.ImgEditComponent = imgEdit;
+            dlgResults.ImgBarDecoderComponent = imgBarDecoder;
+            dlgResults.Show(this);
+        }
+
+        private void AddReaderResult(string Text)
+        {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new Action<string>(AddReaderResult), Text);
+                return;
+            }
+            if (dlgResults != null && !dlgResults.IsDisposed)
+            {
+                dlgResults.TextResult = Text + Environment.NewLine;
+            }
+        }
+
+        private void ShowProgress(int Total, int Value)
+        {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new Action<int, int>(ShowProgress), Total, Value);
+                return;
+            }
+            if (Total == 0)
+            {
+                workProgress.ClearWorkProgress();
+                return;
+            }
+            workProgress.MaxValue = Total;
+            workProgress.SetWorkProgress(Value, true);
+        }
+
+        private void mnuToolsReadBarcodes_Click(object sender, EventArgs e)
+        {
+            DlgBarDecoderSettings dlgSettings = new DlgBarDecoderSettings();
+            if (imgEdit.ImageManager.IsImageLoaded && dlgSettings.ShowDialog(this) == DialogResult.OK)
+            {
+                // The dialog keeps its choices in My.Settings.
+                imgBarDecoder.ImageBarcodeType = (ImgBarDecoder.ICImageBarcodeType)My.MySettingsProperty.Settings.ReadBarcodeType;
+                imgBarDecoder.ImageBarcodeOrientation = (ImgBarDecoder.ICImageBarcodeOrientation)My.MySettingsProperty.Settings.ReadBarcodeOrientation;
+                imgBarDecoder.StopOnFirstResult = My.MySettingsProperty.Settings.ReadStopOnFirstResult;
+                ShowReaderResults(DlgReadersResults.ReaderInUse.BarcodeReader);
+                imgBarDecoder.ReadBarcodes();
+            }
+        }
+
+        private void mnuToolsOCR_Click(object sender, EventArgs e)
+        {
+            DlgOCRSettings dlgSettings = new DlgOCRSettings();
+            if (imgEdit.ImageManager.IsImageLoaded && dlgSettings.ShowDialog(this) == DialogResult.OK)
+            {
+                imgEdit.ImageManager.ImageOCRLanguage = (CyraNia.Imaging.ICImageOCRLanguages)My.MySettingsProperty.Settings.OCRLanguage;
+                imgEdit.ImageManager.ImageOCRType = (CyraNia.Imaging.ICImageOCRType)My.MySettingsProperty.Settings.OCRType;
+                ShowReaderResults(DlgReadersResults.ReaderInUse.OCRReader);
+                imgEdit.ImageManager.OCRImage(imgEdit.SelectedPage);
             }
         }
         #endregion

@@ -3,8 +3,8 @@ namespace CyraNia.Win32.Imaging
     using CyraNia.Imaging;
     using CyraNia.Imaging.Annotations;
     using CyraNia.Imaging.Annotations.Objects;
-    using CyraNia.Resources;
-    using CyraNia.Resources.Dialogs.Win32;
+    using CyraNia.Environment;
+    using CyraNia.Environment.Dialogs.Win32;
     using System;
     using System.Collections;
     using System.Collections.Generic;
@@ -35,13 +35,13 @@ namespace CyraNia.Win32.Imaging
             InitializeImgEditComponent();
             // The Registration value depends on whether the licence lists this product. If it
             // does, a fixed code is used; otherwise the machine key code is used.
-            if (CyraNia.Resources.LicenseInstance.LicensePresent && CyraNia.Resources.LicenseInstance.Products.Contains(a.v(-1000543724)))
+            if (CyraNia.Environment.LicenseInstance.LicensePresent && CyraNia.Environment.LicenseInstance.Products.Contains(a.v(-1000543724)))
             {
                 SetRegistration(a.v(-1000543543));
             }
             else
             {
-                SetRegistration(CyraNia.Resources.LicenseInstance.CPUKeyCode);
+                SetRegistration(CyraNia.Environment.LicenseInstance.CPUKeyCode);
             }
         }
 
@@ -124,7 +124,7 @@ namespace CyraNia.Win32.Imaging
             // The decoder's own result type is copied into this class's BarcodesResult, so
             // subscribers never receive the inner decoder type.
             BarcodesResult barcodesResult = new BarcodesResult();
-            barcodesResult.SetBarcodeType(Result.BarcodeType);
+            barcodesResult.SetBarcodeType((ICImageBarcodeType)Result.BarcodeType);
             barcodesResult.SetCount(Result.Count);
             barcodesResult.SetText(Result.Text);
             barcodesResult.SetZoneID(Result.ZoneID);
@@ -189,8 +189,8 @@ namespace CyraNia.Win32.Imaging
             // This must come before any read starts, because ScanResultEventHandle adds to this
             // collection.
             this.barcodesResultCollection = new BarcodesResultCollection();
-            this.icBarDecoder.BarcodeOrientation = this.imageBarcodeOrientation;
-            this.icBarDecoder.BarcodeType = this.imageBarcodeType;
+            this.icBarDecoder.BarcodeOrientation = (CyraNia.Imaging.ICImageBarcodeOrientation)this.imageBarcodeOrientation;
+            this.icBarDecoder.BarcodeType = (CyraNia.Imaging.ICImageBarcodeType)this.imageBarcodeType;
             this.icBarDecoder.StopOnFirstResult = this.stopOnFirstResult;
             switch (this.icBarcodePageType)
             {
@@ -234,8 +234,8 @@ namespace CyraNia.Win32.Imaging
                         if (barcodeZones.Count > 0)
                         {
                             this.barcodesResultCollection = new BarcodesResultCollection();
-                            this.icBarDecoder.BarcodeOrientation = this.imageBarcodeOrientation;
-                            this.icBarDecoder.BarcodeType = this.imageBarcodeType;
+                            this.icBarDecoder.BarcodeOrientation = (CyraNia.Imaging.ICImageBarcodeOrientation)this.imageBarcodeOrientation;
+                            this.icBarDecoder.BarcodeType = (CyraNia.Imaging.ICImageBarcodeType)this.imageBarcodeType;
                             this.icBarDecoder.StopOnFirstResult = this.stopOnFirstResult;
                             this.icBarDecoder.ReadImageBarcodeZones(barcodeZones);
                             return;
@@ -266,7 +266,7 @@ namespace CyraNia.Win32.Imaging
                 {
                     foreach (ICAnnotationObject annotation in page.ImageAnnotations.Items)
                     {
-                        if (annotation.AnnotationObjectType == AnnotationType.BarcodeZone)
+                        if (annotation.AnnotationObjectType == AnnotationType.BarcodeZoneAnnotation)
                         {
                             // The cast holds because the annotation's type was checked as
                             // BarcodeZone on the line above.
@@ -1262,7 +1262,7 @@ namespace CyraNia.Win32.Imaging
                     }
                     else
                     {
-                        CyraNia.Resources.Dialogs.Win32.LicenseErrorDialog error = new CyraNia.Resources.Dialogs.Win32.LicenseErrorDialog(this);
+                        CyraNia.Environment.Dialogs.Win32.LicenseErrorDialog error = new CyraNia.Environment.Dialogs.Win32.LicenseErrorDialog(this);
                         error.ErrorDescription = global::a.v(-1000543617);
                         error.ShowDialog();
                         return new ImgBarDecoderLicense(licenseKey);
@@ -1315,7 +1315,7 @@ namespace CyraNia.Win32.Imaging
                             {
                                 try
                                 {
-                                    CyraNia.Resources.Dialogs.Win32.RegistrationDialog regDialog = new CyraNia.Resources.Dialogs.Win32.RegistrationDialog(this);
+                                    CyraNia.Environment.Dialogs.Win32.RegistrationDialog regDialog = new CyraNia.Environment.Dialogs.Win32.RegistrationDialog(this);
                                     regDialog.Registration = _applicationSecurity;
                                     regDialog.ShowDialog();
                                 }
@@ -1332,7 +1332,7 @@ namespace CyraNia.Win32.Imaging
                             {
                                 try
                                 {
-                                    CyraNia.Resources.Dialogs.Win32.LicenseErrorDialog errorDialog = new CyraNia.Resources.Dialogs.Win32.LicenseErrorDialog(this);
+                                    CyraNia.Environment.Dialogs.Win32.LicenseErrorDialog errorDialog = new CyraNia.Environment.Dialogs.Win32.LicenseErrorDialog(this);
                                     errorDialog.ErrorDescription = global::a.v(-1000543709);
                                     errorDialog.ShowDialog();
                                 }

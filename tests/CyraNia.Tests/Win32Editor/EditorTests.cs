@@ -20,16 +20,28 @@ namespace CyraNia.Tests.Win32Editor
     public class EditorTests : IDisposable
     {
         private readonly string folder = Path.Combine(Path.GetTempPath(), "editor-" + Guid.NewGuid().ToString("N"));
-        private readonly FrmMain form = new FrmMain();
+        private readonly FrmMain form;
+        private readonly Timer licenceDialogs = new Timer { Interval = 50 };
 
         public EditorTests()
         {
             Directory.CreateDirectory(folder);
+            // Unlicensed, the components' licence providers show their licence error dialog and go on.
+            licenceDialogs.Tick += delegate
+            {
+                foreach (Form dialog in Application.OpenForms.OfType<CyraNia.Environment.Dialogs.Win32.LicenseErrorDialog>().Where(f => f.Visible).ToList())
+                {
+                    Child<Button>(dialog, "Button1").PerformClick();
+                }
+            };
+            licenceDialogs.Start();
+            form = new FrmMain();
             form.Show();
         }
 
         public void Dispose()
         {
+            licenceDialogs.Dispose();
             form.Dispose();
             Directory.Delete(folder, true);
         }
@@ -193,6 +205,32 @@ namespace CyraNia.Tests.Win32Editor
             Assert.True(rejected);
             Assert.Equal("Please insert the 'to' value.", error);
             Assert.Equal(new[] { Color.Lime.ToArgb(), Color.Blue.ToArgb(), Color.Red.ToArgb() }, PageColors());
+        }
+
+        [Fact]
+        public void BarcodeReadFromTheShownPage_ComesIntoTheResultsDialog()
+        {
+            string path = Path.Combine(folder, "barcode.png");
+            ZXing.BarcodeWriter writer = new ZXing.BarcodeWriter { Format = ZXing.BarcodeFormat.CODE_128, Options = new ZXing.Common.EncodingOptions { Width = 300, Height = 100, Margin = 20 } };
+            using (Bitmap written = writer.Write("CYRANIA-42"))
+            using (Bitmap page = Filled(written.Width, written.Height, Color.White))
+            {
+                using (Graphics g = Graphics.FromImage(page)) g.DrawImage(written, 0, 0, written.Width, written.Height);
+                File.WriteAllBytes(path, Png((Bitmap)page.Clone()));
+            }
+            Open(path);
+
+            Answer<DlgBarDecoderSettings>(dialog => Child<Button>(dialog, "btnOK").PerformClick());
+            ClickMenu("Tools", "Read Barcodes...");
+            DlgReadersResults results = Application.OpenForms.OfType<DlgReadersResults>().Single();
+            TextBox text = Child<TextBox>(results, "txtOCRResult");
+            for (DateTime end = DateTime.Now.AddSeconds(20); text.Text.Length == 0 && DateTime.Now < end; )
+            {
+                Application.DoEvents();
+            }
+
+            Assert.Equal(DlgReadersResults.ReaderInUse.BarcodeReader, results.ReaderType);
+            Assert.Contains("CODE128: CYRANIA-42", text.Text);
         }
 
         [Fact]
