@@ -23,12 +23,20 @@ namespace CyraNia.Imaging {
 
     public int ImagePagesCount {
       get {
+        // A client that receives the pages one by one sets the whole document's count.
+        if (m_ImagePagesCount.HasValue) {
+          return m_ImagePagesCount.Value;
+        }
         if (m_ImagePages != null) {
           return m_ImagePages.Count;
         }
         return 0;
       }
+      set { m_ImagePagesCount = value; }
     }
+
+    // Null until set: a deserialised image runs no field initialisers.
+    private int? m_ImagePagesCount;
 
     public void Dispose() {
       if (m_ImagePages != null) {
@@ -45,7 +53,7 @@ namespace CyraNia.Imaging {
     /// with the page.
     /// </summary>
     [DataContract(Namespace = "urn:icm.cyrania.net", Name = "ICImagePage")]
-    public class ICImagePage : IDisposable {
+    public partial class ICImagePage : IDisposable {
 
       private Image m_Page;
       private int m_PagePosition;
