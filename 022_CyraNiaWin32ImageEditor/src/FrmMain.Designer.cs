@@ -50,6 +50,7 @@ namespace CyraNia.Win32.ImageEditor
             workProgress = new WorkProgress();
             imgAnnotations = new ImgAnnotations();
             imgBarDecoder = new ImgBarDecoder();
+            imgScan = new ImgScan();
             dlgOpenFile = new OpenFileDialog();
             dlgSaveFile = new SaveFileDialog();
             SuspendLayout();
@@ -60,6 +61,7 @@ namespace CyraNia.Win32.ImageEditor
             ToolStripMenuItem mnuFile = AddMenu(mnuMain.Items, "&File", null);
             AddMenu(mnuFile.DropDownItems, "&Open...", mnuFileOpen_Click);
             AddMenu(mnuFile.DropDownItems, "Save &As...", mnuFileSaveAs_Click);
+            AddMenu(mnuFile.DropDownItems, "S&can...", mnuFileScan_Click);
             AddMenu(mnuFile.DropDownItems, "E&xit", (sender, e) => Close());
             ToolStripMenuItem mnuPage = AddMenu(mnuMain.Items, "&Page", null);
             AddMenu(mnuPage.DropDownItems, "&Insert Pages...", (sender, e) => ManagePages(true));
@@ -135,6 +137,12 @@ namespace CyraNia.Win32.ImageEditor
             imgBarDecoder.WorkingFinished += (sender) => ShowProgress(0, 0);
             imgBarDecoder.ErrorOccurred += Component_ErrorOccurred;
             //
+            // imgScan
+            //
+            imgScan.ImgEditComponent = imgEdit;
+            imgScan.ScanProcessFinished += (sender, e) => RefreshPages();
+            imgScan.ErrorOccurred += Component_ErrorOccurred;
+            //
             // statusBar, workProgress
             //
             statusBar.Dock = DockStyle.Bottom;
@@ -167,6 +175,7 @@ namespace CyraNia.Win32.ImageEditor
         private WorkProgress workProgress;
         private ImgAnnotations imgAnnotations;
         private ImgBarDecoder imgBarDecoder;
+        private ImgScan imgScan;
         private OpenFileDialog dlgOpenFile;
         private SaveFileDialog dlgSaveFile;
     }

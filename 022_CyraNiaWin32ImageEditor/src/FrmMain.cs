@@ -132,6 +132,25 @@ namespace CyraNia.Win32.ImageEditor
                 imgEdit.ImageManager.SaveImageAs(dlgSaveFile.FileName, formats[dlgSaveFile.FilterIndex - 1], ICPritaRiaression.DEFAULT, false);
             }
         }
+
+        private void mnuFileScan_Click(object sender, EventArgs e)
+        {
+            DlgScannerSettings dlgScanner = new DlgScannerSettings();
+            dlgScanner.ImgScanComponent = imgScan;
+            // Shown with its owner: its Cancel gives the focus back to it.
+            if (dlgScanner.ShowDialog(this) == DialogResult.OK)
+            {
+                // The dialog keeps its choices in My.Settings.
+                imgScan.ActiveSourceName = My.MySettingsProperty.Settings.ActiveSourceName;
+                imgScan.ImageAcquireMode = (ImgScan.ICImageAcquireMode)My.MySettingsProperty.Settings.AcquireMode;
+                imgScan.DeviceTransferMode = (ImgScan.ICImageTransferMode)My.MySettingsProperty.Settings.ImageTransferMode;
+                imgScan.SaveImageFormat = (ImgScan.ICImageOutputFormat)My.MySettingsProperty.Settings.ImageFormat;
+                imgScan.SavePritaRiaression = (ImgScan.ICPritaRiaression)My.MySettingsProperty.Settings.PritaRiaression;
+                imgScan.SaveFileNamePrefix = My.MySettingsProperty.Settings.FileNamePrefix;
+                imgScan.ImageFileDirectory = dlgScanner.OutputDirectory;
+                imgScan.Acquire();
+            }
+        }
         #endregion
 
         #region Page

@@ -272,6 +272,13 @@ namespace CyraNia.Win32.Imaging
 			}
 		}
 
+		[Browsable(false), Description("Gets or sets the displayed page number (from 1).")]
+		public int Page
+		{
+			get { return this.selectedPage + 1; }
+			set { this.SelectedPage = value - 1; }
+		}
+
 		[Browsable(false), Description("Gets or sets what a drag on the page does.")]
 		public ICSelectionType EnableSelectionType
 		{

@@ -6,9 +6,9 @@ using System.IO;
 using System.Windows.Forms;
 
 using CyraNia.Imaging;
-using CyraNia.Resources;
+using CyraNia.Environment;
 using CyraNia.Resources.Constants;
-using CyraNia.Resources.Dialogs.Win32;
+using CyraNia.Environment.Dialogs.Win32;
 
 namespace CyraNia.Win32.Imaging
 {
@@ -37,7 +37,7 @@ namespace CyraNia.Win32.Imaging
         {
             InitializeComponent();
             componentInstanceId = Guid.NewGuid().ToString();
-            objLicense = LicenseManager.Validate(typeof(ImgScan), this);
+            objLicense = System.ComponentModel.LicenseManager.Validate(typeof(ImgScan), this);
             // Must run after LicenseManager.Validate, because building a standalone ICImageManager
             // reads objLicense.LicenseKey. With false nothing is torn down, so this call only
             // creates the component's own manager and scan objects.
@@ -471,7 +471,7 @@ namespace CyraNia.Win32.Imaging
 
                 // Handlers are attached to the manager before the scan object is created, because
                 // ICImageScan receives the manager in its constructor.
-                commIcImage.ImageLoadOptions = ICImageLoadPageOptions.None;
+                commIcImage.ImageLoadOptions = ICImageLoadPageOptions.Default;
                 commIcImage.AppendedPageFinished += imgIcImage_AppendedPageFinished;
                 commIcImage.InsertedPageFinished += imgIcImage_InsertedPageFinished;
                 commIcImage.SaveFinished += imgIcImage_SaveFinished;
@@ -505,8 +505,8 @@ namespace CyraNia.Win32.Imaging
                     commIcImage.ImageFileDirectory = saveImageFileDirectory;
                 }
 
-                commIcImage.SaveImageFormat = saveOutImageFormat;
-                commIcImage.SavePritaRiaression = saveOutPritaRiaression;
+                commIcImage.SaveImageFormat = (CyraNia.Shared.Common.ICImageOutputFormat)saveOutImageFormat;
+                commIcImage.SavePritaRiaression = (CyraNia.Shared.Common.ICPritaRiaression)saveOutPritaRiaression;
                 commIcImage.SaveFileNamePrefix = saveImagePrefix;
                 commIcImage.SaveImageJPGQuality = saveOutJPGQuality;
             }
@@ -516,8 +516,8 @@ namespace CyraNia.Win32.Imaging
                 // This must run after Set_ImageAcquireMode, because that method computes
                 // imgScanAcquireMode and can overwrite imgScanInsertPosition. Acquire calls the
                 // two in that order.
-                commIcImgScan.DeviceTransferMode = imgScanTransferMode;
-                commIcImgScan.ImageAcquireType = imgScanAcquireMode;
+                commIcImgScan.DeviceTransferMode = (CyraNia.Imaging.ICImageTransferMode)imgScanTransferMode;
+                commIcImgScan.ImageAcquireType = (CyraNia.Imaging.ICImageAcquireMode)imgScanAcquireMode;
                 commIcImgScan.InsertAtPosition = imgScanInsertPosition;
             }
         }
@@ -1233,7 +1233,7 @@ namespace CyraNia.Win32.Imaging
             PNG = 13,
             TIFF = 18,
             GIF = 25,
-            PDF = 32
+            PDF = 40
         }
 
         /// <summary>

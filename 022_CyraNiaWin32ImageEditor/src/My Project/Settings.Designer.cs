@@ -168,7 +168,7 @@ namespace CyraNia.Win32.ImageEditor.My
 
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("Scan-")]
+        [global::System.Configuration.DefaultSettingValueAttribute("IMG")]
         public string FileNamePrefix
         {
             get
