@@ -49,15 +49,19 @@ namespace CyraNia.Win32.ImageEditor
             statusBar = new StatusBar();
             workProgress = new WorkProgress();
             imgAnnotations = new ImgAnnotations();
+            imgBarDecoder = new ImgBarDecoder();
+            imgScan = new ImgScan();
             dlgOpenFile = new OpenFileDialog();
             dlgSaveFile = new SaveFileDialog();
             SuspendLayout();
             //
             // mnuMain
             //
+            mnuMain.Name = "mnuMain";
             ToolStripMenuItem mnuFile = AddMenu(mnuMain.Items, "&File", null);
             AddMenu(mnuFile.DropDownItems, "&Open...", mnuFileOpen_Click);
             AddMenu(mnuFile.DropDownItems, "Save &As...", mnuFileSaveAs_Click);
+            AddMenu(mnuFile.DropDownItems, "S&can...", mnuFileScan_Click);
             AddMenu(mnuFile.DropDownItems, "E&xit", (sender, e) => Close());
             ToolStripMenuItem mnuPage = AddMenu(mnuMain.Items, "&Page", null);
             AddMenu(mnuPage.DropDownItems, "&Insert Pages...", (sender, e) => ManagePages(true));
@@ -95,12 +99,16 @@ namespace CyraNia.Win32.ImageEditor
             AddMenu(mnuAnnotations.DropDownItems, "&Properties...", mnuAnnotationsProperties_Click);
             AddMenu(mnuAnnotations.DropDownItems, "&Load...", mnuAnnotationsLoad_Click);
             AddMenu(mnuAnnotations.DropDownItems, "&Save...", mnuAnnotationsSave_Click);
+            ToolStripMenuItem mnuTools = AddMenu(mnuMain.Items, "&Tools", null);
+            AddMenu(mnuTools.DropDownItems, "Read &Barcodes...", mnuToolsReadBarcodes_Click);
+            AddMenu(mnuTools.DropDownItems, "&OCR...", mnuToolsOCR_Click);
             ToolStripMenuItem mnuHelp = AddMenu(mnuMain.Items, "&Help", null);
             AddMenu(mnuHelp.DropDownItems, "&About...", (sender, e) => new DlgAbout().ShowDialog(this));
             //
             // annotationsToolbar
             //
             annotationsToolbar.Dock = DockStyle.Top;
+            annotationsToolbar.Name = "annotationsToolbar";
             annotationsToolbar.AddNotesButtonClick += (sender, e) => AddAnnotation(CyraNia.Win32.Imaging.Annotations.AnnotationType.TextAnnotation);
             annotationsToolbar.AddStampButtonClick += (sender, e) => AddAnnotation(CyraNia.Win32.Imaging.Annotations.AnnotationType.StampAnnotation);
             annotationsToolbar.AddHighlightButtonClick += (sender, e) => AddAnnotation(CyraNia.Win32.Imaging.Annotations.AnnotationType.HighlightAnnotation);
@@ -112,6 +120,7 @@ namespace CyraNia.Win32.ImageEditor
             // imgEdit
             //
             imgEdit.Dock = DockStyle.Fill;
+            imgEdit.Name = "imgEdit";
             imgEdit.ImageLoaded += imgEdit_ImageLoaded;
             imgEdit.PageNavigated += imgEdit_PageNavigated;
             //
@@ -120,11 +129,27 @@ namespace CyraNia.Win32.ImageEditor
             imgAnnotations.ImgEditComponent = imgEdit;
             imgAnnotations.ErrorOccurred += Component_ErrorOccurred;
             //
+            // imgBarDecoder
+            //
+            imgBarDecoder.ImgEditComponent = imgEdit;
+            imgBarDecoder.ScanResult += (sender, Result) => AddReaderResult(Result.BarcodeType + ": " + Result.Text);
+            imgBarDecoder.WorkingProgress += (sender, Total, Value) => ShowProgress(Total, Value);
+            imgBarDecoder.WorkingFinished += (sender) => ShowProgress(0, 0);
+            imgBarDecoder.ErrorOccurred += Component_ErrorOccurred;
+            //
+            // imgScan
+            //
+            imgScan.ImgEditComponent = imgEdit;
+            imgScan.ScanProcessFinished += (sender, e) => RefreshPages();
+            imgScan.ErrorOccurred += Component_ErrorOccurred;
+            //
             // statusBar, workProgress
             //
             statusBar.Dock = DockStyle.Bottom;
+            statusBar.Name = "statusBar";
             statusBar.NavigationChanged += statusBar_NavigationChanged;
             workProgress.Dock = DockStyle.Bottom;
+            workProgress.Name = "workProgress";
             //
             // FrmMain
             //
@@ -149,6 +174,8 @@ namespace CyraNia.Win32.ImageEditor
         private StatusBar statusBar;
         private WorkProgress workProgress;
         private ImgAnnotations imgAnnotations;
+        private ImgBarDecoder imgBarDecoder;
+        private ImgScan imgScan;
         private OpenFileDialog dlgOpenFile;
         private SaveFileDialog dlgSaveFile;
     }
