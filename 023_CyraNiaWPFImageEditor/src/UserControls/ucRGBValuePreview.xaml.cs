@@ -17,7 +17,7 @@ namespace CyraNia.WPF.ImageEditor.UserControls
  
     {
         private MainWindow _MainWindow;
-        private ImgEdit m_ImgEdit;
+        private CyraNia.WPF.Imaging.ImgEdit m_ImgEdit;
         private FilterMode m_EnumFunction;
         private int m_MinValue = 0;
         private int m_MaxValue;
@@ -62,12 +62,12 @@ namespace CyraNia.WPF.ImageEditor.UserControls
             _MainWindow = value;
         }
 
-        public ImgEdit GetImageEditor()
+        public CyraNia.WPF.Imaging.ImgEdit GetImageEditor()
         {
             return m_ImgEdit;
         }
 
-        public void SetImageEditor(ImgEdit value)
+        public void SetImageEditor(CyraNia.WPF.Imaging.ImgEdit value)
         {
             m_ImgEdit = value;
         }
