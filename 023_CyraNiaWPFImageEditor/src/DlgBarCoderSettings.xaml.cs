@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows;
 using CyraNia.WPF.Utilities;
 using CyraNia.WPF.ImgBarCoder;
+using ICImageSizeTemplate = CyraNia.Shared.Common.ICImageSizeTemplate;
 using System.Windows.Media;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -270,7 +271,7 @@ namespace CyraNia.WPF.ImageEditor
             imageBarCoder.BarcodeWidth = this.GetEncodeWidth();
             // The preview is always requested as BMP. X/Y position and image size are not passed,
             // so the preview shows the barcode alone.
-            imageBarCoder.EncodeBarcodeOutputType = ICImageOutputType.BMP;
+            imageBarCoder.EncodeBarcodeOutputType = ICImageOutputType.Bitmap;
             imageBarCoder.EncodeBarcode((ICImageBarcodeType)GetBarcodeType(), GetBarcodeValue());
         }
 

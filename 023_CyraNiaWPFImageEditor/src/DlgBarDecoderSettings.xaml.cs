@@ -1,5 +1,6 @@
 using CyraNia.WPF.ImageEditor.Properties;
 using CyraNia.WPF.ImgBarDecoder;
+using CyraNia.Shared.ImgBarcodes;
 using CyraNia.WPF.Utilities;
 using System;
 using System.Collections.Generic;

@@ -137,7 +137,7 @@ namespace CyraNia.WPF.ImageEditor
 
         switch (dataAccessType)
         {
-          case ICImageDataAccessType.SqlServer:
+          case ICImageDataAccessType.MSSQL:
             sqlDataAccess = new ICMSSQLDataAccess();
             break;
           case ICImageDataAccessType.MySQL:

@@ -64,7 +64,7 @@ namespace CyraNia.WPF.ImageEditor
 
         private void OutputRangesChanged(object sender, SelectionChangedEventArgs e)
         {
-            bool bShow = Convert.ToInt32(((ComboBoxItem)PageOptionsComboBox.SelectedItem).Tag) == (int)ICImageSavePageOptions.ICSRR_PAGE_RANGE;
+            bool bShow = Convert.ToInt32(((ComboBoxItem)PageOptionsComboBox.SelectedItem).Tag) == (int)ICImageSavePageOptions.Range;
             if (bShow)
                 PageRangeBox.IsEnabled = true;
             else
@@ -76,7 +76,7 @@ namespace CyraNia.WPF.ImageEditor
 
         private void FormatChanged(object sender, SelectionChangedEventArgs e)
         {
-            bool bPDF = Convert.ToInt32(((ComboBoxItem)FormatComboBox.SelectedItem).Tag) == (int)ICImageOutputFormat.ICIF_PDF;
+            bool bPDF = Convert.ToInt32(((ComboBoxItem)FormatComboBox.SelectedItem).Tag) == (int)ICImageOutputFormat.PDF;
             if (bPDF)
             {
                 SearchableCheckBox.IsEnabled = true;
@@ -91,7 +91,7 @@ namespace CyraNia.WPF.ImageEditor
                 PdfaCheckBox.IsEnabled = false;
                 PdfaCheckBox.IsChecked = false;
             }
-            bool bJPEG = Convert.ToInt32(((ComboBoxItem)FormatComboBox.SelectedItem).Tag) == (int)ICImageOutputFormat.ICIF_JPEG;
+            bool bJPEG = Convert.ToInt32(((ComboBoxItem)FormatComboBox.SelectedItem).Tag) == (int)ICImageOutputFormat.JPEG;
             if (bJPEG)
                 QualitySlider.IsEnabled = true;
             else
@@ -151,7 +151,7 @@ namespace CyraNia.WPF.ImageEditor
                     CompressionComboBox.Items.Add(item);
                 }
             }
-            ICPritaRiaression compr = ICPritaRiaression.ICIC_COMPRESSION_AUTO;
+            ICPritaRiaression compr = ICPritaRiaression.DEFAULT;
             setSelected(CompressionComboBox, (int)compr);
 
             foreach (Helper.EnumNameValue itemEnum in Helper.EnumToList<ICPNGImageFlags>())
@@ -164,7 +164,7 @@ namespace CyraNia.WPF.ImageEditor
                     PngFlagsComboBox.Items.Add(item);
                 }
             }
-            setSelected(PngFlagsComboBox, (int)ICPNGImageFlags.ICPNG_Z_DEFAULT_COMPRESSION);
+            setSelected(PngFlagsComboBox, (int)ICPNGImageFlags.DEFAULT);
 
             // Every page option is offered, with none filtered out.
             foreach (Helper.EnumNameValue itemEnum in Helper.EnumToList<ICImageSavePageOptions>())
@@ -174,7 +174,7 @@ namespace CyraNia.WPF.ImageEditor
                 item.Tag = itemEnum.Value;
                 PageOptionsComboBox.Items.Add(item);
             }
-            setSelected(PageOptionsComboBox, (int)ICImageSavePageOptions.ICSRR_ALL_PAGES);
+            setSelected(PageOptionsComboBox, (int)ICImageSavePageOptions.All);
         }
 
         /// <summary>
@@ -328,22 +328,22 @@ namespace CyraNia.WPF.ImageEditor
             // FilterIndex is one-based. Formats not listed leave the dialog's default filter.
             switch (current)
             {
-                case ICImageOutputFormat.ICIF_BMP:
+                case ICImageOutputFormat.BMP:
                     saveAs.FilterIndex = 1;
                     break;
-                case ICImageOutputFormat.ICIF_JPEG:
+                case ICImageOutputFormat.JPEG:
                     saveAs.FilterIndex = 2;
                     break;
-                case ICImageOutputFormat.ICIF_TIFF:
+                case ICImageOutputFormat.TIFF:
                     saveAs.FilterIndex = 3;
                     break;
-                case ICImageOutputFormat.ICIF_GIF:
+                case ICImageOutputFormat.GIF:
                     saveAs.FilterIndex = 4;
                     break;
-                case ICImageOutputFormat.ICIF_PNG:
+                case ICImageOutputFormat.PNG:
                     saveAs.FilterIndex = 5;
                     break;
-                case ICImageOutputFormat.ICIF_PDF:
+                case ICImageOutputFormat.PDF:
                     saveAs.FilterIndex = 6;
                     break;
             }
@@ -380,7 +380,7 @@ namespace CyraNia.WPF.ImageEditor
                 FilePathAlert.CloseAlert();
                 // Ranges are parsed only for the page-range option. Otherwise pagesToSave stays an
                 // empty list.
-                if (Convert.ToInt32(((ComboBoxItem)PageOptionsComboBox.SelectedItem).Tag) == (int)ICImageSavePageOptions.ICSRR_PAGE_RANGE)
+                if (Convert.ToInt32(((ComboBoxItem)PageOptionsComboBox.SelectedItem).Tag) == (int)ICImageSavePageOptions.Range)
                 {
                     pagesToSave = GetPageRanges(PageRangeBox.Text, GetImageEdit().PageCount);
                     // A null result (rejected input) and an empty one both block the save. For

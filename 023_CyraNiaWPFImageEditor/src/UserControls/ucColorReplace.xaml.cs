@@ -138,7 +138,7 @@ namespace CyraNia.WPF.ImageEditor.UserControls
                 this.borderToReplace = sender as Border;
                 if (this.GetImgEdit() != null)
                 {
-                    GetImgEdit().EnableSelectionType = ICSelectionType.Pointer;
+                    GetImgEdit().EnableSelectionType = ICSelectionType.None;
                 }
             }
             else

@@ -89,7 +89,7 @@ namespace CyraNia.WPF.ImageEditor.UserControls
             {
                 // Pointer selection makes the next click on the image arrive as
                 // SelectionMouseDown.
-                GetImgEdit().EnableSelectionType = ICSelectionType.Pointer;
+                GetImgEdit().EnableSelectionType = ICSelectionType.None;
             }
             using (ColorDialog cDialog = new ColorDialog())
             {

@@ -47,7 +47,7 @@ namespace CyraNia.WPF.ImageEditor.UserControls
  
             if (GetImageEditor() != null)
             {
-                GetImageEditor().PagePreviewRequested -= new ImgEdit.PagePreviewRequestedEventHandler(IE_PagePreviewRequested);
+                GetImageEditor().PagePreviewRequested -= new Imaging.ImgEdit.PagePreviewRequestedEventHandler(IE_PagePreviewRequested);
             }
         }
         #region Properties
@@ -192,7 +192,7 @@ namespace CyraNia.WPF.ImageEditor.UserControls
 
             if (GetImageEditor()!=null)
             {
-                GetImageEditor().PagePreviewRequested += new ImgEdit.PagePreviewRequestedEventHandler(IE_PagePreviewRequested);
+                GetImageEditor().PagePreviewRequested += new Imaging.ImgEdit.PagePreviewRequestedEventHandler(IE_PagePreviewRequested);
                 // Requested at the image's XAML size, 200 by 200.
                 GetImageEditor().PagePreviewSize  = new System.Windows.Size(previewImage.Width, previewImage.Height);
                 GetImageEditor().GetImagePagePreview();

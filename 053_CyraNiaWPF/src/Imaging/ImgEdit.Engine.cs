@@ -1,6 +1,8 @@
 using System;
 using CyraNia.WPF.AppResources;
 using CyraNia.WPF.ImgEdit;
+using Color = System.Windows.Media.Color;
+using Point = System.Windows.Point;
 
 namespace CyraNia.WPF.Imaging
 {
@@ -76,5 +78,15 @@ namespace CyraNia.WPF.Imaging
         public void FilterWater(short Wave, bool AntiAlias, bool Preview) { EngineEdit("FilterWater", Preview, () => imageManager.FilterWater(pageIndex, Wave, AntiAlias, null, false)); }
         public void FilterPixelate(short Size, bool Grid, bool Preview) { EngineEdit("FilterPixelate", Preview, () => imageManager.FilterPixelate(pageIndex, Size, Grid, null, false)); }
         public void FilterBlackAndWhite(float Threshold, bool Preview) { EngineEdit("FilterBlackAndWhite", Preview, () => imageManager.FilterBlackAndWhite(pageIndex, Threshold, false)); }
+        public void FilterAutoThreshold(bool Preview) { EngineEdit("FilterAutoThreshold", Preview, () => imageManager.FilterAutoThreshold(pageIndex, null, false)); }
+        public void FilterBayerDithering(bool Preview) { EngineEdit("FilterBayerDithering", Preview, () => imageManager.FilterBayerDithering(pageIndex, null, false)); }
+        public void FilterFloydSteinbergDithering(bool Preview) { EngineEdit("FilterFloydSteinbergDithering", Preview, () => imageManager.FilterFloydSteinbergDithering(pageIndex, null, false)); }
+        public void FilterOrderedDithering(bool Preview) { EngineEdit("FilterOrderedDithering", Preview, () => imageManager.FilterOrderedDithering(pageIndex, null, false)); }
+        public void FilterErode(int Size, bool Red, bool Green, bool Blue, bool Preview) { EngineEdit("FilterErode", Preview, () => imageManager.FilterErode(pageIndex, Size, Red, Green, Blue, null, false)); }
+        public void FilterDilate(int Size, bool Red, bool Green, bool Blue, bool Preview) { EngineEdit("FilterDilate", Preview, () => imageManager.FilterDilate(pageIndex, Size, Red, Green, Blue, null, false)); }
+        public void FloodFillImage(int PageNumber, Point StartPoint, Color FillColor, Color Tolerance, bool Preview) { EngineEdit("FloodFillImage", Preview, () => imageManager.FloodFillImage(PageNumber, new System.Drawing.Point((int)StartPoint.X, (int)StartPoint.Y), EngineColor(FillColor), EngineColor(Tolerance), false)); }
+        public void ImageColorReplace(int PageNumber, Color SourceColor, Color NewColor, int Tolerance, bool Preview) { EngineEdit("ImageColorReplace", Preview, () => imageManager.ImageColorReplace(PageNumber, EngineColor(SourceColor), EngineColor(NewColor), Tolerance, false)); }
+        /// <summary>Closes the loaded image (the page manager counts a file's pages with a passing ImgEdit).</summary>
+        public void Close() { CloseCurrentImage(); }
     }
 }
