@@ -29,5 +29,15 @@ namespace CyraNia.Imaging.OCR
                         get { return _pageIndex; }
                         set { _pageIndex = value; }
                 }
+
+                /// <summary>
+                /// The zone's position among the zones of one recognition run (counted over all pages).
+                /// </summary>
+                public int ItemIndex { get; set; }
+
+                /// <summary>
+                /// The words recognised in the zone.
+                /// </summary>
+                public ICImageWordList OCRZoneWordList { get; set; }
         }
 }

@@ -18,7 +18,7 @@ namespace System.ServiceModel
         public PollingDuplexHttpSecurityMode Mode { get; set; }
     }
 
-    public class PollingDuplexHttpBinding : Binding
+    public partial class PollingDuplexHttpBinding : Binding
     {
         private readonly PollingDuplexHttpSecurity security = new PollingDuplexHttpSecurity();
 

@@ -1,7 +1,5 @@
 using System.ServiceModel;
 using System.ServiceModel.Channels;
-using CyraNia.Imaging.Plugins.PDF;
-using CyraNia.Imaging.DataObjects;
 using CyraNia.Imaging.Contracts;
 
 namespace CyraNia.WS.Imaging

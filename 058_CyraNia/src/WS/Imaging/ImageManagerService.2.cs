@@ -93,7 +93,7 @@ namespace CyraNia.WS.Imaging
                         {
                             // The manager is prepared from this request before asynchronous work
                             // is switched off, so it starts from the request's state.
-                            this._PrepareManager(serviceClient, data);
+                            this.PrepareImageManager(serviceClient, data);
                             // Asynchronous work is switched off so that RotateLeft finishes before
                             // the page is read back below. With it on, the page sent to the client
                             // could be the one from before the change. The same pattern is used in
@@ -144,7 +144,7 @@ namespace CyraNia.WS.Imaging
                     {
                         try
                         {
-                            this._PrepareManager(serviceClient, data);
+                            this.PrepareImageManager(serviceClient, data);
                             serviceClient.ImageManager.EnableAsynchronousWork = false;
                             serviceClient.ImageManager.RotateRight(data.SelectedPage);
                             serviceClient.ImageManager.EnableAsynchronousWork = true;
@@ -181,7 +181,7 @@ namespace CyraNia.WS.Imaging
                     {
                         try
                         {
-                            this._PrepareManager(serviceClient, data);
+                            this.PrepareImageManager(serviceClient, data);
                             serviceClient.ImageManager.EnableAsynchronousWork = false;
                             // FloatValue carries the angle and BooleanValue the option flag. Both
                             // are forwarded untouched.
@@ -220,7 +220,7 @@ namespace CyraNia.WS.Imaging
                     {
                         try
                         {
-                            this._PrepareManager(serviceClient, data);
+                            this.PrepareImageManager(serviceClient, data);
                             serviceClient.ImageManager.EnableAsynchronousWork = false;
                             serviceClient.ImageManager.Flip(data.SelectedPage);
                             serviceClient.ImageManager.EnableAsynchronousWork = true;
@@ -257,7 +257,7 @@ namespace CyraNia.WS.Imaging
                     {
                         try
                         {
-                            this._PrepareManager(serviceClient, data);
+                            this.PrepareImageManager(serviceClient, data);
                             serviceClient.ImageManager.EnableAsynchronousWork = false;
                             serviceClient.ImageManager.Mirror(data.SelectedPage);
                             serviceClient.ImageManager.EnableAsynchronousWork = true;
@@ -294,7 +294,7 @@ namespace CyraNia.WS.Imaging
                     {
                         try
                         {
-                            this._PrepareManager(serviceClient, data);
+                            this.PrepareImageManager(serviceClient, data);
                             serviceClient.ImageManager.EnableAsynchronousWork = false;
                             // FloatValue is passed through as the percentage. It is not
                             // range-checked here, so zero or negative values reach the manager as
@@ -334,7 +334,7 @@ namespace CyraNia.WS.Imaging
                     {
                         try
                         {
-                            this._PrepareManager(serviceClient, data);
+                            this.PrepareImageManager(serviceClient, data);
                             serviceClient.ImageManager.EnableAsynchronousWork = false;
                             // Width and Height come from RequestValues, and BooleanValue is passed
                             // as the third option flag of ResizeImage.
@@ -373,7 +373,7 @@ namespace CyraNia.WS.Imaging
                     {
                         try
                         {
-                            this._PrepareManager(serviceClient, data);
+                            this.PrepareImageManager(serviceClient, data);
                             serviceClient.ImageManager.EnableAsynchronousWork = false;                            
                             // Convert.ToInt32 rounds fractional coordinates to the nearest
                             // integer, with ties going to the even number. For example, X = 2.5
@@ -414,7 +414,7 @@ namespace CyraNia.WS.Imaging
                     {
                         try
                         {
-                            this._PrepareManager(serviceClient, data);
+                            this.PrepareImageManager(serviceClient, data);
                             serviceClient.ImageManager.EnableAsynchronousWork = false;
                             // The selection is converted the same way as in CropImage, so both
                             // operations act on the same pixel rectangle for the same input.
@@ -461,7 +461,7 @@ namespace CyraNia.WS.Imaging
                     {
                         try
                         {
-                            this._PrepareManager(serviceClient, data);
+                            this.PrepareImageManager(serviceClient, data);
                             // The handlers are attached before AppendPage is called, so events
                             // raised while the call is still running are not missed. They detach
                             // themselves in DetachAppendHandlers when AppendedPageFinished fires.
@@ -560,7 +560,7 @@ namespace CyraNia.WS.Imaging
                     {
                         try
                         {
-                            this._PrepareManager(serviceClient, data);
+                            this.PrepareImageManager(serviceClient, data);
                             // The handlers are attached before InsertPage runs. OnInsertFinished
                             // removes both of them again.
                             serviceClient.ImageManager.InsertedPage += new ICImageManager.InsertedPageDelegate(this.OnPageInserted);
@@ -748,7 +748,7 @@ namespace CyraNia.WS.Imaging
                     {
                         try
                         {
-                            this._PrepareManager(serviceClient, data);
+                            this.PrepareImageManager(serviceClient, data);
                             // The handler must be attached before MovePage in case the move
                             // completes inside the call.
                             serviceClient.ImageManager.MovedPageFinished += new ICImageManager.MovedPageFinishedDelegate(this.OnPageMoved);

@@ -3,13 +3,9 @@ using System.ServiceModel;
 using System.ServiceModel.Channels;
 
 using ICImaging = CyraNia.Imaging;
-using ICICommon = CyraNia.Imaging.Common;
 using ICIAnnotations = CyraNia.Imaging.Annotations;
 using ICIContracts = CyraNia.Imaging.Contracts;
 using ICShared = CyraNia.Shared;
-using ICICaptureManagement = CyraNia.Imaging.CaptureManagement;
-using CyraNia.ImagingService;
-using ICIOCREngine = CyraNia.OCREngine.Imaging;
 
 
 namespace CyraNia.WS.Imaging
@@ -205,7 +201,7 @@ namespace CyraNia.WS.Imaging
                             // Rendering is set up from the request before asynchronous work is
                             // switched off and before the filter runs. ReplacePage, Undo and Redo
                             // do not call it.
-                            SetupImageRendering(client, messageData);
+                            PrepareImageManager(client, messageData);
 
                             client.ImageManager.EnableAsynchronousWork = false;
                             // The size argument is fixed at 3, so any value the client sends has
@@ -246,7 +242,7 @@ namespace CyraNia.WS.Imaging
                     {
                         try
                         {
-                            SetupImageRendering(client, messageData);
+                            PrepareImageManager(client, messageData);
                             client.ImageManager.EnableAsynchronousWork = false;
                             // FloatValue is passed through unchecked, so its range is left to the
                             // image manager, and any exception it raises ends up in the catch
@@ -285,7 +281,7 @@ namespace CyraNia.WS.Imaging
                     {
                         try
                         {
-                            SetupImageRendering(client, messageData);
+                            PrepareImageManager(client, messageData);
                             client.ImageManager.EnableAsynchronousWork = false;
                             // The selection stays null when the request carries no
                             // SelectionRectangle.
@@ -336,7 +332,7 @@ namespace CyraNia.WS.Imaging
                     {
                         try
                         {
-                            SetupImageRendering(client, messageData);
+                            PrepareImageManager(client, messageData);
                             client.ImageManager.EnableAsynchronousWork = false;
                             ICImaging.ICImageSelection selectionRectangle = null;
                             if (messageData.SelectionRectangle != null)
@@ -381,7 +377,7 @@ namespace CyraNia.WS.Imaging
                     {
                         try
                         {
-                            SetupImageRendering(client, messageData);
+                            PrepareImageManager(client, messageData);
                             client.ImageManager.EnableAsynchronousWork = false;
                             ICImaging.ICImageSelection selectionRectangle = null;
                             if (messageData.SelectionRectangle != null)
@@ -425,7 +421,7 @@ namespace CyraNia.WS.Imaging
                     {
                         try
                         {
-                            SetupImageRendering(client, messageData);
+                            PrepareImageManager(client, messageData);
                             client.ImageManager.EnableAsynchronousWork = false;
                             ICImaging.ICImageSelection selectionRectangle = null;
                             if (messageData.SelectionRectangle != null)
@@ -471,7 +467,7 @@ namespace CyraNia.WS.Imaging
                     {
                         try
                         {
-                            SetupImageRendering(client, messageData);
+                            PrepareImageManager(client, messageData);
                             client.ImageManager.EnableAsynchronousWork = false;
                             ICImaging.ICImageSelection selectionRectangle = null;
                             if (messageData.SelectionRectangle != null)
@@ -517,7 +513,7 @@ namespace CyraNia.WS.Imaging
                     {
                         try
                         {
-                            SetupImageRendering(client, messageData);
+                            PrepareImageManager(client, messageData);
                             client.ImageManager.EnableAsynchronousWork = false;
                             ICImaging.ICImageSelection selectionRectangle = null;
                             if (messageData.SelectionRectangle != null)
@@ -563,7 +559,7 @@ namespace CyraNia.WS.Imaging
                     {
                         try
                         {
-                            SetupImageRendering(client, messageData);
+                            PrepareImageManager(client, messageData);
                             client.ImageManager.EnableAsynchronousWork = false;
                             ICImaging.ICImageSelection selectionRectangle = null;
                             if (messageData.SelectionRectangle != null)
@@ -611,7 +607,7 @@ namespace CyraNia.WS.Imaging
                     {
                         try
                         {
-                            SetupImageRendering(client, messageData);
+                            PrepareImageManager(client, messageData);
                             client.ImageManager.EnableAsynchronousWork = false;
                             // Unlike the point filters above, no SelectionRectangle is read here,
                             // so a selection sent by the client does not limit the blur.
@@ -650,7 +646,7 @@ namespace CyraNia.WS.Imaging
                     {
                         try
                         {
-                            SetupImageRendering(client, messageData);
+                            PrepareImageManager(client, messageData);
                             client.ImageManager.EnableAsynchronousWork = false;
                             client.ImageManager.FilterMeanRemoval(messageData.SelectedPage, messageData.RequestValues.Int32Value, null, false);
                             client.ImageManager.EnableAsynchronousWork = true;
@@ -686,7 +682,7 @@ namespace CyraNia.WS.Imaging
                     {
                         try
                         {
-                            SetupImageRendering(client, messageData);
+                            PrepareImageManager(client, messageData);
                             client.ImageManager.EnableAsynchronousWork = false;
                             ICImaging.ICImageSelection selectionRectangle = null;
                             if (messageData.SelectionRectangle != null)
@@ -730,7 +726,7 @@ namespace CyraNia.WS.Imaging
                     {
                         try
                         {
-                            SetupImageRendering(client, messageData);
+                            PrepareImageManager(client, messageData);
                             client.ImageManager.EnableAsynchronousWork = false;
                             client.ImageManager.FilterEmbossLaplacian(messageData.SelectedPage, null, false);
                             client.ImageManager.EnableAsynchronousWork = true;
@@ -766,7 +762,7 @@ namespace CyraNia.WS.Imaging
                     {
                         try
                         {
-                            SetupImageRendering(client, messageData);
+                            PrepareImageManager(client, messageData);
                             client.ImageManager.EnableAsynchronousWork = false;
                             client.ImageManager.FilterEdgeDetectQuick(messageData.SelectedPage, null, false);
                             client.ImageManager.EnableAsynchronousWork = true;

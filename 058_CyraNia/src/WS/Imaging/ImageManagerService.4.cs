@@ -6,13 +6,7 @@ using CyraNia.Imaging.Contracts;
 using System.ServiceModel.Channels;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
-using CyraNia.Imaging.ICLicensing;
-using CyraNia.Imaging.ICEnvironment;
 using System.Resources;
-using CyraNia.Imaging.ImageFileFormats.Tiff;
-using CyraNia.Imaging.ImageFileFormats.Tiff.Enums;
-using CyraNia.Imaging.OCREngine;
-using CyraNia.Imaging.Exceptions;
 using System.IO.Pipes;
 using System.ServiceModel.Activation;
 namespace CyraNia.WS.Imaging
@@ -48,7 +42,7 @@ namespace CyraNia.WS.Imaging
 							{
 								// This runs inside the try, so any failure while preparing the
 								// session is reported under this filter's error code.
-								SetupICMessage(icc, messageData);
+								PrepareImageManager(icc, messageData);
 								// Asynchronous work is turned off so the filter finishes before
 								// the page is read back below. It is turned back on only after a
 								// successful run. If the filter throws, the flag stays false.
@@ -80,7 +74,7 @@ namespace CyraNia.WS.Imaging
 								// The page is read after the filter has run. A SelectedPage
 								// outside ImagePages throws here and is reported as an error, not
 								// as a completed step.
-								messageData.ImagePage = (CyraNia.Imaging.ICPage)icc.ImageManager.ICImage.ImagePages[(int)messageData.SelectedPage];
+								messageData.ImagePage = (CyraNia.Imaging.ICImage.ICImagePage)icc.ImageManager.ICImage.ImagePages[(int)messageData.SelectedPage];
 								// The page count is sent back so the client can keep its page list
 								// in step with the server document.
 								messageData.PageCount = icc.ImageManager.ICImage.ImagePages.Count;
@@ -121,7 +115,7 @@ namespace CyraNia.WS.Imaging
 					{
 						try
 						{
-							SetupICMessage(icc, messageData);
+							PrepareImageManager(icc, messageData);
 							icc.ImageManager.EnableAsynchronousWork = false;
 
 							ICImageSelection ss = null;
@@ -140,7 +134,7 @@ namespace CyraNia.WS.Imaging
 							icc.ImageManager.EnableAsynchronousWork = true;
 
 							messageData.ImageEvent = MessageData.ImageEventType.PageChanged;
-							messageData.ImagePage = (CyraNia.Imaging.ICPage)icc.ImageManager.ICImage.ImagePages[(int)messageData.SelectedPage];
+							messageData.ImagePage = (CyraNia.Imaging.ICImage.ICImagePage)icc.ImageManager.ICImage.ImagePages[(int)messageData.SelectedPage];
 							messageData.PageCount = icc.ImageManager.ICImage.ImagePages.Count;
 							messageData.ErrorStatus = true;
 							SendMessageToClient(messageData.SecurityValues.CallingIdentifier, messageData, Resources.Command_Info_Status_Completed);
@@ -172,7 +166,7 @@ namespace CyraNia.WS.Imaging
 						{
 							try
 							{
-								SetupICMessage(icc, messageData);
+								PrepareImageManager(icc, messageData);
 								icc.ImageManager.EnableAsynchronousWork = false;
 
 								ICImageSelection ss = null;
@@ -189,7 +183,7 @@ namespace CyraNia.WS.Imaging
 								icc.ImageManager.EnableAsynchronousWork = true;
 
 								messageData.ImageEvent = MessageData.ImageEventType.PageChanged;
-								messageData.ImagePage = (CyraNia.Imaging.ICPage)icc.ImageManager.ICImage.ImagePages[(int)messageData.SelectedPage];
+								messageData.ImagePage = (CyraNia.Imaging.ICImage.ICImagePage)icc.ImageManager.ICImage.ImagePages[(int)messageData.SelectedPage];
 								messageData.PageCount = icc.ImageManager.ICImage.ImagePages.Count;
 								messageData.ErrorStatus = true;
 								SendMessageToClient(messageData.SecurityValues.CallingIdentifier, messageData, Resources.Command_Info_Status_Completed);
@@ -222,7 +216,7 @@ namespace CyraNia.WS.Imaging
 						{
 							try
 							{
-								SetupICMessage(icc, messageData);
+								PrepareImageManager(icc, messageData);
 								icc.ImageManager.EnableAsynchronousWork = false;
 
 								ICImageSelection ss = null;
@@ -239,7 +233,7 @@ namespace CyraNia.WS.Imaging
 								icc.ImageManager.EnableAsynchronousWork = true;
 
 								messageData.ImageEvent = MessageData.ImageEventType.PageChanged;
-								messageData.ImagePage = (CyraNia.Imaging.ICPage)icc.ImageManager.ICImage.ImagePages[(int)messageData.SelectedPage];
+								messageData.ImagePage = (CyraNia.Imaging.ICImage.ICImagePage)icc.ImageManager.ICImage.ImagePages[(int)messageData.SelectedPage];
 								messageData.PageCount = icc.ImageManager.ICImage.ImagePages.Count;
 								messageData.ErrorStatus = true;
 								SendMessageToClient(messageData.SecurityValues.CallingIdentifier, messageData, Resources.Command_Info_Status_Completed);
@@ -271,7 +265,7 @@ namespace CyraNia.WS.Imaging
 						{
 							try
 							{
-								SetupICMessage(icc, messageData);
+								PrepareImageManager(icc, messageData);
 								icc.ImageManager.EnableAsynchronousWork = false;
 
 								// The byte cast keeps only the low 8 bits of ByteValue if its type
@@ -280,7 +274,7 @@ namespace CyraNia.WS.Imaging
 								icc.ImageManager.EnableAsynchronousWork = true;
 
 								messageData.ImageEvent = MessageData.ImageEventType.PageChanged;
-								messageData.ImagePage = (CyraNia.Imaging.ICPage)icc.ImageManager.ICImage.ImagePages[(int)messageData.SelectedPage];
+								messageData.ImagePage = (CyraNia.Imaging.ICImage.ICImagePage)icc.ImageManager.ICImage.ImagePages[(int)messageData.SelectedPage];
 								messageData.PageCount = icc.ImageManager.ICImage.ImagePages.Count;
 								messageData.ErrorStatus = true;
 								SendMessageToClient(messageData.SecurityValues.CallingIdentifier, messageData, Resources.Command_Info_Status_Completed);
@@ -312,14 +306,14 @@ namespace CyraNia.WS.Imaging
 						{
 							try
 							{
-								SetupICMessage(icc, messageData);
+								PrepareImageManager(icc, messageData);
 								icc.ImageManager.EnableAsynchronousWork = false;
 
 								icc.ImageManager.FilterEdgePrewitt((int)messageData.SelectedPage, (byte)messageData.RequestValues.ByteValue, null, false);
 								icc.ImageManager.EnableAsynchronousWork = true;
 
 								messageData.ImageEvent = MessageData.ImageEventType.PageChanged;
-								messageData.ImagePage = (CyraNia.Imaging.ICPage)icc.ImageManager.ICImage.ImagePages[(int)messageData.SelectedPage];
+								messageData.ImagePage = (CyraNia.Imaging.ICImage.ICImagePage)icc.ImageManager.ICImage.ImagePages[(int)messageData.SelectedPage];
 								messageData.PageCount = icc.ImageManager.ICImage.ImagePages.Count;
 								messageData.ErrorStatus = true;
 								SendMessageToClient(messageData.SecurityValues.CallingIdentifier, messageData, Resources.Command_Info_Status_Completed);
@@ -353,14 +347,14 @@ namespace CyraNia.WS.Imaging
 						{
 							try
 							{
-								SetupICMessage(icc, messageData);
+								PrepareImageManager(icc, messageData);
 								icc.ImageManager.EnableAsynchronousWork = false;
 
 								icc.ImageManager.FilterEdgeSobell((int)messageData.SelectedPage, (byte)messageData.RequestValues.ByteValue, null, false);
 								icc.ImageManager.EnableAsynchronousWork = true;
 
 								messageData.ImageEvent = MessageData.ImageEventType.PageChanged;
-								messageData.ImagePage = (CyraNia.Imaging.ICPage)icc.ImageManager.ICImage.ImagePages[(int)messageData.SelectedPage];
+								messageData.ImagePage = (CyraNia.Imaging.ICImage.ICImagePage)icc.ImageManager.ICImage.ImagePages[(int)messageData.SelectedPage];
 								messageData.PageCount = icc.ImageManager.ICImage.ImagePages.Count;
 								messageData.ErrorStatus = true;
 								SendMessageToClient(messageData.SecurityValues.CallingIdentifier, messageData, Resources.Command_Info_Status_Completed);
@@ -392,7 +386,7 @@ namespace CyraNia.WS.Imaging
 						{
 							try
 							{
-								SetupICMessage(icc, messageData);
+								PrepareImageManager(icc, messageData);
 								icc.ImageManager.EnableAsynchronousWork = false;
 
 								ICImageSelection ss = null;
@@ -409,7 +403,7 @@ namespace CyraNia.WS.Imaging
 								icc.ImageManager.EnableAsynchronousWork = true;
 
 								messageData.ImageEvent = MessageData.ImageEventType.PageChanged;
-								messageData.ImagePage = (CyraNia.Imaging.ICPage)icc.ImageManager.ICImage.ImagePages[(int)messageData.SelectedPage];
+								messageData.ImagePage = (CyraNia.Imaging.ICImage.ICImagePage)icc.ImageManager.ICImage.ImagePages[(int)messageData.SelectedPage];
 								messageData.PageCount = icc.ImageManager.ICImage.ImagePages.Count;
 								messageData.ErrorStatus = true;
 								SendMessageToClient(messageData.SecurityValues.CallingIdentifier, messageData, Resources.Command_Info_Status_Completed);
@@ -440,7 +434,7 @@ namespace CyraNia.WS.Imaging
 						{
 							try
 							{
-								SetupICMessage(icc, messageData);
+								PrepareImageManager(icc, messageData);
 								icc.ImageManager.EnableAsynchronousWork = false;
 
 								ICImageSelection ss = null;
@@ -457,7 +451,7 @@ namespace CyraNia.WS.Imaging
 								icc.ImageManager.EnableAsynchronousWork = true;
 
 								messageData.ImageEvent = MessageData.ImageEventType.PageChanged;
-								messageData.ImagePage = (CyraNia.Imaging.ICPage)icc.ImageManager.ICImage.ImagePages[(int)messageData.SelectedPage];
+								messageData.ImagePage = (CyraNia.Imaging.ICImage.ICImagePage)icc.ImageManager.ICImage.ImagePages[(int)messageData.SelectedPage];
 								messageData.PageCount = icc.ImageManager.ICImage.ImagePages.Count;
 								messageData.ErrorStatus = true;
 								SendMessageToClient(messageData.SecurityValues.CallingIdentifier, messageData, Resources.Command_Info_Status_Completed);
@@ -489,7 +483,7 @@ namespace CyraNia.WS.Imaging
 						{
 							try
 							{
-								SetupICMessage(icc, messageData);
+								PrepareImageManager(icc, messageData);
 								icc.ImageManager.EnableAsynchronousWork = false;
 
 								ICImageSelection ss = null;
@@ -506,7 +500,7 @@ namespace CyraNia.WS.Imaging
 								icc.ImageManager.EnableAsynchronousWork = true;
 
 								messageData.ImageEvent = MessageData.ImageEventType.PageChanged;
-								messageData.ImagePage = (CyraNia.Imaging.ICPage)icc.ImageManager.ICImage.ImagePages[(int)messageData.SelectedPage];
+								messageData.ImagePage = (CyraNia.Imaging.ICImage.ICImagePage)icc.ImageManager.ICImage.ImagePages[(int)messageData.SelectedPage];
 								messageData.PageCount = icc.ImageManager.ICImage.ImagePages.Count;
 								messageData.ErrorStatus = true;
 								SendMessageToClient(messageData.SecurityValues.CallingIdentifier, messageData, Resources.Command_Info_Status_Completed);
@@ -539,7 +533,7 @@ namespace CyraNia.WS.Imaging
 						{
 							try
 							{
-								SetupICMessage(icc, messageData);
+								PrepareImageManager(icc, messageData);
 								icc.ImageManager.EnableAsynchronousWork = false;
 
 								ICImageSelection ss = null;
@@ -556,7 +550,7 @@ namespace CyraNia.WS.Imaging
 								icc.ImageManager.EnableAsynchronousWork = true;
 
 								messageData.ImageEvent = MessageData.ImageEventType.PageChanged;
-								messageData.ImagePage = (CyraNia.Imaging.ICPage)icc.ImageManager.ICImage.ImagePages[(int)messageData.SelectedPage];
+								messageData.ImagePage = (CyraNia.Imaging.ICImage.ICImagePage)icc.ImageManager.ICImage.ImagePages[(int)messageData.SelectedPage];
 								messageData.PageCount = icc.ImageManager.ICImage.ImagePages.Count;
 								messageData.ErrorStatus = true;
 								SendMessageToClient(messageData.SecurityValues.CallingIdentifier, messageData, Resources.Command_Info_Status_Completed);
@@ -588,7 +582,7 @@ namespace CyraNia.WS.Imaging
 						{
 							try
 							{
-								SetupICMessage(icc, messageData);
+								PrepareImageManager(icc, messageData);
 								icc.ImageManager.EnableAsynchronousWork = false;
 
 								ICImageSelection ss = null;
@@ -610,7 +604,7 @@ namespace CyraNia.WS.Imaging
 								icc.ImageManager.EnableAsynchronousWork = true;
 
 								messageData.ImageEvent = MessageData.ImageEventType.PageChanged;
-								messageData.ImagePage = (CyraNia.Imaging.ICPage)icc.ImageManager.ICImage.ImagePages[(int)messageData.SelectedPage];
+								messageData.ImagePage = (CyraNia.Imaging.ICImage.ICImagePage)icc.ImageManager.ICImage.ImagePages[(int)messageData.SelectedPage];
 								messageData.PageCount = icc.ImageManager.ICImage.ImagePages.Count;
 								messageData.ErrorStatus = true;
 								SendMessageToClient(messageData.SecurityValues.CallingIdentifier, messageData, Resources.Command_Info_Status_Completed);
@@ -641,7 +635,7 @@ namespace CyraNia.WS.Imaging
 						{
 							try
 							{
-								SetupICMessage(icc, messageData);
+								PrepareImageManager(icc, messageData);
 								icc.ImageManager.EnableAsynchronousWork = false;
 
 								ICImageSelection ss = null;
@@ -658,7 +652,7 @@ namespace CyraNia.WS.Imaging
 								icc.ImageManager.EnableAsynchronousWork = true;
 
 								messageData.ImageEvent = MessageData.ImageEventType.PageChanged;
-								messageData.ImagePage = (CyraNia.Imaging.ICPage)icc.ImageManager.ICImage.ImagePages[(int)messageData.SelectedPage];
+								messageData.ImagePage = (CyraNia.Imaging.ICImage.ICImagePage)icc.ImageManager.ICImage.ImagePages[(int)messageData.SelectedPage];
 								messageData.PageCount = icc.ImageManager.ICImage.ImagePages.Count;
 								messageData.ErrorStatus = true;
 								SendMessageToClient(messageData.SecurityValues.CallingIdentifier, messageData, Resources.Command_Info_Status_Completed);
@@ -689,7 +683,7 @@ namespace CyraNia.WS.Imaging
 						{
 							try
 							{
-								SetupICMessage(icc, messageData);
+								PrepareImageManager(icc, messageData);
 								icc.ImageManager.EnableAsynchronousWork = false;
 
 								ICImageSelection ss = null;
@@ -707,7 +701,7 @@ namespace CyraNia.WS.Imaging
 								icc.ImageManager.EnableAsynchronousWork = true;
 
 								messageData.ImageEvent = MessageData.ImageEventType.PageChanged;
-								messageData.ImagePage = (CyraNia.Imaging.ICPage)icc.ImageManager.ICImage.ImagePages[(int)messageData.SelectedPage];
+								messageData.ImagePage = (CyraNia.Imaging.ICImage.ICImagePage)icc.ImageManager.ICImage.ImagePages[(int)messageData.SelectedPage];
 								messageData.PageCount = icc.ImageManager.ICImage.ImagePages.Count;
 								messageData.ErrorStatus = true;
 								SendMessageToClient(messageData.SecurityValues.CallingIdentifier, messageData, Resources.Command_Info_Status_Completed);
@@ -739,7 +733,7 @@ namespace CyraNia.WS.Imaging
 						{
 							try
 							{
-								SetupICMessage(icc, messageData);
+								PrepareImageManager(icc, messageData);
 								icc.ImageManager.EnableAsynchronousWork = false;
 
 								ICImageSelection ss = null;
@@ -759,7 +753,7 @@ namespace CyraNia.WS.Imaging
 								icc.ImageManager.EnableAsynchronousWork = true;
 
 								messageData.ImageEvent = MessageData.ImageEventType.PageChanged;
-								messageData.ImagePage = (CyraNia.Imaging.ICPage)icc.ImageManager.ICImage.ImagePages[(int)messageData.SelectedPage];
+								messageData.ImagePage = (CyraNia.Imaging.ICImage.ICImagePage)icc.ImageManager.ICImage.ImagePages[(int)messageData.SelectedPage];
 								messageData.PageCount = icc.ImageManager.ICImage.ImagePages.Count;
 								messageData.ErrorStatus = true;
 								SendMessageToClient(messageData.SecurityValues.CallingIdentifier, messageData, Resources.Command_Info_Status_Completed);

@@ -33,7 +33,7 @@ namespace CyraNia.WS.Imaging
                     {
                         try
                         {
-                            this.CheckProcessingCommonSettings(serviceClient, data);
+                            this.PrepareImageManager(serviceClient, data);
                             // Asynchronous work is turned off so that the filter has finished
                             // before the changed page is read back below.
                             serviceClient.ImageManager.EnableAsynchronousWork = false;
@@ -77,7 +77,7 @@ namespace CyraNia.WS.Imaging
                     {
                         try
                         {
-                            this.CheckProcessingCommonSettings(serviceClient, data);
+                            this.PrepareImageManager(serviceClient, data);
                             serviceClient.ImageManager.EnableAsynchronousWork = false;
                             serviceClient.ImageManager.RemoveBorders(data.SelectedPage, Color.Black, 10, Color.White, false);
                             serviceClient.ImageManager.EnableAsynchronousWork = true;
@@ -114,7 +114,7 @@ namespace CyraNia.WS.Imaging
                     {
                         try
                         {
-                            this.CheckProcessingCommonSettings(serviceClient, data);
+                            this.PrepareImageManager(serviceClient, data);
                             serviceClient.ImageManager.EnableAsynchronousWork = false;
                             serviceClient.ImageManager.AutoCropImage(data.SelectedPage, false);
                             serviceClient.ImageManager.EnableAsynchronousWork = true;
@@ -150,7 +150,7 @@ namespace CyraNia.WS.Imaging
                     {
                         try
                         {
-                            this.CheckProcessingCommonSettings(serviceClient, data);
+                            this.PrepareImageManager(serviceClient, data);
                             serviceClient.ImageManager.EnableAsynchronousWork = false;
                             serviceClient.ImageManager.DeskewImage(data.SelectedPage, data.RequestValues.BooleanValue, false);
                             serviceClient.ImageManager.EnableAsynchronousWork = true;
@@ -198,7 +198,7 @@ namespace CyraNia.WS.Imaging
 				// The total is the image's whole page count, even when only one page or a
 				// selection was recognised.
 				serverResponse.ImageOCRValues.ProcessedTotal = imageManager.ICImage.ImagePagesCount;
-				serverResponse.ImageOCRValues.ImageOCRPageType = imgEdit.ICImageOCRPageType.Page;
+				serverResponse.ImageOCRValues.ImageOCRPageType = imgEdit.ICImageOCRPageType.SelectedPage;
 				serverResponse.ErrorStatus = true;
 				serverResponse.ImageOCRValues.OCRFinished = ocrPritaRialeted;
 
@@ -238,7 +238,7 @@ namespace CyraNia.WS.Imaging
 				// The zone annotation is cast to ICZoneAnnotation so the client gets the ZoneID it
 				// uses to match this result to its own zone.
 				serverResponse.ImageOCRValues.ZoneID = ((ICZoneAnnotation)ocrZone.OCRZoneAnnotation).ZoneID;
-				serverResponse.ImageOCRValues.ImageOCRPageType = imgEdit.ICImageOCRPageType.Zone;
+				serverResponse.ImageOCRValues.ImageOCRPageType = imgEdit.ICImageOCRPageType.ImageZoneOCR;
 				serverResponse.ErrorStatus = true;
 				serverResponse.ImageOCRValues.OCRFinished = ocrPritaRialeted;
 
@@ -275,7 +275,7 @@ namespace CyraNia.WS.Imaging
 				serverResponse.ImageOCRValues.ProcessedItem = currentZoneIndex - 1;
 				serverResponse.ImageOCRValues.ProcessedTotal = totalZones;
 				serverResponse.ImageOCRValues.ZoneID = zoneID;
-				serverResponse.ImageOCRValues.ImageOCRPageType = imgEdit.ICImageOCRPageType.Zone;
+				serverResponse.ImageOCRValues.ImageOCRPageType = imgEdit.ICImageOCRPageType.ImageZoneOCR;
 				serverResponse.ErrorStatus = true;
 				serverResponse.ImageOCRValues.OCRFinished = pdfTextInterpreted;
 
@@ -301,7 +301,7 @@ namespace CyraNia.WS.Imaging
 				serverResponse.ImageOCRValues.SelectedPage = pageWords.PageIndex;
 				serverResponse.ImageOCRValues.ProcessedItem = currentPageIndex;
 				serverResponse.ImageOCRValues.ProcessedTotal = totalPages;
-				serverResponse.ImageOCRValues.ImageOCRPageType = imgEdit.ICImageOCRPageType.Page;
+				serverResponse.ImageOCRValues.ImageOCRPageType = imgEdit.ICImageOCRPageType.SelectedPage;
 				serverResponse.ErrorStatus = true;
 				serverResponse.ImageOCRValues.OCRFinished = pdfTextInterpreted;
 
@@ -345,7 +345,7 @@ namespace CyraNia.WS.Imaging
 				{
 					foreach (ICAnnotationObject annotationObject in page.ImageAnnotations.Items)
 					{
-						if (annotationObject.AnnotationObjectType == CyraNia.Shared.ImgAnnotations.AnnotationType.OCRZone)
+						if (annotationObject.AnnotationObjectType == CyraNia.Imaging.AnnotationType.OCRZoneAnnotation)
 						{
 							ocrZoneAnnotations.Add(new ImageOCRZone((ICOCRZoneAnnotation)annotationObject, page.PagePosition));
 							// ItemIndex counts across all pages, not per page. For example, two
@@ -374,7 +374,7 @@ namespace CyraNia.WS.Imaging
 				{
 					foreach (ICAnnotationObject annotationObject in page.ImageAnnotations.Items)
 					{
-						if (annotationObject.AnnotationObjectType == CyraNia.Shared.ImgAnnotations.AnnotationType.OCRZone)
+						if (annotationObject.AnnotationObjectType == CyraNia.Imaging.AnnotationType.OCRZoneAnnotation)
 						{
 							ocrZones.Add(new ImagePDFZone((ICOCRZoneAnnotation)annotationObject, page.PagePosition));
 						}
@@ -408,11 +408,11 @@ namespace CyraNia.WS.Imaging
 				}
 				
 				serviceClient.ImageManager.OCRLanguagesPath = this.ocrLanguagesPath;
-				serviceClient.ImageManager.ImageOCRLanguage = data.ImageOCRValues.ImageOCRLanguage;
+				serviceClient.ImageManager.ImageOCRLanguage = (ICImageOCRLanguages)data.ImageOCRValues.ImageOCRLanguage;
 				// The identifier is stored on the manager because the event handlers receive only
 				// the sender, and they use it to route results back to this caller.
 				serviceClient.ImageManager.ImageManagerIdentifier = data.SecurityValues.CallingIdentifier;
-				serviceClient.ImageManager.ImageOCRType = data.ImageOCRValues.ImageOCRType;
+				serviceClient.ImageManager.ImageOCRType = (ICImageOCRType)data.ImageOCRValues.ImageOCRType;
 				serviceClient.ImageManager.OCRWhiteList = data.ImageOCRValues.OCRWhiteList;
 				serviceClient.ImageManager.OCRBlackList = data.ImageOCRValues.OCRBlackList;
 				serviceClient.ImageManager.OCRNumericOnly = data.ImageOCRValues.OCRNumericOnly;
@@ -424,7 +424,7 @@ namespace CyraNia.WS.Imaging
 
 				switch (ocrPageType)
 				{
-					case imgEdit.ICImageOCRPageType.Page:
+					case imgEdit.ICImageOCRPageType.SelectedPage:
 						{
 							serviceClient.ImageManager.OCRCompleted += new ICImageManager.OCRCompletedEventHandler(OnOcrCompleted);
 							serviceClient.ImageManager.OCRImage(data.SelectedPage);
@@ -440,14 +440,14 @@ namespace CyraNia.WS.Imaging
 						}
 						break;
 
-					case imgEdit.ICImageOCRPageType.Document:
+					case imgEdit.ICImageOCRPageType.AllPages:
 						{
 							serviceClient.ImageManager.OCRCompleted += new ICImageManager.OCRCompletedEventHandler(OnOcrCompleted);
 							serviceClient.ImageManager.OCRImage();
 						}
 						break;
 
-					case imgEdit.ICImageOCRPageType.Zone:
+					case imgEdit.ICImageOCRPageType.ImageZoneOCR:
 						{
 							// Zones come from the annotations the client sends with the request,
 							// so they are applied to the pages before being collected.
@@ -479,13 +479,13 @@ namespace CyraNia.WS.Imaging
 				{
 					switch (ocrPageType)
 					{
-						case imgEdit.ICImageOCRPageType.Document:
-						case imgEdit.ICImageOCRPageType.Page:
+						case imgEdit.ICImageOCRPageType.AllPages:
+						case imgEdit.ICImageOCRPageType.SelectedPage:
 						case imgEdit.ICImageOCRPageType.PageSelection:
 							serviceClient.ImageManager.OCRCompleted -= new ICImageManager.OCRCompletedEventHandler(this.OnOcrCompleted);
 							break;
 
-						case imgEdit.ICImageOCRPageType.Zone:
+						case imgEdit.ICImageOCRPageType.ImageZoneOCR:
 							serviceClient.ImageManager.OCRZoneCompleted -= new ICImageManager.OCRZoneCompletedEventHandler(OnOcrZoneCompleted);
 							break;
 					}
@@ -507,14 +507,14 @@ namespace CyraNia.WS.Imaging
 				ocrPageType = data.ImageOCRValues.ImageOCRPageType;
 				switch (ocrPageType)
 				{
-					case imgEdit.ICImageOCRPageType.Document:
+					case imgEdit.ICImageOCRPageType.AllPages:
 						{
 							serviceClient.ImageManager.TextReaderCompleted += new ICImageManager.TextReaderCompletedEventHandler(OnTextReaderCompleted);
 							serviceClient.ImageManager.GetPDFImageText();
 						}
 						break;
 
-					case imgEdit.ICImageOCRPageType.Page:
+					case imgEdit.ICImageOCRPageType.SelectedPage:
 						{
 							serviceClient.ImageManager.TextReaderCompleted += new ICImageManager.TextReaderCompletedEventHandler(OnTextReaderCompleted);
 							serviceClient.ImageManager.GetPDFImageText(data.SelectedPage);
@@ -560,12 +560,12 @@ namespace CyraNia.WS.Imaging
 					{
 						switch (ocrPageType)
 						{
-							case imgEdit.ICImageOCRPageType.Document:
-							case imgEdit.ICImageOCRPageType.Page:
+							case imgEdit.ICImageOCRPageType.AllPages:
+							case imgEdit.ICImageOCRPageType.SelectedPage:
 							case imgEdit.ICImageOCRPageType.PageSelection:
 								serviceClient.ImageManager.TextReaderCompleted -= new ICImageManager.TextReaderCompletedEventHandler(OnTextReaderCompleted);
 								break;
-							case imgEdit.ICImageOCRPageType.Zone:
+							case imgEdit.ICImageOCRPageType.ImageZoneOCR:
 								serviceClient.ImageManager.TextZoneReaderCompleted -= new ICImageManager.TextZoneReaderCompletedEventHandler(OnTextZoneReaderCompleted);
 								break;
 						}

@@ -11,6 +11,7 @@ using CyraNia.Shared.Common;
 using CyraNia.Shared.ImgEdit;
 using CyraNia.Shared.ImgAnnotations;
 using CyraNia.Shared.ImgBarcodes;
+using ICImageWordList = CyraNia.Imaging.ICImageWordList;
 
 namespace CyraNia.WS.Imaging
 {
@@ -57,7 +58,7 @@ namespace CyraNia.WS.Imaging
                         serviceClient.ImageManager.OCRLanguagesPath = ocrLanguagesPath;
                         serviceClient.ImageManager.TextSearchCompleted += new CyraNia.Imaging.ICImageManager.TextSearchCompletedEventHandler(OnTextSearchCompleted);
                         serviceClient.ImageManager.ImageOCRLanguage = messageData.ImageOCRValues.ImageOCRLanguage;
-                        serviceClient.ImageManager.ImageOCRType = ICImageOCRType.SkipImageWithText;
+                        serviceClient.ImageManager.ImageOCRType = CyraNia.Imaging.ICImageOCRType.Alfanumeric;
                         serviceClient.ImageManager.ImageManagerIdentifier = messageData.SecurityValues.CallingIdentifier;
                         serviceClient.ImageManager.ICImageOCRTag = messageData.ImageTextSearchValues;
                         if (messageData.ImageTextSearchValues.SearchAllDocument)
@@ -592,7 +593,7 @@ namespace CyraNia.WS.Imaging
                 {
                     foreach (ICAnnotationObject annotation in imagePage.ImageAnnotations.Items)
                     {
-                        if (annotation.AnnotationObjectType == CyraNia.Shared.ImgAnnotations.AnnotationType.BarcodeZone)
+                        if (annotation.AnnotationObjectType == CyraNia.Imaging.AnnotationType.BarcodeZoneAnnotation)
                         {
                             barcodeZones.Add(new CyraNia.Imaging.ICImageBarDecoder.ImageBarcodeZone((ICBarcodeZoneAnnotation)annotation, imagePage.PagePosition));
                         }

@@ -13,17 +13,9 @@ using System.Runtime.Serialization;
 using System.ServiceModel.Activation;
 using System.Web;
 using System.Drawing.Drawing2D;
-using CyraNia.WS.Imaging.OCREngine;
 using CyraNia.Imaging;
 using CyraNia.Imaging.Contracts;
-using CyraNia.Imaging.DataObjects;
-using CyraNia.Imaging.Common;
-using CyraNia.Imaging.Encoders;
-using CyraNia.Imaging.Plugins.PDF;
-using CyraNia.Imaging.Extensions;
-using CyraNia.Imaging.BarcodeReader;
 using CyraNia.Environment;
-using CyraNia.Service.Utils;
 using MessageData = CyraNia.Imaging.Contracts.MessageData;
 
 namespace CyraNia.WS.Imaging
@@ -278,7 +270,7 @@ namespace CyraNia.WS.Imaging
 
                     // send message to client
                     ICServiceClient item = activeClients[callingIdentifier] as ICServiceClient;
-                    item.LocalClient.BeginReceive(message, OnMessageReceived, callbackClient);
+                    item.LocalClient.BeginReceive(message, OnMessageReceived, item.LocalClient);
                 }
                 finally
                 {
@@ -473,6 +465,11 @@ namespace CyraNia.WS.Imaging
         private XmlSerializer mXmlSerializer;
         private string mNamespace;
         private Type mType;
+
+        public XmlSerializerWrapper(Type type)
+            : this(type, null, null)
+        {
+        }
 
         public XmlSerializerWrapper(Type type, string name, string ns)
         {

@@ -14,6 +14,7 @@ using CyraNia.Shared.Common;
 using CyraNia.Shared.ImgEdit;
 using CyraNia.Imaging;
 using CyraNia.Imaging.Contracts;
+using ICImageDPISize = CyraNia.Imaging.ICImageDPISize;
 using System.Threading;
 using CyraNia.PDFParser;
 using CyraNia.OCREngine;
@@ -110,15 +111,15 @@ namespace CyraNia.WS.Imaging
       try
       {
         if (ConfigurationManager.AppSettings.Get("ServerTimeoutMinutes") != null)
-          timeoutSeconds = Convert.ToDouble(ConfigurationManager.AppSettings.Get("ServerTimeoutMinutes"));
+          timeoutSeconds = Convert.ToDouble(ConfigurationManager.AppSettings.Get("ServerTimeoutMinutes")) * 60;
       }
       catch { }
 
       try
       {
-        if (ConfigurationManager.AppSettings.Get("ServerTraceInformationFilePath") != null)
+        if (ConfigurationManager.AppSettings.Get("ServerOCRLanguagesPath") != null)
         {
-          ocrLanguagesPath = ConfigurationManager.AppSettings.Get("ServerTraceInformationFilePath");
+          ocrLanguagesPath = ConfigurationManager.AppSettings.Get("ServerOCRLanguagesPath");
         }
       }
       catch { }
@@ -441,8 +442,8 @@ namespace CyraNia.WS.Imaging
           {
             try
             {
-              if (client.ImageManager != null) client.ImageManager.Dispose();
-              client.ImageManager.ImageLoadOptions = ICImageLoadPageOptions.AllPages;
+              if (client.ImageManager != null) client.ImageManager.Close();
+              client.ImageManager.ImageLoadOptions = ICImageLoadPageOptions.Silverlight;
               //default output view values.
               client.ImageManager.PDFViewDPISize = (ICImageDPISize)messageReceived.OutputValues.PDFViewDPISize;
               client.ImageManager.LoadFinished += new ICImageManager.LoadFinishedDelegate(OnImageLoaded);
@@ -471,7 +472,7 @@ namespace CyraNia.WS.Imaging
           }
           else
           {
-            this.ReportErrorToClient(client.LocalClient, "NewImage", "Image manager is not initialized.", MessageData.ProductType.SLImgEdit);
+            this.ReportErrorToClient(client != null ? client.LocalClient : callbackClient, "NewImage", "Image manager is not initialized.", MessageData.ProductType.SLImgEdit);
             this.WriteLog("NewImage", "Image manager is not initialized.");
           }
         }
@@ -523,7 +524,7 @@ namespace CyraNia.WS.Imaging
               if (client.ImageManager != null) client.ImageManager.Close();
               
               //load barcodes from file
-              if (!messageReceived.ReadBarcodesEnabled) client.ImageManager.ImageLoadOptions =  ICImageLoadPageOptions.AllPages;
+              if (!messageReceived.ReadBarcodesEnabled) client.ImageManager.ImageLoadOptions =  ICImageLoadPageOptions.Silverlight;
               client.ImageManager.PDFViewDPISize = (ICImageDPISize)messageReceived.OutputValues.PDFViewDPISize;
               client.ImageManager.ErrorOccurred -= new ICImageManager.ErrorOccurredEventHandler(OnImageError);
               client.ImageManager.ErrorOccurred += new ICImageManager.ErrorOccurredEventHandler(OnImageError);
@@ -543,7 +544,7 @@ namespace CyraNia.WS.Imaging
           }
           else
           {
-            this.ReportErrorToClient(client.LocalClient, "LoadImage", "Image manager is not initialized.", MessageData.ProductType.SLImgEdit);
+            this.ReportErrorToClient(client != null ? client.LocalClient : callbackClient, "LoadImage", "Image manager is not initialized.", MessageData.ProductType.SLImgEdit);
             this.WriteLog("LoadImage", "Image manager is not initialized.");
           }
         }
@@ -592,7 +593,7 @@ namespace CyraNia.WS.Imaging
               if (client.ImageManager != null) client.ImageManager.Close();
 
               //load barcodes from file
-              if (!messageReceived.ReadBarcodesEnabled) client.ImageManager.ImageLoadOptions = ICImageLoadPageOptions.AllPages;              
+              if (!messageReceived.ReadBarcodesEnabled) client.ImageManager.ImageLoadOptions = ICImageLoadPageOptions.Silverlight;              
               client.ImageManager.ErrorOccurred -= new ICImageManager.ErrorOccurredEventHandler(OnImageError);
               client.ImageManager.ErrorOccurred += new ICImageManager.ErrorOccurredEventHandler(OnImageError);
               client.ImageManager.PDFViewDPISize = (ICImageDPISize)messageReceived.OutputValues.PDFViewDPISize;
@@ -614,7 +615,7 @@ namespace CyraNia.WS.Imaging
           }
           else
           {
-            this.ReportErrorToClient(client.LocalClient, "LoadRemoteImage", "Image manager is not initialized.", MessageData.ProductType.SLImgEdit);
+            this.ReportErrorToClient(client != null ? client.LocalClient : callbackClient, "LoadRemoteImage", "Image manager is not initialized.", MessageData.ProductType.SLImgEdit);
             this.WriteLog("LoadRemoteImage", "Image manager is not initialized.");
           }
         }

@@ -1,9 +1,6 @@
 using System;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
-using CyraNia.Shared.Utils;
-using CyraNia.Shared.Extension;
-using CyraNia.License;
 
 namespace CyraNia.WS.Imaging
 {
