@@ -616,6 +616,12 @@ namespace CyraNia.Imaging {
     [DataMember]
     public string PageName { get { return m_PageName; } set { m_PageName = value; } }
     private string m_PageName;
+    /// <summary>
+    /// Whether the page carries metadata of its own to save (the imaging service sets it for the
+    /// metadata a client sends with a save).
+    /// </summary>
+    [DataMember]
+    public bool HasMetadata { get; set; }
 
     /// <summary>
     /// Cleans up this object and its resources

@@ -12,6 +12,11 @@ using CyraNia.Shared.ImgEdit;
 using CyraNia.Shared.ImgAnnotations;
 using CyraNia.Shared.ImgBarcodes;
 using ICImageWordList = CyraNia.Imaging.ICImageWordList;
+using ICImageOutputType = CyraNia.Imaging.ICImageOutputType;
+using ICImageSavePageOptions = CyraNia.Imaging.ICImageSavePageOptions;
+using ICImageBarcodeOrientation = CyraNia.Shared.ImgBarcodes.ICImageBarcodeOrientation;
+using ICImageBarcodeType = CyraNia.Shared.ImgBarcodes.ICImageBarcodeType;
+using ICImageBarcodePageType = CyraNia.Shared.ImgBarcodes.ICImageBarcodePageType;
 
 namespace CyraNia.WS.Imaging
 {
@@ -57,7 +62,7 @@ namespace CyraNia.WS.Imaging
 
                         serviceClient.ImageManager.OCRLanguagesPath = ocrLanguagesPath;
                         serviceClient.ImageManager.TextSearchCompleted += new CyraNia.Imaging.ICImageManager.TextSearchCompletedEventHandler(OnTextSearchCompleted);
-                        serviceClient.ImageManager.ImageOCRLanguage = messageData.ImageOCRValues.ImageOCRLanguage;
+                        serviceClient.ImageManager.ImageOCRLanguage = (CyraNia.Imaging.ICImageOCRLanguages)messageData.ImageOCRValues.ImageOCRLanguage;
                         serviceClient.ImageManager.ImageOCRType = CyraNia.Imaging.ICImageOCRType.Alfanumeric;
                         serviceClient.ImageManager.ImageManagerIdentifier = messageData.SecurityValues.CallingIdentifier;
                         serviceClient.ImageManager.ICImageOCRTag = messageData.ImageTextSearchValues;
@@ -201,12 +206,12 @@ namespace CyraNia.WS.Imaging
                             client.ImageManager.SaveFinished += new ICImageManager.SaveFinishedDelegate(NotifySaveFinished);
 
                             if (!messageData.OutputValues.IsRemoteFile)
-                                client.ImageManager.ImageOutputType = ICImageOutputType.MemoryStream;
+                                client.ImageManager.ImageOutputType = ICImageOutputType.ByteArray;
 
                             client.ImageManager.SaveCompressedFile = messageData.OutputValues.SaveCompressedStream;
 
                             //save only the page displayed
-                            if ((ICImageSavePageOptions)messageData.OutputValues.PageOptions == ICImageSavePageOptions.SelectedPage)
+                            if ((ICImageSavePageOptions)messageData.OutputValues.PageOptions == ICImageSavePageOptions.Page)
                                 messageData.OutputValues.PageRange.Add(messageData.SelectedPage);
 
                             client.ImageManager.SaveImageAs(messageData.OutputValues.ImageFilename,
@@ -242,7 +247,7 @@ namespace CyraNia.WS.Imaging
             {
                 response.OutputValues.ImageOutput = imageOutputResult.OutputByteArray;
                 response.OutputValues.SavedImageAnnotations = imageOutputResult.OutputAnnotations;
-                if (imageManager.SaveImagePageOptions != ICImageSavePageOptions.SpecifiedPages)
+                if (imageManager.SaveImagePageOptions != ICImageSavePageOptions.Range)
                 {
                     response.ImageFileProperties = new ICImageFileProperties();
                     response.ImageFileProperties.ImageFileDirectory = imageManager.ImageFileDirectory;
@@ -501,17 +506,17 @@ namespace CyraNia.WS.Imaging
                                 case ICImageBarcodePageType.SelectedPage:
                                     barDecoder.ReadImageBarcodes(messageData.ImageBarDecoderValues.SelectedPage);
                                     break;
-                                case ICImageBarcodePageType.SelectedPageArea:
+                                case ICImageBarcodePageType.PageSelection:
                                     barDecoder.ReadImageBarcodes(messageData.ImageBarDecoderValues.SelectedPage,
                                                         (int)messageData.ImageBarDecoderValues.SelectionRectangle.X,
                                                         (int)messageData.ImageBarDecoderValues.SelectionRectangle.Y,
                                                         (int)messageData.ImageBarDecoderValues.SelectionRectangle.Width,
                                                         (int)messageData.ImageBarDecoderValues.SelectionRectangle.Height);
                                     break;
-                                case ICImageBarcodePageType.AllImagePages:
+                                case ICImageBarcodePageType.AllPages:
                                     barDecoder.ReadImageBarcodes();
                                     break;
-                                case ICImageBarcodePageType.PresentationImageViews:
+                                case ICImageBarcodePageType.ImageBarcodeZones:
                                     ApplyPageAnnotations(messageData.SecurityValues.CallingIdentifier, messageData.OutputValues.ImageAnnotationObjects);
                                     //gets the list of barcode zones from the image annotation
                                     List<ICImageBarDecoder.ImageBarcodeZone> barcodeZones = FindBarcodeZones(client.ImageManager.ICImage);

@@ -518,6 +518,7 @@ namespace CyraNia.WS.Imaging
 
         public override object ReadObject(XmlDictionaryReader reader)
         {
+            reader.MoveToContent();
             string ns = (string.IsNullOrEmpty(reader.NamespaceURI) ? string.Empty : reader.NamespaceURI);
             if (string.Compare(this.mNamespace, ns) != 0)
             {

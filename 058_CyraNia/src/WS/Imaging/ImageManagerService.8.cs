@@ -33,7 +33,8 @@ namespace CyraNia.WS.Imaging
         private void OnPageRendering(object sender, int index)
         {
             ICImageManager manager = sender as ICImageManager;
-            manager.ICImage.ImagePages[index].PageConversionStream = manager.GetImagePageStream(index, false, false);
+            byte[] pageStream = manager.GetImagePageStream(index, false, false);
+            manager.ICImage.ImagePages[index].PageConversionStream = pageStream;
         }
 
         /// <summary>
@@ -82,6 +83,37 @@ namespace CyraNia.WS.Imaging
             if (clientSecurity == null)
                 this.ValidateLicense();
             return clientSecurity != null;
+        }
+
+        #endregion
+
+        #region Barcodes
+
+        /// <summary>
+        /// Sends each barcode the decoder finds to the client that asked for the read.
+        /// </summary>
+        private void OnBarcodeScanResult(object sender, ICImageBarDecoder.BarcodesResult result)
+        {
+            ICImageBarDecoder barDecoder = sender as ICImageBarDecoder;
+            MessageData response = new MessageData();
+            response.ImageBarDecoderValues = new ICImageBarDecoderValues();
+            try
+            {
+                response.ResponseInformationType = MessageData.InformationType.BarcodeResultInformation;
+                response.ImageBarDecoderValues.BarcodeResult = result.Text;
+                response.ImageBarDecoderValues.BarcodeResultType = (CyraNia.Shared.ImgBarcodes.ICImageBarcodeType)result.BarcodeType;
+                response.ImageBarDecoderValues.SelectedPage = result.PageNumber;
+                response.ImageBarDecoderValues.ZoneID = result.ZoneID;
+                response.ImageBarDecoderValues.ProcessedItem = result.ItemIndex;
+                response.ImageBarDecoderValues.ProcessedTotal = result.ItemCount;
+                response.ErrorStatus = true;
+                this.SendMessageToClient(barDecoder.ImageManagerIdentifier, response, "ImageBarDecoder.ScanResult");
+            }
+            catch (Exception ex)
+            {
+                this.ReportError(barDecoder.ImageManagerIdentifier, "ImageBarDecoder.ScanResult", ex.Message, MessageData.ProductType.SLImgBarDecoder);
+                this.WriteLog("ImageBarDecoder.ScanResult", ex.Message);
+            }
         }
 
         #endregion
