@@ -116,6 +116,72 @@ namespace CyraNia.WS.Imaging
             }
         }
 
+        /// <summary>
+        /// Draws the barcode the client describes.
+        /// </summary>
+        public void ImageBarcodeEncode(Message message)
+        {
+            MessageData messageData = message.GetBody<MessageData>();
+            lock (activeClients)
+            {
+                if (activeClients.ContainsKey(messageData.SecurityValues.CallingIdentifier))
+                {
+                    this.OperationLoadBarcode(messageData);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Draws the barcode the client describes as the image of its manager, and sends it back: the
+        /// picture the client shows and the image in the output format and compression it asked for.
+        /// </summary>
+        private void OperationLoadBarcode(MessageData messageData)
+        {
+            ICServiceClient client = activeClients[messageData.SecurityValues.CallingIdentifier] as ICServiceClient;
+            try
+            {
+                ICImageBarCoderValues values = messageData.ImageBarCoderValues;
+                ICImageBarCoder barCoder = new ICImageBarCoder(client.ImageManager, "BARCODE8");
+                barCoder.BarcodeValue = values.BarcodeValue;
+                barCoder.HeaderValue = values.HeaderValue;
+                barCoder.ShowHeader = values.ShowHeader;
+                barCoder.ShowFooter = values.ShowFooter;
+                barCoder.EncodeBarcodeType = values.EncodeBarcodeType;
+                barCoder.ForeColor = ColorConverter.ToColor(values.EncodeForeColor);
+                barCoder.BackColor = ColorConverter.ToColor(values.EncodeBackColor);
+                barCoder.Width = values.BarcodeWidth;
+                barCoder.Height = values.BarcodeHeight;
+                client.ImageManager.EnableAsynchronousWork = false;
+                if (!barCoder.EncodeBarcode())
+                {
+                    this.ReportErrorToClient(client.LocalClient, "ImageBarcodeEncode", barCoder.LastError, MessageData.ProductType.SLImgBarCoder);
+                    return;
+                }
+                values.EncodedBarcodeConversion = client.ImageManager.GetImagePageStream(0, false, false);
+
+                ICImageOutputResult output = null;
+                ICImageManager.SaveFinishedDelegate saved = delegate(object sender, ICImageOutputResult result) { output = result; };
+                client.ImageManager.ImageOutputType = ICImageOutputType.ByteArray;
+                client.ImageManager.SaveFinished += saved;
+                client.ImageManager.SaveImageAs("barcode", (CyraNia.Shared.Common.ICImageOutputFormat)messageData.OutputValues.ImageFormat,
+                    (CyraNia.Shared.Common.ICPritaRiaression)messageData.OutputValues.PritaRiaression, false);
+                client.ImageManager.SaveFinished -= saved;
+                values.EncodedBarcodeResult = output.OutputByteArray;
+
+                MessageData response = new MessageData();
+                response.ResponseInformationType = MessageData.InformationType.BarCoderResultInformation;
+                response.ResponseProductType = MessageData.ProductType.SLImgBarCoder;
+                response.ImageBarCoderValues = values;
+                response.ErrorStatus = true;
+                this.SendMessageToClient(messageData.SecurityValues.CallingIdentifier, response, "ImageBarCoder.EncodeFinished");
+            }
+            catch (Exception ex)
+            {
+                this.ReportErrorToClient(client.LocalClient, "ImageBarcodeEncode", ex.Message, MessageData.ProductType.SLImgBarCoder);
+                this.WriteLog("ImageBarcodeEncode", ex.Message);
+            }
+        }
+
         #endregion
 
         #region Thumbnails
