@@ -21,20 +21,74 @@ namespace CyraNia.Tests.Service
 {
     /// <summary>
     /// The imaging service (058) as its host drives it: the host calls an operation with the client's
-    /// message, the callback channel of the calling client in the operation context, and the service
-    /// answers through that channel. The licence server is the refusing stand-in, so InitiateDuplex
-    /// starts no session; the operations are then called for a session as InitiateDuplex would have
-    /// registered it after a granted licence (its manager, identifier and callback channel).
+    /// message and the calling client's callback channel in the operation context, and the service answers
+    /// through that channel. The service starts ASP.NET's hosting environment (it reads the application
+    /// path), which under Mono, outside an ASP.NET host, takes over the process's configuration; so it runs
+    /// in an application domain of its own, as in its host, and each test runs its steps there. There the
+    /// licence client finds no licence server and ApplicationSecurity grants nothing: InitiateDuplex starts
+    /// no session. The other operations are called for a session as a granted InitiateDuplex registers it
+    /// (its manager, identifier and callback channel).
     /// </summary>
-    public class ImageManagerServiceTests : IClassFixture<ImageManagerServiceTests.ServerFixture>
+    public class ImageManagerServiceTests : IClassFixture<ImageManagerServiceTests.Site>
     {
-        public sealed class ServerFixture : IDisposable
+        public sealed class Site
         {
-            readonly LicenseServer.LicenseServer server = new LicenseServer.LicenseServer(LicenseServer.LicenseServer.ServiceAddress, LicenseServer.LicenseServer.ConnectionPort);
+            public readonly ServiceSteps Steps;
 
-            public void Dispose()
+            public Site()
             {
-                server.Dispose();
+                AppDomain domain = AppDomain.CreateDomain("ImageManagerService", null, AppDomain.CurrentDomain.SetupInformation);
+                Steps = (ServiceSteps)domain.CreateInstanceAndUnwrap(typeof(ServiceSteps).Assembly.FullName, typeof(ServiceSteps).FullName);
+            }
+        }
+
+        readonly Site site;
+
+        public ImageManagerServiceTests(Site site)
+        {
+            this.site = site;
+        }
+
+        [Fact]
+        public void InitiateDuplex_RefusesTheClientWhileTheServerHasNoLicence_AndStartsNoSession()
+        {
+            Assert.Null(site.Steps.Run(nameof(ServiceSteps.Refusal)));
+        }
+
+        [Fact]
+        public void LoadImage_SendsTheImage_AndLoadImagePage_ThePageTheClientShows()
+        {
+            Assert.Null(site.Steps.Run(nameof(ServiceSteps.LoadAndShow)));
+        }
+
+        [Fact]
+        public void AFilterSendsTheChangedPage_AndSaveImageTheSavedImage()
+        {
+            Assert.Null(site.Steps.Run(nameof(ServiceSteps.FilterAndSave)));
+        }
+
+        [Fact]
+        public void APageTheImageDoesNotHaveIsAnsweredWithTheServiceErrorMessage()
+        {
+            Assert.Null(site.Steps.Run(nameof(ServiceSteps.MissingPage)));
+        }
+    }
+
+    /// <summary>
+    /// The tests' steps, in the service's application domain; Run gives back a failure's text.
+    /// </summary>
+    public sealed class ServiceSteps : MarshalByRefObject
+    {
+        public string Run(string step)
+        {
+            try
+            {
+                GetType().GetMethod(step).Invoke(this, null);
+                return null;
+            }
+            catch (TargetInvocationException e)
+            {
+                return e.InnerException.ToString();
             }
         }
 
@@ -125,8 +179,7 @@ namespace CyraNia.Tests.Service
             return new Bitmap(new MemoryStream(png));
         }
 
-        [Fact]
-        public void InitiateDuplex_RefusesTheClientWhileTheServerHasNoLicence_AndStartsNoSession()
+        public void Refusal()
         {
             ClientChannel channel = new ClientChannel();
             OperationContext.Current = new OperationContext((IContextChannel)channel.GetTransparentProxy());
@@ -149,8 +202,7 @@ namespace CyraNia.Tests.Service
             Assert.False(Sessions.ContainsKey("refused"));
         }
 
-        [Fact]
-        public void LoadImage_SendsTheImage_AndLoadImagePage_ThePageTheClientShows()
+        public void LoadAndShow()
         {
             ImageManagerService service = new ImageManagerService();
             ClientChannel channel = Session(service, "load");
@@ -173,8 +225,7 @@ namespace CyraNia.Tests.Service
             }
         }
 
-        [Fact]
-        public void AFilterSendsTheChangedPage_AndSaveImageTheSavedImage()
+        public void FilterAndSave()
         {
             ImageManagerService service = new ImageManagerService();
             ClientChannel channel = Session(service, "filter");
@@ -202,8 +253,7 @@ namespace CyraNia.Tests.Service
             }
         }
 
-        [Fact]
-        public void APageTheImageDoesNotHaveIsAnsweredWithTheServiceErrorMessage()
+        public void MissingPage()
         {
             ImageManagerService service = new ImageManagerService();
             ClientChannel channel = Session(service, "nopage");
