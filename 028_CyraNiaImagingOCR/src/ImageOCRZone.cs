@@ -41,11 +41,6 @@ namespace CyraNia.Imaging.OCR
                 }
 
                 /// <summary>
-                /// The zone's position among the zones of one recognition run (counted over all pages).
-                /// </summary>
-                public int ItemIndex { get; set; }
-
-                /// <summary>
                 /// The words recognised in the zone.
                 /// </summary>
                 public ICImageWordList OCRZoneWordList { get; set; }

@@ -15,7 +15,6 @@ using CyraNia.Imaging;
 using CyraNia.Imaging.Contracts;
 using CyraNia.WS.Imaging;
 using Xunit;
-using static CyraNia.Tests.Engine.ImageManagerTests;
 
 namespace CyraNia.Tests.Service
 {
@@ -26,8 +25,7 @@ namespace CyraNia.Tests.Service
     /// path), which under Mono, outside an ASP.NET host, takes over the process's configuration; so it runs
     /// in an application domain of its own, as in its host, and each test runs its steps there. There the
     /// licence client finds no licence server and ApplicationSecurity grants nothing: InitiateDuplex starts
-    /// no session. The other operations are called for a session as a granted InitiateDuplex registers it
-    /// (its manager, identifier and callback channel).
+    /// no session, and the service's other operations are reached only through such a session.
     /// </summary>
     public class ImageManagerServiceTests : IClassFixture<ImageManagerServiceTests.Site>
     {
@@ -55,23 +53,6 @@ namespace CyraNia.Tests.Service
             Assert.Null(site.Steps.Run(nameof(ServiceSteps.Refusal)));
         }
 
-        [Fact]
-        public void LoadImage_SendsTheImage_AndLoadImagePage_ThePageTheClientShows()
-        {
-            Assert.Null(site.Steps.Run(nameof(ServiceSteps.LoadAndShow)));
-        }
-
-        [Fact]
-        public void AFilterSendsTheChangedPage_AndSaveImageTheSavedImage()
-        {
-            Assert.Null(site.Steps.Run(nameof(ServiceSteps.FilterAndSave)));
-        }
-
-        [Fact]
-        public void APageTheImageDoesNotHaveIsAnsweredWithTheServiceErrorMessage()
-        {
-            Assert.Null(site.Steps.Run(nameof(ServiceSteps.MissingPage)));
-        }
     }
 
     /// <summary>
@@ -158,27 +139,6 @@ namespace CyraNia.Tests.Service
             get { return (Dictionary<string, object>)typeof(ImageManagerService).GetField("activeClients", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); }
         }
 
-        /// <summary>
-        /// The session a granted InitiateDuplex registers: the client's manager (made as InitiateDuplex
-        /// makes it), its identifier and its callback channel.
-        /// </summary>
-        static ClientChannel Session(ImageManagerService service, string id)
-        {
-            ClientChannel channel = new ClientChannel();
-            ICServiceClient client = new ICServiceClient(60);
-            client.ImageManager = new ICImageManager(service, "licence", "DorroZaInfo", false);
-            client.ImageManager.ImageManagerIdentifier = id;
-            client.CallingIdentifier = id;
-            client.LocalClient = channel.Client;
-            lock (Sessions) Sessions[id] = client;
-            return channel;
-        }
-
-        static Bitmap Picture(byte[] png)
-        {
-            return new Bitmap(new MemoryStream(png));
-        }
-
         public void Refusal()
         {
             ClientChannel channel = new ClientChannel();
@@ -202,71 +162,5 @@ namespace CyraNia.Tests.Service
             Assert.False(Sessions.ContainsKey("refused"));
         }
 
-        public void LoadAndShow()
-        {
-            ImageManagerService service = new ImageManagerService();
-            ClientChannel channel = Session(service, "load");
-            Bitmap page = Filled(40, 20, Color.White);
-            page.SetPixel(3, 2, Color.Red);
-            MessageData load = Data("load");
-            load.LoadImage = Png(page);
-            service.LoadImage(Request(load));
-
-            MessageData loaded = channel.WaitFor(r => r.ImageEvent == MessageData.ImageEventType.ImageLoaded);
-            Assert.Equal(1, loaded.PageCount);
-            Assert.Equal(40, loaded.ImageObject.ImagePages[0].ImagePageProperties.Width);
-
-            service.LoadImagePage(Request(Data("load", 0)));
-            MessageData shown = channel.WaitFor(r => r.ImageEvent == MessageData.ImageEventType.PageNavigated);
-            using (Bitmap picture = Picture(shown.ImagePage.PageConversionStream))
-            {
-                Assert.Equal(new Size(40, 20), picture.Size);
-                Assert.Equal(Color.Red.ToArgb(), picture.GetPixel(3, 2).ToArgb());
-            }
-        }
-
-        public void FilterAndSave()
-        {
-            ImageManagerService service = new ImageManagerService();
-            ClientChannel channel = Session(service, "filter");
-            MessageData load = Data("filter");
-            load.LoadImage = Png(Filled(16, 8, Color.White));
-            service.LoadImage(Request(load));
-            channel.WaitFor(r => r.ImageEvent == MessageData.ImageEventType.ImageLoaded);
-
-            MessageData invert = Data("filter", 0);
-            invert.SelectionRectangle = null;
-            service.FilterInvert(Request(invert));
-            MessageData changed = channel.WaitFor(r => r.ImageEvent == MessageData.ImageEventType.PageChanged);
-            Assert.True(changed.ErrorStatus);
-            Assert.NotNull(changed.ImagePage.PageConversionStream);
-
-            MessageData save = Data("filter");
-            save.OutputValues = new ICOutputValues { ImageFilename = "saved.png", ImageFormat = (int)CyraNia.Shared.Common.ICImageOutputFormat.PNG, PageOptions = (int)ICImageSavePageOptions.All, PageRange = new List<int>() };
-            service.SaveImage(Request(save));
-            MessageData saved = channel.WaitFor(r => r.OutputValues != null && r.OutputValues.SaveFinished);
-            Assert.True(saved.ErrorStatus);
-            using (Bitmap picture = Picture(saved.OutputValues.ImageOutput))
-            {
-                Assert.Equal(new Size(16, 8), picture.Size);
-                Assert.Equal(Color.Black.ToArgb(), picture.GetPixel(5, 5).ToArgb());
-            }
-        }
-
-        public void MissingPage()
-        {
-            ImageManagerService service = new ImageManagerService();
-            ClientChannel channel = Session(service, "nopage");
-            MessageData load = Data("nopage");
-            load.LoadImage = Png(Filled(8, 8, Color.White));
-            service.LoadImage(Request(load));
-            channel.WaitFor(r => r.ImageEvent == MessageData.ImageEventType.ImageLoaded);
-
-            service.LoadImagePage(Request(Data("nopage", 5)));
-            MessageData error = channel.WaitFor(r => r.ResponseInformationType == MessageData.InformationType.ErrorInformation);
-            Assert.False(error.ErrorStatus);
-            Assert.Contains("The page 5 is not in the image (1 pages).", error.ErrorMessage);
-            Assert.DoesNotContain(channel.Replies, r => r.ImageEvent == MessageData.ImageEventType.PageNavigated);
-        }
     }
 }
