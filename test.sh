@@ -11,7 +11,7 @@ runner=$(ls -d ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48 2>/dev/n
 for dll in tests/*/bin/Release/net48/*.Tests.dll; do
   [ -f "$dll" ] || continue
   xml="test-results/$(basename "$dll" .dll).xml"
-  xvfb-run -a mono "$runner/xunit.console.exe" "$dll" -xml "$xml" -parallel none
+  timeout 1200 xvfb-run -a mono "$runner/xunit.console.exe" "$dll" -xml "$xml" -parallel none
   p=$(grep -o 'passed="[0-9]*"' "$xml" | head -1 | tr -dc 0-9); f=$(grep -o 'failed="[0-9]*"' "$xml" | head -1 | tr -dc 0-9)
   e=$(grep -o 'errors="[0-9]*"' "$xml" | head -1 | tr -dc 0-9)
   passed=$((passed + ${p:-0})); failed=$((failed + ${f:-1} + ${e:-0}))

@@ -61,11 +61,18 @@ namespace CyraNia.Tests.LicenceTools
             timer.Tick += delegate
             {
                 if (!form.Visible) return;
-                if (step < steps.Length && steps[step]()) step++;
-                if (step == steps.Length || ++ticks > 300)
+                try
                 {
-                    timer.Stop();
-                    form.Close();
+                    if (step < steps.Length && steps[step]()) step++;
+                }
+                finally
+                {
+                    // A step that throws counts as a tick, so the form closes all the same.
+                    if (step == steps.Length || ++ticks > 300)
+                    {
+                        timer.Stop();
+                        form.Close();
+                    }
                 }
             };
             timer.Start();
@@ -103,6 +110,7 @@ namespace CyraNia.Tests.LicenceTools
             File.WriteAllText(file, WpfLicence);
             // The file dialog moves the process's current folder: put back for the other tests.
             string folder = System.Environment.CurrentDirectory;
+            Form[] earlier = Application.OpenForms.Cast<Form>().ToArray();
             frmLicenseManager form = new frmLicenseManager(new string[0]);
             LinkLabel attach = Find<LinkLabel>(form, "lbAttachedLicense");
             try
@@ -122,7 +130,7 @@ namespace CyraNia.Tests.LicenceTools
                     () =>
                     {
                         // The file dialog: the licence file's name, then Open.
-                        Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form && f.Visible);
+                        Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form && f.Visible && !earlier.Contains(f));
                         if (dialog == null) return false;
                         ComboBox name = dialog.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown);
                         name.Text = file;

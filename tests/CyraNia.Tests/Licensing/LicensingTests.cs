@@ -86,6 +86,7 @@ namespace CyraNia.Tests.Licensing
         [Fact]
         public void RegisteringGoesToTheLicenseServerWhichRefusesAndTheRefusalIsShown()
         {
+            Form[] earlier = Application.OpenForms.Cast<Form>().ToArray();
             ApplicationSecurity security = new ApplicationSecurity(this, null);
             RegistrationDialog dialog = new RegistrationDialog(security) { Registration = security };
             bool? activated = null;
@@ -104,7 +105,7 @@ namespace CyraNia.Tests.Licensing
                     activate.PerformClick();
                     return;
                 }
-                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != dialog && f.Visible);
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != dialog && f.Visible && !earlier.Contains(f));
                 if (box != null)
                 {
                     shownCaption = box.Text;
