@@ -24,9 +24,25 @@ namespace CyraNia.WPF.ImageEditor
             }
         }
 
-        public void ShowHideColorPopup(bool show, double left, double top) { }
-        public void ShowPreviewPanel(bool show, double left, double top) { }
-        public void RenderFinal(bool show, double left, double top) { }
+        public void ShowHideColorPopup(bool show, double left, double top) { ShowFilterHost(show, left, top); }
+        public void ShowPreviewPanel(bool show, double left, double top) { ShowFilterHost(show, left, top); }
+        public void RenderFinal(bool show, double left, double top) { ShowFilterHost(show, left, top); }
+
+        // The panel that holds a filter's own controls (DlgFilterValues): shown at the place asked, or closed.
+        private DlgFilterValues filterHost;
+
+        private void ShowFilterHost(bool show, double left, double top)
+        {
+            if (filterHost == null)
+                return;
+            if (!show)
+            {
+                filterHost.Close();
+                return;
+            }
+            filterHost.Left = left;
+            filterHost.Top = top;
+        }
 
         private bool OpenDialog(Window dialog)
         {
@@ -113,7 +129,9 @@ namespace CyraNia.WPF.ImageEditor
         {
             DlgFilterValues dialog = new DlgFilterValues();
             dialog.AddFilterControl(filterUi);
+            filterHost = dialog;
             OpenDialog(dialog);
+            filterHost = null;
         }
 
         private void RGBFilter(FilterMode mode)
