@@ -1,16 +1,54 @@
 using System;
+using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
+using CyraNia.WPF.ImageEditor.Properties;
 using CyraNia.WPF.ImageEditor.UserControls;
+using CyraNia.WPF.ImgEdit.Keyboard;
 
 namespace CyraNia.WPF.ImageEditor
 {
     /// <summary>
-    /// The editor's main window (MainWindow.xaml): the image, its thumbnails and annotations, and a menu that opens
-    /// each dialog for its job.
+    /// The editor's main window (MainWindow.xaml): the image with its status bar and progress, its thumbnails and
+    /// annotations, and a menu that opens each dialog for its job.
     /// </summary>
     public partial class MainWindow : System.Windows.Window
     {
+        // Each valued filter's range, start value, value scale (slider units per value) and check box text: the
+        // Win32 editor's DlgSingleValue calls, in the units ucSingleValuePreview hands to each filter.
+        private static readonly Dictionary<FilterKind, (double Min, double Max, double Value, double Scale, string CheckBox)> filterValues =
+            new Dictionary<FilterKind, (double, double, double, double, string)>
+        {
+            { FilterKind.Brightness, (-255, 255, 0, 1, null) },
+            { FilterKind.Contrast, (-100, 100, 0, 1, null) },
+            { FilterKind.BlackWhite, (0, 255, 128, 1, null) },
+            { FilterKind.GaussianBlur, (1, 20, 4, 1, null) },
+            { FilterKind.MeanRemoval, (1, 20, 9, 1, null) },
+            { FilterKind.Median, (3, 9, 3, 1, null) },
+            { FilterKind.Erode, (3, 9, 3, 1, null) },
+            { FilterKind.Dilate, (3, 9, 3, 1, null) },
+            { FilterKind.EdgeSobel, (0, 255, 0, 1, null) },
+            { FilterKind.EdgePrewitt, (0, 255, 0, 1, null) },
+            { FilterKind.EdgeKirsch, (0, 255, 0, 1, null) },
+            { FilterKind.EdgeHomogeneity, (0, 255, 0, 1, null) },
+            { FilterKind.EdgeDifference, (0, 255, 0, 1, null) },
+            { FilterKind.EdgeEnhance, (0, 255, 0, 1, null) },
+            { FilterKind.CharImprovement, (0, 255, 128, 1, null) },
+            { FilterKind.RandomJitter, (1, 50, 5, 1, null) },
+            { FilterKind.SwirlFilter, (0, 0.1, 0.02, 1000, "Anti-alias") },
+            { FilterKind.Moire, (0, 0.1, 0.02, 10, null) },
+            { FilterKind.TimeWarp, (1, 30, 15, 1, "Anti-alias") },
+            { FilterKind.Water, (1, 50, 15, 1, "Anti-alias") },
+            { FilterKind.Pixelate, (2, 50, 8, 1, "Grid") },
+        };
+
+        // The shortcut keys of Tools > Settings, registered on imgEdit.
+        private List<ICShortcutValues> shortcutValues;
+
+        // Where the next encoded barcode goes (Barcode > Encode).
+        private int barcodePage;
+        private Point barcodePosition;
+
         public MainWindow()
         {
             InitializeComponent();
@@ -22,27 +60,99 @@ namespace CyraNia.WPF.ImageEditor
                 item.Click += Filter_Click;
                 FiltersMenu.Items.Add(item);
             }
+            imgEdit.ErrorOccurred += Component_ErrorOccurred;
+            imgAnnotations.ErrorOccurred += Component_ErrorOccurred;
+            imgBarCoder.ErrorOccurred += Component_ErrorOccurred;
+            imgBarCoder.EncodeFinished += imgBarCoder_EncodeFinished;
+            imgEdit.ImageLoaded += (sender) => ShowPageStatus(imgEdit.Page);
+            imgEdit.PageDisplayed += (sender, PagePosition) => ShowPageStatus(PagePosition);
+            imgEdit.WorkingProgress += (sender, Total, Value) => ShowProgress(Total, Value);
+            imgEdit.WorkingFinished += (sender) => ShowProgress(0, 0);
+            statusBar.AddNavigationHandler(statusBar_NavigationChanged);
+            ApplyOCRSettings();
         }
 
-        public void ShowHideColorPopup(bool show, double left, double top) { ShowFilterHost(show, left, top); }
-        public void ShowPreviewPanel(bool show, double left, double top) { ShowFilterHost(show, left, top); }
-        public void RenderFinal(bool show, double left, double top) { ShowFilterHost(show, left, top); }
-
-        // The panel that holds a filter's own controls (DlgFilterValues): shown at the place asked, or closed.
-        private DlgFilterValues filterHost;
-
-        private void ShowFilterHost(bool show, double left, double top)
+        private void Window_Loaded(object sender, RoutedEventArgs e)
         {
-            if (filterHost == null)
-                return;
-            if (!show)
+            // The shortcut keys are registered on the window's handle, which exists once it is shown.
+            imgEdit.ShortcutKeys.ShortcutKeyPressed += ShortcutKeys_ShortcutKeyPressed;
+            ApplyShortcutKeys();
+        }
+
+        private void Component_ErrorOccurred(object sender, string ControlName, string MethodName, string ErrorMessage)
+        {
+            if (!Dispatcher.CheckAccess())
             {
-                filterHost.Close();
+                Dispatcher.BeginInvoke(new Action(() => Component_ErrorOccurred(sender, ControlName, MethodName, ErrorMessage)));
                 return;
             }
-            filterHost.Left = left;
-            filterHost.Top = top;
+            MessageBox.Show(this, ErrorMessage, ControlName + " - " + MethodName, MessageBoxButton.OK, MessageBoxImage.Warning);
         }
+
+        #region Status bar and progress
+        private void statusBar_NavigationChanged(PageRequest p_ButtonType, int? p_Position)
+        {
+            switch (p_ButtonType)
+            {
+                case PageRequest.PreviousImage:
+                    imgEdit.PreviousPage();
+                    break;
+                case PageRequest.NextImage:
+                    imgEdit.NextPage();
+                    break;
+                case PageRequest.PageNumber:
+                    imgEdit.Page = p_Position.Value;
+                    break;
+            }
+        }
+
+        private void ShowPageStatus(int PageIndex)
+        {
+            statusBar.SetCurrentIndex(imgEdit.PageCount);
+            statusBar.DisplayPage(PageIndex);
+        }
+
+        private void ShowProgress(int Total, int Value)
+        {
+            if (!Dispatcher.CheckAccess())
+            {
+                Dispatcher.BeginInvoke(new Action<int, int>(ShowProgress), Total, Value);
+                return;
+            }
+            if (Total == 0)
+            {
+                workProgress.Reset();
+                return;
+            }
+            workProgress.SetMaximumValue(Total);
+            workProgress.UpdateProgress(Value, true);
+        }
+        #endregion
+
+        #region Filters' panel
+        public void ShowHideColorPopup(bool show, double left, double top) { ShowFilterPanel(show, left, top); }
+        public void ShowPreviewPanel(bool show, double left, double top) { ShowFilterPanel(show, left, top); }
+        public void RenderFinal(bool show, double left, double top) { ShowFilterPanel(show, left, top); }
+
+        // The panel that holds a filter's own controls, open beside the image (not modal, so a click on the image
+        // reaches flood fill and colour replace) at the place asked, or closed.
+        private void ShowFilterPanel(bool show, double left, double top)
+        {
+            filterPopup.HorizontalOffset = left;
+            filterPopup.VerticalOffset = top;
+            filterPopup.IsOpen = show;
+            if (!show)
+                filterPanel.Child = null;
+        }
+
+        private void ShowFilter(Control filterUi)
+        {
+            filterPanel.Child = filterUi;
+            filterPanel.Measure(new Size(double.PositiveInfinity, double.PositiveInfinity));
+            // At the image's top right corner.
+            ShowFilterPanel(true, Math.Max(0, imgEdit.ActualWidth - filterPanel.DesiredSize.Width), 0);
+        }
+        #endregion
 
         private bool OpenDialog(Window dialog)
         {
@@ -57,9 +167,9 @@ namespace CyraNia.WPF.ImageEditor
             if (OpenDialog(dialog))
             {
                 if (dialog.GetIsCustomSize())
-                    imgEdit.NewImage(dialog.GetCustomWidth(), dialog.GetCustomHeight(), dialog.GetDpiSize(), System.Windows.Media.Colors.White);
+                    imgEdit.NewImage(dialog.GetCustomWidth(), dialog.GetCustomHeight(), dialog.GetDpiSize(), dialog.GetFillColor());
                 else
-                    imgEdit.NewImage(dialog.GetSizeTemplate(), dialog.GetDpiSize(), System.Windows.Media.Colors.White);
+                    imgEdit.NewImage(dialog.GetSizeTemplate(), dialog.GetDpiSize(), dialog.GetFillColor());
             }
         }
 
@@ -82,11 +192,6 @@ namespace CyraNia.WPF.ImageEditor
             DlgSaveImage dialog = new DlgSaveImage();
             dialog.SetImageEdit(imgEdit);
             OpenDialog(dialog);
-        }
-
-        private void Exit_Click(object sender, RoutedEventArgs e)
-        {
-            Close();
         }
 
         private void AppendPages_Click(object sender, RoutedEventArgs e)
@@ -118,20 +223,12 @@ namespace CyraNia.WPF.ImageEditor
             DlgResizeImage dialog = new DlgResizeImage();
             if (OpenDialog(dialog))
             {
+                // GetScaleEnabled is the dialog's "Set size" box: the typed width and height, else the scale.
                 if (dialog.GetScaleEnabled())
-                    imgEdit.ResizeImage(dialog.GetScaleFactor());
-                else
                     imgEdit.ResizeImage(dialog.GetWidth(), dialog.GetHeight(), dialog.GetKeepAspectRatio());
+                else
+                    imgEdit.ResizeImage(dialog.GetScaleFactor());
             }
-        }
-
-        private void ShowFilter(Control filterUi)
-        {
-            DlgFilterValues dialog = new DlgFilterValues();
-            dialog.AddFilterControl(filterUi);
-            filterHost = dialog;
-            OpenDialog(dialog);
-            filterHost = null;
         }
 
         private void RGBFilter(FilterMode mode)
@@ -140,6 +237,21 @@ namespace CyraNia.WPF.ImageEditor
             filterUi.SetOwnerWindow(this);
             filterUi.SetImageEditor(imgEdit);
             filterUi.SetFilterMode(mode);
+            filterUi.SetSmallChange(1);
+            if (mode == FilterMode.Color)
+            {
+                filterUi.SetSliderMinimum(-255);
+                filterUi.SetSliderMaximum(255);
+                filterUi.SetSliderValue(0);
+                filterUi.SetWholeNumbers(true);
+            }
+            else
+            {
+                // Gamma in tenths: 0.1 to 5, from 1 (no change).
+                filterUi.SetSliderMinimum(1);
+                filterUi.SetSliderMaximum(50);
+                filterUi.SetSliderValue(10);
+            }
             ShowFilter(filterUi);
         }
 
@@ -155,10 +267,26 @@ namespace CyraNia.WPF.ImageEditor
 
         private void Filter_Click(object sender, RoutedEventArgs e)
         {
+            FilterKind kind = (FilterKind)((MenuItem)sender).Tag;
             ucSingleValuePreview filterUi = new ucSingleValuePreview();
             filterUi.SetMainWindow(this);
             filterUi.SetImageEditor(imgEdit);
-            filterUi.SetFilterKind((FilterKind)((MenuItem)sender).Tag);
+            filterUi.SetFilterKind(kind);
+            (double Min, double Max, double Value, double Scale, string CheckBox) values;
+            if (filterValues.TryGetValue(kind, out values))
+            {
+                filterUi.SetMinimumValue(values.Min);
+                filterUi.SetMaximumValue(values.Max);
+                filterUi.SetCurrentValue(values.Value);
+                filterUi.SetValueScale(values.Scale);
+                filterUi.SetIntegerValues(values.Scale == 1);
+                filterUi.SetCheckBoxText(values.CheckBox);
+            }
+            else
+            {
+                // A filter without a value: no slider.
+                filterUi.SetAutoApply(false);
+            }
             ShowFilter(filterUi);
         }
 
@@ -184,7 +312,39 @@ namespace CyraNia.WPF.ImageEditor
             DlgBarCoderSettings dialog = new DlgBarCoderSettings();
             dialog.SetImageEditor(imgEdit);
             if (OpenDialog(dialog))
+            {
+                barcodePage = imgEdit.SelectedPage;
+                if (dialog.GetCreateNewImage())
+                {
+                    barcodePage = 0;
+                    if (dialog.GetImageFreeSize())
+                        imgEdit.NewImage(dialog.GetImageWidth(), dialog.GetImageHeight(), CyraNia.WPF.ImgEdit.ICImageDPISize.DPI_96, dialog.GetBackgroundColor());
+                    else
+                        imgEdit.NewImage((CyraNia.WPF.ImgEdit.ICImageSizeTemplate)dialog.GetImageSizeTemplate(), CyraNia.WPF.ImgEdit.ICImageDPISize.DPI_96, dialog.GetBackgroundColor());
+                }
+                barcodePosition = new Point(dialog.GetXPosition(), dialog.GetYPosition());
+                imgBarCoder.HeaderValue = dialog.GetHeaderValue();
+                imgBarCoder.ShowHeader = dialog.GetShowHeader();
+                imgBarCoder.ShowFooter = dialog.GetShowFooter();
+                // The barcode comes back as PNG bytes (EncodeFinished), to be pasted into the page.
+                imgBarCoder.EncodeBarcodeOutputFormat = CyraNia.WPF.ImgBarCoder.ICImageOutputFormat.PNG;
+                imgBarCoder.EncodeBarcodeOutputType = CyraNia.WPF.ImgBarCoder.ICImageOutputType.ByteArray;
                 imgBarCoder.EncodeBarcode((CyraNia.WPF.ImgBarCoder.ICImageBarcodeType)dialog.GetBarcodeType(), dialog.GetBarcodeValue(), dialog.GetForeColor(), dialog.GetBackgroundColor(), dialog.GetEncodeWidth(), dialog.GetEncodeHeight());
+            }
+        }
+
+        private void imgBarCoder_EncodeFinished(object sender, CyraNia.WPF.Imaging.ImgBarCoder.BarcodeResult Result)
+        {
+            if (!Dispatcher.CheckAccess())
+            {
+                Dispatcher.BeginInvoke(new Action(() => imgBarCoder_EncodeFinished(sender, Result)));
+                return;
+            }
+            if (Result.BarcodeByteArray != null)
+            {
+                imgEdit.ImageManager.PasteIntoImage(barcodePage, (int)barcodePosition.X, (int)barcodePosition.Y, Result.BarcodeByteArray);
+                imgEdit.ImgEditRefresh(true);
+            }
         }
 
         private void BarcodeDecode_Click(object sender, RoutedEventArgs e)
@@ -194,19 +354,91 @@ namespace CyraNia.WPF.ImageEditor
 
         private void OCRSettings_Click(object sender, RoutedEventArgs e)
         {
-            OpenDialog(new DlgOCRSettings());
+            if (OpenDialog(new DlgOCRSettings()))
+                ApplyOCRSettings();
         }
 
         private void Settings_Click(object sender, RoutedEventArgs e)
         {
-            OpenDialog(new DlgApplicationSettings());
+            if (OpenDialog(new DlgApplicationSettings()))
+                ApplyShortcutKeys();
         }
+
+        #region Settings
+        // The OCR settings DlgOCRSettings keeps, on imgEdit.
+        private void ApplyOCRSettings()
+        {
+            imgEdit.ImageOCRLanguages = new List<CyraNia.WPF.ImgEdit.ICImageOCRLanguages> { (CyraNia.WPF.ImgEdit.ICImageOCRLanguages)Settings.Default.OCRLanguage };
+            imgEdit.ImageOCRType = (CyraNia.WPF.ImgEdit.ICImageOCRType)Settings.Default.OCRType;
+            imgEdit.OCRAutoOrientation = Settings.Default.OCRAutoOrientation;
+            imgEdit.OCRNumericOnly = Settings.Default.OCRNumericOnly;
+            imgEdit.OCRBlackList = Settings.Default.OCRBlackList;
+            imgEdit.OCRWhiteList = Settings.Default.OCRWhiteList;
+        }
+
+        // The shortcut keys DlgApplicationSettings keeps, registered on imgEdit in their place of the old ones.
+        private void ApplyShortcutKeys()
+        {
+            imgEdit.ShortcutKeys.RemoveAllKeys();
+            shortcutValues = null;
+            if (!string.IsNullOrEmpty(Settings.Default._ShortcutKeys))
+                shortcutValues = Utilities.Helper.BinaryDeserialize(Settings.Default._ShortcutKeys) as List<ICShortcutValues>;
+            if (shortcutValues != null)
+            {
+                foreach (ICShortcutValues value in shortcutValues)
+                    imgEdit.ShortcutKeys.AddHotKey(value.HotKey);
+            }
+        }
+
+        private void ShortcutKeys_ShortcutKeyPressed(object sender, ICHotKeyEventArgs e)
+        {
+            ICShortcutValues value = shortcutValues == null ? null : shortcutValues.Find(item => item.HotKey == e.HotKey);
+            if (value == null)
+                return;
+            switch ((Shared.EventSource)value.EventSource)
+            {
+                case Shared.EventSource.PreviousPage:
+                    imgEdit.PreviousPage();
+                    break;
+                case Shared.EventSource.NextPage:
+                    imgEdit.NextPage();
+                    break;
+                case Shared.EventSource.RotateLeft:
+                    imgEdit.RotateLeft();
+                    break;
+                case Shared.EventSource.RotateRight:
+                    imgEdit.RotateRight();
+                    break;
+                case Shared.EventSource.Flip:
+                    imgEdit.Flip();
+                    break;
+                case Shared.EventSource.DeletePage:
+                    imgEdit.DeletePage();
+                    break;
+                case Shared.EventSource.MoreZoom:
+                    imgEdit.MoreZoom();
+                    break;
+                case Shared.EventSource.LessZoom:
+                    imgEdit.LessZoom();
+                    break;
+                case Shared.EventSource.Deskew:
+                    imgEdit.ImageManager.DeskewImage(imgEdit.SelectedPage, false);
+                    imgEdit.ImgEditRefresh(true);
+                    break;
+                case Shared.EventSource.AutoRotation:
+                    imgEdit.AutoRotate();
+                    break;
+                case Shared.EventSource.SaveImage:
+                    SaveAs_Click(this, null);
+                    break;
+            }
+        }
+        #endregion
 
         private void About_Click(object sender, RoutedEventArgs e)
         {
             SplashScreen splash = new SplashScreen();
             splash.Owner = this;
-            splash.MouseDown += (s, a) => splash.Close();
             splash.Show();
         }
     }

@@ -552,7 +552,9 @@ namespace CyraNia.WPF.Imaging
         {
             get
             {
-                return pageCount;
+                // The engine's count is right as soon as a load returns; pageCount follows it
+                // only through queued dispatcher calls.
+                return imageManager != null ? imageManager.PageCount : pageCount;
             }
         }
 

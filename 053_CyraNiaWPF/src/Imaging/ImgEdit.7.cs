@@ -268,8 +268,6 @@ namespace CyraNia.WPF.Imaging
             SetIsProcessing(true);
             try
             {
-                if (EndPage != -1)
-                    EndPage += 1;
                 this.imageManager.AppendPage(FileName, StartPage, EndPage, false);
                 this.pageCount = imageManager.ICImage.ImagePagesCount;
             }
@@ -351,8 +349,6 @@ namespace CyraNia.WPF.Imaging
                     ImageStream.Close();
                     ImageStream.Dispose();
                     ImageStream = null;
-                    if (EndPage != -1)
-                        EndPage += 1;
                     this.imageManager.AppendPage(imageData, StartPage, EndPage, false);
                     this.pageCount = imageManager.ICImage.ImagePagesCount;
                 }
@@ -409,8 +405,6 @@ namespace CyraNia.WPF.Imaging
             SetIsProcessing(true);
             try
             {
-                if (EndPage != -1)
-                    EndPage += 1;
                 this.imageManager.AppendPage(ImageByteArray, StartPage, EndPage, false);
                 this.pageCount = imageManager.ICImage.ImagePagesCount;
             }
@@ -450,11 +444,6 @@ namespace CyraNia.WPF.Imaging
             SetIsProcessing(true);
             try
             {
-                // The overload without a range calls this one with -1 for both bounds. The -1
-                // check keeps that value from becoming 0 and is kept unchanged. Any other EndPage
-                // is raised by one, so an inclusive end of 4 goes on as 5.
-                if (EndPage != -1)
-                    EndPage += 1;
                 this.imageManager.AppendPage(ImageUri, StartPage, EndPage, false);
                 this.pageCount = imageManager.ICImage.ImagePagesCount;
             }
@@ -512,8 +501,6 @@ namespace CyraNia.WPF.Imaging
             SetIsProcessing(true);
             try
             {
-                if (EndPage != -1)
-                    EndPage += 1;
                 // ij is not updated in this path, unlike the synchronous overloads.
                 this.imageManager.AppendPage(FileName, StartPage, EndPage, true);
             }
@@ -588,8 +575,6 @@ namespace CyraNia.WPF.Imaging
                     ImageStream.Close();
                     ImageStream.Dispose();
                     ImageStream = null;
-                    if (EndPage != -1)
-                        EndPage += 1;
                     this.imageManager.AppendPage(imageData, StartPage, EndPage, true);
                 }
             }
@@ -643,8 +628,6 @@ namespace CyraNia.WPF.Imaging
             SetIsProcessing(true);
             try
             {
-                if (EndPage != -1)
-                    EndPage += 1;
                 this.imageManager.AppendPage(ImageByteArray, StartPage, EndPage, true);
             }
             catch (Exception ex)
@@ -684,11 +667,6 @@ namespace CyraNia.WPF.Imaging
             SetIsProcessing(true);
             try
             {
-                // The -1 from the range-less overload passes through as it is. Every other EndPage
-                // is turned from an inclusive index into one past the last page, so 0..0 reaches
-                // hg as 0..1.
-                if (EndPage != -1)
-                    EndPage += 1;
                 this.imageManager.AppendPage(ImageUri, StartPage, EndPage, true);
             }
             catch (Exception ex)
@@ -749,8 +727,6 @@ namespace CyraNia.WPF.Imaging
             SetIsProcessing(true);
             try
             {
-                if (EndPage != -1)
-                    EndPage += 1;
                 this.imageManager.InsertPage(FileName, BeginPosition, StartPage, EndPage, false);
                 this.pageCount = imageManager.ICImage.ImagePagesCount;
             }
@@ -829,8 +805,6 @@ namespace CyraNia.WPF.Imaging
                     ImageStream.Close();
                     ImageStream.Dispose();
                     ImageStream = null;
-                    if (EndPage != -1)
-                        EndPage += 1;
                     this.imageManager.InsertPage(imageData, BeginPosition, StartPage, EndPage, false);
                     this.pageCount = imageManager.ICImage.ImagePagesCount;
                 }
@@ -890,8 +864,6 @@ namespace CyraNia.WPF.Imaging
             SetIsProcessing(true);
             try
             {
-                if (EndPage != -1)
-                    EndPage += 1;
                 this.imageManager.InsertPage(ImageByteArray, BeginPosition, StartPage, EndPage, false);
                 this.pageCount = imageManager.ICImage.ImagePagesCount;
             }
@@ -935,11 +907,6 @@ namespace CyraNia.WPF.Imaging
             SetIsProcessing(true);
             try
             {
-                // The -1 from the range-less overload is kept as it is. Other values become
-                // exclusive, so StartPage 1 and EndPage 1 insert only page 1 and reach hg as 1 and
-                // 2.
-                if (EndPage != -1)
-                    EndPage += 1;
                 this.imageManager.InsertPage(ImageUri, BeginPosition, StartPage, EndPage, false);
                 this.pageCount = imageManager.ICImage.ImagePagesCount;
             }
@@ -1000,8 +967,6 @@ namespace CyraNia.WPF.Imaging
             SetIsProcessing(true);
             try
             {
-                if (EndPage != -1)
-                    EndPage += 1;
                 this.imageManager.InsertPage(FileName, BeginPosition, StartPage, EndPage, true);
             }
             catch (Exception ex)
@@ -1078,8 +1043,6 @@ namespace CyraNia.WPF.Imaging
                     ImageStream.Close();
                     ImageStream.Dispose();
                     ImageStream = null;
-                    if (EndPage != -1)
-                        EndPage += 1;
                     this.imageManager.InsertPage(imageData, BeginPosition, StartPage, EndPage, true);
                 }
             }

@@ -43,8 +43,33 @@ namespace CyraNia.WPF.Imaging
             return System.Drawing.Color.FromArgb(Value.A, Value.R, Value.G, Value.B);
         }
 
-        public void SaveImageAs(string FileName) { EngineEdit("SaveImageAs", false, () => imageManager.SaveImageAs(FileName, (CyraNia.Shared.Common.ICImageOutputFormat)SaveImageFormat, (CyraNia.Shared.Common.ICPritaRiaression)SavePritaRiaression, false)); }
-        public void SaveImageAsAsync(string FileName) { EngineEdit("SaveImageAsAsync", false, () => imageManager.SaveImageAs(FileName, (CyraNia.Shared.Common.ICImageOutputFormat)SaveImageFormat, (CyraNia.Shared.Common.ICPritaRiaression)SavePritaRiaression, true)); }
+        // The save settings put on ImgEdit (JPEG quality and flags, PNG flags, searchable PDF, PDF/A) go to the engine,
+        // which reads them while it saves; the page option and range go with the save itself.
+        private void EngineSaveSettings()
+        {
+            imageManager.SaveImageJPGQuality = SaveJPGQuality;
+            imageManager.SaveJPGFlags = (CyraNia.Shared.Common.ICJPEGImageFlags)SaveJPGFlags;
+            imageManager.SavePNGFlags = (CyraNia.Shared.Common.ICPNGImageFlags)SavePNGFlags;
+            imageManager.SavePDFAsSearchable = SavePDFAsSearchable;
+            imageManager.SavePDFAsPDFA = SavePDFAsPDFA;
+        }
+
+        public void SaveImageAs(string FileName) { EngineEdit("SaveImageAs", false, () => { EngineSaveSettings(); imageManager.SaveImageAs(FileName, (CyraNia.Shared.Common.ICImageOutputFormat)SaveImageFormat, (CyraNia.Shared.Common.ICPritaRiaression)SavePritaRiaression, (CyraNia.Imaging.ICImageSavePageOptions)SavePageOptions, SavePageRange); }); }
+
+        // The engine's asynchronous save takes the file, format, compression, page option and range from its own settings.
+        public void SaveImageAsAsync(string FileName)
+        {
+            EngineEdit("SaveImageAsAsync", false, () =>
+            {
+                EngineSaveSettings();
+                imageManager.SaveImageFilePath = FileName;
+                imageManager.SaveImageFormat = (CyraNia.Shared.Common.ICImageOutputFormat)SaveImageFormat;
+                imageManager.SavePritaRiaression = (CyraNia.Shared.Common.ICPritaRiaression)SavePritaRiaression;
+                imageManager.SaveImagePageOptions = (CyraNia.Imaging.ICImageSavePageOptions)SavePageOptions;
+                imageManager.SaveImagePageRange = SavePageRange;
+                imageManager.SaveImage(true);
+            });
+        }
         public void OCRImageAbort() { imageManager.OCRImageAbort(); }
         public void AutoCropImage(bool Preview) { EngineEdit("AutoCropImage", Preview, () => imageManager.AutoCropImage(pageIndex, false)); }
         public void RemoveBorders(System.Windows.Media.Color BorderColor, int Tolerance, System.Windows.Media.Color FillColor, bool Preview) { EngineEdit("RemoveBorders", Preview, () => imageManager.RemoveBorders(pageIndex, EngineColor(BorderColor), Tolerance, EngineColor(FillColor), false)); }

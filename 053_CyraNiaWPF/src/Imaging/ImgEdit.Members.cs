@@ -139,8 +139,8 @@ namespace CyraNia.WPF.Imaging
         }
 
         /// <summary>
-        /// Reads the licence state again; the control works under the licence it was given (the demo
-        /// one shows the unlicensed notice).
+        /// Reads the licence state again: true only with a valid licence listing ImgEdit; without one
+        /// the unlicensed notice is shown and the mouse and key handlers do nothing.
         /// </summary>
         private bool ReloadLicense()
         {
@@ -149,7 +149,7 @@ namespace CyraNia.WPF.Imaging
             {
                 this.RefreshLicenseState();
             }
-            return this.license != null;
+            return this.licenseValid;
         }
 
         /// <summary>
