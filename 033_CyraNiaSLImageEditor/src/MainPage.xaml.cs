@@ -53,7 +53,6 @@ namespace CyraNia.SL.ImageEditor
             annotationsToolBar.AddHideButtonClick += delegate { imgAnnotations.EnableAnnotationType = AnnotationType.HideAnnotation; };
             annotationsToolBar.AddEllipseButtonClick += delegate { imgAnnotations.EnableAnnotationType = AnnotationType.EllipseAnnotation; };
             annotationsToolBar.AddEmbeddedImageButtonClick += delegate { imgAnnotations.EnableAnnotationType = AnnotationType.EmbeddedImageAnnotation; };
-            annotationsToolBar.SaveAnnotationsButtonClick += delegate { ShowResults(DlgReadersResults.ReaderInUse.OCRReader, imgAnnotations.SaveAnnotationsString(ImgAnnotations.ObjectsType.All)); };
         }
 
         #endregion
@@ -174,13 +173,7 @@ namespace CyraNia.SL.ImageEditor
 
         private void btnDeletePage_Click(object sender, RoutedEventArgs e)
         {
-            MessageAlert alert = new MessageAlert();
-            alert.Closed += delegate
-            {
-                if (alert.DialogResult == true)
-                    imgEdit.DeletePage();
-            };
-            alert.Show("Delete page", "Delete the displayed page?", MessageAlert.MessageIcon.Question, MessageAlert.MessageButtons.OKCancel);
+            imgEdit.DeletePage();
         }
 
         private void statusBar_NavigationChanged(StatusBar.PageNavigation NavigationRequest, int? Page)
@@ -211,16 +204,7 @@ namespace CyraNia.SL.ImageEditor
 
         private void btnRotate_Click(object sender, RoutedEventArgs e)
         {
-            DlgSingleValue dlg = new DlgSingleValue();
-            dlg.SelectedValueTitle = "Angle:";
-            dlg.MinValue = -359;
-            dlg.MaxValue = 359;
-            dlg.Closed += delegate
-            {
-                if (dlg.DialogResult == true)
-                    imgEdit.Rotate((float)dlg.Value);
-            };
-            dlg.Show();
+            imgEdit.RotateRight();
         }
 
         private void btnResize_Click(object sender, RoutedEventArgs e)
