@@ -145,6 +145,14 @@ namespace CyraNia.WPF.ImageEditor
                 filterPanel.Child = null;
         }
 
+        // Without preview (Tools > Settings), a filter's value is asked in DlgFilterValues and applied on its OK.
+        private bool ShowFilterDialog(Control filterUi)
+        {
+            DlgFilterValues dialog = new DlgFilterValues();
+            dialog.AddFilterControl(filterUi);
+            return OpenDialog(dialog);
+        }
+
         private void ShowFilter(Control filterUi)
         {
             filterPanel.Child = filterUi;
@@ -233,25 +241,36 @@ namespace CyraNia.WPF.ImageEditor
 
         private void RGBFilter(FilterMode mode)
         {
+            // Color from -255 to 255; gamma in tenths, 0.1 to 5, from 1 (no change).
+            bool color = mode == FilterMode.Color;
+            int minimum = color ? -255 : 1, maximum = color ? 255 : 50, value = color ? 0 : 10;
+            if (!Settings.Default._EnablePreview)
+            {
+                ucRGBValuesNoPreview values = new ucRGBValuesNoPreview();
+                values.SetSliderMinimum(minimum);
+                values.SetSliderMaximum(maximum);
+                values.SetSliderValue(value);
+                values.SetSmallChange(1);
+                values.SetWholeNumbers(color);
+                values.SetValueScale(color ? 1 : 10);
+                if (ShowFilterDialog(values))
+                {
+                    if (color)
+                        imgEdit.FilterColor((int)values.GetRedValue(), (int)values.GetGreenValue(), (int)values.GetBlueValue(), false);
+                    else
+                        imgEdit.FilterGamma(values.GetRedValue(), values.GetGreenValue(), values.GetBlueValue(), false);
+                }
+                return;
+            }
             ucRGBValuePreview filterUi = new ucRGBValuePreview();
             filterUi.SetOwnerWindow(this);
             filterUi.SetImageEditor(imgEdit);
             filterUi.SetFilterMode(mode);
+            filterUi.SetSliderMinimum(minimum);
+            filterUi.SetSliderMaximum(maximum);
+            filterUi.SetSliderValue(value);
             filterUi.SetSmallChange(1);
-            if (mode == FilterMode.Color)
-            {
-                filterUi.SetSliderMinimum(-255);
-                filterUi.SetSliderMaximum(255);
-                filterUi.SetSliderValue(0);
-                filterUi.SetWholeNumbers(true);
-            }
-            else
-            {
-                // Gamma in tenths: 0.1 to 5, from 1 (no change).
-                filterUi.SetSliderMinimum(1);
-                filterUi.SetSliderMaximum(50);
-                filterUi.SetSliderValue(10);
-            }
+            filterUi.SetWholeNumbers(color);
             ShowFilter(filterUi);
         }
 
@@ -268,12 +287,34 @@ namespace CyraNia.WPF.ImageEditor
         private void Filter_Click(object sender, RoutedEventArgs e)
         {
             FilterKind kind = (FilterKind)((MenuItem)sender).Tag;
+            (double Min, double Max, double Value, double Scale, string CheckBox) values;
+            bool valued = filterValues.TryGetValue(kind, out values);
+            if (!Settings.Default._EnablePreview)
+            {
+                ucSingleValueNoPreview valueUi = new ucSingleValueNoPreview();
+                if (valued)
+                {
+                    valueUi.SetSliderMinimum(values.Min);
+                    valueUi.SetSliderMaximum(values.Max);
+                    valueUi.SetSliderValue(values.Value);
+                    valueUi.SetScale(values.Scale);
+                    valueUi.SetWholeNumbers(values.Scale == 1);
+                    valueUi.SetCheckBoxContent(values.CheckBox);
+                }
+                else
+                {
+                    // A filter without a value: no slider.
+                    valueUi.SetPanelVisible(false);
+                }
+                if (ShowFilterDialog(valueUi))
+                    ApplyFilter(kind, valueUi.GetSliderValue(), valueUi.GetCheckedValue());
+                return;
+            }
             ucSingleValuePreview filterUi = new ucSingleValuePreview();
             filterUi.SetMainWindow(this);
             filterUi.SetImageEditor(imgEdit);
             filterUi.SetFilterKind(kind);
-            (double Min, double Max, double Value, double Scale, string CheckBox) values;
-            if (filterValues.TryGetValue(kind, out values))
+            if (valued)
             {
                 filterUi.SetMinimumValue(values.Min);
                 filterUi.SetMaximumValue(values.Max);
@@ -288,6 +329,48 @@ namespace CyraNia.WPF.ImageEditor
                 filterUi.SetAutoApply(false);
             }
             ShowFilter(filterUi);
+        }
+
+        // A filter with the value (and check box) chosen without preview, as ucSingleValuePreview applies it.
+        private void ApplyFilter(FilterKind kind, double value, bool check)
+        {
+            switch (kind)
+            {
+                case FilterKind.Contrast: imgEdit.FilterContrast((sbyte)value, false); break;
+                case FilterKind.Invert: imgEdit.FilterInvert(false); break;
+                case FilterKind.Smoothing: imgEdit.FilterSmooth(false); break;
+                case FilterKind.Brightness: imgEdit.FilterBrightness((int)value, false); break;
+                case FilterKind.AutoThreshold: imgEdit.FilterAutoThreshold(false); break;
+                case FilterKind.GrayScale: imgEdit.FilterGrayScale(false); break;
+                case FilterKind.Sharpen: imgEdit.FilterSharpen(false); break;
+                case FilterKind.Median: imgEdit.FilterMedian((int)value, false); break;
+                case FilterKind.BlackWhite: imgEdit.FilterBlackAndWhite((float)value, false); break;
+                case FilterKind.BayerDithering: imgEdit.FilterBayerDithering(false); break;
+                case FilterKind.FloydSteinbergDithering: imgEdit.FilterFloydSteinbergDithering(false); break;
+                case FilterKind.OrderedDithering: imgEdit.FilterOrderedDithering(false); break;
+                case FilterKind.EdgeHomogeneity: imgEdit.FilterEdgeHomogeneity((byte)value, false); break;
+                case FilterKind.MeanRemoval: imgEdit.FilterMeanRemoval((int)value, false); break;
+                case FilterKind.EdgeDetectQuick: imgEdit.FilterEdgeDetectQuick(false); break;
+                case FilterKind.RandomJitter: imgEdit.FilterRandomJitter((byte)value, false); break;
+                case FilterKind.Moire: imgEdit.FilterMoire(value, false); break;
+                case FilterKind.EdgeHorizontal: imgEdit.FilterEdgeHorizontal(false); break;
+                case FilterKind.EdgeVertical: imgEdit.FilterEdgeVertical(false); break;
+                case FilterKind.EdgeKirsch: imgEdit.FilterEdgeKirsh((byte)value, false); break;
+                case FilterKind.EdgePrewitt: imgEdit.FilterEdgePrewitt((byte)value, false); break;
+                case FilterKind.EdgeSobel: imgEdit.FilterEdgeSobell((byte)value, false); break;
+                case FilterKind.CharImprovement: imgEdit.FilterCharImprovement((byte)value, false); break;
+                case FilterKind.EdgeDifference: imgEdit.FilterEdgeDifference((byte)value, false); break;
+                case FilterKind.EdgeEnhance: imgEdit.FilterEdgeEnhance((byte)value, false); break;
+                case FilterKind.SwirlFilter: imgEdit.FilterSwirl(value, check, false); break;
+                case FilterKind.Sphere: imgEdit.FilterSphere(true, false); break;
+                case FilterKind.TimeWarp: imgEdit.FilterTimeWarp((byte)value, check, false); break;
+                case FilterKind.Water: imgEdit.FilterWater((short)value, check, false); break;
+                case FilterKind.Pixelate: imgEdit.FilterPixelate((short)value, check, false); break;
+                case FilterKind.GaussianBlur: imgEdit.FilterGaussianBlur((int)value, false); break;
+                case FilterKind.AutoCrop: imgEdit.AutoCropImage(false); break;
+                case FilterKind.Erode: imgEdit.FilterErode((int)value, true, true, true, false); break;
+                case FilterKind.Dilate: imgEdit.FilterDilate((int)value, true, true, true, false); break;
+            }
         }
 
         private void FloodFill_Click(object sender, RoutedEventArgs e)
