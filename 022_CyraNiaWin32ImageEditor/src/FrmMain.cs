@@ -160,10 +160,10 @@ namespace CyraNia.Win32.ImageEditor
             dlgPages.IsInsert = IsInsert;
             if (imgEdit.ImageManager.IsImageLoaded && dlgPages.ShowDialog(this) == DialogResult.OK)
             {
-                // The dialog's page numbers count from 1; -1, -1 is the whole file.
+                // The dialog's page numbers count from 1, so its last page is the engine's end (not taken); -1, -1 is the whole file.
                 byte[] image = File.ReadAllBytes(dlgPages.FileName);
                 int pageFrom = dlgPages.PageFrom < 0 ? -1 : dlgPages.PageFrom - 1;
-                int pageTo = dlgPages.PageTo < 0 ? -1 : dlgPages.PageTo - 1;
+                int pageTo = dlgPages.PageTo < 0 ? -1 : dlgPages.PageTo;
                 if (IsInsert)
                 {
                     imgEdit.ImageManager.InsertPage(image, dlgPages.BeginAt - 1, pageFrom, pageTo);

@@ -201,7 +201,8 @@ namespace CyraNia.Imaging {
     }
 
     /// <summary>
-    /// Pictures of the pages of another image, from start to end page (zero-based; -1 and -1 take
+    /// Pictures of the pages of another image, from the start page up to the end page, which is not taken
+    /// (zero-based, as 053 and 058 hand it on: an inclusive end raised by one; -1 and -1 take
     /// every page).
     /// </summary>
     private List<Bitmap> PagesOf(byte[] image, int startPage, int endPage) {
@@ -211,12 +212,12 @@ namespace CyraNia.Imaging {
         return pictures;
       }
       if (startPage < 0) startPage = 0;
-      if (endPage < 0 || endPage >= pictures.Count) endPage = pictures.Count - 1;
-      if (startPage > endPage) {
+      if (endPage < 0 || endPage > pictures.Count) endPage = pictures.Count;
+      if (startPage >= endPage) {
         throw new ArgumentOutOfRangeException("startPage", startPage, "The page range is not in the image (" + pictures.Count + " pages).");
       }
       for (int i = pictures.Count - 1; i >= 0; i--) {
-        if (i < startPage || i > endPage) {
+        if (i < startPage || i >= endPage) {
           pictures[i].Dispose();
           pictures.RemoveAt(i);
         }
@@ -292,7 +293,7 @@ namespace CyraNia.Imaging {
     }
 
     /// <summary>
-    /// Appends pages of another image (start to end page, zero-based; -1, -1 for all).
+    /// Appends pages of another image (start page up to the end page, which is not taken, zero-based; -1, -1 for all).
     /// </summary>
     public void AppendPage(byte[] image, int startPage, int endPage, bool async = false) {
       RunWork("AppendPage", async, () => {
@@ -408,7 +409,7 @@ namespace CyraNia.Imaging {
       bool replaced = false;
       RunNow("ReplacePage", () => {
         GetPage(targetPage);
-        List<Bitmap> pictures = PagesOf(image, sourcePage, sourcePage);
+        List<Bitmap> pictures = PagesOf(image, sourcePage, sourcePage + 1);
         SetPageBitmap(targetPage, pictures[0], true);
         replaced = true;
       });

@@ -268,6 +268,8 @@ namespace CyraNia.WPF.Imaging
             SetIsProcessing(true);
             try
             {
+                if (EndPage != -1)
+                    EndPage += 1;
                 this.imageManager.AppendPage(FileName, StartPage, EndPage, false);
                 this.pageCount = imageManager.ICImage.ImagePagesCount;
             }
@@ -349,6 +351,8 @@ namespace CyraNia.WPF.Imaging
                     ImageStream.Close();
                     ImageStream.Dispose();
                     ImageStream = null;
+                    if (EndPage != -1)
+                        EndPage += 1;
                     this.imageManager.AppendPage(imageData, StartPage, EndPage, false);
                     this.pageCount = imageManager.ICImage.ImagePagesCount;
                 }
@@ -405,6 +409,8 @@ namespace CyraNia.WPF.Imaging
             SetIsProcessing(true);
             try
             {
+                if (EndPage != -1)
+                    EndPage += 1;
                 this.imageManager.AppendPage(ImageByteArray, StartPage, EndPage, false);
                 this.pageCount = imageManager.ICImage.ImagePagesCount;
             }
@@ -444,6 +450,11 @@ namespace CyraNia.WPF.Imaging
             SetIsProcessing(true);
             try
             {
+                // The overload without a range calls this one with -1 for both bounds. The -1
+                // check keeps that value from becoming 0 and is kept unchanged. Any other EndPage
+                // is raised by one, so an inclusive end of 4 goes on as 5.
+                if (EndPage != -1)
+                    EndPage += 1;
                 this.imageManager.AppendPage(ImageUri, StartPage, EndPage, false);
                 this.pageCount = imageManager.ICImage.ImagePagesCount;
             }
@@ -501,6 +512,8 @@ namespace CyraNia.WPF.Imaging
             SetIsProcessing(true);
             try
             {
+                if (EndPage != -1)
+                    EndPage += 1;
                 // ij is not updated in this path, unlike the synchronous overloads.
                 this.imageManager.AppendPage(FileName, StartPage, EndPage, true);
             }
@@ -575,6 +588,8 @@ namespace CyraNia.WPF.Imaging
                     ImageStream.Close();
                     ImageStream.Dispose();
                     ImageStream = null;
+                    if (EndPage != -1)
+                        EndPage += 1;
                     this.imageManager.AppendPage(imageData, StartPage, EndPage, true);
                 }
             }
@@ -628,6 +643,8 @@ namespace CyraNia.WPF.Imaging
             SetIsProcessing(true);
             try
             {
+                if (EndPage != -1)
+                    EndPage += 1;
                 this.imageManager.AppendPage(ImageByteArray, StartPage, EndPage, true);
             }
             catch (Exception ex)
@@ -667,6 +684,11 @@ namespace CyraNia.WPF.Imaging
             SetIsProcessing(true);
             try
             {
+                // The -1 from the range-less overload passes through as it is. Every other EndPage
+                // is turned from an inclusive index into one past the last page, so 0..0 reaches
+                // hg as 0..1.
+                if (EndPage != -1)
+                    EndPage += 1;
                 this.imageManager.AppendPage(ImageUri, StartPage, EndPage, true);
             }
             catch (Exception ex)
@@ -727,6 +749,8 @@ namespace CyraNia.WPF.Imaging
             SetIsProcessing(true);
             try
             {
+                if (EndPage != -1)
+                    EndPage += 1;
                 this.imageManager.InsertPage(FileName, BeginPosition, StartPage, EndPage, false);
                 this.pageCount = imageManager.ICImage.ImagePagesCount;
             }
@@ -805,6 +829,8 @@ namespace CyraNia.WPF.Imaging
                     ImageStream.Close();
                     ImageStream.Dispose();
                     ImageStream = null;
+                    if (EndPage != -1)
+                        EndPage += 1;
                     this.imageManager.InsertPage(imageData, BeginPosition, StartPage, EndPage, false);
                     this.pageCount = imageManager.ICImage.ImagePagesCount;
                 }
@@ -864,6 +890,8 @@ namespace CyraNia.WPF.Imaging
             SetIsProcessing(true);
             try
             {
+                if (EndPage != -1)
+                    EndPage += 1;
                 this.imageManager.InsertPage(ImageByteArray, BeginPosition, StartPage, EndPage, false);
                 this.pageCount = imageManager.ICImage.ImagePagesCount;
             }
@@ -907,6 +935,11 @@ namespace CyraNia.WPF.Imaging
             SetIsProcessing(true);
             try
             {
+                // The -1 from the range-less overload is kept as it is. Other values become
+                // exclusive, so StartPage 1 and EndPage 1 insert only page 1 and reach hg as 1 and
+                // 2.
+                if (EndPage != -1)
+                    EndPage += 1;
                 this.imageManager.InsertPage(ImageUri, BeginPosition, StartPage, EndPage, false);
                 this.pageCount = imageManager.ICImage.ImagePagesCount;
             }
@@ -967,6 +1000,8 @@ namespace CyraNia.WPF.Imaging
             SetIsProcessing(true);
             try
             {
+                if (EndPage != -1)
+                    EndPage += 1;
                 this.imageManager.InsertPage(FileName, BeginPosition, StartPage, EndPage, true);
             }
             catch (Exception ex)
@@ -1043,6 +1078,8 @@ namespace CyraNia.WPF.Imaging
                     ImageStream.Close();
                     ImageStream.Dispose();
                     ImageStream = null;
+                    if (EndPage != -1)
+                        EndPage += 1;
                     this.imageManager.InsertPage(imageData, BeginPosition, StartPage, EndPage, true);
                 }
             }

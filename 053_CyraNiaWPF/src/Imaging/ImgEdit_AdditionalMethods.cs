@@ -71,6 +71,13 @@ namespace CyraNia.WPF.Imaging
                 SetIsProcessing(true);
                 try
                 {
+                    // The caller passes an inclusive EndPage, but imgManager.InsertPage is handed
+                    // EndPage plus one, so the end is made exclusive here. Example: StartPage 2
+                    // and EndPage 4 reach imgManager as 2 and 5. The value -1 is passed through
+                    // unchanged, so it is not turned into 0.
+                    if (EndPage != -1)
+                        EndPage += 1;
+
                     imageManager.InsertPage(ImageByteArray, BeginPosition, StartPage, EndPage, true);
                 }
                 catch (Exception ex)
@@ -120,6 +127,13 @@ namespace CyraNia.WPF.Imaging
 
                 try				
                 {
+                    // The caller passes an inclusive EndPage, but imgManager.InsertPage is handed
+                    // EndPage plus one, so the end is made exclusive here. Example: StartPage 1
+                    // and EndPage 1 reach imgManager as 1 and 2. The value -1 is passed through
+                    // unchanged; the two-argument overload sends -1 for both bounds.
+                    if (EndPage != -1)
+                        EndPage += 1;
+
                     imageManager.InsertPage(ImageUri, BeginPosition, StartPage, EndPage, true);
                 }
                 catch (Exception ex)
