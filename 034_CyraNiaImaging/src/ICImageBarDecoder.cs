@@ -280,6 +280,7 @@ namespace CyraNia.Imaging {
       reader.Options.AssumeCode39CheckDigit = enableCheckDigit;
       reader.Options.UseCode39ExtendedMode = code39Extended;
       LuminanceSource source = new BitmapLuminanceSource(image);
+      Dictionary<string, ICImageBarcodeOrientation> twoDimensional = new Dictionary<string, ICImageBarcodeOrientation>();
       foreach (ICImageBarcodeOrientation orientation in orientations) {
         LuminanceSource turned = source;
         for (int turn = 0; turn < CounterClockwiseTurnsOf(orientation); turn++) {
@@ -293,6 +294,14 @@ namespace CyraNia.Imaging {
           if (result.ResultMetadata != null && result.ResultMetadata.ContainsKey(ResultMetadataType.ORIENTATION) &&
               Convert.ToInt32(result.ResultMetadata[ResultMetadataType.ORIENTATION]) != 0) {
             continue;
+          }
+          ICImageBarcodeOrientation first;
+          if ((result.BarcodeFormat & BarcodeFormat.All_1D) == 0) {
+            // A 2-D code reads in more than one turn: it counts in the first orientation it was found in.
+            if (twoDimensional.TryGetValue(result.Text, out first) && first != orientation) {
+              continue;
+            }
+            twoDimensional[result.Text] = orientation;
           }
           BarcodesResult barcodesResult = new BarcodesResult();
           barcodesResult.Text = result.Text;
@@ -356,8 +365,6 @@ namespace CyraNia.Imaging {
         foreach (SharedBarcodeType item in barcodeTypes) {
           switch (item) {
             case SharedBarcodeType.AUTO: return FormatsOf(ICImageBarcodeType.NONE, null);
-            case SharedBarcodeType.PDF417: AddOnce(list, BarcodeFormat.PDF_417); break;
-            case SharedBarcodeType.QRCODE: AddOnce(list, BarcodeFormat.QR_CODE); break;
             case SharedBarcodeType.UPCE: AddOnce(list, BarcodeFormat.UPC_E); break;
             default:
               ICImageBarcodeType same;
@@ -388,6 +395,8 @@ namespace CyraNia.Imaging {
         case ICImageBarcodeType.CODE128A:
         case ICImageBarcodeType.CODE128B:
         case ICImageBarcodeType.CODE128C: list.Add(BarcodeFormat.CODE_128); break;
+        case ICImageBarcodeType.PDF417: list.Add(BarcodeFormat.PDF_417); break;
+        case ICImageBarcodeType.QRCODE: list.Add(BarcodeFormat.QR_CODE); break;
         default:
           throw new NotSupportedException("The barcode type " + barcodeType + " cannot be read.");
       }
@@ -404,6 +413,8 @@ namespace CyraNia.Imaging {
         case BarcodeFormat.EAN_8: return ICImageBarcodeType.EAN8;
         case BarcodeFormat.CODABAR: return ICImageBarcodeType.CODABAR;
         case BarcodeFormat.CODE_128: return ICImageBarcodeType.CODE128;
+        case BarcodeFormat.PDF_417: return ICImageBarcodeType.PDF417;
+        case BarcodeFormat.QR_CODE: return ICImageBarcodeType.QRCODE;
         default: return ICImageBarcodeType.NONE;
       }
     }

@@ -132,6 +132,14 @@ namespace CyraNia.Imaging {
         CODE128C = 12,
         
         CODE39EXT = 13,
+        
+        /// <summary>
+        /// The 2-D codes the reader finds, numbered as in the shared barcode types that callers
+        /// cast the read type to.
+        /// </summary>
+        PDF417 = 1024,
+        
+        QRCODE = 2048,
     }
     
     /// <summary>

@@ -123,6 +123,7 @@ namespace CyraNia.Imaging {
       get { return m_ImageFilePath; }
       set {
         m_ImageFilePath = value;
+        m_FilePathSet = true;
         if (!string.IsNullOrEmpty(value)) {
           // Deriving the sidecar annotations name from the image path keeps the two in step. For
           // example, "C:\docs\scan.tif" gives "C:\docs\scan.tif." followed by

@@ -21,6 +21,10 @@ namespace CyraNia.Imaging {
     /// </summary>
     private readonly Dictionary<ICImage.ICImagePage, byte[]> m_ClosedPages = new Dictionary<ICImage.ICImagePage, byte[]>();
     private volatile bool m_CancelPageRange;
+    /// <summary>
+    /// Whether ImageFilePath was set since the last load.
+    /// </summary>
+    private bool m_FilePathSet;
 
     #region Loading
     /// <summary>
@@ -98,12 +102,21 @@ namespace CyraNia.Imaging {
         ImageManagerCreated(this, this);
       }
       m_ICImage = new ICImage();
+      if (filePath == null && m_FilePathSet && !string.IsNullOrEmpty(m_ImageFilePath)) {
+        // The caller named the file the data is (053's ImgEdit does before a byte or stream load).
+        filePath = m_ImageFilePath;
+      }
       if (filePath != null) {
         ImageFilePath = filePath;
         ImageFileDirectory = Path.GetDirectoryName(filePath);
         ImageFileName = Path.GetFileNameWithoutExtension(filePath);
         ImageFileExtension = Path.GetExtension(filePath);
       }
+      else {
+        // Data from no file: the previous file's path goes, so SaveImage cannot write over it.
+        ImageFilePath = ImageFileDirectory = ImageFileName = ImageFileExtension = string.Empty;
+      }
+      m_FilePathSet = false;
       ImageFileSize = data.Length;
       List<Bitmap> pictures = IsPdf(data) ? RenderPdf(data) : DecodeFrames(data, out m_ImageFileFormat);
       if (IsPdf(data)) {

@@ -128,6 +128,20 @@ namespace CyraNia.Tests.Barcodes
         }
 
         [Fact]
+        public void Reads_a_QR_code_once_with_its_type()
+        {
+            ICImageManager manager = Manager(Page(Tuple.Create(Barcode(ZXing.BarcodeFormat.QR_CODE, "CYRANIA-QR", 300, 300), new Point(200, 200))));
+            ICImageBarDecoder decoder = new ICImageBarDecoder(manager, "BARCODE8") { BarcodeTypes = new List<SharedBarcodeType> { SharedBarcodeType.QRCODE } };
+            Read read = new Read(decoder);
+
+            decoder.ReadImageBarcodes(0);
+
+            ICImageBarDecoder.BarcodesResult result = Assert.Single(read.Wait().Results);
+            Assert.Equal("CYRANIA-QR", result.Text);
+            Assert.Equal(ICImageBarcodeType.QRCODE, result.BarcodeType);
+        }
+
+        [Fact]
         public void Reads_a_barcode_zone_into_its_annotation()
         {
             ICImageManager manager = Manager(Page(Tuple.Create(Barcode(ZXing.BarcodeFormat.CODE_128, "IN-THE-ZONE", 400, 100), new Point(100, 100)),

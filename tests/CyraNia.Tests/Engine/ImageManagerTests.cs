@@ -120,6 +120,22 @@ namespace CyraNia.Tests.Engine
         }
 
         [Fact]
+        public void AnImageFromBytes_DropsThePreviousFilesPath_SoSaveImageLeavesThatFile()
+        {
+            ICImageManager manager = new ICImageManager(this, "key", "product");
+            List<ImageErrorEventArgs> errors = new List<ImageErrorEventArgs>();
+            manager.ErrorOccurred += (s, e) => errors.Add(e);
+            string tiff = Tiff(Color.Red, Color.Lime, Color.Blue);
+            manager.LoadImage(tiff);
+            byte[] written = File.ReadAllBytes(tiff);
+            manager.LoadImage(Png(Filled(32, 24, Color.Yellow)));
+            Assert.Equal(string.Empty, manager.ImageFilePath);
+            manager.SaveImage();
+            Assert.Equal(new[] { "SaveImage" }, errors.Select(e => e.MethodName));
+            Assert.Equal(written, File.ReadAllBytes(tiff));
+        }
+
+        [Fact]
         public void MissingFileAndBadPageIndex_RaiseErrorOccurred()
         {
             ICImageManager manager = new ICImageManager(this, "key", "product");
