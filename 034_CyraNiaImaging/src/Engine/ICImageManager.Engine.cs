@@ -394,7 +394,21 @@ namespace CyraNia.Imaging {
     /// Runs an edit of one page, now or on the worker: the edit returns the new picture.
     /// </summary>
     private void EditPage(string method, int pageIndex, bool async, Func<Bitmap, Bitmap> edit) {
-      RunWork(method, async, () => SetPageBitmap(pageIndex, edit(PageBitmap(pageIndex)), true));
+      RunWork(method, async, () => {
+        SetPageBitmap(pageIndex, edit(PageBitmap(pageIndex)), true);
+        AutoSave();
+      });
+    }
+
+    /// <summary>
+    /// With AutoSaveModifications, an edit (or its undo) is saved to the loaded file at once, as
+    /// SaveImage saves it, without the reload that would end the stored changes.
+    /// </summary>
+    private void AutoSave() {
+      string target = string.IsNullOrEmpty(m_SaveImageFilePath) ? m_ImageFilePath : m_SaveImageFilePath;
+      if (m_AutoSaveModifications && !string.IsNullOrEmpty(target)) {
+        SaveImages("SaveImage", target, m_SaveImageFormat, m_SavePritaRiaression, m_SaveImagePageOptions, m_SaveImagePageRange, false, false);
+      }
     }
 
     private void PushChange(Dictionary<ICImage.ICImagePage, Stack<Bitmap>> changes, ICImage.ICImagePage page, Bitmap picture) {
@@ -463,6 +477,7 @@ namespace CyraNia.Imaging {
       m_IsImageDirty = true;
       SetPageProperties(page, null);
       FirePageChangedEvent(pageIndex);
+      AutoSave();
     }
     #endregion
 

@@ -8,6 +8,9 @@ using System.Runtime.InteropServices;
 using UglyToad.PdfPig;
 using UglyToad.PdfPig.Core;
 using UglyToad.PdfPig.Writer;
+using CyraNia.Shared.ImgEdit;
+using PdfSharp.Pdf.IO;
+using PdfSharp.Pdf.Security;
 
 namespace CyraNia.Imaging {
   /// <summary>
@@ -107,17 +110,75 @@ namespace CyraNia.Imaging {
     }
 
     /// <summary>
-    /// A PDF with one page per picture, each page the picture's size at its resolution.
+    /// A PDF with one page per picture, each page the picture's size at its resolution: PDF/A-1b
+    /// when SavePDFAsPDFA is set (pages without transparency), with an invisible text layer of
+    /// each page's word list when SavePDFAsSearchable is set, encrypted as PDFSecurity asks.
     /// </summary>
-    private static byte[] EncodePdf(List<Bitmap> pictures) {
+    private byte[] EncodePdf(List<Bitmap> pictures, List<int> pages) {
       PdfDocumentBuilder builder = new PdfDocumentBuilder();
-      foreach (Bitmap picture in pictures) {
-        double width = picture.Width * 72.0 / picture.HorizontalResolution;
-        double height = picture.Height * 72.0 / picture.VerticalResolution;
+      builder.ArchiveStandard = m_SavePDFAsPDFA ? PdfAStandard.A1B : PdfAStandard.None;
+      PdfDocumentBuilder.AddedFont font = null;
+      for (int i = 0; i < pictures.Count; i++) {
+        Bitmap picture = pictures[i];
+        double scaleX = 72.0 / picture.HorizontalResolution, scaleY = 72.0 / picture.VerticalResolution;
+        double width = picture.Width * scaleX;
+        double height = picture.Height * scaleY;
         PdfPageBuilder page = builder.AddPage(width, height);
-        page.AddPng(ToPng(picture), new PdfRectangle(0, 0, width, height));
+        using (Bitmap opaque = m_SavePDFAsPDFA ? picture.Clone(new Rectangle(0, 0, picture.Width, picture.Height), PixelFormat.Format24bppRgb) : null) {
+          page.AddPng(ToPng(opaque ?? picture), new PdfRectangle(0, 0, width, height));
+        }
+        ICImageWordList words = m_ICImage.ImagePages[pages[i]].PageWordList;
+        if (m_SavePDFAsSearchable && words != null && words.ICImageWordItems.Count > 0) {
+          font = font ?? builder.AddTrueTypeFont(File.ReadAllBytes(TextLayerFont));
+          page.SetTextRenderingMode(TextRenderingMode.Neither);
+          foreach (ICImageWordItem word in words.ICImageWordItems) {
+            page.AddText(word.Word, Math.Max(1, word.Height * scaleY), new PdfPoint(word.X * scaleX, height - (word.Y + word.Height) * scaleY), font);
+          }
+        }
       }
-      return builder.Build();
+      return Secured(builder.Build());
+    }
+
+    /// <summary>
+    /// The TrueType font a searchable PDF's text layer is written in (embedded, as PDF/A wants).
+    /// </summary>
+    private const string TextLayerFont = "/usr/share/fonts/truetype/dejavu/DejaVuSans.ttf";
+
+    /// <summary>
+    /// The PDF encrypted by PDFsharp when PDFSecurity holds a password: the owner password, the
+    /// open password too when DocumentOpenPassword is set, RC4 of 128 or 40 bits, and the
+    /// permissions PDFPermissions allows.
+    /// </summary>
+    private byte[] Secured(byte[] pdf) {
+      ICPDFSecurity security = PDFSecurity;
+      if (security == null || string.IsNullOrEmpty(security.PDFPassword)) {
+        return pdf;
+      }
+      using (MemoryStream input = new MemoryStream(pdf))
+      using (PdfSharp.Pdf.PdfDocument document = PdfReader.Open(input, PdfDocumentOpenMode.Modify))
+      using (MemoryStream output = new MemoryStream()) {
+        PdfSecuritySettings settings = document.SecuritySettings;
+        settings.OwnerPassword = security.PDFPassword;
+        if (security.DocumentOpenPassword) {
+          settings.UserPassword = security.PDFPassword;
+        }
+        if (security.Use128BitStrength) {
+          document.SecurityHandler.SetEncryptionToV2With128Bits();
+        }
+        else {
+          document.SecurityHandler.SetEncryptionToV1();
+        }
+        PDFPermissionType permissions = security.PDFPermissions;
+        settings.PermitPrint = (permissions & PDFPermissionType.AllowDegradedPrinting) != 0;
+        settings.PermitFullQualityPrint = (permissions & PDFPermissionType.AllowPrinting) == PDFPermissionType.AllowPrinting;
+        settings.PermitModifyDocument = (permissions & PDFPermissionType.AllowModifyContents) != 0;
+        settings.PermitExtractContent = (permissions & PDFPermissionType.AllowCopy) != 0;
+        settings.PermitAnnotations = (permissions & PDFPermissionType.AllowModifyAnnotations) != 0;
+        settings.PermitFormsFill = (permissions & PDFPermissionType.AllowFillIn) != 0;
+        settings.PermitAssembleDocument = (permissions & PDFPermissionType.AllowAssembly) != 0;
+        document.Save(output);
+        return output.ToArray();
+      }
     }
   }
 }

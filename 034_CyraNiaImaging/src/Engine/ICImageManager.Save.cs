@@ -12,8 +12,9 @@ namespace CyraNia.Imaging {
   /// <summary>
   /// Saving: the chosen pages in a format and compression, to a file, bytes or a stream, zipped
   /// when SaveCompressedFile is set. TIFF and PDF hold every page in one file; other formats
-  /// take one file per page. System.Drawing writes BMP, JPEG, PNG, GIF and TIFF, PdfPig writes
-  /// PDF and FreeImage (CyraNia.Imaging.Wrappers) the other formats it can write.
+  /// take one file per page. System.Drawing writes BMP and GIF, PdfPig writes PDF (PDFsharp
+  /// encrypts it) and FreeImage (CyraNia.Imaging.Wrappers) TIFF, JPEG, PNG and the other formats
+  /// it can write.
   /// </summary>
   public partial class ICImageManager {
 
@@ -39,7 +40,7 @@ namespace CyraNia.Imaging {
       SaveImages("SaveImageAs", imageFileName, imageFormat, compression, pageOptions, pageRange, false);
     }
 
-    private void SaveImages(string method, string fileName, ICImageOutputFormat format, ICPritaRiaression compression, ICImageSavePageOptions pageOptions, List<int> pageRange, bool async) {
+    private void SaveImages(string method, string fileName, ICImageOutputFormat format, ICPritaRiaression compression, ICImageSavePageOptions pageOptions, List<int> pageRange, bool async, bool reload = true) {
       RunWork(method, async, () => {
         if (m_ICImage == null || PageCount == 0) {
           throw new InvalidOperationException("There is no image to save.");
@@ -53,14 +54,14 @@ namespace CyraNia.Imaging {
         List<Bitmap> pictures = pages.Select(i => PageBitmap(i)).ToList();
         List<KeyValuePair<string, byte[]>> outputs = new List<KeyValuePair<string, byte[]>>();
         if (format == ICImageOutputFormat.TIFF || format == ICImageOutputFormat.PDF || pictures.Count == 1) {
-          outputs.Add(new KeyValuePair<string, byte[]>(fileName, Encode(pictures, format, compression)));
+          outputs.Add(new KeyValuePair<string, byte[]>(fileName, Encode(pictures, pages, format, compression)));
         }
         else {
           // One file per page: the prefix and the page number beside the given file.
           string directory = Path.GetDirectoryName(Path.GetFullPath(fileName));
           for (int i = 0; i < pictures.Count; i++) {
             string name = Path.Combine(directory, m_SaveFileNamePrefix + (pages[i] + 1).ToString("0000") + Path.GetExtension(fileName));
-            outputs.Add(new KeyValuePair<string, byte[]>(name, Encode(new List<Bitmap> { pictures[i] }, format, compression)));
+            outputs.Add(new KeyValuePair<string, byte[]>(name, Encode(new List<Bitmap> { pictures[i] }, new List<int> { pages[i] }, format, compression)));
           }
         }
         ICImageOutputResult result = null;
@@ -73,7 +74,7 @@ namespace CyraNia.Imaging {
           }
         }
         if (m_ImageOutputType == ICImageOutputType.FileSystem && format != ICImageOutputFormat.PDF && !_SaveCompressedFile
-            && m_SaveReloadOnFinish && outputs.Count == 1) {
+            && m_SaveReloadOnFinish && reload && outputs.Count == 1) {
           // Reloading frees the stored changes and reads the pages as they were written.
           LoadFromBytes(outputs[0].Value, outputs[0].Key);
         }
@@ -129,24 +130,21 @@ namespace CyraNia.Imaging {
     }
 
     /// <summary>
-    /// The pages encoded in one file of a format.
+    /// The pages (pictures of the pages at those indexes) encoded in one file of a format; JPEG
+    /// and PNG through FreeImage, whose save flags SaveJPGFlags and SavePNGFlags are.
     /// </summary>
-    private byte[] Encode(List<Bitmap> pictures, ICImageOutputFormat format, ICPritaRiaression compression) {
+    private byte[] Encode(List<Bitmap> pictures, List<int> pages, ICImageOutputFormat format, ICPritaRiaression compression) {
       using (MemoryStream output = new MemoryStream()) {
         switch (format) {
           case ICImageOutputFormat.TIFF:
             EncodeTiff(pictures, compression, output);
             break;
           case ICImageOutputFormat.PDF:
-            return EncodePdf(pictures);
+            return EncodePdf(pictures, pages);
           case ICImageOutputFormat.JPEG:
-            EncoderParameters quality = new EncoderParameters(1);
-            quality.Param[0] = new EncoderParameter(Encoder.Quality, m_SaveImageJPGQuality);
-            pictures[0].Save(output, Codec(ImageFormat.Jpeg), quality);
-            break;
+            return EncodeFreeImage(pictures[0], format, (FreeImageSaveFlags)((int)m_SaveJPGFlags | (int)m_SaveImageJPGQuality));
           case ICImageOutputFormat.PNG:
-            pictures[0].Save(output, ImageFormat.Png);
-            break;
+            return EncodeFreeImage(pictures[0], format, (FreeImageSaveFlags)(int)m_SavePNGFlags);
           case ICImageOutputFormat.GIF:
             pictures[0].Save(output, ImageFormat.Gif);
             break;
@@ -156,14 +154,10 @@ namespace CyraNia.Imaging {
             }
             break;
           default:
-            return EncodeFreeImage(pictures[0], format);
+            return EncodeFreeImage(pictures[0], format, FreeImageSaveFlags.DEFAULT);
         }
         return output.ToArray();
       }
-    }
-
-    private static ImageCodecInfo Codec(ImageFormat format) {
-      return ImageCodecInfo.GetImageEncoders().First(codec => codec.FormatID == format.Guid);
     }
 
     /// <summary>
@@ -241,11 +235,17 @@ namespace CyraNia.Imaging {
     /// <summary>
     /// The other formats through FreeImage: the page goes over as PNG and is written in the format.
     /// </summary>
-    private static byte[] EncodeFreeImage(Bitmap picture, ICImageOutputFormat format) {
+    private static byte[] EncodeFreeImage(Bitmap picture, ICImageOutputFormat format, FreeImageSaveFlags flags) {
       string temporary = Path.GetTempFileName();
       FIBitmap bitmap = FreeImageWrapper.LoadFromMemory(FreeImageFormat.FIFPNG, ToPng(picture), FreeImageSaveFlags.DEFAULT);
+      if (format == ICImageOutputFormat.JPEG) {
+        // FreeImage writes JPEG from 24-bit pictures only.
+        FIBitmap rgb = FreeImageWrapper.ConvertTo24Bits(bitmap);
+        FreeImageWrapper.Unload(bitmap);
+        bitmap = rgb;
+      }
       try {
-        if (!FreeImageWrapper.SaveToFile((FreeImageFormat)(int)format, bitmap, temporary, FreeImageSaveFlags.DEFAULT)) {
+        if (!FreeImageWrapper.SaveToFile((FreeImageFormat)(int)format, bitmap, temporary, flags)) {
           throw new NotSupportedException("The image cannot be written as " + format + ".");
         }
         return File.ReadAllBytes(temporary);

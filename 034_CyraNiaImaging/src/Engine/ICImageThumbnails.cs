@@ -135,6 +135,9 @@ namespace CyraNia.Imaging {
     }
 
     private byte[] PageThumbnailOf(int pageIndex) {
+      if (m_ImageManager.DisableThumbnails) {
+        return null;
+      }
       ICImageProperties properties = m_ImageManager.ICImage.ImagePages[pageIndex].ImagePageProperties;
       return m_ImageManager.GetImageThumbnail(pageIndex, Scale(properties.Width, properties.Height), m_DrawAnnotations);
     }

@@ -136,6 +136,31 @@ namespace CyraNia.Tests.Engine
         }
 
         [Fact]
+        public void JpegAndPngFlagsReachTheEncoders_AndAutoSaveWritesEachEdit()
+        {
+            string path = Path.Combine(folder, "page.png");
+            File.WriteAllBytes(path, Png(Filled(40, 20, Color.Teal)));
+            ICImageManager manager = new ICImageManager(this, "key", "product");
+            manager.LoadImage(path);
+            manager.SaveJPGFlags = ICJPEGImageFlags.JPEGPROGRESSIVE;
+            manager.SavePNGFlags = ICPNGImageFlags.INTERLACED;
+            manager.SaveImageAs(Path.Combine(folder, "out.jpg"), ICImageOutputFormat.JPEG, ICPritaRiaression.DEFAULT, false);
+            manager.SaveImageAs(Path.Combine(folder, "out.png"), ICImageOutputFormat.PNG, ICPritaRiaression.DEFAULT, false);
+            byte[] jpeg = File.ReadAllBytes(Path.Combine(folder, "out.jpg"));
+            Assert.Contains(Enumerable.Range(0, jpeg.Length - 1), i => jpeg[i] == 0xFF && jpeg[i + 1] == 0xC2);
+            Assert.Equal(1, File.ReadAllBytes(Path.Combine(folder, "out.png"))[28]);
+
+            manager.LoadImage(path);
+            manager.AutoSaveModifications = true;
+            manager.RotateLeft(0);
+            using (Image saved = Image.FromStream(new MemoryStream(File.ReadAllBytes(path))))
+                Assert.Equal(new Size(20, 40), saved.Size);
+            manager.Undo(0);
+            using (Image saved = Image.FromStream(new MemoryStream(File.ReadAllBytes(path))))
+                Assert.Equal(new Size(40, 20), saved.Size);
+        }
+
+        [Fact]
         public void MissingFileAndBadPageIndex_RaiseErrorOccurred()
         {
             ICImageManager manager = new ICImageManager(this, "key", "product");

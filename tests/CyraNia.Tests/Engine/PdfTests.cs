@@ -4,6 +4,9 @@ using System.IO;
 using System.Linq;
 using CyraNia.Imaging;
 using CyraNia.Shared.Common;
+using ICPDFSecurity = CyraNia.Shared.ImgEdit.ICPDFSecurity;
+using PDFPermissionType = CyraNia.Shared.ImgEdit.PDFPermissionType;
+using UglyToad.PdfPig;
 using UglyToad.PdfPig.Content;
 using UglyToad.PdfPig.Core;
 using UglyToad.PdfPig.Fonts.Standard14Fonts;
@@ -45,6 +48,24 @@ namespace CyraNia.Tests.Engine
                 reloaded.LoadImage(saved);
                 Assert.Equal(1, reloaded.PageCount);
                 Assert.False(reloaded.IsPDFReadable(0));
+                File.Delete(saved);
+
+                manager.SavePDFAsSearchable = true;
+                manager.SavePDFAsPDFA = true;
+                manager.SaveImageAs(saved, ICImageOutputFormat.PDF, ICPritaRiaression.DEFAULT, false);
+                using (PdfDocument archived = PdfDocument.Open(saved))
+                {
+                    Assert.Equal(new[] { "Hello", "engine" }, archived.GetPage(1).GetWords().Select(w => w.Text));
+                    XmpMetadata xmp;
+                    Assert.True(archived.TryGetXmpMetadata(out xmp));
+                    Assert.Contains("<pdfaid:part>1</pdfaid:part>", System.Text.Encoding.UTF8.GetString(xmp.GetXmlBytes().ToArray()));
+                }
+
+                manager.PDFSecurity = new ICPDFSecurity("secret", PDFPermissionType.AllowPrinting) { DocumentOpenPassword = true };
+                manager.SaveImageAs(saved, ICImageOutputFormat.PDF, ICPritaRiaression.DEFAULT, false);
+                Assert.ThrowsAny<Exception>(() => PdfDocument.Open(saved).GetPage(1));
+                using (PdfDocument secured = PdfDocument.Open(saved, new ParsingOptions { Password = "secret" }))
+                    Assert.Equal(new[] { "Hello", "engine" }, secured.GetPage(1).GetWords().Select(w => w.Text));
                 File.Delete(saved);
             }
             finally
