@@ -28,17 +28,18 @@ namespace CyraNia.Imaging {
     }
 
     /// <summary>
-    /// Page pictures of a PDF at PDFViewDPISize, rendered by PDFium on white (PDFPassword opens a
-    /// protected one).
+    /// Page pictures of a PDF at PDFViewDPISize, rendered by PDFium on white (PDFPassword, else the
+    /// password of PDFSecurity that 053's ImgEdit hands on with each load, opens a protected one).
     /// </summary>
     private List<Bitmap> RenderPdf(byte[] data) {
       List<Bitmap> pictures = new List<Bitmap>();
       int dpi = (int)m_PDFViewDPISize;
+      string password = !string.IsNullOrEmpty(m_PDFPassword) ? m_PDFPassword : PDFSecurity != null ? PDFSecurity.PDFPassword : null;
       GCHandle pinned = GCHandle.Alloc(data, GCHandleType.Pinned);
       lock (m_Locker) {
         try {
           Pdfium.FPDF_InitLibrary();
-          IntPtr document = Pdfium.FPDF_LoadMemDocument(pinned.AddrOfPinnedObject(), data.Length, string.IsNullOrEmpty(m_PDFPassword) ? null : m_PDFPassword);
+          IntPtr document = Pdfium.FPDF_LoadMemDocument(pinned.AddrOfPinnedObject(), data.Length, string.IsNullOrEmpty(password) ? null : password);
           if (document == IntPtr.Zero) {
             throw new InvalidDataException("The PDF cannot be opened (error " + Pdfium.FPDF_GetLastError() + ").");
           }

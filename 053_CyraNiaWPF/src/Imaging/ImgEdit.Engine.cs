@@ -43,8 +43,21 @@ namespace CyraNia.WPF.Imaging
             return System.Drawing.Color.FromArgb(Value.A, Value.R, Value.G, Value.B);
         }
 
-        public void SaveImageAs(string FileName) { EngineEdit("SaveImageAs", false, () => imageManager.SaveImageAs(FileName, (CyraNia.Shared.Common.ICImageOutputFormat)SaveImageFormat, (CyraNia.Shared.Common.ICPritaRiaression)SavePritaRiaression, false)); }
-        public void SaveImageAsAsync(string FileName) { EngineEdit("SaveImageAsAsync", false, () => imageManager.SaveImageAs(FileName, (CyraNia.Shared.Common.ICImageOutputFormat)SaveImageFormat, (CyraNia.Shared.Common.ICPritaRiaression)SavePritaRiaression, true)); }
+        public void SaveImageAs(string FileName) { EngineEdit("SaveImageAs", false, () => { SaveSettings(); imageManager.SaveImageAs(FileName, (CyraNia.Shared.Common.ICImageOutputFormat)SaveImageFormat, (CyraNia.Shared.Common.ICPritaRiaression)SavePritaRiaression, false); }); }
+        public void SaveImageAsAsync(string FileName) { EngineEdit("SaveImageAsAsync", false, () => { SaveSettings(); imageManager.SaveImageAs(FileName, (CyraNia.Shared.Common.ICImageOutputFormat)SaveImageFormat, (CyraNia.Shared.Common.ICPritaRiaression)SavePritaRiaression, true); }); }
+
+        /// <summary>
+        /// The output settings the editor holds (023's save dialog sets them) go to the engine with each save.
+        /// </summary>
+        private void SaveSettings()
+        {
+            imageManager.SaveImageJPGQuality = outputQuality;
+            imageManager.SaveJPGFlags = (CyraNia.Shared.Common.ICJPEGImageFlags)jpegFlags;
+            imageManager.SavePNGFlags = (CyraNia.Shared.Common.ICPNGImageFlags)pngFlags;
+            imageManager.SavePDFAsSearchable = savePdfAsSearchable;
+            imageManager.SavePDFAsPDFA = savePdfAsPdfA;
+            imageManager.PDFSecurity = new CyraNia.Shared.ImgEdit.ICPDFSecurity(pdfSecurity);
+        }
         public void OCRImageAbort() { imageManager.OCRImageAbort(); }
         public void AutoCropImage(bool Preview) { EngineEdit("AutoCropImage", Preview, () => imageManager.AutoCropImage(pageIndex, false)); }
         public void RemoveBorders(System.Windows.Media.Color BorderColor, int Tolerance, System.Windows.Media.Color FillColor, bool Preview) { EngineEdit("RemoveBorders", Preview, () => imageManager.RemoveBorders(pageIndex, EngineColor(BorderColor), Tolerance, EngineColor(FillColor), false)); }

@@ -66,6 +66,9 @@ namespace CyraNia.Tests.Engine
                 Assert.ThrowsAny<Exception>(() => PdfDocument.Open(saved).GetPage(1));
                 using (PdfDocument secured = PdfDocument.Open(saved, new ParsingOptions { Password = "secret" }))
                     Assert.Equal(new[] { "Hello", "engine" }, secured.GetPage(1).GetWords().Select(w => w.Text));
+                ICImageManager opened = new ICImageManager(null, "key", "product") { PDFSecurity = new ICPDFSecurity("secret", PDFPermissionType.Default) };
+                opened.LoadImage(saved);
+                Assert.Equal(1, opened.PageCount);
                 File.Delete(saved);
             }
             finally
