@@ -43,7 +43,7 @@ namespace CyraNia.WPF.Imaging
             return System.Drawing.Color.FromArgb(Value.A, Value.R, Value.G, Value.B);
         }
 
-        // The save settings put on ImgEdit (JPEG quality and flags, PNG flags, searchable PDF, PDF/A) go to the engine,
+        // The save settings put on ImgEdit (JPEG quality and flags, PNG flags, searchable PDF, PDF/A, PDF security) go to the engine,
         // which reads them while it saves; the page option and range go with the save itself.
         private void EngineSaveSettings()
         {
@@ -52,6 +52,7 @@ namespace CyraNia.WPF.Imaging
             imageManager.SavePNGFlags = (CyraNia.Shared.Common.ICPNGImageFlags)SavePNGFlags;
             imageManager.SavePDFAsSearchable = SavePDFAsSearchable;
             imageManager.SavePDFAsPDFA = SavePDFAsPDFA;
+            imageManager.PDFSecurity = new CyraNia.Shared.ImgEdit.ICPDFSecurity(pdfSecurity);
         }
 
         public void SaveImageAs(string FileName) { EngineEdit("SaveImageAs", false, () => { EngineSaveSettings(); imageManager.SaveImageAs(FileName, (CyraNia.Shared.Common.ICImageOutputFormat)SaveImageFormat, (CyraNia.Shared.Common.ICPritaRiaression)SavePritaRiaression, (CyraNia.Imaging.ICImageSavePageOptions)SavePageOptions, SavePageRange); }); }
