@@ -9,10 +9,12 @@ namespace CyraNia.Imaging.OCR
 
                 /// <summary>
                 /// The marker in an assembly's full name from which ImageOCR compares 31 characters
-                /// of its caller's name with its own. Its value is not in the tree and stays
-                /// unknown: with no marker the comparison fails, so ImageOCR refuses every caller.
+                /// of its caller's name with its own: "PublicKeyToken=" and the 16 digits of the
+                /// token, as the licence manager's caller check (027 Core.IsAllowed) takes them. Only
+                /// a caller signed with the product's key passes; an unsigned one ("PublicKeyToken=null")
+                /// is refused.
                 /// </summary>
-                public const string EvaluationOrDeployedVersionCodeLevel9 = null;
+                public const string EvaluationOrDeployedVersionCodeLevel9 = "PublicKeyToken=";
 
                 public const string LanguagesPathIsEmpty = "The OCR languages path is not set.";
 

@@ -12,7 +12,8 @@ namespace CyraNia.Imaging {
   /// CyraNia.ScanEngine's Twain manager, and hands each page to the ICImageManager by the acquire
   /// mode (Single: the scan makes a new image; Append: after the last page; Insert: from
   /// InsertAtPosition on; Auto: Append when an image is loaded, else Single). The engine is opened
-  /// on first use; its refusals come back as exceptions of the member called.
+  /// on first use; its refusals come back as exceptions of the member called, and in LastError
+  /// with an empty list from GetAllSources.
   /// </summary>
   public class ICImageScan : IDisposable {
 
@@ -91,8 +92,20 @@ namespace CyraNia.Imaging {
       get { return m_ActiveSourceName ?? string.Empty; }
     }
 
+    /// <summary>
+    /// The sources the engine finds; when the engine refuses (or fails), none, and its message in
+    /// LastError.
+    /// </summary>
     public ArrayList GetAllSources {
-      get { return ScanManager.SourceNames; }
+      get {
+        try {
+          return ScanManager.SourceNames;
+        }
+        catch (Exception ex) {
+          m_LastError = ex.Message;
+          return new ArrayList();
+        }
+      }
     }
 
     /// <summary>

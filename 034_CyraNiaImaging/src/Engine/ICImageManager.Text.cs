@@ -2,15 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using System.Reflection;
+using System.IO;
 using CyraNia.Imaging.Annotations.Objects;
 using CyraNia.Imaging.OCR;
 using UglyToad.PdfPig;
 
 namespace CyraNia.Imaging {
   /// <summary>
-  /// Text: recognition through CyraNia.Imaging.OCR's ImageOCR (loaded by name, as that assembly
-  /// builds on this one), the text of PDF pages through PdfPig, and search in the pages' words.
+  /// Text: recognition through 028's ImageOCR (built in this assembly), the text of PDF pages
+  /// through PdfPig, and search in the pages' words.
   /// </summary>
   public partial class ICImageManager {
 
@@ -18,7 +18,7 @@ namespace CyraNia.Imaging {
     private ICImageOCRLanguages m_ImageOCRLanguage = ICImageOCRLanguages.English;
     private List<CyraNia.Shared.Common.ICImageOCRLanguages> m_ImageOCRLanguages = new List<CyraNia.Shared.Common.ICImageOCRLanguages>();
     private ICImageOCRType m_ImageOCRType = ICImageOCRType.Alfanumeric;
-    private object m_ImageOCR;
+    private ImageOCR m_ImageOCR;
     private List<int> m_OCRPages;
     private int m_OCRPageIndex;
 
@@ -79,8 +79,7 @@ namespace CyraNia.Imaging {
     /// </summary>
     public void OCRImage(List<ImageOCRZone> ocrZones) {
       RunWork("OCRImage", false, () => {
-        object ocr = NewImageOCR(Rectangle.Empty);
-        ocr.GetType().GetMethod("DoOCR", new[] { typeof(ICImage), typeof(List<ImageOCRZone>) }).Invoke(ocr, new object[] { m_ICImage, ocrZones });
+        NewImageOCR(Rectangle.Empty).DoOCR(m_ICImage, ocrZones);
       });
     }
 
@@ -89,7 +88,7 @@ namespace CyraNia.Imaging {
     /// </summary>
     public void OCRImageAbort() {
       if (m_ImageOCR != null) {
-        m_ImageOCR.GetType().GetMethod("AbortOCR").Invoke(m_ImageOCR, null);
+        m_ImageOCR.AbortOCR();
       }
       m_OCRPages = null;
     }
@@ -97,7 +96,7 @@ namespace CyraNia.Imaging {
     private void StartOCR(List<int> pages, Rectangle selection) {
       RunWork("OCRImage", false, () => {
         pages.ForEach(p => GetPage(p));
-        object ocr = NewImageOCR(selection);
+        ImageOCR ocr = NewImageOCR(selection);
         m_OCRPages = pages;
         for (m_OCRPageIndex = 0; m_OCRPages != null && m_OCRPageIndex < pages.Count; m_OCRPageIndex++) {
           ICImage.ICImagePage page = GetPage(pages[m_OCRPageIndex]);
@@ -107,49 +106,29 @@ namespace CyraNia.Imaging {
             read.PagePosition = page.PagePosition;
             read.Page = AutoRotated((Bitmap)page.Page);
           }
-          Invoke(ocr, "DoOCR", read);
+          ocr.DoOCR(read);
         }
       });
     }
 
     /// <summary>
     /// A new ImageOCR with this manager's settings and its events joined to this manager's. Its
-    /// constructor checks its caller and refuses with an exception.
+    /// constructor checks its caller (this assembly, made with new) and refuses with an exception.
     /// </summary>
-    private object NewImageOCR(Rectangle selection) {
-      Type type = Type.GetType("CyraNia.Imaging.OCR.ImageOCR, CyraNia.Imaging.OCR", true);
-      object ocr;
-      try {
-        ocr = Activator.CreateInstance(type);
-      }
-      catch (TargetInvocationException ex) {
-        throw ex.InnerException;
-      }
+    private ImageOCR NewImageOCR(Rectangle selection) {
+      ImageOCR ocr = new ImageOCR();
       ICImageOCRLanguages language = m_ImageOCRLanguages != null && m_ImageOCRLanguages.Count > 0 ? (ICImageOCRLanguages)(int)m_ImageOCRLanguages[0] : m_ImageOCRLanguage;
-      type.GetProperty("OCRLanguagesPath").SetValue(ocr, m_OCRLanguagesPath, null);
-      type.GetProperty("ImageOCRLanguage").SetValue(ocr, language, null);
-      type.GetProperty("ImageOCRType").SetValue(ocr, m_ImageOCRType, null);
-      type.GetProperty("ImageManagerIdentifier").SetValue(ocr, m_ImageManagerIdentifier, null);
-      type.GetProperty("ImageRectangle").SetValue(ocr, selection, null);
-      Join(type, ocr, "OCRProgress", "OnOCRProgress");
-      Join(type, ocr, "OCRFinished", "OnOCRFinished");
-      Join(type, ocr, "OCRZoneFinished", "OnOCRZoneFinished");
+      // Unset, the language files are looked for beside this assembly (as 014's OCRLanguagesPath says).
+      ocr.OCRLanguagesPath = string.IsNullOrEmpty(m_OCRLanguagesPath) ? Path.GetDirectoryName(typeof(ICImageManager).Assembly.Location) : m_OCRLanguagesPath;
+      ocr.ImageOCRLanguage = language;
+      ocr.ImageOCRType = m_ImageOCRType;
+      ocr.ImageManagerIdentifier = m_ImageManagerIdentifier;
+      ocr.ImageRectangle = selection;
+      ocr.OCRProgress += OnOCRProgress;
+      ocr.OCRFinished += OnOCRFinished;
+      ocr.OCRZoneFinished += OnOCRZoneFinished;
       m_ImageOCR = ocr;
       return ocr;
-    }
-
-    private void Join(Type type, object ocr, string eventName, string handler) {
-      EventInfo info = type.GetEvent(eventName);
-      info.AddEventHandler(ocr, Delegate.CreateDelegate(info.EventHandlerType, this, GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic)));
-    }
-
-    private static void Invoke(object target, string method, object argument) {
-      try {
-        target.GetType().GetMethod(method, new[] { argument.GetType() }).Invoke(target, new[] { argument });
-      }
-      catch (TargetInvocationException ex) {
-        throw ex.InnerException;
-      }
     }
 
     private void OnOCRProgress(object sender, int value) {

@@ -284,10 +284,10 @@ namespace CyraNia.Imaging {
       }
 
       /// <summary>
-      /// Whether the page's words have been read (by OCR or from the PDF text).
+      /// Whether the page has been read by OCR (every page has a word list from when it is made).
       /// </summary>
       public bool IsOCRPageCompleted {
-        get { return PageWordList != null; }
+        get { return PageWordList != null && PageWordList.IsOCRSource; }
       }
     }
   }
