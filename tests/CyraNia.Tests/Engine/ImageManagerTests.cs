@@ -133,19 +133,22 @@ namespace CyraNia.Tests.Engine
             Assert.Equal(1, manager.PageCount);
         }
 
+        /// <summary>
+        /// Every page has a word list from when it is made; only OCR marks it read.
+        /// </summary>
         [Fact]
-        public void OCR_IsRefusedByTheOCRComponentsCallerCheck()
+        public void OCR_MarksThePageRead()
         {
             ICImageManager manager = new ICImageManager(this, "key", "product");
-            manager.LoadImage(Png(Filled(40, 20, Color.White)));
-            ImageErrorEventArgs error = null;
-            int completed = 0;
-            manager.ErrorOccurred += (s, e) => error = e;
-            manager.OCRCompleted += (s, page, words, done) => completed++;
+            Bitmap picture = Filled(300, 80, Color.White);
+            using (Graphics g = Graphics.FromImage(picture))
+            using (Font font = new Font(FontFamily.GenericSansSerif, 28))
+                g.DrawString("PAGE READ", font, Brushes.Black, 10, 15);
+            manager.LoadImage(Png(picture));
+            Assert.False(manager.ICImage.ImagePages[0].IsOCRPageCompleted);
+
             manager.OCRImage(0);
-            Assert.Equal("OCRImage", error.MethodName);
-            Assert.Contains("evaluation version", error.ErrorDescription);
-            Assert.Equal(0, completed);
+            Assert.True(manager.ICImage.ImagePages[0].IsOCRPageCompleted);
         }
     }
 }

@@ -9,8 +9,8 @@ namespace CyraNia.Tests.Imaging
     public class OcrAndPageInfoTests
     {
         /// <summary>
-        /// ImageOCR compares its caller's assembly name with its own from a marker whose value is
-        /// not in the tree, so it refuses every caller (the tests included) before any OCR runs.
+        /// ImageOCR compares its caller's public key token with its own: the tests, not signed with
+        /// the product's key, are refused before any OCR runs.
         /// </summary>
         [Fact]
         public void ImageOCR_RefusesItsCaller()

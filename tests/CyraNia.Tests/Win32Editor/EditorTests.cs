@@ -234,6 +234,51 @@ namespace CyraNia.Tests.Win32Editor
         }
 
         [Fact]
+        public void OCRReadFromTheShownPage_ComesIntoTheResultsDialog()
+        {
+            string path = Path.Combine(folder, "text.png");
+            using (Bitmap page = Filled(640, 120, Color.White))
+            {
+                using (Graphics g = Graphics.FromImage(page))
+                using (Font font = new Font(FontFamily.GenericSansSerif, 36))
+                    g.DrawString("CYRANIA READS", font, Brushes.Black, 20, 30);
+                File.WriteAllBytes(path, Png((Bitmap)page.Clone()));
+            }
+            Open(path);
+
+            Answer<DlgOCRSettings>(dialog => Child<Button>(dialog, "btnOK").PerformClick());
+            ClickMenu("Tools", "OCR...");
+            DlgReadersResults results = Application.OpenForms.OfType<DlgReadersResults>().Single();
+            TextBox text = Child<TextBox>(results, "txtOCRResult");
+            for (DateTime end = DateTime.Now.AddSeconds(30); text.Text.Length == 0 && DateTime.Now < end; )
+            {
+                Application.DoEvents();
+            }
+
+            Assert.Equal(DlgReadersResults.ReaderInUse.OCRReader, results.ReaderType);
+            Assert.Contains("CYRANIA READS", text.Text);
+        }
+
+        /// <summary>
+        /// The TWAIN manager refuses the scan engine (its caller check): the scanner settings still
+        /// open, with no source, and the editor goes on.
+        /// </summary>
+        [Fact]
+        public void Scan_WhenTheScanEngineRefuses_OpensTheSettingsWithNoSources()
+        {
+            int sources = -1;
+            Answer<DlgScannerSettings>(dialog =>
+            {
+                sources = Child<ComboBox>(dialog, "cmbScannerSource").Items.Count;
+                Child<Button>(dialog, "btnCancel").PerformClick();
+            });
+            ClickMenu("File", "Scan...");
+
+            Assert.Equal(0, sources);
+            Assert.False(form.IsDisposed);
+        }
+
+        [Fact]
         public void InsertPages_PutsTheFilesPagesAtTheStartPageGiven()
         {
             Open(Tiff(Color.Red, Color.Lime));
