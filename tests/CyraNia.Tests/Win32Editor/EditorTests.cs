@@ -248,15 +248,17 @@ namespace CyraNia.Tests.Win32Editor
 
             Answer<DlgOCRSettings>(dialog => Child<Button>(dialog, "btnOK").PerformClick());
             ClickMenu("Tools", "OCR...");
-            DlgReadersResults results = Application.OpenForms.OfType<DlgReadersResults>().Single();
-            TextBox text = Child<TextBox>(results, "txtOCRResult");
-            for (DateTime end = DateTime.Now.AddSeconds(30); text.Text.Length == 0 && DateTime.Now < end; )
+            using (DlgReadersResults results = Application.OpenForms.OfType<DlgReadersResults>().Single(f => f.Owner == form))
             {
-                Application.DoEvents();
-            }
+                TextBox text = Child<TextBox>(results, "txtOCRResult");
+                for (DateTime end = DateTime.Now.AddSeconds(30); text.Text.Length == 0 && DateTime.Now < end; )
+                {
+                    Application.DoEvents();
+                }
 
-            Assert.Equal(DlgReadersResults.ReaderInUse.OCRReader, results.ReaderType);
-            Assert.Contains("CYRANIA READS", text.Text);
+                Assert.Equal(DlgReadersResults.ReaderInUse.OCRReader, results.ReaderType);
+                Assert.Contains("CYRANIA READS", text.Text);
+            }
         }
 
         /// <summary>
