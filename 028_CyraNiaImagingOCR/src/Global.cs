@@ -9,7 +9,7 @@ namespace CyraNia.Imaging.OCR
 
                 /// <summary>
                 /// The marker in an assembly's full name from which ImageOCR compares 31 characters
-                /// of its caller's name with its own: "PublicKeyToken=" and the 16 digits of the
+                /// of its caller's name with its own: "PublicKeyToken=" and the 16 hex digits of the
                 /// token, as the licence manager's caller check (027 Core.IsAllowed) takes them. Only
                 /// a caller signed with the product's key passes; an unsigned one ("PublicKeyToken=null")
                 /// is refused.
