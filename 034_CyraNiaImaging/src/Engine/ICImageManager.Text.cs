@@ -220,9 +220,11 @@ namespace CyraNia.Imaging {
     }
 
     /// <summary>
-    /// Reads the text of every page of the loaded PDF; TextReaderCompleted reports each page.
+    /// Reads the text of every page of the loaded PDF; TextReaderCompleted reports each page. With
+    /// DisableTextReader the OCR engine reads the pages instead (OCRCompleted reports them).
     /// </summary>
     public void GetPDFImageText() {
+      if (DisableTextReader) { OCRImage(); return; }
       RunWork("GetPDFImageText", false, () => {
         for (int i = 0; i < PageCount; i++) {
           ReadPdfText(i, Rectangle.Empty, PageCount, i);
@@ -238,6 +240,7 @@ namespace CyraNia.Imaging {
     /// Reads the text of a page in a rectangle (page pixels).
     /// </summary>
     public void GetPDFImageText(int pageIndex, Rectangle selection) {
+      if (DisableTextReader) { OCRImage(pageIndex, selection); return; }
       RunWork("GetPDFImageText", false, () => ReadPdfText(pageIndex, selection, PageCount, pageIndex));
     }
 
