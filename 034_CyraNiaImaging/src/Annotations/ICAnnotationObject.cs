@@ -32,8 +32,13 @@ namespace CyraNia.Imaging.Annotations
 		private string m_Tag;
 		private ICAnnotationObjects m_Container;
 
+		/// <summary>
+		/// Each annotation made gets a UID of its own: the viewers find an annotation's data by it
+		/// (ICAnnotationObjects.Contains). A restored annotation keeps the UID it was saved with.
+		/// </summary>
 		protected ICAnnotationObject()
 		{
+			m_UID = Guid.NewGuid().ToString();
 		}
 
 		protected ICAnnotationObject(double posX, double posY, double width, double height, double rotation)
@@ -43,6 +48,7 @@ namespace CyraNia.Imaging.Annotations
 			m_Width = width;
 			m_Height = height;
 			m_Rotation = rotation;
+			m_UID = Guid.NewGuid().ToString();
 		}
 
 		[DataMember]
@@ -147,10 +153,36 @@ namespace CyraNia.Imaging.Annotations
 		}
 
 		/// <summary>
-		/// Draws the annotation; the drawing classes override it.
+		/// Draws a visible annotation, turned by Rotation degrees about its top-left corner (X, Y)
+		/// as LinkedImageAnnotation does; each drawing class renders itself in Render. Zones
+		/// render nothing.
 		/// </summary>
 		internal virtual void Draw(System.Drawing.Graphics DrawGraphics)
 		{
+			if (!IsVisible)
+				return;
+
+			System.Drawing.Drawing2D.GraphicsContainer container = DrawGraphics.BeginContainer();
+			if (Rotation != 0)
+			{
+				System.Drawing.Drawing2D.Matrix m = DrawGraphics.Transform;
+				m.RotateAt((float)Rotation, new System.Drawing.PointF((float)X, (float)Y), System.Drawing.Drawing2D.MatrixOrder.Append);
+				DrawGraphics.Transform = m;
+			}
+			Render(DrawGraphics);
+			DrawGraphics.EndContainer(container);
+		}
+
+		internal virtual void Render(System.Drawing.Graphics DrawGraphics)
+		{
+		}
+
+		/// <summary>
+		/// The annotation's rectangle on the page.
+		/// </summary>
+		internal System.Drawing.RectangleF Bounds
+		{
+			get { return new System.Drawing.RectangleF((float)X, (float)Y, (float)Width, (float)Height); }
 		}
 	}
 }

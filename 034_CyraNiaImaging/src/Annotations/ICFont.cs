@@ -59,5 +59,23 @@ namespace CyraNia.Imaging.Annotations
 			get { return m_FontSize; }
 			set { m_FontSize = value; }
 		}
+
+		/// <summary>
+		/// The System.Drawing font the engine draws with: FontSize in page pixels, as the Win32
+		/// annotations draw it at zoom 1.
+		/// </summary>
+		internal System.Drawing.Font ToFont()
+		{
+			System.Drawing.FontStyle style = System.Drawing.FontStyle.Regular;
+			if (IsBold)
+				style |= System.Drawing.FontStyle.Bold;
+			if (IsItalic)
+				style |= System.Drawing.FontStyle.Italic;
+			if (IsStrikeout)
+				style |= System.Drawing.FontStyle.Strikeout;
+			if (IsUnderline)
+				style |= System.Drawing.FontStyle.Underline;
+			return new System.Drawing.Font(FontFamily, (float)FontSize, style, System.Drawing.GraphicsUnit.Pixel);
+		}
 	}
 }

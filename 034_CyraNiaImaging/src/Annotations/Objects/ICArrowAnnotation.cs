@@ -16,5 +16,10 @@ namespace CyraNia.Imaging.Annotations.Objects
         // Whether the WPF annotation draws the arrow head at both ends (050's ImgAnnotations).
         [System.Runtime.Serialization.DataMember()]
         public bool ShowBothPointers { get; set; }
+
+        internal override void Render(System.Drawing.Graphics DrawGraphics)
+        {
+            DrawLine(DrawGraphics, ShowBothPointers ? System.Drawing.Drawing2D.LineCap.ArrowAnchor : System.Drawing.Drawing2D.LineCap.Flat, System.Drawing.Drawing2D.LineCap.ArrowAnchor);
+        }
     }
 }

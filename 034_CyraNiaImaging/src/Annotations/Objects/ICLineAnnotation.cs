@@ -12,5 +12,10 @@ namespace CyraNia.Imaging.Annotations.Objects
         {
             this.AnnotationObjectType = AnnotationType.LineAnnotation;
         }
+
+        internal override void Render(System.Drawing.Graphics DrawGraphics)
+        {
+            DrawLine(DrawGraphics, System.Drawing.Drawing2D.LineCap.Flat, System.Drawing.Drawing2D.LineCap.Flat);
+        }
     }
 }

@@ -49,15 +49,49 @@ namespace CyraNia.Imaging.Annotations.Objects
         protected ICShapeAnnotation(int posX, int posY, int width, int height, float Rotation) : base(posX, posY, width, height, Rotation) { }
 
         /// <summary>
-        /// Draws the shape; each drawing class renders itself.
+        /// The shape's rectangle: filled with FillColor at FillTransparency's alpha when Fill is
+        /// set, then outlined with the line settings (highlight, text frame).
         /// </summary>
-        internal override void Draw(System.Drawing.Graphics DrawGraphics)
+        internal void DrawFrame(System.Drawing.Graphics DrawGraphics, byte alpha, bool ellipse)
         {
-            Render(DrawGraphics);
+            DrawFrame(DrawGraphics, Bounds, Fill, System.Drawing.Color.FromArgb(alpha, FillColor.ToColor()), LineColor.ToColor(), LineWidth, ellipse);
         }
 
-        internal virtual void Render(System.Drawing.Graphics DrawGraphics)
+        internal static void DrawFrame(System.Drawing.Graphics DrawGraphics, System.Drawing.RectangleF rect, bool fill, System.Drawing.Color fillColor, System.Drawing.Color lineColor, double lineWidth, bool ellipse)
         {
+            if (fill)
+            {
+                using (System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(fillColor))
+                {
+                    if (ellipse)
+                        DrawGraphics.FillEllipse(brush, rect);
+                    else
+                        DrawGraphics.FillRectangle(brush, rect);
+                }
+            }
+            if (lineWidth > 0)
+            {
+                using (System.Drawing.Pen pen = new System.Drawing.Pen(lineColor, (float)lineWidth))
+                {
+                    if (ellipse)
+                        DrawGraphics.DrawEllipse(pen, rect);
+                    else
+                        DrawGraphics.DrawRectangle(pen, rect.X, rect.Y, rect.Width, rect.Height);
+                }
+            }
+        }
+
+        /// <summary>
+        /// A line from (X, Y) to (X + Width, Y + Height) with the line settings and the caps given.
+        /// </summary>
+        internal void DrawLine(System.Drawing.Graphics DrawGraphics, System.Drawing.Drawing2D.LineCap startCap, System.Drawing.Drawing2D.LineCap endCap)
+        {
+            using (System.Drawing.Pen pen = new System.Drawing.Pen(LineColor.ToColor(), (float)LineWidth))
+            {
+                pen.StartCap = startCap;
+                pen.EndCap = endCap;
+                DrawGraphics.DrawLine(pen, (float)X, (float)Y, (float)(X + Width), (float)(Y + Height));
+            }
         }
 
         [System.Runtime.Serialization.DataMember()]

@@ -28,6 +28,27 @@ namespace CyraNia.Imaging.Annotations.Objects
             this.AnnotationObjectType = AnnotationType.StampAnnotation;
         }
 
+        /// <summary>
+        /// The text centred in the stamp's rectangle, turned by TextAngle degrees about its centre.
+        /// </summary>
+        internal override void Render(System.Drawing.Graphics DrawGraphics)
+        {
+            System.Drawing.RectangleF rect = Bounds;
+            System.Drawing.PointF center = new System.Drawing.PointF(rect.X + rect.Width / 2, rect.Y + rect.Height / 2);
+            if (TextAngle != 0)
+            {
+                System.Drawing.Drawing2D.Matrix m = DrawGraphics.Transform;
+                m.RotateAt((float)TextAngle, center, System.Drawing.Drawing2D.MatrixOrder.Append);
+                DrawGraphics.Transform = m;
+            }
+            using (System.Drawing.Font font = TextFont.ToFont())
+            using (System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(TextColor.ToColor()))
+            using (System.Drawing.StringFormat format = new System.Drawing.StringFormat { Alignment = System.Drawing.StringAlignment.Center, LineAlignment = System.Drawing.StringAlignment.Center })
+            {
+                DrawGraphics.DrawString(Text, font, brush, center, format);
+            }
+        }
+
         [System.Runtime.Serialization.DataMember()]
         public ICFont TextFont
         {

@@ -31,6 +31,19 @@ namespace CyraNia.Imaging.Annotations.Objects
         {
             this.AnnotationObjectType = AnnotationType.TextAnnotation;
         }
+
+        /// <summary>
+        /// The note's frame (fill at FillTransparency's alpha, outline), then its text inside it.
+        /// </summary>
+        internal override void Render(System.Drawing.Graphics DrawGraphics)
+        {
+            ICShapeAnnotation.DrawFrame(DrawGraphics, Bounds, Fill, System.Drawing.Color.FromArgb(FillTransparency, FillColor.ToColor()), LineColor.ToColor(), LineWidth, false);
+            using (System.Drawing.Font font = TextFont.ToFont())
+            using (System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(TextColor.ToColor()))
+            {
+                DrawGraphics.DrawString(Text, font, brush, Bounds);
+            }
+        }
             
         /// <summary>
         /// LineWidth, LineColor, FillTransparency, Fill and FillColor are virtual, so a subclass

@@ -157,6 +157,8 @@ namespace CyraNia.Imaging.Annotations.Objects
         /// <param name="DrawGraphics">The graphics context to draw on.</param>
         [MethodImpl(MethodImplOptions.NoInlining)] internal override void Render(Graphics DrawGraphics)
         {
+            // The rectangle filled opaque, so it hides what lies under it.
+            DrawFrame(DrawGraphics, 255, false);
         }
         #endregion
 

@@ -157,6 +157,8 @@ namespace CyraNia.Imaging.Annotations.Objects
 		/// <param name="DrawGraphics">The graphics context to draw on.</param>
 		[MethodImpl(MethodImplOptions.NoInlining)] internal override void Render(Graphics DrawGraphics)
 		{
+			// The rectangle, its fill at FillTransparency's alpha, so the page shows through.
+			DrawFrame(DrawGraphics, FillTransparency, false);
 		}
 		#endregion
 

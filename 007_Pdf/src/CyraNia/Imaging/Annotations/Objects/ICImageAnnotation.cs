@@ -17,5 +17,17 @@ namespace CyraNia.Imaging.Annotations.Objects
         /// Each subclass supplies its own picture.
         /// </summary>
         public abstract System.Drawing.Image GetImage();
+
+        /// <summary>
+        /// The picture stretched over the annotation's rectangle; nothing without one.
+        /// </summary>
+        internal override void Render(Graphics DrawGraphics)
+        {
+            Image picture = GetImage();
+            if (picture != null)
+            {
+                DrawGraphics.DrawImage(picture, Bounds);
+            }
+        }
     }
 }
