@@ -253,6 +253,17 @@ namespace CyraNia.Tests.Win32Editor
             Assert.Equal("Page 1 of 3", ((TextBox)Find<StatusBar>("statusBar").Controls.Find("PageBoxEditor", true)[0]).Text);
         }
 
+        /// <summary>
+        /// Clicks a toolbar button, then drags over the viewer from (x1, y1) to (x2, y2).
+        /// </summary>
+        private void DrawAnnotation(string button, int x1, int y1, int x2, int y2)
+        {
+            ((Button)form.Controls.Find(button, true)[0]).PerformClick();
+            typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Viewer, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x1, y1, 0) });
+            typeof(Control).GetMethod("OnMouseMove", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Viewer, new object[] { new MouseEventArgs(MouseButtons.Left, 0, x2, y2, 0) });
+            typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Viewer, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x2, y2, 0) });
+        }
+
         [Fact]
         public void AnnotationFromTheToolbar_IsDrawnByADragAndEditedInItsPropertiesDialog()
         {
@@ -260,10 +271,7 @@ namespace CyraNia.Tests.Win32Editor
             File.WriteAllBytes(path, Png(Filled(100, 80, Color.White)));
             Open(path);
 
-            ((Button)form.Controls.Find("addHideButton", true)[0]).PerformClick();
-            typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Viewer, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 20, 10, 0) });
-            typeof(Control).GetMethod("OnMouseMove", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Viewer, new object[] { new MouseEventArgs(MouseButtons.Left, 0, 60, 50, 0) });
-            typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Viewer, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 60, 50, 0) });
+            DrawAnnotation("addHideButton", 20, 10, 60, 50);
 
             CyraNia.Imaging.Annotations.ICAnnotationObject stored = Viewer.ICActualImage.ImagePages[0].ImageAnnotations.Items.Single();
             Assert.Equal(CyraNia.Imaging.AnnotationType.HideAnnotation, stored.AnnotationObjectType);
@@ -282,6 +290,27 @@ namespace CyraNia.Tests.Win32Editor
 
             Assert.IsType<CyraNia.Win32.Imaging.Annotations.Objects.ICHideAnnotation>(shown);
             Assert.Equal(Color.Red.ToArgb(), Painted(40, 30).ToArgb());
+        }
+
+        [Fact]
+        public void AnnotationsDrawnOnOnePage_EachKeepItsOwnData()
+        {
+            string path = Path.Combine(folder, "white.png");
+            File.WriteAllBytes(path, Png(Filled(200, 100, Color.White)));
+            Open(path);
+
+            DrawAnnotation("addNotesButton", 5, 5, 45, 45);
+            DrawAnnotation("addStampButton", 50, 5, 90, 45);
+            DrawAnnotation("addHideButton", 100, 10, 140, 50);
+            DrawAnnotation("addEllipseButton", 150, 10, 190, 50);
+            Viewer.Refresh();
+
+            CyraNia.Imaging.ICImage.ICImagePage page = Viewer.ICActualImage.ImagePages[0];
+            Assert.Equal(new[] { "TextAnnotation", "StampAnnotation", "HideAnnotation", "EllipseAnnotation" }, page.ImageAnnotations.Items.Select(a => a.AnnotationObjectType.ToString()));
+            var shown = ((CyraNia.Win32.Imaging.Annotations.ICAnnotationObjects)page.Tag).Items;
+            Assert.Equal(new[] { "ICTextAnnotation", "ICStampAnnotation", "ICHideAnnotation", "ICEllipseAnnotation" }, shown.Select(a => a.GetType().Name));
+            Assert.Equal(page.ImageAnnotations.Items.Select(a => a.AnnotationObjectType.ToString()), shown.Select(a => a.AnnotationObjectType.ToString()));
+            Assert.Equal(Color.Black.ToArgb(), Painted(120, 30).ToArgb());
         }
     }
 }
