@@ -296,6 +296,11 @@ namespace CyraNia.Win32.Imaging.Annotations.Objects
         }
         private void EditText(ImgEdit.ImgEditCanvas canvas, Point pointLocation, Size pointSize)
         {
+            // Laying the editor out repaints it, and its transparent background repaints this view,
+            // which renders the note again: only a move, resize or zoom lays it out anew.
+            if (this.textEditor.Bounds == new Rectangle(pointLocation.X + 3, pointLocation.Y + 3, pointSize.Width - 3, pointSize.Height - 3)
+                && this.textEditor.GetTextFont().Size == (float)(TextFont.FontSize * canvas.Scale))
+                return;
             // The editor is inset by 3 px from the frame so the border stays visible around it.
             this.textEditor.Width = pointSize.Width - 3;
             this.textEditor.Height = pointSize.Height - 3;
