@@ -1,11 +1,13 @@
 // Stand-in for Visual Studio's automation object, the COM server of ProgID "VisualStudio.DTE" (EnvDTE.DTE),
 // which CyraNia.Installer's ToolboxManager starts to edit the toolbox. Visual Studio cannot run here and Mono has
 // no COM, so the installer resolves that ProgID to this managed class of the same full name. It is a plain host:
-// it holds the toolbox window and the toolbox tabs and items it is given (ToolBox.cs); every instance of one
-// process sees the same toolbox, as Visual Studio keeps its toolbox between its sessions. Members the installer
-// does not call throw NotSupportedException.
+// it holds the toolbox window and the toolbox tabs and items it is given (ToolBox.cs). As Visual Studio keeps its
+// toolbox between its sessions, a session starts with the toolbox kept in the file CyraNia.VisualStudio.Toolbox
+// under the temporary folder, and Quit writes it back there. Members the installer does not call throw
+// NotSupportedException.
 using System;
 using System.Collections;
+using System.IO;
 using System.Runtime.InteropServices;
 using EnvDTE;
 
@@ -15,15 +17,17 @@ namespace VisualStudio
     public class DTE : EnvDTE.DTE
     {
         /// <summary>
-        /// The toolbox as Visual Studio keeps it between its sessions.
+        /// The file that keeps the toolbox between sessions.
         /// </summary>
-        public static readonly DTEToolBox SavedToolBox = new DTEToolBox();
+        public static readonly string ToolBoxFile = Path.Combine(Path.GetTempPath(), "CyraNia.VisualStudio.Toolbox");
 
+        private readonly DTEToolBox m_ToolBox;
         private readonly DTEWindows m_Windows;
 
         public DTE()
         {
-            m_Windows = new DTEWindows(new DTEWindow(Constants.vsWindowKindToolbox, SavedToolBox));
+            m_ToolBox = DTEToolBox.Load(ToolBoxFile);
+            m_Windows = new DTEWindows(new DTEWindow(Constants.vsWindowKindToolbox, m_ToolBox));
         }
 
         public Windows Windows => m_Windows;
@@ -36,10 +40,11 @@ namespace VisualStudio
         }
 
         /// <summary>
-        /// Ends this session; the toolbox stays as it was left.
+        /// Ends this session; the toolbox is kept as it was left.
         /// </summary>
         public void Quit()
         {
+            m_ToolBox.Save(ToolBoxFile);
         }
 
         public string Name => throw new NotSupportedException();

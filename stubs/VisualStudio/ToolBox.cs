@@ -2,10 +2,13 @@
 // ToolBoxItems, ToolBoxItem), reached through the stand-in DTE (DTE.cs). It keeps the tabs and items it is given:
 // a new tab starts with the "Pointer" item that every Visual Studio toolbox tab holds; an item keeps the name, data
 // (for a .NET component, the assembly path) and format it was added with. Collections enumerate a copy, so an item
-// may be deleted while its tab is walked. Members the installer does not call throw NotSupportedException.
+// may be deleted while its tab is walked. Load and Save keep the tabs and items in a file between sessions: a line
+// per tab (its name), then a line per item (a tab, then name, data and format separated by tabs). Members the
+// installer does not call throw NotSupportedException.
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using EnvDTE;
 
 namespace VisualStudio
@@ -22,6 +25,48 @@ namespace VisualStudio
         public ToolBoxTabs ToolBoxTabs => m_Tabs;
 
         public ToolBoxTab ActiveTab { get; internal set; }
+
+        /// <summary>
+        /// The toolbox kept in the file, or an empty one where there is no file.
+        /// </summary>
+        public static DTEToolBox Load(string file)
+        {
+            var toolBox = new DTEToolBox();
+            if (!File.Exists(file))
+            {
+                return toolBox;
+            }
+            DTEToolBoxTab tab = null;
+            foreach (string line in File.ReadAllLines(file))
+            {
+                string[] fields = line.Split('\t');
+                if (fields[0].Length != 0)
+                {
+                    tab = new DTEToolBoxTab(toolBox.m_Tabs, fields[0]);
+                    toolBox.m_Tabs.m_Tabs.Add(tab);
+                }
+                else
+                {
+                    var format = (vsToolBoxItemFormat)Enum.Parse(typeof(vsToolBoxItemFormat), fields[3]);
+                    tab.m_Items.m_Items.Add(new DTEToolBoxItem(tab.m_Items, fields[1], fields[2], format));
+                }
+            }
+            return toolBox;
+        }
+
+        public void Save(string file)
+        {
+            var lines = new List<string>();
+            foreach (DTEToolBoxTab tab in m_Tabs.m_Tabs)
+            {
+                lines.Add(tab.Name);
+                foreach (DTEToolBoxItem item in tab.m_Items.m_Items)
+                {
+                    lines.Add("\t" + item.Name + "\t" + item.Data + "\t" + item.Format);
+                }
+            }
+            File.WriteAllLines(file, lines);
+        }
 
         public EnvDTE.DTE DTE => throw new NotSupportedException();
         public Window Parent => throw new NotSupportedException();
@@ -73,7 +118,7 @@ namespace VisualStudio
     public class DTEToolBoxTab : ToolBoxTab
     {
         private readonly DTEToolBoxTabs m_Collection;
-        private readonly DTEToolBoxItems m_Items;
+        internal readonly DTEToolBoxItems m_Items;
 
         public DTEToolBoxTab(DTEToolBoxTabs collection, string name)
         {

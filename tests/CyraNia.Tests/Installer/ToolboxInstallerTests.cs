@@ -9,7 +9,8 @@ using Xunit;
 namespace CyraNia.Tests.Installer
 {
     /// <summary>
-    /// Runs the toolbox manager's own Main against the Visual Studio stand-in and reads the toolbox it leaves.
+    /// Runs the toolbox manager's own Main against the Visual Studio stand-in and reads the toolbox it leaves
+    /// (kept in the stand-in's file between runs).
     /// </summary>
     public class ToolboxInstallerTests
     {
@@ -33,14 +34,9 @@ namespace CyraNia.Tests.Installer
             }
         }
 
-        private static ToolBoxTabs ClearedToolBox()
+        private static ToolBoxTabs SavedTabs()
         {
-            ToolBoxTabs tabs = VisualStudio.DTE.SavedToolBox.ToolBoxTabs;
-            foreach (ToolBoxTab tab in tabs)
-            {
-                tab.Delete();
-            }
-            return tabs;
+            return DTEToolBox.Load(VisualStudio.DTE.ToolBoxFile).ToolBoxTabs;
         }
 
         private static DTEToolBoxItem[] Items(ToolBoxTabs tabs)
@@ -51,11 +47,11 @@ namespace CyraNia.Tests.Installer
         [Fact]
         public void Win32Sdk_InstallAddsTheControlsFromTheirFolder_UninstallRemovesThem()
         {
-            ToolBoxTabs tabs = ClearedToolBox();
+            File.Delete(VisualStudio.DTE.ToolBoxFile);
 
             RunInstaller("-win32", "-sdk", "-i");
 
-            DTEToolBoxItem[] items = Items(tabs);
+            DTEToolBoxItem[] items = Items(SavedTabs());
             Assert.Equal(new[] { "Pointer", "ImgAnnotations", "ImgBarDecoder", "ImgEdit", "ImgThumbnails", "ImgScan" }, items.Select(i => i.Name));
             DTEToolBoxItem edit = items.Single(i => i.Name == "ImgEdit");
             Assert.Contains(@"CyraNia\Assemblies\Win32V4\", (string)edit.Data);
@@ -64,19 +60,21 @@ namespace CyraNia.Tests.Installer
 
             RunInstaller("-win32", "-sdk", "-u");
 
-            Assert.Equal(new[] { "Pointer" }, Items(tabs).Select(i => i.Name));
+            Assert.Equal(new[] { "Pointer" }, Items(SavedTabs()).Select(i => i.Name));
         }
 
         [Fact]
         public void Install_IntoAnExistingTab_ReplacesStaleEntriesAndKeepsOthers()
         {
-            ToolBoxTabs tabs = ClearedToolBox();
-            ToolBoxItems existing = tabs.Add(Tab).ToolBoxItems;
+            var toolBox = new DTEToolBox();
+            ToolBoxItems existing = toolBox.ToolBoxTabs.Add(Tab).ToolBoxItems;
             existing.Add("Button", "System.Windows.Forms.Button", vsToolBoxItemFormat.vsToolBoxItemFormatDotNETComponent);
             existing.Add("ImgScan", @"old\CyraNia.Win32.ImgScan.dll", vsToolBoxItemFormat.vsToolBoxItemFormatDotNETComponent);
+            toolBox.Save(VisualStudio.DTE.ToolBoxFile);
 
             RunInstaller("-win32", "-demo", "-i");
 
+            ToolBoxTabs tabs = SavedTabs();
             Assert.Equal(1, tabs.Count);
             DTEToolBoxItem[] items = Items(tabs);
             Assert.Contains(items, i => i.Name == "Button");
