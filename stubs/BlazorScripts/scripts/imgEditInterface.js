@@ -1,7 +1,8 @@
 // Stand-in for the browser viewer's script module _content/CyraNia.Blazor.UI/scripts/imgEditInterface.js, which is not in the tree (the viewer is a
 // program of its own). It exports the functions the C# component invokes, so that the component
 // renders and initialises in a host page without a script error. It draws nothing and holds no image:
-// getters answer for an empty viewer (0, false, an empty list, or null).
+// getters answer for an empty viewer (0, false, an empty list, or null), and a save hands back an empty
+// chunk item (no chunks, no value), as the C# reads one.
 const viewers = {};
 
 // The component hands over its callback reference, its ID, the image service url and the licence value.
@@ -57,6 +58,7 @@ export function filterMedian() { }
 export function filterMoire() { }
 export function filterOilPaint() { }
 export function filterOpenMorphology() { }
+export function filterOrderedDithering() { }
 export function filterPixelate() { }
 export function filterRandomJitter() { }
 export function filterSharpen() { }
@@ -89,7 +91,7 @@ export function ocrImageAbort() { }
 export function print() { }
 export function redo() { }
 export function removeBorders() { }
-export function saveImage() { }
+export function saveImage() { return { ID: "", Value: "", State: 0, Offset: 0, TotalChunks: 0 }; }
 export function saveImageAs() { }
 export function searchText() { }
 export function setInnerProcess() { }
