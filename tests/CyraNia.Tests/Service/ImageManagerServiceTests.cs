@@ -10,6 +10,9 @@ using System.Runtime.Remoting.Proxies;
 using System.Runtime.Serialization;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
+using System.ServiceModel.Configuration;
+using System.ServiceModel.Description;
+using System.ServiceModel.Dispatcher;
 using System.Threading;
 using CyraNia.Imaging;
 using CyraNia.Imaging.Contracts;
@@ -23,20 +26,31 @@ namespace CyraNia.Tests.Service
     /// message and the calling client's callback channel in the operation context, and the service answers
     /// through that channel. The service starts ASP.NET's hosting environment (it reads the application
     /// path), which under Mono, outside an ASP.NET host, takes over the process's configuration; so it runs
-    /// in an application domain of its own, as in its host, and each test runs its steps there. There the
-    /// licence client finds no licence server and ApplicationSecurity grants nothing: InitiateDuplex starts
-    /// no session, and the service's other operations are reached only through such a session.
+    /// in an application domain of its own, as in its host, whose site is the test folder: its web.config
+    /// points the licence client at the licence server stand-in of stubs/LicenseServer, run here, which
+    /// refuses. ApplicationSecurity then grants nothing: InitiateDuplex starts no session, and the service's
+    /// other operations are reached only through such a session.
     /// </summary>
     public class ImageManagerServiceTests : IClassFixture<ImageManagerServiceTests.Site>
     {
-        public sealed class Site
+        public sealed class Site : IDisposable
         {
+            readonly LicenseServer.LicenseServer server = new LicenseServer.LicenseServer(LicenseServer.LicenseServer.ServiceAddress, LicenseServer.LicenseServer.ConnectionPort);
             public readonly ServiceSteps Steps;
 
             public Site()
             {
                 AppDomain domain = AppDomain.CreateDomain("ImageManagerService", null, AppDomain.CurrentDomain.SetupInformation);
+                // As Mono's ASP.NET host marks its application domains: System.Web's configuration then reads the site's web.config.
+                domain.SetData(".appPath", AppDomain.CurrentDomain.BaseDirectory);
+                domain.SetData(".appVPath", "/");
+                domain.SetData(".:!MonoAspNetHostedApp!:.", "yes");
                 Steps = (ServiceSteps)domain.CreateInstanceAndUnwrap(typeof(ServiceSteps).Assembly.FullName, typeof(ServiceSteps).FullName);
+            }
+
+            public void Dispose()
+            {
+                server.Dispose();
             }
         }
 
@@ -48,7 +62,7 @@ namespace CyraNia.Tests.Service
         }
 
         [Fact]
-        public void InitiateDuplex_RefusesTheClientWhileTheServerHasNoLicence_AndStartsNoSession()
+        public void InitiateDuplex_RefusesTheClientWhenTheLicenceServerRefusesTheServer_AndStartsNoSession()
         {
             Assert.Null(site.Steps.Run(nameof(ServiceSteps.Refusal)));
         }
@@ -160,7 +174,45 @@ namespace CyraNia.Tests.Service
             Assert.Equal(1, channel.Acknowledgements);
             Assert.Single(channel.Replies);
             Assert.False(Sessions.ContainsKey("refused"));
+            // The refusal is the licence server's: it answered each of the service's licence checks.
+            Assert.NotEmpty(LicenceAnswers.Received);
+            Assert.All(LicenceAnswers.Received, answer => Assert.Contains("Not licensed: the licence server grants no licence", answer));
         }
 
+    }
+
+    /// <summary>
+    /// Keeps each answer the service's licence client receives (web.config adds it to the licence endpoint).
+    /// </summary>
+    public sealed class LicenceAnswers : BehaviorExtensionElement, IEndpointBehavior, IClientMessageInspector
+    {
+        public static readonly List<string> Received = new List<string>();
+
+        public override Type BehaviorType
+        {
+            get { return typeof(LicenceAnswers); }
+        }
+
+        protected override object CreateBehavior()
+        {
+            return new LicenceAnswers();
+        }
+
+        public void ApplyClientBehavior(ServiceEndpoint endpoint, ClientRuntime clientRuntime)
+        {
+            clientRuntime.MessageInspectors.Add(this);
+        }
+
+        public void AfterReceiveReply(ref Message reply, object correlationState)
+        {
+            MessageBuffer buffer = reply.CreateBufferedCopy(int.MaxValue);
+            reply = buffer.CreateMessage();
+            lock (Received) Received.Add(buffer.CreateMessage().ToString());
+        }
+
+        public object BeforeSendRequest(ref Message request, IClientChannel channel) { return null; }
+        public void AddBindingParameters(ServiceEndpoint endpoint, BindingParameterCollection bindingParameters) { }
+        public void ApplyDispatchBehavior(ServiceEndpoint endpoint, EndpointDispatcher endpointDispatcher) { }
+        public void Validate(ServiceEndpoint endpoint) { }
     }
 }
