@@ -72,9 +72,10 @@ namespace CyraNia.WPF.ImageEditor
             ApplyOCRSettings();
         }
 
-        private void Window_Loaded(object sender, RoutedEventArgs e)
+        private void Window_ContentRendered(object sender, EventArgs e)
         {
-            // The shortcut keys are registered on the window's handle, which exists once it is shown.
+            // The shortcut keys are registered on the window's handle once it is shown, after imgEdit's own Loaded
+            // (which hooks the handle itself when ShortcutKeys was touched before it).
             imgEdit.ShortcutKeys.ShortcutKeyPressed += ShortcutKeys_ShortcutKeyPressed;
             ApplyShortcutKeys();
         }
@@ -142,7 +143,14 @@ namespace CyraNia.WPF.ImageEditor
             filterPopup.VerticalOffset = top;
             filterPopup.IsOpen = show;
             if (!show)
+            {
+                // The closed filter control stops listening to imgEdit (it attached its handlers when it loaded).
+                if (filterPanel.Child is ucFloodFill floodFill) floodFill.DetachHandlers(true);
+                else if (filterPanel.Child is ucColorReplace colorReplace) colorReplace.DetachHandlers(true);
+                else if (filterPanel.Child is ucRGBValuePreview rgbValue) rgbValue.DetachHandlers(true);
+                else if (filterPanel.Child is ucSingleValuePreview singleValue) singleValue.DetachHandlers(true);
                 filterPanel.Child = null;
+            }
         }
 
         // Without preview (Tools > Settings), a filter's value is asked in DlgFilterValues and applied on its OK.

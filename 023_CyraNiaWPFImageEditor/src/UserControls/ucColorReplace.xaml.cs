@@ -46,7 +46,7 @@ namespace CyraNia.WPF.ImageEditor.UserControls
         /// Call this before the ImgEdit is replaced or dropped, since the handlers hang on the
         /// current one.
         /// </summary>
-        protected void DetachHandlers(bool removeHandler)
+        internal void DetachHandlers(bool removeHandler)
         {
             this.Loaded -= new RoutedEventHandler(UserControl_Loaded);
             if (GetImgEdit() != null)

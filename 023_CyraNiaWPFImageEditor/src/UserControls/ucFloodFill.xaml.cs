@@ -32,7 +32,7 @@ namespace CyraNia.WPF.ImageEditor.UserControls
         /// Delegates compare by target and method, so removing a new instance detaches the handler
         /// added in UserControl_Loaded.
         /// </summary>
-        protected void DetachHandlers(bool removeHandler)
+        internal void DetachHandlers(bool removeHandler)
         {
             this.Loaded -= new RoutedEventHandler(UserControl_Loaded);
             if (GetImgEdit() != null)

@@ -41,7 +41,7 @@ namespace CyraNia.WPF.ImageEditor.UserControls
         /// stays. A new delegate instance still removes the handler, because delegates compare by
         /// target and method.
         /// </summary>
-        protected  void DetachHandlers(bool disposing)
+        internal void DetachHandlers(bool disposing)
         {
             Loaded -= new RoutedEventHandler(UserControl_Loaded);
  

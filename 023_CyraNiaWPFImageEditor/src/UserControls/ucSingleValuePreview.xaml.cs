@@ -120,7 +120,7 @@ namespace CyraNia.WPF.ImageEditor.UserControls
 			this.Content = root;
 		}
 
-		protected void DetachHandlers(bool disposing)
+		internal void DetachHandlers(bool disposing)
 		{
 			this.Loaded -= new System.Windows.RoutedEventHandler(this.OnLoaded);
 			if (this.GetImageEditor() != null)
