@@ -224,10 +224,7 @@ namespace CyraNia.Tests.Win32Editor
             ClickMenu("Tools", "Read Barcodes...");
             DlgReadersResults results = Application.OpenForms.OfType<DlgReadersResults>().Single();
             TextBox text = Child<TextBox>(results, "txtOCRResult");
-            for (DateTime end = DateTime.Now.AddSeconds(20); text.Text.Length == 0 && DateTime.Now < end; )
-            {
-                Application.DoEvents();
-            }
+            WaitForText(text, 20);
 
             Assert.Equal(DlgReadersResults.ReaderInUse.BarcodeReader, results.ReaderType);
             Assert.Contains("CODE128: CYRANIA-42", text.Text);
@@ -251,13 +248,21 @@ namespace CyraNia.Tests.Win32Editor
             using (DlgReadersResults results = Application.OpenForms.OfType<DlgReadersResults>().Single(f => f.Owner == form))
             {
                 TextBox text = Child<TextBox>(results, "txtOCRResult");
-                for (DateTime end = DateTime.Now.AddSeconds(30); text.Text.Length == 0 && DateTime.Now < end; )
-                {
-                    Application.DoEvents();
-                }
+                WaitForText(text, 30);
 
                 Assert.Equal(DlgReadersResults.ReaderInUse.OCRReader, results.ReaderType);
                 Assert.Contains("CYRANIA READS", text.Text);
+            }
+        }
+
+        /// <summary>
+        /// Lets the editor's queued work run until the results box has text, or the seconds pass.
+        /// </summary>
+        static void WaitForText(TextBox text, int seconds)
+        {
+            for (DateTime end = DateTime.Now.AddSeconds(seconds); text.Text.Length == 0 && DateTime.Now < end; )
+            {
+                Application.DoEvents();
             }
         }
 
