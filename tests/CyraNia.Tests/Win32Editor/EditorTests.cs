@@ -317,6 +317,26 @@ namespace CyraNia.Tests.Win32Editor
         }
 
         [Fact]
+        public void AppendPages_TakesTheTypedRange_FromItsFirstToItsLastPage()
+        {
+            string red = Path.Combine(folder, "red.png");
+            File.WriteAllBytes(red, Png(Filled(40, 30, Color.Red)));
+            Open(red);
+            string other = Tiff(Color.Lime, Color.Blue, Color.Yellow);
+
+            Answer<DlgPageManager>(dialog =>
+            {
+                typeof(DlgPageManager).GetField("m_FileName", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(dialog, other);
+                Child<TextBox>(dialog, "txtFrom").Text = "2";
+                Child<TextBox>(dialog, "txtTo").Text = "3";
+                Child<Button>(dialog, "btnOK").PerformClick();
+            });
+            ClickMenu("Page", "Append Pages...");
+
+            Assert.Equal(new[] { Color.Red.ToArgb(), Color.Blue.ToArgb(), Color.Yellow.ToArgb() }, PageColors());
+        }
+
+        [Fact]
         public void AnnotationFromTheToolbar_IsDrawnByADragAndEditedInItsPropertiesDialog()
         {
             string path = Path.Combine(folder, "white.png");
