@@ -142,15 +142,18 @@ namespace CyraNia.WPF.ImageEditor
             filterPopup.HorizontalOffset = left;
             filterPopup.VerticalOffset = top;
             filterPopup.IsOpen = show;
-            if (!show)
-            {
-                // The closed filter control stops listening to imgEdit (it attached its handlers when it loaded).
-                if (filterPanel.Child is ucFloodFill floodFill) floodFill.DetachHandlers(true);
-                else if (filterPanel.Child is ucColorReplace colorReplace) colorReplace.DetachHandlers(true);
-                else if (filterPanel.Child is ucRGBValuePreview rgbValue) rgbValue.DetachHandlers(true);
-                else if (filterPanel.Child is ucSingleValuePreview singleValue) singleValue.DetachHandlers(true);
-                filterPanel.Child = null;
-            }
+            if (!show) RemoveFilterControl();
+        }
+
+        // The shown filter control, closed or replaced by another, stops listening to imgEdit (it attached its
+        // handlers when it loaded) and leaves the panel.
+        private void RemoveFilterControl()
+        {
+            if (filterPanel.Child is ucFloodFill floodFill) floodFill.DetachHandlers(true);
+            else if (filterPanel.Child is ucColorReplace colorReplace) colorReplace.DetachHandlers(true);
+            else if (filterPanel.Child is ucRGBValuePreview rgbValue) rgbValue.DetachHandlers(true);
+            else if (filterPanel.Child is ucSingleValuePreview singleValue) singleValue.DetachHandlers(true);
+            filterPanel.Child = null;
         }
 
         // Without preview (Tools > Settings), a filter's value is asked in DlgFilterValues and applied on its OK.
@@ -163,6 +166,7 @@ namespace CyraNia.WPF.ImageEditor
 
         private void ShowFilter(Control filterUi)
         {
+            RemoveFilterControl();
             filterPanel.Child = filterUi;
             filterPanel.Measure(new Size(double.PositiveInfinity, double.PositiveInfinity));
             // At the image's top right corner.
