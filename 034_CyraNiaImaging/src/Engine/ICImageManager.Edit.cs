@@ -303,6 +303,7 @@ namespace CyraNia.Imaging {
         for (int i = 0; i < PageCount; i++) {
           BurnPage(i);
         }
+        AutoSave();
       });
     }
 
@@ -310,7 +311,10 @@ namespace CyraNia.Imaging {
     /// Draws a page's annotations into its picture and removes them from the page.
     /// </summary>
     public void BurnAnnotations(int pageIndex) {
-      RunWork("BurnAnnotations", false, () => BurnPage(pageIndex));
+      RunWork("BurnAnnotations", false, () => {
+        BurnPage(pageIndex);
+        AutoSave();
+      });
     }
 
     private void BurnPage(int pageIndex) {

@@ -401,8 +401,9 @@ namespace CyraNia.Imaging {
     }
 
     /// <summary>
-    /// With AutoSaveModifications, an edit (or its undo) is saved to the loaded file at once, as
-    /// SaveImage saves it, without the reload that would end the stored changes.
+    /// With AutoSaveModifications, a modification (an edit or its undo, burnt annotations, pages
+    /// added, moved or deleted) is saved to the loaded file at once, as SaveImage saves it,
+    /// without the reload that would end the stored changes.
     /// </summary>
     private void AutoSave() {
       string target = string.IsNullOrEmpty(m_SaveImageFilePath) ? m_ImageFilePath : m_SaveImageFilePath;

@@ -320,6 +320,7 @@ namespace CyraNia.Imaging {
           }
         }
         RaisePageCollectionChanged(PageCount - 1);
+        AutoSave();
         if (AppendedPageFinished != null) {
           AppendedPageFinished(this, PageCount);
         }
@@ -409,6 +410,7 @@ namespace CyraNia.Imaging {
           }
         }
         RaisePageCollectionChanged(beginPosition);
+        AutoSave();
         if (InsertedPageFinished != null) {
           InsertedPageFinished(this, PageCount, beginPosition);
         }
@@ -424,6 +426,7 @@ namespace CyraNia.Imaging {
         GetPage(targetPage);
         List<Bitmap> pictures = PagesOf(image, sourcePage, sourcePage + 1);
         SetPageBitmap(targetPage, pictures[0], true);
+        AutoSave();
         replaced = true;
       });
       return replaced;
@@ -444,6 +447,7 @@ namespace CyraNia.Imaging {
         m_ICImage.ImagePages.Insert(targetPage, page);
         Renumber();
         RaisePageCollectionChanged(targetPage);
+        AutoSave();
         if (MovedPageFinished != null) {
           MovedPageFinished(this, PageCount, sourcePage, targetPage);
         }
@@ -464,6 +468,7 @@ namespace CyraNia.Imaging {
           m_SelectedPage = Math.Max(0, PageCount - 1);
         }
         RaisePageCollectionChanged(Math.Min(pageIndex, PageCount - 1));
+        AutoSave();
         if (DeletedPageFinished != null) {
           DeletedPageFinished(this, PageCount, pageIndex);
         }

@@ -125,15 +125,31 @@ namespace CyraNia.Imaging {
         double width = picture.Width * scaleX;
         double height = picture.Height * scaleY;
         PdfPageBuilder page = builder.AddPage(width, height);
-        using (Bitmap opaque = m_SavePDFAsPDFA ? picture.Clone(new Rectangle(0, 0, picture.Width, picture.Height), PixelFormat.Format24bppRgb) : null) {
+        using (Bitmap opaque = m_SavePDFAsPDFA ? new Bitmap(picture.Width, picture.Height, PixelFormat.Format24bppRgb) : null) {
+          if (opaque != null) {
+            // Flattened onto white: transparent pixels would turn black in a plain RGB copy.
+            using (Graphics g = Graphics.FromImage(opaque)) {
+              g.Clear(Color.White);
+              g.DrawImage(picture, new Rectangle(0, 0, picture.Width, picture.Height));
+            }
+          }
           page.AddPng(ToPng(opaque ?? picture), new PdfRectangle(0, 0, width, height));
         }
         ICImageWordList words = m_ICImage.ImagePages[pages[i]].PageWordList;
         if (m_SavePDFAsSearchable && words != null && words.ICImageWordItems.Count > 0) {
           font = font ?? builder.AddTrueTypeFont(File.ReadAllBytes(TextLayerFont));
           page.SetTextRenderingMode(TextRenderingMode.Neither);
-          foreach (ICImageWordItem word in words.ICImageWordItems) {
+          foreach (ICImageWordItem word in words.ICImageWordItems.Where(w => w.Width > 0 && w.Height > 0)) {
             page.AddText(word.Word, Math.Max(1, word.Height * scaleY), new PdfPoint(word.X * scaleX, height - (word.Y + word.Height) * scaleY), font);
+          }
+          // Words with no box (OCR's) in reading order: each text line below the one before, from
+          // the top, its words one after another, in a size that keeps the line on the page.
+          List<string> lines = words.ICImageWordItems.Where(w => w.Width <= 0 || w.Height <= 0).GroupBy(w => w.LineIndex)
+            .Select(line => string.Join(" ", line.Select(w => w.Word))).ToList();
+          double size = Math.Min(12, height / (lines.Count + 1)), top = height;
+          foreach (string line in lines) {
+            top -= size;
+            page.AddText(line, Math.Min(size, size * width / page.MeasureText(line, size, new PdfPoint(0, 0), font).Last().EndBaseLine.X), new PdfPoint(0, top), font);
           }
         }
       }

@@ -6,6 +6,8 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using CyraNia.Imaging;
+using CyraNia.Imaging.Annotations;
+using CyraNia.Imaging.Annotations.Objects;
 using CyraNia.Imaging.Wrappers;
 using CyraNia.Shared.Common;
 using Xunit;
@@ -158,6 +160,34 @@ namespace CyraNia.Tests.Engine
             manager.Undo(0);
             using (Image saved = Image.FromStream(new MemoryStream(File.ReadAllBytes(path))))
                 Assert.Equal(new Size(40, 20), saved.Size);
+        }
+
+        [Fact]
+        public void AutoSaveWritesEachPageModification_AndBurntAnnotations()
+        {
+            string path = Tiff(Color.Red, Color.Lime, Color.Blue);
+            ICImageManager manager = new ICImageManager(this, "key", "product");
+            manager.LoadImage(path);
+            manager.AutoSaveModifications = true;
+            Func<int[]> saved = () =>
+            {
+                ICImageManager reloaded = new ICImageManager(this, "key", "product");
+                reloaded.LoadImage(path);
+                return Colors(reloaded);
+            };
+            int red = Color.Red.ToArgb(), lime = Color.Lime.ToArgb(), blue = Color.Blue.ToArgb(), yellow = Color.Yellow.ToArgb(), black = Color.Black.ToArgb();
+            manager.AppendPage(Png(Filled(8, 6, Color.Yellow)), -1, -1);
+            Assert.Equal(new[] { red, lime, blue, yellow }, saved());
+            manager.InsertPage(Png(Filled(8, 6, Color.Black)), 0, false);
+            Assert.Equal(new[] { black, red, lime, blue, yellow }, saved());
+            manager.MovePage(0, 4);
+            Assert.Equal(new[] { red, lime, blue, yellow, black }, saved());
+            manager.DeletePage(0);
+            Assert.Equal(new[] { lime, blue, yellow, black }, saved());
+            manager.ICImage.ImagePages[0].ImageAnnotations = new ICAnnotationObjects();
+            manager.ICImage.ImagePages[0].ImageAnnotations.Add(new ICLineAnnotation { X = 0, Y = 2, Width = 8, Height = 0, LineColor = new ICColor(Color.Red), LineWidth = 4 });
+            manager.BurnAnnotations(0);
+            Assert.Equal(new[] { red, blue, yellow, black }, saved());
         }
 
         [Fact]

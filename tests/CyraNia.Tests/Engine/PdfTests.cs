@@ -12,6 +12,7 @@ using UglyToad.PdfPig.Core;
 using UglyToad.PdfPig.Fonts.Standard14Fonts;
 using UglyToad.PdfPig.Writer;
 using Xunit;
+using static CyraNia.Tests.Engine.ImageManagerTests;
 
 namespace CyraNia.Tests.Engine
 {
@@ -75,6 +76,53 @@ namespace CyraNia.Tests.Engine
             {
                 File.Delete(path);
             }
+        }
+
+        /// <summary>
+        /// OCR words have no box: a searchable PDF writes them line by line, so its text reads as the page's.
+        /// </summary>
+        [Fact]
+        public void OcrWords_ReadBackFromASearchablePdfInTheirLines()
+        {
+            Bitmap picture = Filled(500, 160, Color.White);
+            using (Graphics g = Graphics.FromImage(picture))
+            using (Font font = new Font(FontFamily.GenericSansSerif, 28))
+            {
+                g.DrawString("Quick brown fox", font, Brushes.Black, 10, 15);
+                g.DrawString("jumps 12345", font, Brushes.Black, 10, 90);
+            }
+            ICImageManager manager = new ICImageManager(null, "key", "product");
+            manager.LoadImage(Png(picture));
+            manager.OCRImage(0);
+            manager.SavePDFAsSearchable = true;
+            string path = Path.Combine(Path.GetTempPath(), "engine-" + Guid.NewGuid().ToString("N") + ".pdf");
+            manager.SaveImageAs(path, ICImageOutputFormat.PDF, ICPritaRiaression.DEFAULT, false);
+            ICImageManager reloaded = new ICImageManager(null, "key", "product");
+            reloaded.LoadImage(path);
+            File.Delete(path);
+            ICImageWordList read = null;
+            reloaded.TextReaderCompleted += (s, total, index, words, fromPdf) => read = words;
+            reloaded.GetPDFImageText(0);
+            Assert.Equal(new[] { "0 Quick", "0 brown", "0 fox", "1 jumps", "1 12345" }, read.ICImageWordItems.Select(w => w.LineIndex + " " + w.Word));
+        }
+
+        [Fact]
+        public void ATransparentPage_SavesAsAWhitePdfAPage()
+        {
+            Bitmap picture = Filled(40, 20, Color.Transparent);
+            using (Graphics g = Graphics.FromImage(picture))
+                g.FillRectangle(Brushes.Black, 0, 0, 10, 20);
+            ICImageManager manager = new ICImageManager(null, "key", "product");
+            manager.LoadImage(Png(picture));
+            manager.SavePDFAsPDFA = true;
+            string path = Path.Combine(Path.GetTempPath(), "engine-" + Guid.NewGuid().ToString("N") + ".pdf");
+            manager.SaveImageAs(path, ICImageOutputFormat.PDF, ICPritaRiaression.DEFAULT, false);
+            ICImageManager reloaded = new ICImageManager(null, "key", "product");
+            reloaded.LoadImage(path);
+            File.Delete(path);
+            Bitmap page = (Bitmap)reloaded.ICImage.ImagePages[0].Page;
+            Assert.Equal(Color.White.ToArgb(), page.GetPixel(page.Width * 3 / 4, page.Height / 2).ToArgb());
+            Assert.Equal(Color.Black.ToArgb(), page.GetPixel(page.Width / 8, page.Height / 2).ToArgb());
         }
     }
 }
