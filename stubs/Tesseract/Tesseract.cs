@@ -72,7 +72,7 @@ namespace OCREngine
                 string arguments = "\"" + imageFile + "\" stdout -l " + this.language;
                 if (this.dataPath != null)
                     arguments += " --tessdata-dir \"" + this.dataPath + "\"";
-                arguments += " tsv";
+                arguments += " -c tessedit_create_tsv=1";
 
                 ProcessStartInfo startInfo = new ProcessStartInfo("tesseract", arguments);
                 startInfo.UseShellExecute = false;
