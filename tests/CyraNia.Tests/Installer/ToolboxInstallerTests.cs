@@ -12,9 +12,24 @@ namespace CyraNia.Tests.Installer
     /// Runs the toolbox manager's own Main against the Visual Studio stand-in and reads the toolbox it leaves
     /// (kept in the stand-in's file between runs).
     /// </summary>
-    public class ToolboxInstallerTests
+    public class ToolboxInstallerTests : IDisposable
     {
         private const string Tab = "All Windows Forms";
+
+        // The stand-in's file as the test found it (null: absent), put back after it.
+        private readonly byte[] savedToolBox = File.Exists(VisualStudio.DTE.ToolBoxFile) ? File.ReadAllBytes(VisualStudio.DTE.ToolBoxFile) : null;
+
+        public void Dispose()
+        {
+            if (savedToolBox == null)
+            {
+                File.Delete(VisualStudio.DTE.ToolBoxFile);
+            }
+            else
+            {
+                File.WriteAllBytes(VisualStudio.DTE.ToolBoxFile, savedToolBox);
+            }
+        }
 
         private static void RunInstaller(params string[] args)
         {
