@@ -35,16 +35,20 @@ namespace CyraNia.Tests.Engine
             using (MemoryStream stream = new MemoryStream()) { picture.Save(stream, ImageFormat.Png); return stream.ToArray(); }
         }
 
+        private string Tiff(params Color[] colors)
+        {
+            return Tiff(Path.Combine(folder, "pages.tif"), 8, 6, colors);
+        }
+
         /// <summary>
         /// A TIFF with a plain page per color (written through FreeImage: libgdiplus writes one page only).
         /// </summary>
-        private string Tiff(params Color[] colors)
+        internal static string Tiff(string path, int width, int height, params Color[] colors)
         {
-            string path = Path.Combine(folder, "pages.tif");
             FIMultiBitmap tiff = FreeImageWrapper.OpenMultiBitmap(FreeImageFormat.FIFTIFF, path, true, false, true, FreeImageSaveFlags.DEFAULT);
             foreach (Color color in colors)
             {
-                FIBitmap page = FreeImageWrapper.LoadFromMemory(FreeImageFormat.FIFPNG, Png(Filled(8, 6, color)), FreeImageSaveFlags.DEFAULT);
+                FIBitmap page = FreeImageWrapper.LoadFromMemory(FreeImageFormat.FIFPNG, Png(Filled(width, height, color)), FreeImageSaveFlags.DEFAULT);
                 FreeImageWrapper.AppendPage(tiff, page);
                 FreeImageWrapper.Unload(page);
             }

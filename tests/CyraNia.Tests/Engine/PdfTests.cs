@@ -79,6 +79,19 @@ namespace CyraNia.Tests.Engine
         }
 
         /// <summary>
+        /// The manager's image saved as a PDF and loaded into a new manager.
+        /// </summary>
+        private static ICImageManager SavedAsPdfAndLoaded(ICImageManager manager)
+        {
+            string path = Path.Combine(Path.GetTempPath(), "engine-" + Guid.NewGuid().ToString("N") + ".pdf");
+            manager.SaveImageAs(path, ICImageOutputFormat.PDF, ICPritaRiaression.DEFAULT, false);
+            ICImageManager reloaded = new ICImageManager(null, "key", "product");
+            reloaded.LoadImage(path);
+            File.Delete(path);
+            return reloaded;
+        }
+
+        /// <summary>
         /// OCR words have no box: a searchable PDF writes them line by line, so its text reads as the page's.
         /// </summary>
         [Fact]
@@ -95,11 +108,7 @@ namespace CyraNia.Tests.Engine
             manager.LoadImage(Png(picture));
             manager.OCRImage(0);
             manager.SavePDFAsSearchable = true;
-            string path = Path.Combine(Path.GetTempPath(), "engine-" + Guid.NewGuid().ToString("N") + ".pdf");
-            manager.SaveImageAs(path, ICImageOutputFormat.PDF, ICPritaRiaression.DEFAULT, false);
-            ICImageManager reloaded = new ICImageManager(null, "key", "product");
-            reloaded.LoadImage(path);
-            File.Delete(path);
+            ICImageManager reloaded = SavedAsPdfAndLoaded(manager);
             ICImageWordList read = null;
             reloaded.TextReaderCompleted += (s, total, index, words, fromPdf) => read = words;
             reloaded.GetPDFImageText(0);
@@ -115,11 +124,7 @@ namespace CyraNia.Tests.Engine
             ICImageManager manager = new ICImageManager(null, "key", "product");
             manager.LoadImage(Png(picture));
             manager.SavePDFAsPDFA = true;
-            string path = Path.Combine(Path.GetTempPath(), "engine-" + Guid.NewGuid().ToString("N") + ".pdf");
-            manager.SaveImageAs(path, ICImageOutputFormat.PDF, ICPritaRiaression.DEFAULT, false);
-            ICImageManager reloaded = new ICImageManager(null, "key", "product");
-            reloaded.LoadImage(path);
-            File.Delete(path);
+            ICImageManager reloaded = SavedAsPdfAndLoaded(manager);
             Bitmap page = (Bitmap)reloaded.ICImage.ImagePages[0].Page;
             Assert.Equal(Color.White.ToArgb(), page.GetPixel(page.Width * 3 / 4, page.Height / 2).ToArgb());
             Assert.Equal(Color.Black.ToArgb(), page.GetPixel(page.Width / 8, page.Height / 2).ToArgb());

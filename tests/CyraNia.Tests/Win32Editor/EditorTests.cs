@@ -1,15 +1,14 @@
 using System;
 using System.Drawing;
-using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using CyraNia.Imaging.Wrappers;
 using CyraNia.Win32.ImageEditor;
 using CyraNia.Win32.Imaging;
 using StatusBar = CyraNia.Win32.Controls.StatusBar;
 using Xunit;
+using static CyraNia.Tests.Engine.ImageManagerTests;
 
 namespace CyraNia.Tests.Win32Editor
 {
@@ -96,34 +95,9 @@ namespace CyraNia.Tests.Win32Editor
             return (T)dialog.Controls.Find(name, true)[0];
         }
 
-        private static Bitmap Filled(int width, int height, Color color)
-        {
-            Bitmap picture = new Bitmap(width, height, PixelFormat.Format32bppArgb);
-            using (Graphics g = Graphics.FromImage(picture)) g.Clear(color);
-            return picture;
-        }
-
-        private static byte[] Png(Bitmap picture)
-        {
-            using (picture)
-            using (MemoryStream stream = new MemoryStream()) { picture.Save(stream, ImageFormat.Png); return stream.ToArray(); }
-        }
-
-        /// <summary>
-        /// A TIFF with a plain page per color, written through FreeImage (libgdiplus writes one page only).
-        /// </summary>
         private string Tiff(params Color[] colors)
         {
-            string path = Path.Combine(folder, "pages.tif");
-            FIMultiBitmap tiff = FreeImageWrapper.OpenMultiBitmap(FreeImageFormat.FIFTIFF, path, true, false, true, FreeImageSaveFlags.DEFAULT);
-            foreach (Color color in colors)
-            {
-                FIBitmap page = FreeImageWrapper.LoadFromMemory(FreeImageFormat.FIFPNG, Png(Filled(40, 30, color)), FreeImageSaveFlags.DEFAULT);
-                FreeImageWrapper.AppendPage(tiff, page);
-                FreeImageWrapper.Unload(page);
-            }
-            FreeImageWrapper.CloseMultiBitmap(tiff, FreeImageSaveFlags.DEFAULT);
-            return path;
+            return Engine.ImageManagerTests.Tiff(Path.Combine(folder, "pages.tif"), 40, 30, colors);
         }
 
         private int[] PageColors()
