@@ -732,7 +732,7 @@ namespace CyraNia.Installer.CustomActions
         // site ID only when the IDs are 1..n in order.
         int wsIndex = Convert.ToInt32(strTargetSite.Split(Convert.ToChar("/"))[1]) - 1;
         ServerManager serverManager = new ServerManager();
-        Site site = serverManager.Sites[wsIndex];
+        Site site = lngTargetSiteID != -1 ? serverManager.Sites.First(s => s.Id == lngTargetSiteID) : serverManager.Sites[wsIndex];
 
         //Locate on Apps with name
         var apps = site.Applications.Where(a => a.Path == "/" + strTargetVDir);
