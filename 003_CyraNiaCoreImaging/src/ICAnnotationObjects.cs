@@ -55,7 +55,7 @@ namespace CyraNia.Core.Imaging
         internal ICAnnotationObjects(ICAnnotationObject[] value)
         {
             this.annotationList = new List<ICAnnotationObject>();
-            this.AddRange(value);
+            this.annotationList.AddRange(value);
             return;
         }
         /// <summary>
