@@ -165,7 +165,7 @@ namespace CyraNia.Core.Imaging
 
         /// <summary>
         /// A find is skipped if it overlaps an earlier one with the same type and orientation, on
-        /// any page and whatever its text.
+        /// the same page and whatever its text.
         /// </summary>
         internal void Add(string barcodeText, int pageIndex, ICImageBarcodeType barcodeType, ICImageBarcodeOrientation barcodeOrientation, Rectangle barcodeRectangle)
         {
@@ -177,7 +177,8 @@ namespace CyraNia.Core.Imaging
                 // For example, rectangles (0,0,10,10) and (5,5,10,10) overlap, so a second Code128
                 // horizontal find there is dropped even with different text.
                 if (barcodeRectangle.IntersectsWith(CollectionList[i].BarcodePosition) == true && 
-                    CollectionList[i].BarcodeType == barcodeType && CollectionList[i].BarcodeOrientation == barcodeOrientation)
+                    CollectionList[i].BarcodeType == barcodeType && CollectionList[i].BarcodeOrientation == barcodeOrientation &&
+                    CollectionList[i].PageIndex == pageIndex)
                     return;
 
                 // Catches exact repeats that the overlap test misses, such as an empty rectangle
