@@ -237,7 +237,7 @@ namespace CyraNia.Core.Imaging
                 return;
             }
         }
-        [DefaultValue(false)]
+        [DefaultValue(true)]
         [Description("Enabled or disables the barcode check digit.")]
         public bool EnableCheckDigit
         {
