@@ -46,7 +46,7 @@ namespace CyraNia.Core.Imaging
         [Category("ICStampAnnotation")]
         public double TextAngle
         {
-            get { return (double)base.GetAttribute("Angle"); }
+            get { return System.Convert.ToDouble(base.GetAttribute("Angle")); }
             set { base.SetAttribute("Angle", value); }
         }
 
