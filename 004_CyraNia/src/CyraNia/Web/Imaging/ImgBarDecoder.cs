@@ -30,7 +30,7 @@ namespace CyraNia.Web.Imaging
 	AspNetHostingPermission(SecurityAction.InheritanceDemand, Level = AspNetHostingPermissionLevel.Minimal),
 	AspNetHostingPermission(SecurityAction.Demand, Level = AspNetHostingPermissionLevel.Minimal),
 	Description("CyraNia Image BarDecoder Component.")]
-	public class ImgBarDecoder : System.Web.UI.Control, IScriptControl
+	public partial class ImgBarDecoder : System.Web.UI.Control, IScriptControl
 	{
 		private DecoderLicense license;
 
