@@ -13,6 +13,8 @@ namespace CyraNia.Imaging.Wrappers
         /// </summary>
         private static unsafe FIMEMORY* memoryMultiBitmap;
         private static unsafe FIMEMORY* memoryBitmap;
+        private static unsafe byte* memoryMultiBitmapBuffer;
+        private static unsafe FIMULTIBITMAP* memoryMultiBitmapOwner;
         public FreeImageWrapper()
         {
         }
@@ -63,7 +65,10 @@ namespace CyraNia.Imaging.Wrappers
             // multi-page bitmap is closed. The multi-page bitmap reads from this stream, so the
             // stream must stay open until then.
             memoryMultiBitmap = FreeImage_OpenMemory(blueprint, (uint)data.Length);
-            return new FIMultiBitmap(FreeImage_LoadMultiBitmapFromMemory((FREE_IMAGE_FORMAT)fif, memoryMultiBitmap, (int)flags));
+            memoryMultiBitmapBuffer = blueprint;
+            FIMULTIBITMAP* multi = FreeImage_LoadMultiBitmapFromMemory((FREE_IMAGE_FORMAT)fif, memoryMultiBitmap, (int)flags);
+            memoryMultiBitmapOwner = multi;
+            return new FIMultiBitmap(multi);
         }
 
         public static unsafe FIBitmap Load(FreeImageFormat fif, string filename, FreeImageSaveFlags flags)
@@ -76,10 +81,14 @@ namespace CyraNia.Imaging.Wrappers
             byte* blueprint = (byte*)AllocateNative((ulong)data.Length);
             IntPtr copyto = (IntPtr)blueprint;
             Marshal.Copy(data, 0, copyto, data.Length);
-            // The handle is stored so that Unload can close this stream when the bitmap is
-            // released.
+            // The bitmap is fully decoded by the load, so the stream and its buffer are released
+            // before returning.
             memoryBitmap = FreeImage_OpenMemory(blueprint, (uint)data.Length);
-            return new FIBitmap(FreeImage_LoadFromMemory((FREE_IMAGE_FORMAT)fif, memoryBitmap, (int)flags));
+            FIBITMAP* loaded = FreeImage_LoadFromMemory((FREE_IMAGE_FORMAT)fif, memoryBitmap, (int)flags);
+            FreeImage_CloseMemory(memoryBitmap);
+            memoryBitmap = null;
+            delete((void*)blueprint);
+            return new FIBitmap(loaded);
         }
         public static unsafe FIBitmap AllocateT(FreeImageType type, int width, int height, int bpp, uint red_mask, uint green_mask, uint blue_mask)
         {
@@ -435,7 +444,7 @@ namespace CyraNia.Imaging.Wrappers
             {
                 throw new ArgumentNullException("dib");
             }
-            FIBitmap result = new FIBitmap();
+            FIBitmap result = null;
             FIBitmap tempimg = new FIBitmap();
             bool quantize;
             uint bpp;
@@ -847,16 +856,24 @@ namespace CyraNia.Imaging.Wrappers
         {
             // The multi-page bitmap is closed before its backing memory stream, because closing
             // with save flags may still need to read pages.
-            bool result = FreeImage_CloseMultiBitmap(data.ToPointer(), (int)flags) != 0;
-            FreeImage_CloseMemory(memoryMultiBitmap);
+            FIMULTIBITMAP* multi = (FIMULTIBITMAP*)data.ToPointer();
+            bool result = FreeImage_CloseMultiBitmap(multi, (int)flags) != 0;
+            if (memoryMultiBitmap != null && multi == memoryMultiBitmapOwner)
+            {
+                FreeImage_CloseMemory(memoryMultiBitmap);
+                delete((void*)memoryMultiBitmapBuffer);
+                memoryMultiBitmap = null;
+                memoryMultiBitmapBuffer = null;
+                memoryMultiBitmapOwner = null;
+            }
             return result;
         }
         public static unsafe void Unload(FIBitmap data)
         {
             FreeImage_Unload(data.ToPointer());
-            // Also closes the most recent single-image memory stream, whichever bitmap is being
-            // unloaded.
+            // Also closes any single-image memory stream still recorded, and clears the handle.
             FreeImage_CloseMemory(memoryBitmap);
+            memoryBitmap = null;
         }
 
         protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
@@ -866,6 +883,7 @@ namespace CyraNia.Imaging.Wrappers
                 if (memoryMultiBitmap != null)
                 {
                     delete((void*)memoryMultiBitmap);
+                    memoryMultiBitmap = null;
                 }
             }
         }
