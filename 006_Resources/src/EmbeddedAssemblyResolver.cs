@@ -31,9 +31,10 @@ internal static class EmbeddedAssemblyResolver {
       for (int item = 0; item != i; item++) {
         var key = items[item];
         var split = key.Split('|');
-        var val = new AssemblyEntry(split[0]);
-        for (int inner = 1, j = split.Length; inner != j; inner++) {
-          var innerkey = split[inner];
+        var val = new AssemblyEntry(split[split.Length - 1]);
+        var names = split[0].Split(',');
+        for (int inner = 0, j = names.Length; inner != j; inner++) {
+          var innerkey = names[inner];
           arr.Add(innerkey, val);
         }
       }
