@@ -6,7 +6,7 @@ namespace App.Barcodes.SymbolCollections
 {
 	/// <summary>
 	/// Symbols are stored in a Hashtable under 1-based int keys equal to Count + 1 at the time of
-	/// insertion.
+	/// insertion, or the next free key above it if that key is still in use.
 	/// </summary>
 	internal class BarcodeSymbolList : IEnumerable
 	{
@@ -40,9 +40,17 @@ namespace App.Barcodes.SymbolCollections
 
 		#region Function
 
+		private int NextKey()
+		{
+			int key = barcodes.Count + 1;
+			while (barcodes.ContainsKey(key))
+				key++;
+			return key;
+		}
+
 		internal void InsertSymbol(BarcodeSymbol Barcode)
 		{
-			barcodes[barcodes.Count + 1] = Barcode;
+			barcodes[NextKey()] = Barcode;
         }
 
 		/// <summary>
@@ -57,7 +65,7 @@ namespace App.Barcodes.SymbolCollections
 				barcode.Text = Text;
 				barcode.Count = Text.Length;
 				barcode.BarcodeType = BarcodeType;
-				barcodes[barcodes.Count + 1] = barcode;
+				barcodes[NextKey()] = barcode;
 			}
 		}
 
@@ -71,7 +79,7 @@ namespace App.Barcodes.SymbolCollections
 				barcode.Count = Text.Length;
 				barcode.BarcodeType = BarcodeType;
 				barcode.SetBounds(new Rectangle(Left, Top, Width, Height));
-				barcodes[barcodes.Count + 1] = barcode;
+				barcodes[NextKey()] = barcode;
 			}
 		}
 
