@@ -79,7 +79,7 @@ namespace App.Buffers4
 
         public bool GetIsDisposed()
         {
-            return true;
+            return mDisposed;
         }
         #endregion getters and setters
         #region initialization
