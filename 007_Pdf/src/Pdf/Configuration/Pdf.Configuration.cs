@@ -73,14 +73,26 @@ namespace Pdf.Configuration
         [MethodImpl(MethodImplOptions.NoInlining)]
         public LibraryConfigHandle() : this(new LibraryConfigHandle.LibraryConfigData()) { }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public LibraryConfigHandle(LibraryConfigHandle other) : this(new LibraryConfigHandle.LibraryConfigData()) { if (other == null) throw new ArgumentNullException(nameof(other)); }
+        public LibraryConfigHandle(LibraryConfigHandle other) : this(ReadData(other)) { if (other == null) throw new ArgumentNullException(nameof(other)); }
+        private static unsafe LibraryConfigHandle.LibraryConfigData ReadData(LibraryConfigHandle other)
+        {
+            if (other == null) throw new ArgumentNullException(nameof(other));
+            return *(LibraryConfigHandle.LibraryConfigData*)other.GetHandle();
+        }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Dispose()
         {
+            Dispose(true);
+            GC.SuppressFinalize(this);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void Dispose(bool disposing)
         {
+            if (handle == 0) return;
+            handleRegistry.TryRemove(handle, out _);
+            Marshal.FreeHGlobal(handle);
+            handle = 0;
+            disposed = true;
         }
         public int Version
         {
