@@ -79,12 +79,14 @@ namespace PdfDocument
 		}
 
 		/// <summary>
-		/// Only the image manager is kept; the bytes argument is not stored, so sourceBytes stays
-		/// null.
+		/// Keeps the image manager and the bytes, which are also wrapped in a memory stream for
+		/// page counting.
 		/// </summary>
 		internal PdfReader(ICImageManager icimageManager, byte[] imageBytes)
 		{
 			SetImageManager(icimageManager);
+			sourceBytes = imageBytes;
+			memoryStream = (imageBytes != null) ? new MemoryStream(imageBytes) : null;
 		}
 
 		internal PdfReader(ICImageManager icimageManager, byte[] imageBytes, string password)
