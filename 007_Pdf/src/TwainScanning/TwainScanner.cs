@@ -131,18 +131,17 @@ internal partial class TwainScanner : IDisposable
                 this.settings.Source = this.deviceSession.OpenSource(this.settings.Identities);
                 string versionText = this.GetStatusText();
                 // GetStatusText returns text in the form "v{major}.{minor}: {info}", for example
-                // "v2.1: Driver". The Contains checks match anywhere in that text, including the
-                // info part. An empty text, which only happens when settings are null, skips
+                // "v2.1: Driver". The version check below uses the numeric major and minor values.
+                // An empty text, which only happens when settings are null, skips
                 // callback registration.
                 if (!string.IsNullOrEmpty(versionText))
                 {
-                    string upperVersion = versionText.ToUpperInvariant();
-                    if ((upperVersion.Contains("1.9") == true)
-                        || (upperVersion.Contains("2.0") == true)
-                        || (upperVersion.Contains("2.1") == true))
+                    int major = this.settings.Identities.DataSource.Version.MajorVersion;
+                    int minor = this.settings.Identities.DataSource.Version.MinorVersion;
+                    if ((major > 1) || ((major == 1) && (minor >= 9)))
                     {
-                        // The callback is registered only for sources whose version text contains
-                        // 1.9, 2.0 or 2.1. For any other source, no callback is registered here.
+                        // The callback is registered only for sources whose version is 1.9 or
+                        // later. For any other source, no callback is registered here.
                         this.deviceSession.RegisterCallback(this.settings.Identities, this.settings.ConditionCode, this.settings.DataGroup);
                     }
                 }
