@@ -68,7 +68,7 @@ namespace Views
 		{
 			/// check if same selection object already exists in
 			/// collection
-			if (owner == null || block == null)
+			if (selection != null && (owner == null || block == null))
 			{			
 				for (int index = 0; index < selection.Count; index++)
 				{
