@@ -60,8 +60,8 @@ namespace Win32Interop
         [DllImport("Kernel32.dll")]
         internal static extern IntPtr GlobalLock(IntPtr hMem);
         
-        [DllImport("Kernel32.dll")]
-        internal static extern IntPtr CopyMemory(object destination, IntPtr source, int length);
+        [DllImport("Kernel32.dll", EntryPoint = "RtlMoveMemory")]
+        internal static extern IntPtr CopyMemory([In, Out, MarshalAs(UnmanagedType.AsAny)] object destination, IntPtr source, int length);
         
         [DllImport("user32.dll")]
         internal static extern int ReleaseDC(IntPtr hWnd, IntPtr hDC);
