@@ -41,11 +41,12 @@ namespace Designers
         }
 
         /// <summary>
-        /// Does not call the base method, so ControlDesigner's own setup for the component is
-        /// skipped.
+        /// Calls the base method, so ControlDesigner's own setup for the component is
+        /// performed.
         /// </summary>
         public override void Initialize(System.ComponentModel.IComponent component)
         { 
+            base.Initialize(component);
           
         }
 
