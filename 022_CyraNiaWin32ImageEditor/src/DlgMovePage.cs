@@ -48,8 +48,13 @@ namespace CyraNia.Win32.ImageEditor
             {
                 // Typed text holds at most three digits (MaxLength 3), so it fits an int; both
                 // pages are stored before DialogResult closes the dialog.
-                this.PageFrom = Convert.ToInt32(this.txtFrom.Text);
-                this.PageTo = Convert.ToInt32(this.txtTo.Text);
+                int from, to;
+                if (!int.TryParse(this.txtFrom.Text, out from) || !int.TryParse(this.txtTo.Text, out to))
+                {
+                    return;
+                }
+                this.PageFrom = from;
+                this.PageTo = to;
                 this.DialogResult = DialogResult.OK;
             }
         }
