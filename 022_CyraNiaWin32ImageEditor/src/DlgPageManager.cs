@@ -769,8 +769,17 @@ namespace CyraNia.Win32.ImageEditor
 			{
 				// The order of From and To is not compared here. For example, 5 and 2 are stored
 				// as they are.
-				PageFrom = Convert.ToInt32(txtFrom.Text);
-				PageTo = Convert.ToInt32(txtTo.Text);
+				int iFrom, iTo;
+				bool bFrom = int.TryParse(txtFrom.Text, out iFrom);
+				bool bTo = int.TryParse(txtTo.Text, out iTo);
+				if (!bFrom)
+					epPageValues.SetError(txtFrom, "Please insert a valid 'from' value.");
+				if (!bTo)
+					epPageValues.SetError(txtTo, "Please insert a valid 'to' value.");
+				if (!bFrom || !bTo)
+					return false;
+				PageFrom = iFrom;
+				PageTo = iTo;
 			}
 
 			epPageValues.SetError(txtFrom, "");
