@@ -153,20 +153,23 @@ namespace CyraNia.Win32.ImageEditor
             this.sldRedValue.Maximum = (int)Math.Round(this.MaxValue);
             // Minimum and Maximum are set before Value because TrackBar throws
             // ArgumentOutOfRangeException for a Value outside its range. ValueChanged fires only
-            // if the position actually changes. If the rounded start equals the current position,
-            // RedValue keeps its earlier value.
+            // if the position actually changes, so each handler is also called directly to set
+            // the result from the start position.
             this.sldRedValue.Value = (int)Math.Round(this.Value);
             this.sldRedValue.SmallChange = (int)Math.Round(this.SmallChange);
+            this.sldRedValue_ValueChanged(this.sldRedValue, EventArgs.Empty);
 
             this.sldGreenValue.Minimum = (int)Math.Round(this.MinValue);
             this.sldGreenValue.Maximum = (int)Math.Round(this.MaxValue);
             this.sldGreenValue.Value = (int)Math.Round(this.Value);
             this.sldGreenValue.SmallChange = (int)Math.Round(this.SmallChange);
+            this.sldGreenValue_ValueChanged(this.sldGreenValue, EventArgs.Empty);
 
             this.sldBlueValue.Minimum = (int)Math.Round(this.MinValue);
             this.sldBlueValue.Maximum = (int)Math.Round(this.MaxValue);
             this.sldBlueValue.Value = (int)Math.Round(this.Value);
             this.sldBlueValue.SmallChange = (int)Math.Round(this.SmallChange);
+            this.sldBlueValue_ValueChanged(this.sldBlueValue, EventArgs.Empty);
 
             // The labels are written after the sliders, so this text replaces whatever the
             // ValueChanged handlers just wrote.
