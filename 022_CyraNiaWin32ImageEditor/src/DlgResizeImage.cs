@@ -211,6 +211,13 @@ namespace CyraNia.Win32.ImageEditor
         private bool CheckValues()
         {
             bool TempValue;
+            int TempNumber;
+            if ((txtWidth.Text != "" && !int.TryParse(txtWidth.Text, out TempNumber)) || (txtHeight.Text != "" && !int.TryParse(txtHeight.Text, out TempNumber)))
+            {
+                epResizeValues.SetError(txtWidth, "The size values must be whole numbers.");
+                epResizeValues.SetError(txtHeight, "The size values must be whole numbers.");
+                return false;
+            }
             if (MaintainRatio)
             {
                 // Only both sides blank is rejected here. Zero values pass in this branch because
