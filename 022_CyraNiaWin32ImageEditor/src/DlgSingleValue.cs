@@ -211,6 +211,7 @@ namespace CyraNia.Win32.ImageEditor
             {
                 cbBoolValue.Visible = true;
                 cbBoolValue.Text = BooleanValueTitle;
+                cbBoolValue.Checked = BooleanValue;
             }
         }
 
