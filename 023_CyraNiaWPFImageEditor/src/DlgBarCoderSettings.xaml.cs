@@ -324,6 +324,7 @@ namespace CyraNia.WPF.ImageEditor
             ExistingImageAlert.HideAlert();
 
             bool isValidate = true;
+            int parsed;
 
             if (FreeSizeCheck.IsChecked == true)
             {
@@ -376,13 +377,13 @@ namespace CyraNia.WPF.ImageEditor
                 EncodeSizeAlert.StartTimer();
                 isValidate = false;
             }
-            else if (Convert.ToInt32(EncodeWidthBox.Text) < 1)
+            else if (!int.TryParse(EncodeWidthBox.Text, out parsed) || parsed < 1)
             {
                 EncodeSizeAlert.ShowAlert("Barcode width should be greater than 0");
                 EncodeSizeAlert.StartTimer();
                 isValidate = false;
             }
-            else if (Convert.ToInt32(EncodeHeightBox.Text) < 1)
+            else if (!int.TryParse(EncodeHeightBox.Text, out parsed) || parsed < 1)
             {
                 EncodeSizeAlert.ShowAlert("Barcode height should be greater than 0");
                 EncodeSizeAlert.StartTimer();
@@ -400,14 +401,14 @@ namespace CyraNia.WPF.ImageEditor
                 YPositionAlert.StartTimer();
                 isValidate = false;
             }
-            else if (Convert.ToInt32(XPositionBox.Text) < 0)
+            else if (!int.TryParse(XPositionBox.Text, out parsed) || parsed < 0)
             {
                 // Zero is accepted for X and Y; only negative positions are rejected.
                 XPositionAlert.ShowAlert("Position X should be greater than 0");
                 XPositionAlert.StartTimer();
                 isValidate = false;
             }
-            else if (Convert.ToInt32(YPositionBox.Text) < 0)
+            else if (!int.TryParse(YPositionBox.Text, out parsed) || parsed < 0)
             {
                 YPositionAlert.ShowAlert("Position Y should be greater than 0");
                 YPositionAlert.StartTimer();
