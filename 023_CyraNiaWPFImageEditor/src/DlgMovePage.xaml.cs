@@ -67,10 +67,26 @@ namespace CyraNia.WPF.ImageEditor
             if (valid)
             {
                 // Converts the 1-based number the user typed into a 0-based index, so "3" becomes
-                // 2 and "0" becomes -1. There is no range check here. More than ten digits makes
-                // Convert.ToInt32 throw OverflowException.
-                SetFromPageIndex(Convert.ToInt32(fromPageTextBox.Text) - 1);
-                SetToPageIndex(Convert.ToInt32(toPageTextBox.Text) - 1);
+                // 2 and "0" becomes -1. There is no range check here. A number too large for an
+                // int is refused with the field's alert.
+                int fromPage;
+                int toPage;
+                if (!int.TryParse(fromPageTextBox.Text, out fromPage))
+                {
+                    fromPageAlert.ShowControlAlert(ImageEditorResources.Dlg_Enter_Page_Num);
+                    fromPageAlert.PlayControlAlertSound();
+                    return;
+                }
+
+                if (!int.TryParse(toPageTextBox.Text, out toPage))
+                {
+                    toPageAlert.ShowControlAlert(ImageEditorResources.Dlg_Enter_Move_Page_Num);
+                    toPageAlert.PlayControlAlertSound();
+                    return;
+                }
+
+                SetFromPageIndex(fromPage - 1);
+                SetToPageIndex(toPage - 1);
                 DialogResult = true;
             }
         }
