@@ -258,8 +258,23 @@ namespace CyraNia.WPF.ImageEditor
         {
           // CheckAlert has already rejected empty text and "0", and the key filter admits only
           // digits.
-          this.SetCustomWidth(Convert.ToInt32(this.WidthTextBox.Text));
-          this.SetCustomHeight(Convert.ToInt32(this.HeightTextBox.Text));
+          int customWidth, customHeight;
+          if (!int.TryParse(this.WidthTextBox.Text, out customWidth))
+          {
+            this.AlertControl.SetMessage(ResourceUtility.GetResourceValue("WidthValueInvalid"));
+            this.AlertControl.AlertPopupOpen();
+            return;
+          }
+
+          if (!int.TryParse(this.HeightTextBox.Text, out customHeight))
+          {
+            this.AlertControl.SetMessage(ResourceUtility.GetResourceValue("HeightValueInvalid"));
+            this.AlertControl.AlertPopupOpen();
+            return;
+          }
+
+          this.SetCustomWidth(customWidth);
+          this.SetCustomHeight(customHeight);
 
           this.DialogResult = true;
         }
