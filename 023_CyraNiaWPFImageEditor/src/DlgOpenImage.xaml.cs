@@ -107,6 +107,13 @@ namespace CyraNia.WPF.ImageEditor
 				AlertControl.hu();
 				return false;
 			}
+			Uri parsedUri;
+			if (!UrlTextBox.Text.StartsWith("ftp") && !Uri.TryCreate(UrlTextBox.Text, UriKind.Absolute, out parsedUri))
+			{
+				AlertControl.ht("Please provide a valid http,ftp or file URI");
+				AlertControl.hu();
+				return false;
+			}
 			AlertControl.hv();
 			return true;
 		}
