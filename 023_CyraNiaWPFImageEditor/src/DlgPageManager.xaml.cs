@@ -213,10 +213,26 @@ namespace CyraNia.WPF.ImageEditor
             else
             {
                 // copy the values
-                this.PageFrom = Convert.ToInt32(this.txtFrom.Text);
-                // The text holds only digits, but a value beyond Int32 range still makes
-                // Convert.ToInt32 throw.
-                this.PageTo = Convert.ToInt32(this.txtTo.Text);
+                int pageFrom, pageTo;
+                bool fromOk = int.TryParse(this.txtFrom.Text, out pageFrom);
+                bool toOk = int.TryParse(this.txtTo.Text, out pageTo);
+                if (!fromOk)
+                {
+                    caFrom.ErrorMessage = "Please insert a valid 'from' value.";
+                    caFrom.Show();
+                }
+                if (!toOk)
+                {
+                    caTo.ErrorMessage = "Please insert a valid 'to' value.";
+                    caTo.Show();
+                }
+                if (!fromOk || !toOk)
+                {
+                    return false;
+                }
+                this.PageFrom = pageFrom;
+                // Text that is not a valid Int32 shows an alert instead of being copied.
+                this.PageTo = pageTo;
             }
 
 
