@@ -9,7 +9,7 @@ using System.Windows.Markup;
 namespace CyraNia.WPF.ImageEditor;
 
 [DesignTimeVisible(false)]
-public sealed class DlgRGBValue : Window, IComponentConnector
+public sealed partial class DlgRGBValue : Window, IComponentConnector
 {
 	[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 	private double minimumValue;
