@@ -244,6 +244,8 @@ namespace CyraNia.WPF.ImageEditor {
         }
 
         private bool CheckValues() {
+            int width;
+            int height;
             if (this.MaintainRatio) {
                 if ((Operators.CompareString(this.txtWidth.Text, "", false) == 0) 
                             && (Operators.CompareString(this.txtHeight.Text, "", false) == 0)) {
@@ -263,8 +265,16 @@ namespace CyraNia.WPF.ImageEditor {
                     this.txtHeight.Text = "0";
                 }
 
+                if (!int.TryParse(this.txtWidth.Text, out width) 
+                            || !int.TryParse(this.txtHeight.Text, out height)) 
+                            {
+                    this.InputAlert.ErrorMessage = "Please enter whole numbers for the size values.";
+                    this.InputAlert.Show();
+                    return false;
+                }
+
             } else {
-                // Empty fields are rejected before the conversions below, so Convert.ToInt32 never
+                // Empty fields are rejected before the conversions below, so the parsing never
                 // gets empty text here. Width is reported before height.
                 if ((Operators.CompareString(this.txtWidth.Text, "", false) == 0)) 
                             {
@@ -280,8 +290,16 @@ namespace CyraNia.WPF.ImageEditor {
                     return false;
                 }
 
-                if (((System.Convert.ToInt32(this.txtWidth.Text) < 1) 
-                            || (System.Convert.ToInt32(this.txtHeight.Text) < 1))) 
+                if (!int.TryParse(this.txtWidth.Text, out width) 
+                            || !int.TryParse(this.txtHeight.Text, out height)) 
+                            {
+                    this.InputAlert.ErrorMessage = "Please enter whole numbers for the size values.";
+                    this.InputAlert.Show();
+                    return false;
+                }
+
+                if (((width < 1) 
+                            || (height < 1))) 
                             {
                     this.InputAlert.ErrorMessage = "The free resize values must be higher than zero.";
                     this.InputAlert.Show();
