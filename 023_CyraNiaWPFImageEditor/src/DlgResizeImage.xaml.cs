@@ -185,6 +185,14 @@ namespace CyraNia.WPF.ImageEditor
 
                     if (HeightBox.Text == string.Empty)
                         HeightBox.Text = strMessages[204];
+
+                    int parsed;
+                    if (!int.TryParse(WidthBox.Text, out parsed) || !int.TryParse(HeightBox.Text, out parsed))
+                    {
+                        ResizeAlert.ShowInfo(strMessages[199]);
+                        ResizeAlert.Visibility = Visibility.Visible;
+                        return false;
+                    }
                 }
             }
             else
@@ -203,7 +211,8 @@ namespace CyraNia.WPF.ImageEditor
                     return false;
                 }
 
-                if(Convert.ToInt32(WidthBox.Text) < 1 || Convert.ToInt32(HeightBox.Text) < 1)
+                int width, height;
+                if(!int.TryParse(WidthBox.Text, out width) || !int.TryParse(HeightBox.Text, out height) || width < 1 || height < 1)
                 {
                     ResizeAlert.ShowInfo(strMessages[199]);
                     ResizeAlert.Visibility = Visibility.Visible;
