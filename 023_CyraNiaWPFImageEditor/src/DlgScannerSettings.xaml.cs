@@ -1271,7 +1271,7 @@ namespace CyraNia.WPF.ImageEditor
             Settings.Default.PageSeparationMode = Convert.ToInt32((PageSeparationComboBox.SelectedItem as ComboBoxItem).Tag);
             Settings.Default.BarcodeSeparationType = Convert.ToInt32((BarcodeSeparationComboBox.SelectedItem as ComboBoxItem).Tag);
             Settings.Default.BarcodeSeparationValue = BarcodeSeparationValueTextBox.Text;
-            Settings.Default.PageCountSeparation = Convert.ToInt32(PageCountSeparationTextBox.Text);
+            Settings.Default.PageCountSeparation = string.IsNullOrEmpty(PageCountSeparationTextBox.Text) ? Settings.Default.PageCountSeparation : Convert.ToInt32(PageCountSeparationTextBox.Text);
             Settings.Default.RemoveBlankPages = RemoveBlankPagesCheckBox.IsChecked.Value;
             Settings.Default.ShowScannerUI = ShowScannerUICheckBox.IsChecked.Value;
             Settings.Default.IsBarcodeInFirstPage = IsBarcodeInFirstPageCheckBox.IsChecked.Value;
@@ -1282,7 +1282,7 @@ namespace CyraNia.WPF.ImageEditor
             // Turns the slider's thousandths back into a fraction, e.g. 250 saves 0.25.
             Settings.Default.BlankPageTolerance = BlankPageToleranceSlider.Value / 1000d;
             Settings.Default.RemoveBordersOnScan = RemoveBordersOnScanCheckBox.IsChecked.Value;
-            Settings.Default.BlankPageMargin = Convert.ToInt32(BlankPageMarginTextBox.Text);
+            Settings.Default.BlankPageMargin = string.IsNullOrEmpty(BlankPageMarginTextBox.Text) ? Settings.Default.BlankPageMargin : Convert.ToInt32(BlankPageMarginTextBox.Text);
             Settings.Default.RemoveBlankPageBorders = RemoveBlankPageBordersCheckBox.IsChecked.Value;
             Settings.Default.BlankPageAutoCrop = BlankPageAutoCropCheckBox.IsChecked.Value;
             Settings.Default.BarcodeReadLR = BarcodeReadLRCheckBox.IsChecked.Value;
