@@ -122,7 +122,7 @@ namespace CyraNia.WPF.ImageEditor
                 // The file is opened only to count its pages. It is closed and disposed before any
                 // further check.
                 CyraNia.WPF.Imaging.ImgEdit img = new CyraNia.WPF.Imaging.ImgEdit();
-                img.ImageFilePath = FilePathBox.Text;
+                img.ImageFilePath = _strFile;
                 img.Load();
                 int iPages = img.PageCount;
                 img.Close();
@@ -147,7 +147,14 @@ namespace CyraNia.WPF.ImageEditor
                     {
                         // Typed page numbers are one-based: 1 becomes index 0, and 0 becomes -1,
                         // which the next check rejects.
-                        SetPageIndex(Convert.ToInt32(PageNumberBox.Text) - 1);
+                        int iPage;
+                        if (!int.TryParse(PageNumberBox.Text, out iPage))
+                        {
+                            PageNumberAlert.ShowInfo(strMessFiles[190]);
+                            PageNumberAlert.Visibility = Visibility.Visible;
+                            return false;
+                        }
+                        SetPageIndex(iPage - 1);
                     }
 
                     if (GetPageIndex() < 0)
@@ -195,8 +202,21 @@ namespace CyraNia.WPF.ImageEditor
                         return false;
                     }
                     
-                    SetRangeStart(Convert.ToInt32(RangeStartBox.Text) - 1);
-                    SetRangeEnd(Convert.ToInt32(RangeEndBox.Text) - 1);
+                    int iStart, iEnd;
+                    if (!int.TryParse(RangeStartBox.Text, out iStart))
+                    {
+                        RangeStartAlert.ShowInfo(strMessFiles[195]);
+                        RangeStartAlert.Visibility = Visibility.Visible;
+                        return false;
+                    }
+                    if (!int.TryParse(RangeEndBox.Text, out iEnd))
+                    {
+                        RangeEndAlert.ShowInfo(strMessFiles[194]);
+                        RangeEndAlert.Visibility = Visibility.Visible;
+                        return false;
+                    }
+                    SetRangeStart(iStart - 1);
+                    SetRangeEnd(iEnd - 1);
 
                     if (GetRangeStart() < 0)
                     {
