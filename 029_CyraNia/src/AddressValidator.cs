@@ -62,7 +62,7 @@ internal sealed class AddressValidator
 			start = end + 1;
 			parts++;
 		}
-		return parts == 4;
+		return parts == 4 && start == text.Length;
 	}
 	
 	public static bool  IsIPv4Network(System.String h)
