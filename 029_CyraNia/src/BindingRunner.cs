@@ -428,14 +428,14 @@ internal sealed class BindingRunner:ContentWriter,IStreamSink,ISection,IStreamIn
         this.id=id;
     }
     /// <summary>
-    /// Passes the flag to every child and every style. Expects children to be set, which only the
-    /// BindingSource constructor does.
+    /// Passes the flag to every child and every style. Children are skipped when unset, since only
+    /// the BindingSource constructor sets them.
     /// </summary>
     public override void __n7cc244e3b3abbbba90dbc2a8(bool h)
     {
         base.__n7cc244e3b3abbbba90dbc2a8(h);
 
-        for(int i=0; i < children.Count; i++)
+        for(int i=0; children!=null && i < children.Count; i++)
         {
             ((IStreamSink)children[i]).__n7cc244e3b3abbbba90dbc2a8(h);
         }
@@ -445,13 +445,13 @@ internal sealed class BindingRunner:ContentWriter,IStreamSink,ISection,IStreamIn
         }
     }
     /// <summary>
-    /// Same precondition on children. Styles do not receive this flag.
+    /// Same handling of unset children. Styles do not receive this flag.
     /// </summary>
     public override void SetOwnsStream(bool h)
     {
         base.SetOwnsStream(h);
 
-        for(int i=0; i < children.Count; i++)
+        for(int i=0; children!=null && i < children.Count; i++)
         {
             ((IStreamSink)children[i]).SetOwnsStream(h);
         }
