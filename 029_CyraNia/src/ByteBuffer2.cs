@@ -78,7 +78,7 @@ internal sealed class ByteBuffer2
 
     /// <summary>
     /// Reserves aBytesToAdd bytes and returns the offset where the caller writes them. Growth adds
-    /// mLength once. For example, capacity 2048 with step 2048 becomes 4096.
+    /// mLength once, or enough for the request if that is larger. For example, capacity 2048 with step 2048 becomes 4096.
     /// </summary>
     public int Advance(
         int aBytesToAdd)
@@ -89,7 +89,7 @@ internal sealed class ByteBuffer2
         // Uses >=, so reaching the capacity exactly already grows the array.
         if (mCurrentOffset + aBytesToAdd >= capacity)
         {
-            byte[] dataNew = new byte[capacity + mLength];
+            byte[] dataNew = new byte[Math.Max(capacity + mLength, mCurrentOffset + aBytesToAdd)];
             System.Array.Copy(mData, 0, dataNew, 0, capacity);
             mData = dataNew;
         }
