@@ -99,7 +99,7 @@ internal sealed class CharBuffer
 
         if (mCurrentOffset + aCharsToAdd >= capacity)
         {
-            char[] dataNew = new char[capacity + mLength];
+            char[] dataNew = new char[Math.Max(capacity + mLength, mCurrentOffset + aCharsToAdd)];
             System.Array.Copy(mData, 0, dataNew, 0, capacity);
             mData = dataNew;
         }
