@@ -193,7 +193,7 @@ sealed class CompressionStream : Stream
     #region properties
     public override bool CanRead { get { return false; } }
     public override bool CanSeek { get { return false; } }
-    public override bool CanWrite { get { return false; } }
+    public override bool CanWrite { get { return true; } }
     public override long Length { get { return 0; } }
     public override long Position { get { return 0; } set { ; } }
     #endregion
