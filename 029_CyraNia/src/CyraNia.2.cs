@@ -26,7 +26,7 @@ internal class GroupElement : ContentWriter
             }
             // In compact mode, the text of heading nodes of kind 10 is joined into one run. The
             // run is added only if it holds something other than whitespace.
-            if (doc.GetCompact())
+            if (doc.GetCompact() && item.GetHeading() != null)
             {
                 StringBuilder text = new StringBuilder();
                 foreach (LayoutNode node in item.GetHeading())
