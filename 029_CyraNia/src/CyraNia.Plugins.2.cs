@@ -604,8 +604,8 @@ internal sealed class PathChecks
 						lastError = new System.Exception(StringTable.Get(-1510386290), e);
 					}
 				}
-				// If the listed points leave reasons uncovered, the certificate holder's first
-				// principal name is tried as a directory-name distribution point.
+				// If the listed points leave reasons uncovered, the certificate issuer's name is
+				// tried as a directory-name distribution point.
 				if (status.GetStatus() == 11 && !reasons.IsAll())
 				{
 					try
@@ -613,7 +613,7 @@ internal sealed class PathChecks
 						HashUtil issuerName = null;
 						try
 						{
-							issuerName = new StructureReader(certificate.GetHolder().GetPrincipals()[0].GetEncoded()).ReadObject();
+							issuerName = new StructureReader(issuer.GetSubject().GetEncoded()).ReadObject();
 						}
 						catch (System.Exception e)
 						{
