@@ -23,7 +23,7 @@ internal sealed class ConsoleLogger : LogSink
 {
     public override void WriteLine(ExecutionContext context, string tag, string format, params object[] args)
     {
-        using (TextWriter writer = Console.Out)
+        TextWriter writer = Console.Out;
         {
             if (tag != null)
             {
@@ -36,7 +36,7 @@ internal sealed class ConsoleLogger : LogSink
 
     public override void WriteTagged(ExecutionContext context, string tag, string format, params object[] args)
     {
-        using (TextWriter writer = Console.Out)
+        TextWriter writer = Console.Out;
         {
             if (tag != null)
             {
