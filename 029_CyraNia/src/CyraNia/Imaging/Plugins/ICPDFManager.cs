@@ -63,7 +63,7 @@ namespace CyraNia.Imaging.Plugins {
             pdfContent = stream;
             try {
                 oICPDFReader = new CipherPayload(stream);
-            } catch (PdfParseException ex) {
+            } catch (PdfParseException ex) when (ex.Message.ToLower() == "bad user password") {
                 // Only an exact "bad user password" message, in any letter case, becomes the
                 // password-needed error.
                 if (ex.Message.ToLower() == "bad user password") {
@@ -88,7 +88,7 @@ namespace CyraNia.Imaging.Plugins {
                 // The reader gets the password as UTF-8 bytes, while the fallback parser below
                 // receives the string itself.
                 oICPDFReader = new CipherPayload(stream, Encoding.UTF8.GetBytes(password));
-            } catch (PdfParseException ex) {
+            } catch (PdfParseException ex) when (ex.Message.ToLower() == "bad user password") {
                 if (ex.Message.ToLower() == "bad user password") {
                     throw new Exception(Localizer.Resources.ExceptionMessages.EM_PDF_PASSWORD_INVALID);
                 }
@@ -112,6 +112,7 @@ namespace CyraNia.Imaging.Plugins {
                 if (ex.Message.ToLower() == "bad user password") {
                     throw new Exception(Localizer.Resources.ExceptionMessages.EM_PDF_PASSWORD_INVALID);
                 }
+                throw;
             } catch {
                 throw new Exception(Localizer.Resources.ExceptionMessages.EM_PDF_DLL_NOT_LOADED);
             }
