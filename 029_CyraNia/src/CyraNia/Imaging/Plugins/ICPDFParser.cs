@@ -206,6 +206,8 @@ namespace CyraNia.Imaging.Plugins
             // The bytes are recorded before the engine check, so they are kept even when loading
             // fails or no engine is present.
             this.LastPdfByteArray = ImageByteArray;
+            this.icpdf_mupdfContext = null;
+            this.icpdfOutline = null;
             if (this.icpdf_mupdfAsm != null)
             {
                 // A byte[] cannot convert to object[], so the whole array travels as one argument.
@@ -221,6 +223,8 @@ namespace CyraNia.Imaging.Plugins
         public bool LoadPDF(byte[] ImageByteArray, string password)
         {
             this.LastPdfByteArray = ImageByteArray;
+            this.icpdf_mupdfContext = null;
+            this.icpdfOutline = null;
             if (this.icpdf_mupdfAsm != null)
             {
                 // The bytes and the password are packed explicitly so they are passed as two
@@ -237,6 +241,8 @@ namespace CyraNia.Imaging.Plugins
         public bool LoadXPS(byte[] ImageByteArray)
         {
             this.LastPdfByteArray = ImageByteArray;
+            this.icpdf_mupdfContext = null;
+            this.icpdfOutline = null;
             if (this.icpdf_mupdfAsm != null)
             {
                 object obj3 = Helper.InvokeMember(this.icpdf_mupdfAsm, "LoadXPSView", ImageByteArray);
@@ -251,6 +257,8 @@ namespace CyraNia.Imaging.Plugins
         public bool LoadXPS(byte[] ImageByteArray, string password)
         {
             this.LastPdfByteArray = ImageByteArray;
+            this.icpdf_mupdfContext = null;
+            this.icpdfOutline = null;
             if (this.icpdf_mupdfAsm != null)
             {
                 object obj3 = Helper.InvokeMember(this.icpdf_mupdfAsm, "LoadXPSView", new object[] { ImageByteArray, password });
