@@ -116,7 +116,7 @@ namespace CyraNia.Plugins.XPS
 						if (portrait || !isLandscape(outRes.Width))
 							applyResolution(outRes.Height, page.Size.Height);
 
-						if (!portrait || !isLandscape(outRes.Height))
+						if ((!portrait || !isLandscape(outRes.Height)) && isLandscape(outRes.Width))
 							applyResolution(outRes.Width, page.Size.Width);
 					}
 
