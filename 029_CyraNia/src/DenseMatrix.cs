@@ -28,10 +28,10 @@ internal sealed class DenseMatrix: CellValue
 		Stride=Width;
 		values=new float[Width*Height];
 		// Copying row by row packs the copy so its Stride equals Width. For example, width 3 from
-		// a stride-8 source reads from 0, 8, 16 and writes to 0, 3, 6.
+		// a stride-8 source reads from Offset, Offset+8, Offset+16 and writes to 0, 3, 6.
 		for(int i=0; i<Height; ++i)
 		{
-			System.Array.Copy(source.values, i*source.Stride, values, i*Stride, Width);
+			System.Array.Copy(source.values, source.Offset+i*source.Stride, values, i*Stride, Width);
 		}
 	}
 
