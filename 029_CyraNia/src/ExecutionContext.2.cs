@@ -77,7 +77,7 @@ internal sealed partial class ExecutionContext : IDisposable
 	public static void ReverseDoubleBytes(double[] values, int offset, int count)
 	{
 		int[] words = new int[count * 8 / 4];
-		Buffer.BlockCopy(values, offset * 8, words, 0, words.Length * 4);
+		System.Buffer.BlockCopy(values, offset * 8, words, 0, words.Length * 4);
 		ReverseWordBytesFromStart(words, words.Length);
 		int i = 0;
 		while (count-- > 0)
@@ -87,7 +87,7 @@ internal sealed partial class ExecutionContext : IDisposable
 			words[i + 1] = word;
 			i += 2;
 		}
-		Buffer.BlockCopy(words, 0, values, offset * 8, words.Length * 4);
+		System.Buffer.BlockCopy(words, 0, values, offset * 8, words.Length * 4);
 	}
 
 	public static void SubstituteBytesFromStart(byte[] data, int count)
@@ -141,7 +141,7 @@ internal sealed partial class ExecutionContext : IDisposable
 	{
 		int count = length / 4;
 		int[] result = new int[count];
-		Buffer.BlockCopy(data, offset, result, 0, count * 4);
+		System.Buffer.BlockCopy(data, offset, result, 0, count * 4);
 		return result;
 	}
 
@@ -155,7 +155,7 @@ internal sealed partial class ExecutionContext : IDisposable
 		byte[] dst = destination;
 		int dstOffset = destinationOffset;
 		int byteCount = count * 4;
-		Buffer.BlockCopy(src, srcOffset, dst, dstOffset, byteCount);
+		System.Buffer.BlockCopy(src, srcOffset, dst, dstOffset, byteCount);
 	}
 
 	/// <summary>
@@ -165,7 +165,7 @@ internal sealed partial class ExecutionContext : IDisposable
 	{
 		int count = length / 2;
 		short[] result = new short[count];
-		Buffer.BlockCopy(data, offset, result, 0, count * 2);
+		System.Buffer.BlockCopy(data, offset, result, 0, count * 2);
 		return result;
 	}
 
@@ -176,7 +176,7 @@ internal sealed partial class ExecutionContext : IDisposable
 		byte[] dst = destination;
 		int dstOffset = destinationOffset;
 		int byteCount = count * 2;
-		Buffer.BlockCopy(src, srcOffset, dst, dstOffset, byteCount);
+		System.Buffer.BlockCopy(src, srcOffset, dst, dstOffset, byteCount);
 	}
 
 	private sealed class Node
