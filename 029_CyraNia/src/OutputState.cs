@@ -330,6 +330,7 @@ internal sealed class OutputState : FilterBase
 	{
 		text = "";
 		first = 0;
+		second = 0;
 		count = 0;
 		mode = 0;
 		left = 0;
