@@ -10,12 +10,14 @@ sealed class PolygonEdgeTable : EdgeTableBase
     private int[] my_ylahdes;
     private int[] my_howmanyoverlays;
     private SpanData[] my_grouprasters_overlays;
+    private bool[] my_groupvalid;
 
     public PolygonEdgeTable(EdgeEntry[] overlays, int xwidth) : base(overlays, xwidth)
     {
 
         my_howmanyoverlays = new int[xwidth];
         my_grouprasters_overlays = new SpanData[xwidth];
+        my_groupvalid = new bool[xwidth];
 
         int gesamt = overlays.Length;
         // Counts entries per group so the per-group arrays in BuildSpanTable can be sized. The
@@ -46,7 +48,7 @@ sealed class PolygonEdgeTable : EdgeTableBase
             osd[sammleGruppeID] = true;
         }
 
-        if (!ose) return (false);
+        if (!my_groupvalid[sammleGruppeID]) return (false);
 
         SpanData myraster = (SpanData)my_grouprasters_overlays[sammleGruppeID].__n9c4cc15b16c4ca3196fb6afc(x_pos, y_pos);
 
@@ -175,6 +177,7 @@ sealed class PolygonEdgeTable : EdgeTableBase
         // no valid overlays -> mark it
         if (members == 0) ose = false;
         else ose = true;
+        my_groupvalid[sammleGruppeID] = ose;
 
         my_grouprasters_overlays[sammleGruppeID] = new SpanData(buffer, my_xoverlays, my_yoverlays,
                                                                my_xlahdes, my_ylahdes, members);
