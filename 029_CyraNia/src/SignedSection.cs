@@ -38,7 +38,7 @@ internal sealed class SignedSection : ContentWriter
         {
             stream.Write(ContentWriter.bHEADER, 0, ContentWriter.bHEADER.Length);
         }
-        mExportInterlaced.WriteStart(stream);
+        mExportInterlaced?.WriteStart(stream);
         if (mDither < 0)
         {
             stream.Write(DitherProp, 0, DitherProp.Length);
@@ -61,7 +61,7 @@ internal sealed class SignedSection : ContentWriter
             stream.Write(EndPNGProcChunk, 0, EndPNGProcChunk.Length);
         }
         // The template's closing part goes after the text, still inside the header/end-body pair.
-        mExportInterlaced.WritePaletteAndAlpha(stream);
+        mExportInterlaced?.WritePaletteAndAlpha(stream);
         if (mPalette != null)
         {
             stream.Write(ContentWriter.bENDBODY, 0, ContentWriter.bENDBODY.Length);
@@ -71,7 +71,7 @@ internal sealed class SignedSection : ContentWriter
     public override void WriteData(TextWriter2 writer)
     {
         base.WriteData(writer);
-        mExportInterlaced.WriteData(Controller);
+        mExportInterlaced?.WriteData(Controller);
     }
 
     #endregion
