@@ -120,12 +120,12 @@ internal sealed class SlotAllocator : LayoutNode
 		{
 			SlotCount--;
 			Boolean [] tempCheck = new Boolean[SlotCount];
-			Object [] tempInflated = new ElementBase[SlotCount];
+			Object [] tempInflated = new Object[SlotCount];
 			for (int i = 0; i < index; i++)
 			{
 				tempCheck[i] = SlotInUse[i];
 				tempInflated[i] = SlotOwners[i];
-				if (tempInflated[i] != null)
+				if (tempInflated[i] is ElementBase)
 				{
 					// An element whose span reaches past the removed slot loses one slot, so its
 					// end stays put. For example, an element at 2 with span 3 covers 2..4, and
@@ -144,7 +144,7 @@ internal sealed class SlotAllocator : LayoutNode
 			}
 			// An element that starts at the removed slot and spans more than one slot is kept at
 			// that index with its span cut by one, taking the slot the shift filled.
-			if ((SlotOwners[index] != null) && (((ElementBase) SlotOwners[index]).pbl() > 1))
+			if ((SlotOwners[index] is ElementBase) && (((ElementBase) SlotOwners[index]).pbl() > 1))
 			{
 				tempInflated[index] = SlotOwners[index];
 				((ElementBase) tempInflated[index]).pbk(((ElementBase) tempInflated[index]).pbl() - 1);
@@ -261,11 +261,11 @@ internal sealed class SlotAllocator : LayoutNode
 		}
 		for (int i = index; i < index + range; i++)
 		{
-			// A slot already in use ends the attempt, and the slots from it back down to index are
+			// A slot already in use ends the attempt, and the slots before it back down to index are
 			// cleared before reporting failure.
 			if (SlotInUse[i])
 			{
-				for (int j = i; j >= index; j--)
+				for (int j = i - 1; j >= index; j--)
 				{
 					SlotInUse[j] = false;
 				}
