@@ -206,13 +206,13 @@ internal sealed partial class StreamDecoder : ValueValidator
         {
             if (this.Is2DEncoding())
             {
-                if (num << 1 != 0 | ruc == StreamDecoder.DecodeState.OneDimensional)
+                if (ruc == StreamDecoder.DecodeState.OneDimensional)
                 {
-                    num = 1;
+                    num = (num << 1) | 1;
                 }
                 else
                 {
-                    num = 0;
+                    num = num << 1;
                 }
                 num2++;
             }
