@@ -309,11 +309,11 @@ internal sealed class InflateStream : System.IO.Stream
 			// progress was possible.
 			err = inflater.Inflate(flushMode);
 
-			// After the base stream has ended, a -5 makes this return -1; ReadByte treats any
+			// After the base stream has ended, a -5 makes this return 0; ReadByte treats any
 			// result <= 0 as end.
 			if (finished && err == -5)
 			{
-				return -1;
+				return 0;
 			}
 
 			if (err != 0 && err != 1)
