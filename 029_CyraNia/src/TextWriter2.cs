@@ -45,6 +45,7 @@ internal sealed class TextWriter2 : ContentWriter {
 			store.SetStream(stream);
 			stream.Write(ibz, 0, ibz.Length);
 		} catch (IOException) {
+			throw;
 		}
 	}
 
