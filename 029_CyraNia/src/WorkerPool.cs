@@ -247,8 +247,8 @@ internal sealed partial class WorkerPool
         {
             this.workers[this.available] = worker;
             this.available++;
-            // Takers wait only while available is 0, so the pulse is sent on the step from 0 to 1.
-            if (this.available == 1)
+            // Each returned worker pulses one waiting taker, so every free worker can wake a waiter.
+            if (this.available >= 1)
             {
                 Monitor.Pulse(this.workers);
             }
