@@ -51,6 +51,9 @@ public virtual void Save ( FileStream stream ) {
 byte [ ] bytes = ICCProfile . LongToBytes ( X ) ;
 byte [ ] bytes2 = ICCProfile . LongToBytes ( Y ) ;
 byte [ ] bytes3 = ICCProfile . LongToBytes ( Z ) ;
-stream . Write ( bytes , 4 , 0 ) ;
-stream . Write ( bytes2 , 4 , 0 ) ;
-stream . Write ( bytes3 , 4 , 0 ) ; } }
+Array . Reverse ( bytes ) ;
+Array . Reverse ( bytes2 ) ;
+Array . Reverse ( bytes3 ) ;
+stream . Write ( bytes , 4 , 4 ) ;
+stream . Write ( bytes2 , 4 , 4 ) ;
+stream . Write ( bytes3 , 4 , 4 ) ; } }
