@@ -190,7 +190,7 @@ internal sealed class ConfiguredGrid : CellGrid
 				}
 
 			}
-			return;
+			goto fallback;
 		}
 		ArrayConverter.CharScanner scanner = new ArrayConverter.CharScanner(presence);
 		// 0 means no mask is pending, 1 a column mask only, 2 a row mask only, and 3 both. T and C
@@ -241,14 +241,15 @@ internal sealed class ConfiguredGrid : CellGrid
 				case 'W':
 				case 'w':
 				{
+					string value = token.Substring(1).Trim();
 					if ( switches.__n724c1a7248b862491dba3a13((@"ReportDefaults")) &&
-						token.ToUpper().Equals((@"Default").ToUpper()))
+						value.ToUpper().Equals((@"Default").ToUpper()))
 					{
 						throw new ArgumentException(
 							(@"Cannot use 'Default' when building specialized tests"));
 					}
 
-					Cell2[][] cells = ParseCells(token);
+					Cell2[][] cells = ParseCells(value);
 
 					if (mode == 0)
 					{
@@ -310,6 +311,7 @@ internal sealed class ConfiguredGrid : CellGrid
 
 		// With no grid-wide value, one is still needed. It comes from the source flag while any
 		// cell has code 0; otherwise it is taken from cell (0,0).
+		fallback:
 		if (__n0ce5366945eaa0935fc2ddaf() == null)
 		{
 			int unsetCount = 0;
