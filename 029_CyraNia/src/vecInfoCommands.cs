@@ -163,9 +163,9 @@ using System.Text;
 				return false;
 			}
 			FilterBase handler=null;
-			// Reusing the cached instance means every name of that type shares state, and the
-			// command name set below is that of the last name registered.
-			if(handlersByType.ContainsKey(type.Name))
+			// Reusing the cached instance means every name of that type shares state; types that
+			// keep a command name or parameter get their own instance per name.
+			if(handlersByType.ContainsKey(type.Name)&&!type.Equals(typeof(TextInputHandler))&&!type.Equals(typeof(ParameterHandler)))
 			{
 				handler=(FilterBase)handlersByType[type.Name];
 			}
@@ -438,6 +438,7 @@ using System.Text;
 				if(head.Equals(StringTable.Get(-1509984300)))
 				{
 					state=1;
+					bytesLeft=token.ParseLong();
 					handled=true;
 				}
 			}
