@@ -517,11 +517,11 @@ namespace CyraNia.ScanEngine.DataStructures
             twFix32 Fix = new twFix32(Conversions.ToDouble(val));
             Marshal.WriteInt16(pContainer, buffPos, Fix.Whole);
             buffPos += 2;
-            // The fraction must fit a signed 16-bit write. Values above 32767 have 32768
-            // subtracted, so a Frac of 40000 is stored as 7232.
+            // The fraction must fit a signed 16-bit write. Values above 32767 have 65536
+            // subtracted, so a Frac of 40000 is stored as -25536 with the same bit pattern.
             if ((Fix.Frac > 32767))
             {
-                Marshal.WriteInt16(pContainer, buffPos, (short)(Fix.Frac - 32768));
+                Marshal.WriteInt16(pContainer, buffPos, (short)(Fix.Frac - 65536));
             }
             else
             {
