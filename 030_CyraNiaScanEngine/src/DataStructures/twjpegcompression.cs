@@ -4,8 +4,8 @@ using CyraNia.ScanEngine.Enumerations;
 namespace CyraNia.ScanEngine.DataStructures
 {
     /// <summary>
-    /// The array fields below are declared as single values while carrying ByValArray sizes, so
-    /// their native layout must be checked before this record is passed to a driver.
+    /// The array fields below expose their first element as a single value; the remaining
+    /// elements are held in private fields that follow it, keeping the native array layout.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack=2)]
     public struct twJpegCompression
@@ -29,27 +29,27 @@ namespace CyraNia.ScanEngine.DataStructures
         /// <summary>
         /// TW_UINT16[4] 
         /// </summary>
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst =4)]
         public ushort QuantMap;
+        private ushort QuantMap1, QuantMap2, QuantMap3;
         /// <summary>
         /// TW_MEMORY[4] 
         /// </summary>
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 4)]
         public twMemory QuantTable;
+        private twMemory QuantTable1, QuantTable2, QuantTable3;
         /// <summary>
         /// TW_UINT16[4] 
         /// </summary>
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 4)]
         public ushort HuffmanMap;
+        private ushort HuffmanMap1, HuffmanMap2, HuffmanMap3;
         /// <summary>
         /// TW_MEMORY[TWON_ARRAY(TW_MEMORY, 2)] 
         /// </summary>
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 2)]
         public twMemory HuffmanDC;
+        private twMemory HuffmanDC1;
         /// <summary>
         /// TW_MEMORY[TWON_ARRAY(TW_MEMORY, 2)] 
         /// </summary>
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 2)]
         public twMemory HuffmanAC;
+        private twMemory HuffmanAC1;
     }
 }
