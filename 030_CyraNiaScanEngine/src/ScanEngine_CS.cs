@@ -30,8 +30,8 @@ namespace CyraNia.ScanEngine
             {
                 case 3:
                     {
-                        ReturnCode Rc = default(ReturnCode);
-                        // Exceptions from the native call are swallowed and Rc keeps its default,
+                        ReturnCode Rc = ReturnCode.Failure;
+                        // Exceptions from the native call are swallowed and Rc stays Failure,
                         // which then goes through RcCc as any other return code.
                         try
                         {
@@ -69,7 +69,7 @@ namespace CyraNia.ScanEngine
         public bool OpenDsm()
         {
             MyTrace.WriteLine("twParent.OpenDsm", "twParent", TraceLevelEnum.Information);
-            ReturnCode Rc = default(ReturnCode);
+            ReturnCode Rc = ReturnCode.Failure;
             short twState = me.TwState;
             // Any state at or below 2 attempts the open; state 3 counts as already open and
             // anything higher is refused with the current state logged.
