@@ -749,12 +749,15 @@ namespace CyraNia.ScanEngine
                     Source.Log(ErrorLevelInfo, "Reset feeder return: " + twrc.ToString());
                 }
 
-                State = TWSTATE.STATE_4;
+                // A session already closed down to state 2 by a break above keeps that state.
+                bool closedDown = State < TWSTATE.STATE_4;
+                if (!closedDown)
+                    State = TWSTATE.STATE_4;
 
-                // ScanningComplete carries no exception on every exit that did not throw,
-                // including the breaks above.
+                // ScanningComplete carries no exception when the loop ended without closing the
+                // session down; otherwise it carries one describing the early end.
                 if (_onScanningComplete != null)
-                    _onScanningComplete(this, new ScanningCompleteEventArgs(null));
+                    _onScanningComplete(this, new ScanningCompleteEventArgs(closedDown ? new InvalidOperationException("Native transfer ended and the session was closed down.") : null));
             }
             catch (Exception e)
             {
@@ -980,13 +983,14 @@ namespace CyraNia.ScanEngine
                         break;
                     }
 
+                    IntPtr hmem = IntPtr.Zero;
                     try
                     {
                         var memory = new TwainMemory
                         {
                             Flags = TWMF.APPOWNS | TWMF.POINTER,
                             Length = setupMem.Preferred,
-                            TheMem = Marshal.AllocHGlobal((int)setupMem.Preferred)
+                            TheMem = hmem = Marshal.AllocHGlobal((int)setupMem.Preferred)
                         };
 
                         if (memory.TheMem == IntPtr.Zero)
@@ -1107,9 +1111,11 @@ namespace CyraNia.ScanEngine
                     finally
                     {
                         // This finally runs on every exit from the page, including the breaks, so
-                        // hdata is released once per page.
+                        // hdata and the transfer buffer are released once per page.
                         DsmMemory.Unlock(hdata);
                         DsmMemory.Free(hdata);
+                        if (hmem != IntPtr.Zero)
+                            Marshal.FreeHGlobal(hmem);
                     }
                 } while (pxfr.Count != 0);
 
@@ -1190,17 +1196,22 @@ namespace CyraNia.ScanEngine
         /// <summary>
         /// imageDir is joined without a separator, so it must end with one. "C:\Scans\" gives a
         /// name like "C:\Scans\-TWAINScan-3f2a1.tiff". The five leading GUID characters are hex
-        /// digits, allowing 1,048,576 distinct names.
+        /// digits, allowing 1,048,576 distinct names. A name whose file already exists is not used.
         /// </summary>
         private static string GetNewFileName(string imageDir, string fileFormat)
         {
             Guid guid;
             string ext = "-TWAINScan-";
 
-            guid = Guid.NewGuid();
-            var id = ext + guid.ToString().Substring(0, 5);
+            string path;
+            do
+            {
+                guid = Guid.NewGuid();
+                var id = ext + guid.ToString().Substring(0, 5);
+                path = imageDir + id + "." + fileFormat;
+            } while (File.Exists(path));
 
-            return imageDir + id + "." + fileFormat;
+            return path;
         }
 
         private string ConvertImageInfo(ImageInfo imginfo)
