@@ -1347,9 +1347,9 @@ namespace CyraNia.ScanEngine
             catch
             {
             }
-            // This is reached only after an exception. It returns the source built so far, which
-            // is null if the failure came before construction.
-            return source;
+            // This is reached only after an exception. It returns null, since a source built
+            // before the failure may be incomplete.
+            return null;
         }
 
         public void Dispose()
