@@ -56,7 +56,7 @@ namespace CyraNia.ScanEngine
 			{
 				if (cap.ConType == Enumerations.Containers.twOneValue)
 				{
-					// The one-value item is read as a 16-bit value here, and Conversions.ToInteger
+					// The one-value item is read according to its item type here, and Conversions.ToInteger
 					// turns the boxed result into an int for the bit tests.
 					int flags = Conversions.ToInteger(ReadOneValue(aCapId, cap).Item);
 					// The result keeps only bits 1, 2, 4, 8 and 16 of the returned flags. Any
@@ -331,11 +331,10 @@ namespace CyraNia.ScanEngine
 			switch (result.ItemType)
 			{
 				case Enumerations.ItemType.Int16:
-				case Enumerations.ItemType.Int32:
-					// Int32 shares the Int16 path, so only the low 2 bytes of a 32-bit value are
-					// read and the offset moves by 2. A 32-bit value above 32767 comes back
-					// truncated or negative.
 					result.Item = ReadInt16(pointer, ref offset);
+					break;
+				case Enumerations.ItemType.Int32:
+					result.Item = ReadInt32(pointer, ref offset);
 					break;
 				case Enumerations.ItemType.Bool:
 					result.Item = ReadBool(pointer, ref offset);
@@ -419,11 +418,11 @@ namespace CyraNia.ScanEngine
 					result.CurrentValue = ReadInt32(pointer, ref offset);
 					break;
 				case Enumerations.ItemType.Int16:
-					result.MinValue = ReadInt16(pointer, ref offset);
-					result.MaxValue = ReadInt16(pointer, ref offset);
-					result.StepSize = ReadInt16(pointer, ref offset);
-					result.DefaultValue = ReadInt16(pointer, ref offset);
-					result.CurrentValue = ReadInt16(pointer, ref offset);
+					result.MinValue = unchecked((short)ReadInt32(pointer, ref offset));
+					result.MaxValue = unchecked((short)ReadInt32(pointer, ref offset));
+					result.StepSize = unchecked((short)ReadInt32(pointer, ref offset));
+					result.DefaultValue = unchecked((short)ReadInt32(pointer, ref offset));
+					result.CurrentValue = unchecked((short)ReadInt32(pointer, ref offset));
 					break;
 				default:
 					throw new Exception(UnsupportedTypeMessage(p.bq(-1195588814), aCapId, cap, result.ItemType));
