@@ -39,9 +39,9 @@ namespace CyraNia.ScanEngine
 			{
 				handle = DllImports.kernel32.GlobalLock(CustomDs.hData);
 				
-				// The loop stops at the first zero byte or after InfoLength + 1 bytes, because the
-				// bound is <=. Each byte is mapped to one char, so it is read as single-byte text.
-				for (uint i = 0;i <= CustomDs.InfoLength;++i)
+				// The loop stops at the first zero byte or after InfoLength bytes.
+				// Each byte is mapped to one char, so it is read as single-byte text.
+				for (uint i = 0;i < CustomDs.InfoLength;++i)
 				{
 					b = System.Runtime.InteropServices.Marshal.ReadByte(handle, offset);
 					char c = System.Convert.ToChar(b);
