@@ -71,8 +71,8 @@ namespace CyraNia.Shared.ImgEdit
         }
 
         /// <summary>
-        /// Computed on every read and has no setter, so the value is only ever recomputed from the
-        /// endpoints.
+        /// Computed on every read; the private setter ignores incoming values, so the value is only
+        /// ever recomputed from the endpoints.
         /// </summary>
         [DataMember]
         public double LineSize
@@ -81,6 +81,7 @@ namespace CyraNia.Shared.ImgEdit
             {
                 return GetSize(this.X1, this.Y1, this.X2, this.Y2);
             }
+            private set { }
         }
 
         /// <summary>
@@ -94,6 +95,7 @@ namespace CyraNia.Shared.ImgEdit
             {
                 return GetAngle(this.X1, this.Y1, this.X2, this.Y2);
             }
+            private set { }
         }
 
         #endregion Properties
