@@ -223,13 +223,12 @@ namespace CyraNia.Shared.ImgScan.DirectShow
             {
                 if(parent != null)
                 {
-                    // With a parent, the incoming value is ignored: the current local val is
-                    // copied onto the remote object's value, so only changes already made to val
-                    // reach the remote side.
+                    // With a parent, the incoming value is copied onto the remote object's value,
+                    // so the assigned settings reach the remote side.
                     object nv = parent.GetProperty("Value", null);
                     if (nv != null)
                     {
-                        Helper.CopyObject(val, nv);
+                        Helper.CopyObject(value, nv);
                     }
                     
                 }
