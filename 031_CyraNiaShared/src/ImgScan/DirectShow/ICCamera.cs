@@ -272,10 +272,17 @@ namespace CyraNia.Shared.ImgScan.DirectShow
             }
             // The setter keeps the vertical flip as it is and picks the single RotateFlipType that
             // combines both flags. It writes the value directly and does not go through the
-            // RotateFlip setter. All four target values are even, so none of them needs the width
-            // and height swap.
+            // RotateFlip setter. All four target values are even, so the width and height are
+            // swapped back first when the current value holds a quarter turn.
             set
             {
+                if ((int)this.RotateFlip % 2 != 0)
+                {
+                    int i = this.CaptureWidth;
+                    this.CaptureWidth = this.CaptureHeight;
+                    this.CaptureHeight = i;
+                }
+
                 // FlipVertical is read before anything is written, so the new value keeps the
                 // current vertical state.
                 if (value && this.FlipVertical)
@@ -333,9 +340,16 @@ namespace CyraNia.Shared.ImgScan.DirectShow
                 }
             }
             // This mirrors the FlipHorizontal setter. It keeps the horizontal flip and writes the
-            // matching combined value without any width and height swap.
+            // matching combined value, swapping width and height back first if a quarter turn is dropped.
             set
             {
+                if ((int)this.RotateFlip % 2 != 0)
+                {
+                    int i = this.CaptureWidth;
+                    this.CaptureWidth = this.CaptureHeight;
+                    this.CaptureHeight = i;
+                }
+
                 // FlipHorizontal is read first so the new value keeps the current horizontal
                 // state.
                 if (value && this.FlipHorizontal)
@@ -430,8 +444,8 @@ namespace CyraNia.Shared.ImgScan.DirectShow
 
                 return this._pan;
             }
-            // In live mode this writes the cached _pan contents into the device's capability
-            // object, and the assigned value is not stored. Only a detached camera replaces the
+            // In live mode this writes the assigned value's contents into the device's capability
+            // object, and the value itself is not stored. Only a detached camera replaces the
             // field with value.
             set
             {
@@ -441,7 +455,7 @@ namespace CyraNia.Shared.ImgScan.DirectShow
                     // When the device returns null there is nothing to write into, so the call
                     // does nothing.
                     if (o != null)
-                        CyraNia.Utilities.Reflection.Helper.CopyObject(this._pan, o);
+                        CyraNia.Utilities.Reflection.Helper.CopyObject(value, o);
                 }
                 else
                     this._pan = value;
@@ -467,7 +481,7 @@ namespace CyraNia.Shared.ImgScan.DirectShow
                 {
                     object o = this._obj.GetType().InvokeMember("TiltDegrees", BindingFlags.GetProperty, null, this._obj, null);
                     if (o != null)
-                        CyraNia.Utilities.Reflection.Helper.CopyObject(this._tilt, o);
+                        CyraNia.Utilities.Reflection.Helper.CopyObject(value, o);
                 }
                 else
                     this._tilt = value;
@@ -493,7 +507,7 @@ namespace CyraNia.Shared.ImgScan.DirectShow
                 {
                     object o = this._obj.GetType().InvokeMember("RollDegrees", BindingFlags.GetProperty, null, this._obj, null);
                     if (o != null)
-                        CyraNia.Utilities.Reflection.Helper.CopyObject(this._roll, o);
+                        CyraNia.Utilities.Reflection.Helper.CopyObject(value, o);
                 }
                 else
                     this._roll = value;
@@ -519,7 +533,7 @@ namespace CyraNia.Shared.ImgScan.DirectShow
                 {
                     object o = this._obj.GetType().InvokeMember("ZoomMM", BindingFlags.GetProperty, null, this._obj, null);
                     if (o != null)
-                        CyraNia.Utilities.Reflection.Helper.CopyObject(this._zoom, o);
+                        CyraNia.Utilities.Reflection.Helper.CopyObject(value, o);
                 }
                 else
                     this._zoom = value;
@@ -545,7 +559,7 @@ namespace CyraNia.Shared.ImgScan.DirectShow
                 {
                     object o = this._obj.GetType().InvokeMember("ExposureLGSEC", BindingFlags.GetProperty, null, this._obj, null);
                     if (o != null)
-                        CyraNia.Utilities.Reflection.Helper.CopyObject(this._exposure, o);
+                        CyraNia.Utilities.Reflection.Helper.CopyObject(value, o);
                 }
                 else
                     this._exposure = value;
@@ -571,7 +585,7 @@ namespace CyraNia.Shared.ImgScan.DirectShow
                 {
                     object o = this._obj.GetType().InvokeMember("Iris10F", BindingFlags.GetProperty, null, this._obj, null);
                     if (o != null)
-                        CyraNia.Utilities.Reflection.Helper.CopyObject(this._iris, o);
+                        CyraNia.Utilities.Reflection.Helper.CopyObject(value, o);
                 }
                 else
                     this._iris = value;
@@ -597,7 +611,7 @@ namespace CyraNia.Shared.ImgScan.DirectShow
                 {
                     object o = this._obj.GetType().InvokeMember("FocalLengthMM", BindingFlags.GetProperty, null, this._obj, null);
                     if (o != null)
-                        CyraNia.Utilities.Reflection.Helper.CopyObject(this._focal_length, o);
+                        CyraNia.Utilities.Reflection.Helper.CopyObject(value, o);
                 }
                 else
                     this._focal_length = value;
@@ -623,7 +637,7 @@ namespace CyraNia.Shared.ImgScan.DirectShow
                 {
                     object o = this._obj.GetType().InvokeMember("Flash", BindingFlags.GetProperty, null, this._obj, null);
                     if (o != null)
-                        CyraNia.Utilities.Reflection.Helper.CopyObject(this._flash, o);
+                        CyraNia.Utilities.Reflection.Helper.CopyObject(value, o);
                 }
                 else
                     this._flash = value;
@@ -649,7 +663,7 @@ namespace CyraNia.Shared.ImgScan.DirectShow
                 {
                     object o = this._obj.GetType().InvokeMember("Brightness", BindingFlags.GetProperty, null, this._obj, null);
                     if (o != null)
-                        CyraNia.Utilities.Reflection.Helper.CopyObject(this._brightness, o);
+                        CyraNia.Utilities.Reflection.Helper.CopyObject(value, o);
                 }
                 else
                     this._brightness = value;
@@ -675,7 +689,7 @@ namespace CyraNia.Shared.ImgScan.DirectShow
                 {
                     object o = this._obj.GetType().InvokeMember("Contrast", BindingFlags.GetProperty, null, this._obj, null);
                     if (o != null)
-                        CyraNia.Utilities.Reflection.Helper.CopyObject(this._contrast, o);
+                        CyraNia.Utilities.Reflection.Helper.CopyObject(value, o);
                 }
                 else
                     this._contrast = value;
@@ -701,7 +715,7 @@ namespace CyraNia.Shared.ImgScan.DirectShow
                 {
                     object o = this._obj.GetType().InvokeMember("Hue", BindingFlags.GetProperty, null, this._obj, null);
                     if (o != null)
-                        CyraNia.Utilities.Reflection.Helper.CopyObject(this._hue, o);
+                        CyraNia.Utilities.Reflection.Helper.CopyObject(value, o);
                 }
                 else
                     this._hue = value;
@@ -727,7 +741,7 @@ namespace CyraNia.Shared.ImgScan.DirectShow
                 {
                     object o = this._obj.GetType().InvokeMember("Saturation", BindingFlags.GetProperty, null, this._obj, null);
                     if (o != null)
-                        CyraNia.Utilities.Reflection.Helper.CopyObject(this._saturation, o);
+                        CyraNia.Utilities.Reflection.Helper.CopyObject(value, o);
                 }
                 else
                     this._saturation = value;
@@ -753,7 +767,7 @@ namespace CyraNia.Shared.ImgScan.DirectShow
                 {
                     object o = this._obj.GetType().InvokeMember("Sharpness", BindingFlags.GetProperty, null, this._obj, null);
                     if (o != null)
-                        CyraNia.Utilities.Reflection.Helper.CopyObject(this._sharpness, o);
+                        CyraNia.Utilities.Reflection.Helper.CopyObject(value, o);
                 }
                 else
                     this._sharpness = value;
@@ -779,7 +793,7 @@ namespace CyraNia.Shared.ImgScan.DirectShow
                 {
                     object o = this._obj.GetType().InvokeMember("Gamma", BindingFlags.GetProperty, null, this._obj, null);
                     if (o != null)
-                        CyraNia.Utilities.Reflection.Helper.CopyObject(this._gamma, o);
+                        CyraNia.Utilities.Reflection.Helper.CopyObject(value, o);
                 }
                 else
                     this._gamma = value;
@@ -805,7 +819,7 @@ namespace CyraNia.Shared.ImgScan.DirectShow
                 {
                     object o = this._obj.GetType().InvokeMember("ColorEnable", BindingFlags.GetProperty, null, this._obj, null);
                     if (o != null)
-                        CyraNia.Utilities.Reflection.Helper.CopyObject(this._color_enable, o);
+                        CyraNia.Utilities.Reflection.Helper.CopyObject(value, o);
                 }
                 else
                     this._color_enable = value;
@@ -831,7 +845,7 @@ namespace CyraNia.Shared.ImgScan.DirectShow
                 {
                     object o = this._obj.GetType().InvokeMember("WhiteBalance", BindingFlags.GetProperty, null, this._obj, null);
                     if (o != null)
-                        CyraNia.Utilities.Reflection.Helper.CopyObject(this._white_balance, o);
+                        CyraNia.Utilities.Reflection.Helper.CopyObject(value, o);
                 }
                 else
                     this._white_balance = value;
@@ -857,7 +871,7 @@ namespace CyraNia.Shared.ImgScan.DirectShow
                 {
                     object o = this._obj.GetType().InvokeMember("BackLightCompensation", BindingFlags.GetProperty, null, this._obj, null);
                     if (o != null)
-                        CyraNia.Utilities.Reflection.Helper.CopyObject(this._backlight_compensation, o);
+                        CyraNia.Utilities.Reflection.Helper.CopyObject(value, o);
                 }
                 else
                     this._backlight_compensation = value;
@@ -883,7 +897,7 @@ namespace CyraNia.Shared.ImgScan.DirectShow
                 {
                     object o = this._obj.GetType().InvokeMember("Gain", BindingFlags.GetProperty, null, this._obj, null);
                     if (o != null)
-                        CyraNia.Utilities.Reflection.Helper.CopyObject(this._gain, o);
+                        CyraNia.Utilities.Reflection.Helper.CopyObject(value, o);
                 }
                 else
                     this._gain = value;
