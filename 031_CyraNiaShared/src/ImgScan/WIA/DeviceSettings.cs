@@ -123,9 +123,9 @@ namespace CyraNia.Shared.ImgScan.WIA
             }
             set
             {
-                // This passes "Type", the device member name. InternalReadOnlyProperty looks names
+                // This passes "DeviceType", the property name. InternalReadOnlyProperty looks names
                 // up on this class, so the check uses that exact string.
-                if (!InternalReadOnlyProperty("Type"))
+                if (!InternalReadOnlyProperty("DeviceType"))
                 {
                     if (_deviceInterface != null)
                     {
@@ -336,7 +336,7 @@ namespace CyraNia.Shared.ImgScan.WIA
                 if (_deviceInterface != null)
                 {
                     // The device member is spelled "RemoteDeviceId", which differs in case from
-                    // this property's name. The same string is used for the read-only lookup.
+                    // this property's name. The read-only lookup uses this property's name.
                     return (string)_deviceInterface.GetType().InvokeMember("RemoteDeviceId", BindingFlags.GetProperty, null, _deviceInterface, null);
                 }
                 else
@@ -346,7 +346,7 @@ namespace CyraNia.Shared.ImgScan.WIA
             }
             set
             {
-                if (!InternalReadOnlyProperty("RemoteDeviceId"))
+                if (!InternalReadOnlyProperty("RemoteDeviceID"))
                 {
                     if (_deviceInterface != null)
                     {
@@ -369,7 +369,7 @@ namespace CyraNia.Shared.ImgScan.WIA
                 if (_deviceInterface != null)
                 {
                     // The device member is spelled "UiClassId", which differs in case from this
-                    // property's name. The same string is used for the read-only lookup.
+                    // property's name. The read-only lookup uses this property's name.
                     return (string)_deviceInterface.GetType().InvokeMember("UiClassId", BindingFlags.GetProperty, null, _deviceInterface, null);
                 }
                 else
@@ -379,7 +379,7 @@ namespace CyraNia.Shared.ImgScan.WIA
             }
             set
             {
-                if (!InternalReadOnlyProperty("UiClassId"))
+                if (!InternalReadOnlyProperty("UiClassID"))
                 {
                     if (_deviceInterface != null)
                     {
