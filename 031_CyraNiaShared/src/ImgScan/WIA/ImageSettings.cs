@@ -888,7 +888,10 @@ namespace CyraNia.Shared.ImgScan.WIA
 				// no item is attached.
 				if (!TestForReadOnly(nameof(CurrentIntents)))
 				{
-					WiaPropHelper.SetProperty(value, nameof(CurrentIntents), m_Item);
+					if (m_Item != null)
+					{
+						WiaPropHelper.SetProperty(m_Item, nameof(CurrentIntents), value);
+					}
 					m_CurrentIntents = value;
 				}
 			}
