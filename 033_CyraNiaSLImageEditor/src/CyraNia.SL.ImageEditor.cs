@@ -102,9 +102,10 @@ namespace CyraNia.SL.ImageEditor
             // Minimum and Maximum go first so the slider does not clamp Value against its own
             // default range. Setting Value can raise ValueChanged, which rounds it when IsIntValue
             // is set.
+            double dValue = this.Value;
             sldSelectedValue.Minimum = this.MinValue;
             sldSelectedValue.Maximum = this.MaxValue;
-            sldSelectedValue.Value = this.Value;
+            sldSelectedValue.Value = dValue;
             sldSelectedValue.SmallChange = this.SmallChange;
             tbMinValue.Text = this.MinValue.ToString() + this.ValueChar;
             if (this.IsIntValue)
