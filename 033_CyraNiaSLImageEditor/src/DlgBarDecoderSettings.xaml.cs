@@ -169,6 +169,7 @@ namespace CyraNia.SL.ImageEditor
 			else
 			{
 				cbStopOnFirstResult.IsChecked = Convert.ToBoolean(AppSettings["ICBarDecoderStopOnFirstResult"]);
+				SelectedStopOnFirstResult = cbStopOnFirstResult.IsChecked.Value;
 			}
 
 			if (!AppSettings.Contains("ICBarDecoderReadExtensiveSearch"))
@@ -234,7 +235,8 @@ namespace CyraNia.SL.ImageEditor
 			else
 				AppSettings["ICBarDecoderOrientation"] = selectedvalue.Substring(0, selectedvalue.Length - 1);
 
-			AppSettings["ICBarDecoderStopOnFirstResult"] = cbStopOnFirstResult.IsChecked;
+			SelectedStopOnFirstResult = cbStopOnFirstResult.IsChecked.Value;
+			AppSettings["ICBarDecoderStopOnFirstResult"] = SelectedStopOnFirstResult;
 			AppSettings["ICBarDecoderReadExtensiveSearch"] = cbExtensiveSearch.IsChecked.Value;
 			AppSettings["ICBarDecoderReadEnableCheckDigit"] = cbEnableCheckDigit.IsChecked.Value;
 
