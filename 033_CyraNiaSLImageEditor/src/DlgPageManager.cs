@@ -227,8 +227,15 @@ namespace CyraNia.SL.ImageEditor
                 }
 
                 // Typed pages count from 1 and are stored from 0, so an entry of 1 gives BeginAt
-                // 0. Text that is not a number makes Conversions.ToInteger throw.
-                BeginAt = checked(Conversions.ToInteger(txtStartPage.Text) - 1);
+                // 0. Text that is not a whole number is refused with an alert.
+                int startPage;
+                if (!int.TryParse(txtStartPage.Text, out startPage))
+                {
+                    caStartPage.ErrorMessage = "The start page must be a number.";
+                    caStartPage.Show();
+                    return false;
+                }
+                BeginAt = checked(startPage - 1);
                 if (BeginAt < 0)
                 {
                     caStartPage.ErrorMessage = "The start page must be higher than zero.";
