@@ -172,6 +172,12 @@ namespace CyraNia.SL.ImageEditor
                     this.txtWidth.Text = "0";
                 if (Operators.CompareString(this.txtHeight.Text, "", false) == 0)
                     this.txtHeight.Text = "0";
+                if (!IsWholeNumber(this.txtWidth.Text) || !IsWholeNumber(this.txtHeight.Text))
+                {
+                    this.InputAlert.ErrorMessage = "Please specify valid numeric size values.";
+                    this.InputAlert.Show();
+                    return false;
+                }
             }
             else
             {
@@ -187,6 +193,12 @@ namespace CyraNia.SL.ImageEditor
                     this.InputAlert.Show();
                     return false;
                 }
+                if (!IsWholeNumber(this.txtWidth.Text) || !IsWholeNumber(this.txtHeight.Text))
+                {
+                    this.InputAlert.ErrorMessage = "Please specify valid numeric size values.";
+                    this.InputAlert.Show();
+                    return false;
+                }
                 // Only this branch rejects values below 1; in ratio mode a typed 0 passes.
                 if (Conversions.ToInteger(this.txtWidth.Text) < 1 || Conversions.ToInteger(this.txtHeight.Text) < 1)
                 {
@@ -198,6 +210,18 @@ namespace CyraNia.SL.ImageEditor
             // Hides any alert left from an earlier failed attempt.
             this.InputAlert.Close();
             return true;
+        }
+
+        private static bool IsWholeNumber(string Value)
+        {
+            try
+            {
+                Conversions.ToInteger(Value);
+                return true;
+            }
+            catch (System.InvalidCastException) { return false; }
+            catch (System.FormatException) { return false; }
+            catch (System.OverflowException) { return false; }
         }
         #endregion
 
