@@ -120,7 +120,7 @@ namespace CyraNia.SL.ImageEditor
             // Created on every callback, but shown only when the search has finished.
             MessageAlert MsgBox = new MessageAlert();
 
-            // Stays true for the rest of this dialog's life, so a later search that finds nothing
+            // Stays true until Find starts a new search, so Find Next that finds nothing more
             // reports the start point rather than "not found".
             if (Result != null)
                 m_FoundText = true;
@@ -148,6 +148,7 @@ namespace CyraNia.SL.ImageEditor
             if (ImgEditComponent != null && CheckValues())
             {
                 SearchValue = txtSearch.Text;
+                m_FoundText = false;
                 // IsChecked is a nullable bool. These casts assume the check boxes never reach the
                 // third state.
                 MatchAllWord = (Boolean)cbMatchAllWord.IsChecked;
