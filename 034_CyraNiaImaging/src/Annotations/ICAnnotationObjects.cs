@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.Runtime.Serialization;
 
 namespace CyraNia.Imaging.Annotations
@@ -191,11 +192,11 @@ namespace CyraNia.Imaging.Annotations
 
 					// A part that fails to parse leaves that dimension at its default, but a
 					// rectangle is still returned.
-					if (double.TryParse(separators[0], out pt))
+					if (double.TryParse(separators[0], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out pt))
 					{
 						result.Width = (int) pt;
 					}
-					if (double.TryParse(separators[1], out pt))
+					if (double.TryParse(separators[1], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out pt))
 					{
 						result.Height = (int) pt;
 					}
