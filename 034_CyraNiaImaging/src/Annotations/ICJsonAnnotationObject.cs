@@ -550,6 +550,7 @@ namespace CyraNia.Imaging.Annotations
         /// Get or sets the OCR result black characters list.
         /// </summary>
         [Description("Get or sets the OCR result black characters list.")]
+        [DataMember]
         public string BlackList
         {
             get { return m_BlackList; }

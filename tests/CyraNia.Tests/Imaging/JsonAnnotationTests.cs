@@ -48,8 +48,7 @@ namespace CyraNia.Tests.Imaging
             Assert.Equal(CyraNia.Shared.Common.ICImageOCRType.OEM_TESSERACT_ONLY, item.OCRType);
             Assert.Equal("#FF0000FF", item.LineColor.ToHex());
             Assert.Equal("0123456789", item.WhiteList);
-            // BlackList is no data member, so it does not travel.
-            Assert.Null(item.BlackList);
+            Assert.Equal("xyz", item.BlackList);
         }
     }
 }
