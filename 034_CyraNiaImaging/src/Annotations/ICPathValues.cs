@@ -22,21 +22,21 @@ namespace CyraNia.Imaging.Annotations
         /// <summary>
         /// Get or set the x-cordinate of the both ends of the line annotation.
         /// </summary>
-        public int X1 { get { return x1; } set { x1 = value; } }
+        [DataMember] public int X1 { get { return x1; } set { x1 = value; } }
         
         /// <summary>
         /// Get or set the x-cordinate of the both ends of the line annotation.
         /// </summary>
-        public int X2 { get { return x2; } set { x2 = value; } }
+        [DataMember] public int X2 { get { return x2; } set { x2 = value; } }
 
         /// <summary>
         /// Get or set the y-cordinate of the both ends of the line annotation.
         /// </summary>
-        public int Y1 { get { return y1; } set { y1 = value; } }
+        [DataMember] public int Y1 { get { return y1; } set { y1 = value; } }
 
         /// <summary>
         /// Get or set the y-cordinate of the both ends of the line annotation.
         /// </summary>
-        public int Y2 { get { return y2; } set { y2 = value; } }
+        [DataMember] public int Y2 { get { return y2; } set { y2 = value; } }
     }
 }
