@@ -322,6 +322,11 @@ namespace CyraNia.SL.Imaging.Messages
         if (this.ConnectionError != null)
           this.ConnectionError(ex.Message);
       }
+      catch (CommunicationException ex)
+      {
+        if (this.ConnectionError != null)
+          this.ConnectionError(ex.Message);
+      }
       catch (TimeoutException ex)
       {
         if (this.ConnectionError != null)
@@ -382,8 +387,10 @@ namespace CyraNia.SL.Imaging.Messages
     /// </summary>
     public void Dispose()
     {
-      // Dispose only drops references and does not close the channel, so Close has to be called
-      // first to end the server session.
+      // Dispose aborts a channel that Close has not begun closing, before dropping references;
+      // call Close first to end the server session gracefully.
+      if (this.duplexChannel != null && this.duplexChannel.State != CommunicationState.Closing)
+        this.duplexChannel.Abort();
       this.Client = null;
       this.InitializeMessage = null;
       this.ServiceUrl = null;
