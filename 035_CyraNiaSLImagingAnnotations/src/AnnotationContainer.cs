@@ -279,6 +279,15 @@ namespace CyraNia.SL.Imaging.Annotations {
             //Handles clicking the LayoutRoot
             this.grid.MouseLeftButtonDown += this.m_LayoutRoot_MouseLeftButtonDown;
 
+            // Dispose removes the drag handlers, so they are added again here. Removing first
+            // keeps them from being added twice.
+            this.container.DragDelta -= this.Container_DragDelta;
+            this.container.DragStarted -= this.Container_DragStarted;
+            this.container.DragCompleted -= this.m_Container_DragCompleted;
+            this.container.DragDelta += this.Container_DragDelta;
+            this.container.DragStarted += this.Container_DragStarted;
+            this.container.DragCompleted += this.m_Container_DragCompleted;
+
             // The thumb must already sit in a Canvas when the control loads. The bounds checks
             // read parentCanvas, and they run on every drag and resize.
             if (this.container.Parent != null) {
@@ -786,7 +795,7 @@ namespace CyraNia.SL.Imaging.Annotations {
                 case HorizontalAlignment.Left:
                     dblNewWidth = Math.Min(e.HorizontalChange, this.container.ActualWidth - this.container.MinWidth);
 
-                    if (this.container.Width + dblNewWidth > this.container.MinWidth) {
+                    if (this.container.Width - dblNewWidth >= this.container.MinWidth) {
                         if (this.checkMaxCanvasBottom(this.position.Y, this.container.Width - dblNewWidth)) {
                             bolNewRect = true;
                             Canvas.SetTop(this.container, Canvas.GetTop(this.container) - dblNewWidth);
@@ -991,10 +1000,16 @@ namespace CyraNia.SL.Imaging.Annotations {
             this.border.BorderThickness = new Thickness(this.borderWidth * this.zoomFactor);
 
             this.contentGrid.Margin = new Thickness(1 * this.zoomFactor);
+
+            //detach the content from a previous border
+            if (this.contentGrid.Parent != null) {
+                (this.contentGrid.Parent as Border).Child = null;
+            }
+
             this.border.Child = this.contentGrid;
             renderGrid.Children.Add(this.border);
 
-            // The transform goes on the new grid, while the pivot is set on the container.
+            // The transform and the pivot both go on the new grid.
             this.ApplyRotation(renderGrid);
 
             Canvas.SetLeft(renderGrid, this.position.X + this.offset.X);
@@ -1055,12 +1070,13 @@ namespace CyraNia.SL.Imaging.Annotations {
                 case AnnotationRotation.No:
                     this.containerSize.Width = this.viewableSize.Width;
                     this.containerSize.Height = this.viewableSize.Height;
+                    this.offset.Y = 0;
                     break;
 
                 case AnnotationRotation.Right:
                     // The pivot is the bottom-left corner. After a 90 degree turn the element
                     // rises above that point, so the offset pulls it up by its height.
-                    this.container.RenderTransformOrigin = new Point(0, 1);
+                    target.RenderTransformOrigin = new Point(0, 1);
                     // A quarter turn swaps the axes. The element is laid out with width and height
                     // swapped, so it covers the viewable size on screen.
                     this.containerSize.Width = this.viewableSize.Height;
@@ -1069,15 +1085,16 @@ namespace CyraNia.SL.Imaging.Annotations {
                     break;
 
                 case AnnotationRotation.Flipped:
-                    this.container.RenderTransformOrigin = new Point(0.5, 0.5);
+                    target.RenderTransformOrigin = new Point(0.5, 0.5);
                     this.containerSize.Width = this.viewableSize.Width;
                     this.containerSize.Height = this.viewableSize.Height;
+                    this.offset.Y = 0;
                     break;
 
                 case AnnotationRotation.Left:
                     // The pivot is the top-left corner. The offset moves it down by its laid-out
                     // width, which is its on-screen height.
-                    this.container.RenderTransformOrigin = new Point(0, 0);
+                    target.RenderTransformOrigin = new Point(0, 0);
                     this.containerSize.Width = this.viewableSize.Height;
                     this.containerSize.Height = this.viewableSize.Width;
                     this.offset.Y = this.containerSize.Width;
@@ -1186,8 +1203,8 @@ namespace CyraNia.SL.Imaging.Annotations {
             }
 
             if (this.container != null) {
-                // The handlers are removed from the thumb here, but only the constructor adds
-                // them. So a control that unloads and loads again no longer moves by dragging.
+                // The handlers are removed from the thumb here, and the next Loaded adds them
+                // again.
                 this.container.DragDelta -= this.Container_DragDelta;
                 this.container.DragStarted -= this.Container_DragStarted;
                 this.container.DragCompleted -= this.m_Container_DragCompleted;
