@@ -621,7 +621,7 @@ namespace CyraNia.SL.Imaging
 		public AnnotationType EnableAnnotationType
 		{
 			get { return this.m_AddAnnotationType; }
-			// Any type other than None switches ImgEdit to rectangle selection so the next drag
+			// Any type other than None switches ImgEdit to annotation selection so the next drag
 			// creates that type.
 			set
 			{
@@ -631,7 +631,7 @@ namespace CyraNia.SL.Imaging
 				{
 					if (m_ImgEditComponent != null)
 					{
-						m_ImgEditComponent.EnableSelectionType = ImgEdit.ICSelectionType.Rectangle;
+						m_ImgEditComponent.EnableSelectionType = ImgEdit.ICSelectionType.AnnotationSelect;
 					}
 				}
 				else
@@ -794,10 +794,10 @@ namespace CyraNia.SL.Imaging
 					annotationIndex++;
 				}
 
-				// The cache is copied back to the core collection before the stale entries are
-				// removed from the cache.
-				cachePageAnnotations.CloneTo(m_ImgEditComponent.ICActualImage.ImagePages[PageIndex].ImageAnnotations);
+				// The stale entries leave the cache only: the core collection no longer holds them, so
+				// removing them there by index would take out other annotations.
 				RemoveAnnotations(deletedIndex, cachePageAnnotations);
+				cachePageAnnotations.CloneTo(m_ImgEditComponent.ICActualImage.ImagePages[PageIndex].ImageAnnotations);
 			}
 		}
 
@@ -2625,7 +2625,7 @@ namespace CyraNia.SL.Imaging
 			// later items and delete the wrong ones.
 			for (Int32 indexAnnotation = InexedList.Count - 1; indexAnnotation > -1; indexAnnotation--)
 			{
-				item.RemoveAt(InexedList[indexAnnotation]);
+				item.DomainRemoveAt(InexedList[indexAnnotation]);
 			}
 		}
 
