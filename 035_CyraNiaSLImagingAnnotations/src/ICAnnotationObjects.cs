@@ -465,10 +465,9 @@ namespace CyraNia.SL.Imaging.Annotations
                 objects[i].AddObjectPasteEvent(new ICAnnotationObject.ObjectPasteEventHandler(this.OnObjectPaste));
 				objects[i].AddObjectDeletedEvent(new ICAnnotationObject.ObjectDeletedEventHandler(this.OnObjectDeleted));
 
-                // AddObject already hooks the four events and adds to the stored page annotations.
-                // The subscriptions above and the Add below run a second time for each object, so
-                // handlers fire twice and each stored annotation is added twice.
-                AddObject(objects[i]);
+                // The object gets a back reference to this collection before it is listed.
+                objects[i].SetAnnotationsObjectsCollection(this);
+                m_Items.Add(objects[i]);
 
 				if (m_AnnotationObjects != null)
 					m_AnnotationObjects.Add(objects[i].GetAnnotationObject());
