@@ -230,6 +230,12 @@ namespace CyraNia.SL.Imaging.Annotations
             m_ParentContainer.MouseMove += new MouseEventHandler(m_ParentContainer_MouseMove);
             m_ParentContainer.MouseLeftButtonUp += new MouseButtonEventHandler(m_ParentContainer_MouseLeftButtonUp);
 
+            // A control that is added again keeps the line and handles built on its first load.
+            if (m_Line.Parent != null)
+            {
+                return;
+            }
+
 
             // Stroke width is scaled by zoom here, so a thickness of 2 at zoom 1.5 draws 3 pixels
             // wide; GetLayer uses the unscaled thickness instead.
@@ -301,9 +307,12 @@ namespace CyraNia.SL.Imaging.Annotations
         /// </summary>
         private void Canvas_Unloaded(object sender, RoutedEventArgs e)
         {
-            // Unloading detaches the handlers, so a control that is removed and added again is not
-            // re-wired to its line.
-            Dispose();
+            // Unloading detaches only the parent handlers; Canvas_Loaded attaches them again.
+            if (m_ParentContainer != null)
+            {
+                m_ParentContainer.MouseMove -= new MouseEventHandler(m_ParentContainer_MouseMove);
+                m_ParentContainer.MouseLeftButtonUp -= new MouseButtonEventHandler(m_ParentContainer_MouseLeftButtonUp);
+            }
         }
 
         /// <summary>
@@ -368,9 +377,9 @@ namespace CyraNia.SL.Imaging.Annotations
 
                 double _left = Canvas.GetLeft(m_Thumb[0]) + _dx;
                 double _top = Canvas.GetTop(m_Thumb[0]) + _dy;
-                // A start point outside the canvas ends the drag and raises the menu request
+                // A start or end point outside the canvas ends the drag and raises the menu request
                 // instead of moving.
-                if (!IsValid(_left, _top))
+                if (!IsValid(_left, _top) || !IsValid(Canvas.GetLeft(m_Thumb[1]) + _dx, Canvas.GetTop(m_Thumb[1]) + _dy))
                 {
                     m_mouseDown = false;
                     if (m_PopupMenuEvent != null)
@@ -388,7 +397,7 @@ namespace CyraNia.SL.Imaging.Annotations
 
                 _left = Canvas.GetLeft(m_Thumb[1]) + _dx;
                 _top = Canvas.GetTop(m_Thumb[1]) + _dy;
-                // The end point is checked only after the start point has already been applied.
+                // The end point was already checked before the start point was applied.
                 if (!IsValid(_left, _top))
                 {
                     m_mouseDown = false;
@@ -740,7 +749,7 @@ namespace CyraNia.SL.Imaging.Annotations
             Canvas.SetLeft(thumb, _left);
             Canvas.SetTop(thumb, _top);
             m_LineFigure.StartPoint = new Point(_left, _top);
-            canvas.Children.Add(m_Thumb[0]);
+            canvas.Children.Add(thumb);
 
             _left = m_EndSize.Width;
             _top = m_EndSize.Height;
@@ -750,7 +759,7 @@ namespace CyraNia.SL.Imaging.Annotations
             Canvas.SetLeft(thumb, _left);
             Canvas.SetTop(thumb, _top);
             m_LineSegment.Point = new Point(_left, _top);
-            canvas.Children.Add(m_Thumb[1]);
+            canvas.Children.Add(thumb);
 
             DrawArrow();
 
