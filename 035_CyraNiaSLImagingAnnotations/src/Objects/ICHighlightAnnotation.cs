@@ -97,7 +97,7 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
             // With Fill set, the fill alpha comes from FillTransparency, so the page stays visible
             // through the box. For example, a value of 128 gives about half opacity.
             if (this.Fill) c.A = this.FillTransparency;
-            else this.FillColor = Colors.Transparent;
+            else c = Colors.Transparent;
             owner.Rotation = this.GetAnnotationRotation();
             owner.FillBrush = new SolidColorBrush(c);
             owner.Resizable = !this.IsProtected;
