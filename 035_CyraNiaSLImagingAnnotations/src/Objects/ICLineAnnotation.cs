@@ -52,8 +52,7 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
 
         private void _bIncrSelectCount(FrameworkElement e)
         {
-            if(this.OnResized != null)
-                this.OnResized(this);
+            _bOnSelected(e);
         }
 
         #endregion
