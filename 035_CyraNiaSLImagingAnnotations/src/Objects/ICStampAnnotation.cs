@@ -186,12 +186,18 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
 
             if (TextFont.IsBold)
                 _textBlock.FontWeight = FontWeights.Bold;
+            else
+                _textBlock.FontWeight = FontWeights.Normal;
 
             if (TextFont.IsItalic)
                 _textBlock.FontStyle = FontStyles.Italic;
+            else
+                _textBlock.FontStyle = FontStyles.Normal;
 
             if (TextFont.IsUnderline)
                 _textBlock.TextDecorations = TextDecorations.Underline;
+            else
+                _textBlock.TextDecorations = null;
 
             _textBlock.TextWrapping = System.Windows.TextWrapping.Wrap;
 
