@@ -613,6 +613,23 @@ namespace CyraNia.SL.Imaging
         {
             this.Dispatcher.BeginInvoke(delegate()
             {
+                if (this.ConnectionStatusChanged != null)
+                {
+                    this.ConnectionStatusChanged(this, ICConnectionStatus.ConnectionError);
+                }
+
+                if (this.ErrorOccurred != null)
+                {
+                    this.ErrorOccurred(this,
+                        "Barcoder",
+                        "Pusher_ConnectionError()",
+                        ErrorDescription);
+                }
+
+                if (this.WorkingFinished != null)
+                {
+                    this.WorkingFinished(this);
+                }
             });
         }
 
@@ -690,6 +707,7 @@ namespace CyraNia.SL.Imaging
                         }
 
                         this.mEncodedBarcodeResult.SetStatus(true); 
+                        this.mEncodeCompleted = true;
 
                         if (this.EncodeFinished != null)
                         {
@@ -706,7 +724,7 @@ namespace CyraNia.SL.Imaging
                         }
 
                         this.mEncodedBarcodeResult.SetErrorDescription(obj.ErrorMessage);
-                        this.mEncodedBarcodeResult.SetStatus(true);
+                        this.mEncodedBarcodeResult.SetStatus(false);
 
                         if (this.EncodeFinished != null)
                         {
@@ -862,7 +880,10 @@ namespace CyraNia.SL.Imaging
 
             // This overwrites the per-instance client ID with the ImgEdit connection identifier.
             // It assumes mSecurityValues was already created by SetSignInParameters.
-            this.mSecurityValues.CallingIdentifier = this.mImgEditControl.ConnectionManager.ConnectionIdentifier;
+            if (this.mSecurityValues != null)
+            {
+                this.mSecurityValues.CallingIdentifier = this.mImgEditControl.ConnectionManager.ConnectionIdentifier;
+            }
 
             return true;
         }
@@ -928,6 +949,16 @@ namespace CyraNia.SL.Imaging
                 // The result comes back through the Processor_ handlers.
                 mMessageData.ImageInitialization = MessageData.ImageInitializeType.BarcoderDirectService;
 
+                if ((PushDataStreamer != null) &&
+                    ((this.mImgEditControl == null) ||
+                     (this.mImgEditControl.ConnectionManager == null) ||
+                     (PushDataStreamer != this.mImgEditControl.ConnectionManager.DataReceiver)))
+                {
+                    PushDataStreamer.ConnectionError -= new PushDataReceiver.ConnectionErrorDelegate(this.Pusher_ConnectionError);
+                    PushDataStreamer.Dispose();
+                    PushDataStreamer = null;
+                }
+
                 PushDataStreamer = new PushDataReceiver(this.PushDataReceiver,
                     this.mWebServiceURL,
                     "http://localhost:53568/Services/ImageBarcoderService.svc",
@@ -961,6 +992,8 @@ namespace CyraNia.SL.Imaging
 
                     if (this.PushDataStreamer != null) 
                     {
+                        this.PushDataStreamer.ConnectionError -= new PushDataReceiver.ConnectionErrorDelegate(this.Pusher_ConnectionError);
+                        this.PushDataStreamer.Dispose();
                         this.PushDataStreamer = null;
                     }
                 }
@@ -1078,7 +1111,16 @@ namespace CyraNia.SL.Imaging
                 PushDataStreamer = null;
             }
 
-            while ((this.mSecurityValues == null)) { }
+            if (this.mSecurityValues == null)
+            {
+                if (this.ConnectionStatusChanged != null)
+                {
+                    this.ConnectionStatusChanged(this, ICConnectionStatus.ConnectionError);
+                    this.ConnectionStatusChanged(this, ICConnectionStatus.NotConnected);
+                }
+
+                return;
+            }
 
             MessageData mMessageData = new MessageData() { SecurityValues = this.mSecurityValues }; 
             
