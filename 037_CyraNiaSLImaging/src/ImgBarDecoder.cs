@@ -847,7 +847,7 @@ namespace CyraNia.SL.Imaging
 					{
 						// When the editor has a processor it replaces this control's processor.
 						// The replaced one is not disposed here, and ClearCoreService later
-						// disposes whichever processor is held, shared or not.
+						// disposes the held processor only when it is not shared.
 						this.Processor = this._imgEdit.ConnectionManager.DataProcessor;
 						this.standaloneProcessor = false;
 					}
@@ -882,10 +882,11 @@ namespace CyraNia.SL.Imaging
 			if (this._imgEdit == null)
 				return false;
 
+			PushDataReceiver editReceiver = null;
 			if (this._imgEdit.ConnectionManager != null)
-				this.PushReceiver = this._imgEdit.ConnectionManager.DataReceiver;
+				editReceiver = this._imgEdit.ConnectionManager.DataReceiver;
 
-			if (this.PushReceiver == null || this.Processor == null)
+			if (editReceiver == null || this.Processor == null)
 				return false;
 
 			// A private processor means the editor's connection cannot carry this request.
@@ -898,6 +899,13 @@ namespace CyraNia.SL.Imaging
 			// An editor with no pages has nothing to decode, so the stream path is used instead.
 			if (this._imgEdit.ICActualImage.ImagePagesCount == 0)
 				return false;
+
+			if (this.PushReceiver != null && this.PushReceiver != editReceiver)
+			{
+				this.PushReceiver.ConnectionError -= new PushDataReceiver.ConnectionErrorDelegate(Pusher_ConnectionError);
+				this.PushReceiver.Dispose();
+			}
+			this.PushReceiver = editReceiver;
 
 			return true;
 		}
@@ -1020,7 +1028,8 @@ namespace CyraNia.SL.Imaging
 				this.Processor.ConnectionPing -= new EventHandler(Processor_ConnectionPing);
 				this.Processor.ConnectionStarted -= new Action<MessageData>(Processor_ConnectionStarted);
 				this.Processor.ProcessInformationData -= new Action<MessageData>(Processor_ProcessInformationData);
-				this.Processor.Dispose();
+				if (this.standaloneProcessor)
+					this.Processor.Dispose();
 				this.Processor = null;
 			}
 		}
@@ -1420,6 +1429,8 @@ namespace CyraNia.SL.Imaging
                 if (this._imgEdit != null)
                 {
                     this._imgEdit.ConnectionStatusChanged -= new ImgEdit.ConnectionStatusChangedEventHandler(imgEditCommands_Invoked);
+                    if (this._imgEdit.ConnectionManager != null && this.PushReceiver == this._imgEdit.ConnectionManager.DataReceiver)
+                        this.PushReceiver = null;
                     this._imgEdit = null;
                 }
 
@@ -1459,7 +1470,7 @@ namespace CyraNia.SL.Imaging
 				}
 
 				// The processor is disposed last, after the receiver that feeds it. When it is the
-				// ImgEdit processor, the shared one is disposed as well.
+				// ImgEdit processor, the shared one is left to the editor.
 				this.ClearCoreService();
 			}
 			catch (System.Exception ex)
