@@ -160,6 +160,7 @@ namespace CyraNia.SL.Imaging
         /// <summary>
         /// confidence
         /// </summary>
+        [DataMember]
         public int Confidence { get { return m_Confidence; } set { m_Confidence = value; } }
 
         /// <summary>
