@@ -357,9 +357,8 @@ namespace CyraNia.SL.Imaging
                 if (pageDisplayedHandler != null) pageDisplayedHandler(this, 0);
             }
 
-            // This dereferences ImageObject even when the branch above found it null, so a message
-            // with only a page depends on the caller always sending the image object.
-            CopyOutlines(loadCompleteEvent.ImageObject.ImageOutline);
+            // Outlines are copied only when the message carries an image object.
+            if (loadCompleteEvent.ImageObject != null) CopyOutlines(loadCompleteEvent.ImageObject.ImageOutline);
 
             if (loadCompleteEvent.ImagePage != null)
             {
