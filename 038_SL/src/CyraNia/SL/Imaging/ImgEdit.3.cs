@@ -701,7 +701,7 @@ namespace CyraNia.SL.Imaging
                     {
                         // Following words are looked up by WordIndex + offset, which assumes each
                         // item's WordIndex equals its position in ICImageWordItems.
-                        foreach (var items in wordList.ICImageWordItems.Where(v => NormalizeSearchText(v.Word, downloadText1, searchAllDocument1).Length >= searchedWords.Length))
+                        foreach (var items in wordList.ICImageWordItems.Where(v => NormalizeSearchText(v.Word, downloadText1, searchAllDocument1) == searchedWords[0]))
                         {
                             CyraNia.Imaging.ICImageWordList TempIcImageWordItems =
                                 new CyraNia.Imaging.ICImageWordList();
@@ -728,7 +728,7 @@ namespace CyraNia.SL.Imaging
                     }
                     else
                     {
-                        foreach (var items in wordList.ICImageWordItems.Where(v => NormalizeSearchText(v.Word, downloadText1, searchAllDocument1).Length >= searchedWords.Length))
+                        foreach (var items in wordList.ICImageWordItems.Where(v => NormalizeSearchText(v.Word, downloadText1, searchAllDocument1).Contains(searchedWords[0])))
                         {
                             CyraNia.Imaging.ICImageWordList TempIcImageWordItems = new CyraNia.Imaging.ICImageWordList();
                             TempIcImageWordItems.Add(items);
