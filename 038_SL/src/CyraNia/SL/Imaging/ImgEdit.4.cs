@@ -632,7 +632,8 @@ namespace CyraNia.SL.Imaging
             
             byte[] fileBytes;
 
-            // A failed download is reported through the inner exception's message.
+            // A failed download is reported through the inner exception's message, or through
+            // the error's own message when it has no inner exception.
             if (e.Error == null)
             {
                 //Initialize reader with filestream
@@ -651,7 +652,7 @@ namespace CyraNia.SL.Imaging
             else
             {
                 if (this.errorOccurredHandler != null)
-                    this.errorOccurredHandler(this, StringResolver.ResolveString(-1070887226), StringResolver.ResolveString(-1070888121), e.Error.InnerException.Message);
+                    this.errorOccurredHandler(this, StringResolver.ResolveString(-1070887226), StringResolver.ResolveString(-1070888121), e.Error.InnerException != null ? e.Error.InnerException.Message : e.Error.Message);
             }
 
             // Report a cancelled download
