@@ -129,7 +129,7 @@ namespace CyraNia.SL.Imaging
                 oMessageData.SelectedPage = PageNumber;
                 oMessageData.RequestValues = oICRequestValues;
                 oMessageData.SecurityValues = securityValues;
-                oMessageData.ImagePageAnnotationObjects = image.ImagePages[currentPage].ImageAnnotations;
+                oMessageData.ImagePageAnnotationObjects = image.ImagePages[PageNumber].ImageAnnotations;
                 Message oMessage = null;
                 oMessage = Message.CreateMessage(MessageVersion.Soap12WSAddressing10, StringResolver.ResolveString(-1070888897), oMessageData, new DataContractSerializer(typeof(MessageData)));
 
@@ -662,7 +662,7 @@ namespace CyraNia.SL.Imaging
             {
                 ResetSelection();
 
-                if ((Page >= 0) && (Page < this.pageCount))
+                if ((SourcePage >= 0) && (SourcePage < this.pageCount))
                 {
                     if (this.pageCount > 1)
                     {
