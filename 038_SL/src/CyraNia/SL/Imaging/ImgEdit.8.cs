@@ -17,16 +17,16 @@ namespace CyraNia.SL.Imaging {
     public partial class ImgEdit : System.Windows.Controls.Control, IDisposable {
         
         /// <summary>
-        /// Searches one page: asks the server to run text recognition when the current page has no
+        /// Searches one page: asks the server to run text recognition when the requested page has no
         /// word list, otherwise matches locally. An empty or null Value does nothing, and neither
         /// does a call before IsReadyToSelect allows it.
         /// </summary>
         public void SearchText(string Value, int PageIndex, bool MatchAllWord, bool MatchCase) {
             if ((this.IsReadyToSelect() && (string.IsNullOrEmpty(Value) == false))) {
                 this.ClearTextSearch();
-                // Only the current page's word list decides which branch runs, but PageIndex is
+                // The requested page's word list decides which branch runs, and PageIndex is
                 // what goes to the server as both the recognition page and the search start page.
-                if ((this.image.ImagePages[this.currentPage].PageWordList == null)) {
+                if ((this.image.ImagePages[PageIndex].PageWordList == null)) {
                     CyraNia.Imaging.Contracts.ICImageOCRValues ocrValues = new CyraNia.Imaging.Contracts.ICImageOCRValues();
                     // The language crosses to the shared enum through its integer value, so both
                     // enums must keep the same numbers for each language.
@@ -57,7 +57,7 @@ namespace CyraNia.SL.Imaging {
                 else {
                     // The trailing true is passed here and false in the word-list overload.
                     // FindTextMatches decides what that flag changes.
-                    CyraNia.Imaging.ICImageWordList matches = this.FindTextMatches(Value, this.image.ImagePages[this.currentPage].PageWordList, MatchAllWord, MatchCase, true);
+                    CyraNia.Imaging.ICImageWordList matches = this.FindTextMatches(Value, this.image.ImagePages[PageIndex].PageWordList, MatchAllWord, MatchCase, true);
                     // The handler is queued on the Dispatcher, so it runs after ShowCurrentPage
                     // and after this call returns. It reads currentPage at that point, not at
                     // queue time.
@@ -203,8 +203,8 @@ namespace CyraNia.SL.Imaging {
         public void ClosePage(int PageIndex) {
             if (this.IsReadyToSelect()) {
                 CyraNia.Imaging.Contracts.MessageData message = new CyraNia.Imaging.Contracts.MessageData();
-                // The message carries currentPage.
-                message.SelectedPage = this.currentPage;
+                // The message carries PageIndex.
+                message.SelectedPage = PageIndex;
                 message.SecurityValues = this.securityValues;
                 System.ServiceModel.Channels.Message msg = System.ServiceModel.Channels.Message.CreateMessage(System.ServiceModel.Channels.MessageVersion.Soap12WSAddressing10, "http://service.example/IMGWCFService/PushDataPageClose", message, new System.Runtime.Serialization.DataContractSerializer(typeof(CyraNia.Imaging.Contracts.MessageData)));
                 this.pushReceiver.Send(msg);
