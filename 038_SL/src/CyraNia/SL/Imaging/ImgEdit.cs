@@ -379,7 +379,7 @@ namespace CyraNia.SL.Imaging
                 // reads as (0, 0).
                 if (scrollViewer != null)
                 {
-                    return new Point(scrollViewer.HorizontalOffset, scrollViewer.VerticalOffset);
+                    return new Point(scrollViewer.HorizontalOffset / zoomLevel, scrollViewer.VerticalOffset / zoomLevel);
                 }
                 return new Point();
             }
@@ -422,18 +422,21 @@ namespace CyraNia.SL.Imaging
                 if (value == ICSelectionType.Default)
                 {
                     // Returning to the default mode also removes any drawn selection rectangle.
-                    pageImage.Cursor = Cursors.Arrow;
+                    if (pageImage != null) pageImage.Cursor = Cursors.Arrow;
                     ClearSelectionRectangle();
                 }
                 else if (value == ICSelectionType.HandPan)
                 {
-                    pageImage.Cursor = Cursors.Hand;
+                    if (pageImage != null) pageImage.Cursor = Cursors.Hand;
                 }
                 else if (value == ICSelectionType.MagnifyingGlass)
                 {
-                    pageImage.Cursor = Cursors.Arrow;
-                    // The magnifier is built only when this mode is entered.
-                    CreateMagnifier();
+                    if (pageImage != null)
+                    {
+                        pageImage.Cursor = Cursors.Arrow;
+                        // The magnifier is built only when this mode is entered.
+                        CreateMagnifier();
+                    }
                 }
                 else if (value == ICSelectionType.TextSelection)
                 {
