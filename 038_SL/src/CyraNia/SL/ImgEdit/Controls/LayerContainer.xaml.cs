@@ -572,6 +572,7 @@ namespace CyraNia.SL.ImgEdit.Controls
                         Canvas.SetTop(m_Container, Canvas.GetTop(m_Container) + size);
                         m_Container.Height -= size;
                         m_TopLeft.Y += size;
+                        m_Size.Height = m_Container.Height;
                     }
                     break;
             }
@@ -587,6 +588,7 @@ namespace CyraNia.SL.ImgEdit.Controls
                         Canvas.SetLeft(m_Container, Canvas.GetLeft(m_Container) + actualSize);
                         m_Container.Width -= actualSize;
                         m_TopLeft.X += actualSize;
+                        m_Size.Width = m_Container.Width;
                     }
                     break;
                 case HorizontalAlignment.Right:
@@ -975,6 +977,8 @@ namespace CyraNia.SL.ImgEdit.Controls
         internal Grid CreateBorderedGrid()
         {
             Grid newGrid = new Grid();
+            if (m_Border != null)
+                m_Border.Child = null;
             m_Border = new Border();
             m_Border.Background = m_ContainerBorderBackground;
             m_Border.BorderBrush = m_ContainerBorderBrush;
@@ -983,8 +987,7 @@ namespace CyraNia.SL.ImgEdit.Controls
             m_ElementPanel.Margin = new Thickness(1 * m_ContainerScale);
             m_Border.Child = m_ElementPanel;
             newGrid.Children.Add(m_Border);
-            // The rotation transform goes on the new grid, but the render origin is still written
-            // to m_Container.
+            // The rotation transform and its render origin go on the new grid.
             CalculateContainerSize(newGrid);
             Canvas.SetLeft(newGrid, m_TopLeft.X + m_OffsetPos.X);
             Canvas.SetTop(newGrid, m_TopLeft.Y + m_OffsetPos.Y);
@@ -1039,6 +1042,7 @@ namespace CyraNia.SL.ImgEdit.Controls
         /// </summary>
         private void CalculateContainerSize()
         {
+            m_OffsetPos.Y = 0;
             switch (GetRotation())
             {
                 case Degrees.Left:
@@ -1085,13 +1089,13 @@ namespace CyraNia.SL.ImgEdit.Controls
                     m_RotatedSize.Height = m_Size.Height;
                     break;
                 case Degrees.Right:
-                    m_Container.RenderTransformOrigin = new Point(0, 1);
+                    clone_grid.RenderTransformOrigin = new Point(0, 1);
                     m_RotatedSize.Width = m_Size.Height;
                     m_RotatedSize.Height = m_Size.Width;
                     m_OffsetPos.Y = -m_RotatedSize.Height;
                     break;
                 case Degrees.Flipped:
-                    m_Container.RenderTransformOrigin = new Point(0.5, 0.5);
+                    clone_grid.RenderTransformOrigin = new Point(0.5, 0.5);
                     m_RotatedSize.Width = m_Size.Width;
                     m_RotatedSize.Height = m_Size.Height;
                     break;
