@@ -76,6 +76,7 @@ internal sealed class LayerCanvasView : LayerContainerBase
       myNewLayerContainercs.RemoveLoadedHandler(myNewLayerContainercs_Loaded);
       myNewLayerContainercs.RemoveDragCompletedHandler(myNewLayerContainercs_DragCompleted);
       myNewLayerContainercs.GetInnerGrid().Children.Clear();
+      canvas.Children.Remove(myNewLayerContainercs.GetMoveThumb());
       myNewLayerContainercs = null;
     }
     myNewLayerContainercs = new LayerContainer();
@@ -98,8 +99,8 @@ internal sealed class LayerCanvasView : LayerContainerBase
 
     myNewLayerContainercs.SetBorderBrush(new SolidColorBrush(GetBorderColor()));
 
-    // With fill alpha the local color takes the stored alpha. Otherwise the stored fill becomes
-    // transparent, but this frame still uses the color read before.
+    // With fill alpha the local color takes the stored alpha. Otherwise this frame uses a
+    // transparent fill and the stored fill is kept.
     Color color = GetFillColor();
     if (UseFillAlpha())
     {
@@ -107,7 +108,7 @@ internal sealed class LayerCanvasView : LayerContainerBase
     }
     else
     {
-      SetFillColor(Colors.Transparent);
+      color = Colors.Transparent;
     }
 
     myNewLayerContainercs.SetRotation(Degrees.None);
