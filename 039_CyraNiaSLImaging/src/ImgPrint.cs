@@ -216,10 +216,10 @@ namespace CyraNia.SL.Imaging
             // and text changes are marshalled through the Dispatcher.
             this.Dispatcher.BeginInvoke(new Action(delegate
                 {
-                    // A count of one is taken as the last outstanding page, without checking that
-                    // it matches pageIndex. The handler unhooks itself so later cache events from
+                    // A count of one is taken as the last outstanding page when it matches
+                    // pageIndex. The handler unhooks itself so later cache events from
                     // ImgEdit are ignored, then unlocks printing.
-                    if (_PrintPageRangeTemp.Count == 1)
+                    if (_PrintPageRangeTemp.Count == 1 && _PrintPageRangeTemp.Contains(pageIndex))
                     {
                         //Do not allow more page loading events
                         _ImgEditComponent.PageCached -= new ImgEdit.PageCachedDelegate(m_ImgEditComponent_PageCached);
@@ -835,6 +835,10 @@ namespace CyraNia.SL.Imaging
                 // Builds _PrintPageRange for the current page option. _PrintPage is reset after
                 // this, so page numbering restarts at the first entry.
                 LoadImgPrintComponent();
+                if (_PrintPageRange.Count == 0)
+                {
+                    return;
+                }
                 _PrintPage = 0;
                 if (this._UserMessages != null)
                 {
