@@ -175,10 +175,10 @@ namespace CyraNia.SL.Imaging
 
             // These bindings exist for their change callback. Whenever the bound scroll value
             // changes, f_pvOwnerScrollChanged recomputes which thumbs are visible.
-            Binding vbndThumbLargeChangeSize = new Binding("VerticalChange") {Source = m_svwThumbnails};
+            Binding vbndThumbLargeChangeSize = new Binding("VerticalOffset") {Source = m_svwThumbnails};
             SetBinding(OwnerVerticalScrollProperty, vbndThumbLargeChangeSize);
 
-            Binding hbndThumbLargeChangeSize = new Binding("HorizontalChange") { Source = m_svwThumbnails };
+            Binding hbndThumbLargeChangeSize = new Binding("HorizontalOffset") { Source = m_svwThumbnails };
             SetBinding(OwnerHorizontalScrollProperty, hbndThumbLargeChangeSize);
 		}
 
@@ -543,7 +543,10 @@ namespace CyraNia.SL.Imaging
             this.m_intMouseSelectedIndex = -1;
             this.m_cnvThumbOperation.Children.Clear();
             if (this.m_imgDragThumbnail != null)
+            {
                 this.m_imgDragThumbnail.Dispose();
+                this.m_imgDragThumbnail = null;
+            }
         }
         #endregion
 
@@ -1004,7 +1007,7 @@ namespace CyraNia.SL.Imaging
                 #region Columns
                 // Each thumb takes its width plus half the spacing on each side, cast down to
                 // whole pixels. With spacing 20 and width 100, the slot is 120. A viewport of 380
-                // leaves 360, and 360 / 120 = 3, truncated to 3, plus 1 gives 4 columns.
+                // leaves 360, and 360 / 120 = 3, truncated to 3 columns.
                 double dblThumbWidthLimit = (int)(this.m_dblThumbnailSpacing / 2 + this.m_szThumbnailSize.Width + this.m_dblThumbnailSpacing / 2);
                 double dblActualWidth = this.m_svwThumbnails.ViewportWidth - this.m_dblThumbnailSpacing;
 
@@ -1015,9 +1018,9 @@ namespace CyraNia.SL.Imaging
                     dcClientWidth = 0;
                 else
                     dcClientWidth = Convert.ToDecimal(dblActualWidth / dblThumbWidthLimit);
-                // The + 1 means there is always at least one column, even when the viewport is
+                // Math.Max means there is always at least one column, even when the viewport is
                 // narrower than a single thumb.
-                intColumns = (int)decimal.Truncate(dcClientWidth) + 1;
+                intColumns = Math.Max(1, (int)decimal.Truncate(dcClientWidth));
                 #endregion
 
                 // The positions are rebuilt only when there are thumbs, at least one column fits,
@@ -1276,9 +1279,10 @@ namespace CyraNia.SL.Imaging
         {
             if (this.m_icSLThumbnails != null && this.m_icSLThumbnails.Count > 0)
             {
-                // The pending list is replaced on every scroll or resize. Pages that were queued
-                // but not yet requested, and are still not visible, are dropped.
-                this.m_intViewedPages = new List<int>();
+                // The pending list is kept across scrolls and resizes, so pages that were queued
+                // but not yet requested stay queued.
+                if (this.m_intViewedPages == null)
+                    this.m_intViewedPages = new List<int>();
                 for (int i = 0; i <= this.m_icSLThumbnails.Count - 1; i++)
                 {
                     // A thumb is marked visible once and never unmarked here, so each page is
@@ -1323,6 +1327,8 @@ namespace CyraNia.SL.Imaging
                         }
                     }
                 }
+
+                this.m_intViewedPages.Sort();
 
                 // Starting the timer only when something is pending avoids idle ticks. The timer
                 // is stopped again in f_pvGenerateImgThumbnailsPageList once the list is empty.
@@ -1598,7 +1604,8 @@ namespace CyraNia.SL.Imaging
                 this.m_pdpProcessor.ConnectionPing -= new EventHandler(Processor_ConnectionPing);
                 this.m_pdpProcessor.ConnectionStarted -= new Action<MessageData>(Processor_ConnectionStarted);
                 this.m_pdpProcessor.ProcessInformationData -= new Action<MessageData>(Processor_ProcessInformationData);
-                this.m_pdpProcessor.Dispose();
+                if (this.m_blnLocalProcessor)
+                    this.m_pdpProcessor.Dispose();
                 this.m_pdpProcessor = null;
             }
         }
@@ -2203,9 +2210,9 @@ namespace CyraNia.SL.Imaging
 			{
                 if (this.ErrorOccurred != null)
                 {
-                    // The reported message is the inner exception's message, so an error without
-                    // an inner exception would throw here.
-                    this.ErrorOccurred(this, "ImgThumbnails", "LoadThumbnails", e.Error.InnerException.Message);
+                    // The reported message is the inner exception's message when there is one,
+                    // and otherwise the error's own message.
+                    this.ErrorOccurred(this, "ImgThumbnails", "LoadThumbnails", (e.Error.InnerException ?? e.Error).Message);
                 }
 			}
 
@@ -2348,6 +2355,7 @@ namespace CyraNia.SL.Imaging
             this.Close();
             try
             {
+                PushDataReceiver pdrEditorReceiver = (this.m_icImageControl != null && this.m_icImageControl.ConnectionManager != null) ? this.m_icImageControl.ConnectionManager.DataReceiver : null;
                 this.Loaded -= new RoutedEventHandler(this.ImgThumbnails_Loaded);
                 this.RemoveHandler(MouseLeftButtonDownEvent, new MouseButtonEventHandler(this.ImgThumbnails_MouseLeftButtonDown));
                 this.MouseMove -= new MouseEventHandler(this.ImgThumbnails_MouseMove);
@@ -2429,7 +2437,7 @@ namespace CyraNia.SL.Imaging
                 }
                 #endregion
 
-                if(this.m_pdrReceiver != null)
+                if(this.m_pdrReceiver != null && this.m_pdrReceiver != pdrEditorReceiver)
                 {
                     this.m_pdrReceiver.ConnectionError -= this.Pusher_ConnectionError;
                     try
@@ -2443,8 +2451,8 @@ namespace CyraNia.SL.Imaging
                     this.m_pdrReceiver.Dispose();
                     this.m_pdrReceiver = null;
                 }
-                // The processor is disposed even when it came from the editor's connection
-                // manager.
+                // The processor and receiver are disposed only when this control created them,
+                // not when they came from the editor's connection manager.
                 this.f_pvDisposeConnection();
             }
             catch (Exception ex)
