@@ -131,7 +131,7 @@ namespace CyraNia.Win32.Controls
             PageBoxEditor.KeyPress += (a, e) =>
                                           {
                                               //check if key is a number
-                                              int num = Convert.ToByte(e.KeyChar);
+                                              int num = e.KeyChar;
                                               if (num >= 48 && num <= 57 || num == 8 || num == 13)
                                                   e.Handled = false;//excepted key
                                               else
