@@ -66,6 +66,7 @@ internal sealed class BlinkingTextBox : System.Windows.Forms.UserControl
         // Toggles the caret every 500 ms, so it shows for half a second and hides for half a
         // second while the control has focus.
         t = new System.Timers.Timer(500.0);
+        t.SynchronizingObject = this;
         t.Elapsed += new ElapsedEventHandler(
         delegate(object sender, ElapsedEventArgs e)
         {
@@ -367,9 +368,11 @@ internal sealed class BlinkingTextBox : System.Windows.Forms.UserControl
     /// </summary>
     public System.Drawing.Size MeasureText(string str)
     {
-        Graphics Graphics = CreateGraphics();
-        SizeF size = Graphics.MeasureString(str, GetTextFont());
-        return new System.Drawing.Size((int)size.Width - 4, (int)size.Height);
+        using (Graphics Graphics = CreateGraphics())
+        {
+            SizeF size = Graphics.MeasureString(str, GetTextFont());
+            return new System.Drawing.Size((int)size.Width - 4, (int)size.Height);
+        }
     }
 
     /// <summary>
