@@ -18,7 +18,7 @@ namespace CyraNia.Win32.Utilities
         /// <returns>Resource Bitmap. If it fails to load, it returns null</returns>
         public static Bitmap GetResourceImage(string FolderName, string ImageName)
         {
-            string execAsmFullName = Assembly.GetCallingAssembly().FullName;
+            string execAsmFullName = Assembly.GetCallingAssembly().GetName().Name;
             return GetResourceImage(execAsmFullName, FolderName, ImageName);
         }
         /// <summary>
@@ -31,7 +31,7 @@ namespace CyraNia.Win32.Utilities
         public static Bitmap GetResourceImage(string AssemblyFullName, string FolderName, string ImageName)
         {
             //Get the executable assembly
-            var assembly = Assembly.GetExecutingAssembly();
+            var assembly = Assembly.Load(AssemblyFullName);
 
             //Read resource image from the assembly
             Stream resource = assembly.GetManifestResourceStream(AssemblyFullName + "." + FolderName + "." + ImageName);
@@ -55,7 +55,7 @@ namespace CyraNia.Win32.Utilities
         /// <returns>Resource bytes. If it fails to load, it returns null</returns>
         public static byte[] GetResourceObject(string FolderName, string ResourceName)
         {
-            string execAsmFullName = Assembly.GetCallingAssembly().FullName;
+            string execAsmFullName = Assembly.GetCallingAssembly().GetName().Name;
             return GetResourceObject(execAsmFullName, FolderName, ResourceName);
         }
         /// <summary>
@@ -68,7 +68,7 @@ namespace CyraNia.Win32.Utilities
         public static byte[] GetResourceObject(string AssemblyFullName, string FolderName, string ResourceName)
         {
             //Get the executable assembly
-            var assembly = Assembly.GetExecutingAssembly();
+            var assembly = Assembly.Load(AssemblyFullName);
 
             //Read resource inage from the assembly
             Stream resource = assembly.GetManifestResourceStream(AssemblyFullName + "." + FolderName + "." + ResourceName);
