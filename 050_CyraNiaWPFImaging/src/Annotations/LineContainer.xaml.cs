@@ -212,8 +212,8 @@ namespace CyraNia.WPF.Imaging.Annotations
             // children, while _parentCanvas is the host it sits on.
             canvas = this;
 
-            // The main path's handlers are attached once here rather than in Loaded, so a repeated
-            // Loaded does not add them twice. Marker paths receive theirs in Loaded.
+            // The main path's handlers are attached here, and Loaded removes and attaches them
+            // again, so a repeated Loaded does not add them twice. Marker paths receive theirs in Loaded.
             _path = new Path();
 
             // Defines the left button down functionality
@@ -416,6 +416,16 @@ namespace CyraNia.WPF.Imaging.Annotations
                 // A release on the parent ends a move even when the button is let go away from the
                 // line's paths.
                 _parentCanvas.MouseLeftButtonUp += new MouseButtonEventHandler(Element_StopMoving);
+
+                // Dispose removes the main path's handlers on unload, so they are attached again here.
+                _path.MouseLeftButtonDown -= new MouseButtonEventHandler(Element_MouseLeftButtonDown);
+                _path.MouseLeftButtonDown += new MouseButtonEventHandler(Element_MouseLeftButtonDown);
+                _path.MouseLeftButtonUp -= new MouseButtonEventHandler(Element_ContainerMouseLeftButtonUp);
+                _path.MouseLeftButtonUp += new MouseButtonEventHandler(Element_ContainerMouseLeftButtonUp);
+                _path.MouseEnter -= new MouseEventHandler(Element_MouseEnter);
+                _path.MouseEnter += new MouseEventHandler(Element_MouseEnter);
+                _path.MouseLeave -= new MouseEventHandler(Element_MouseLeave);
+                _path.MouseLeave += new MouseEventHandler(Element_MouseLeave);
 
                 // Processing the stroke of the line
                 _path.StrokeThickness = this.GetLineWidth() * _currentZoom;
@@ -672,9 +682,10 @@ namespace CyraNia.WPF.Imaging.Annotations
                 double tempWeightedY = Canvas.GetTop(_Thumbs[0]) + offsetY;
 
                 // If the user tries to do drag the shape out of the possible boundary, ignore the request
-                bool isValid = this.VerifyLocation(tempWeightedX, tempWeightedY);
+                bool isValid = this.VerifyLocation(tempWeightedX, tempWeightedY)
+                    && this.VerifyLocation(Canvas.GetLeft(_Thumbs[1]) + offsetX, Canvas.GetTop(_Thumbs[1]) + offsetY);
 
-                // A step that would put the start point on or past the parent's edge ends the
+                // A step that would put the start or end point on or past the parent's edge ends the
                 // drag. Moving resumes only after another click, not when the pointer comes back
                 // inside.
                 if (isValid == false)
@@ -994,6 +1005,13 @@ namespace CyraNia.WPF.Imaging.Annotations
         #region IC Convenience functions for annotation
         private void AddThumbs(Canvas c)
         {
+            // Thumbs from an earlier Loaded are taken off the canvas before new ones are created.
+            foreach (Thumb oldThumb in _Thumbs)
+            {
+                c.Children.Remove(oldThumb);
+            }
+            _Thumbs.Clear();
+
             // Grabbing the start point
             double offsetFromLeft = this._startpoint.X;
             // The thumbs are placed at the stored zoomed points, so the Location and Dimensions
