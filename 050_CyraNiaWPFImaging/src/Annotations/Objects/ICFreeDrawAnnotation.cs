@@ -345,6 +345,11 @@ namespace CyraNia.WPF.Imaging.Annotations.Objects
             {
                 ICPathValues pathValue = new ICPathValues(value.X, value.Y, 0, 0);
 
+                if (_pathValues == null)
+                {
+                    _pathValues = new List<ICPathValues>();
+                }
+
 
                 if (_pathValues.Count > 0)
                 {
@@ -416,7 +421,10 @@ namespace CyraNia.WPF.Imaging.Annotations.Objects
                         {
                             last.X2 = -1;
                             last.Y2 = -1;
-                            _shapeContainer.EndDrawContainer();
+                            if (_shapeContainer != null)
+                            {
+                                _shapeContainer.EndDrawContainer();
+                            }
                         }
                     }
                 }
