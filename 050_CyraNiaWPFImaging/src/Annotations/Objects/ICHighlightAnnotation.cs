@@ -64,7 +64,7 @@ namespace CyraNia.WPF.Imaging.Annotations.Objects
             }
             else
             {
-                FillColor = Colors.Transparent;
+                color = Colors.Transparent;
             }
             annotationContainer.AddBehaviorObject((AnnotationContainer.HighlightBehavior)GetBehavior());
             annotationContainer.AddFillBrush(new SolidColorBrush(color));
