@@ -315,6 +315,10 @@ namespace CyraNia.WPF.Imaging.Annotations.Objects
                         {
                             this.segments = this.ParseSegments(base.Data);
                         }
+                        else if (this.segments == null)
+                        {
+                            this.segments = new List<ICPathValues>();
+                        }
                     }
                     // Records which Data text the segments now reflect, so later draws can tell
                     // whether it changed.
