@@ -238,9 +238,9 @@ namespace CyraNia.WPF.Imaging.Annotations.Objects
                 // unzoomed units. The container size is scaled by zoomFactor separately.
                 _TextBlock.FontSize = _Font.FontSize;
                 ICSize textSize = GetTextSize(_TextBlock);
-                // This is half the padded size on every side. For example, a 110 by 30 measurement
-                // gives margins of -55, -15, -55, -15.
-                _TextBlock.Margin = new Thickness((textSize.Width / 2) * -1, (textSize.Height / 2) * -1, (textSize.Width / 2) * -1, (textSize.Height / 2) * -1);
+                // This is half the padded size, scaled by zoomFactor, on every side. For example, a
+                // 110 by 30 measurement at zoom 1 gives margins of -55, -15, -55, -15.
+                _TextBlock.Margin = new Thickness((textSize.Width * zoomFactor / 2) * -1, (textSize.Height * zoomFactor / 2) * -1, (textSize.Width * zoomFactor / 2) * -1, (textSize.Height * zoomFactor / 2) * -1);
                 GetProperObjectSize(textSize.Width, textSize.Height, zoomFactor);
                 
                 // The displayed font is scaled only after the size has been worked out.
