@@ -301,20 +301,22 @@ namespace CyraNia.WPF.Imaging.Annotations.Objects
 			this.container.dw(new System.Windows.Media.SolidColorBrush(LineColor));
 			this.container.dx(!this.__nbbb12196c029806a98d33338());
 			// FillTransparency becomes the alpha of the stored FillColor, e.g. 128 gives a roughly
-			// half-opaque fill. With Fill off, FillColor itself is overwritten with Transparent.
-			// Both paths go through the FillColor setter and its change check.
+			// half-opaque fill. With Fill off, the fill is drawn Transparent and FillColor is kept.
+			// Only the Fill path goes through the FillColor setter and its change check.
+			System.Windows.Media.Color brushColor = FillColor;
 			if (Fill)
 			{
 				System.Windows.Media.Color fillColor = FillColor;
 				fillColor.A = FillTransparency;
 				FillColor = fillColor;
+				brushColor = fillColor;
 			}
 			else
 			{
-				FillColor = System.Windows.Media.Colors.Transparent;
+				brushColor = System.Windows.Media.Colors.Transparent;
 			}
 			this.container.dw((AnnotationContainer.ab)this.__nf452a52f192428ece66dab06());
-			this.container.dx(new System.Windows.Media.SolidColorBrush(FillColor));
+			this.container.dx(new System.Windows.Media.SolidColorBrush(brushColor));
 			this.container.qj().Children.Add(this.displayBlock);
 			// Tag points back to this note so the element on the canvas can be traced back to its
 			// annotation.
