@@ -222,6 +222,14 @@ namespace CyraNia.WPF.Imaging.Annotations
 				return;
 			}
 			this._parent.MouseDown += new MouseButtonEventHandler(this.OnMouseDownParentMouseDown);
+			if (this.polylines == null)
+			{
+				this.freeDrawDrawingPolyline = new Polyline();
+				this.AddEventHandlersToFreeDrawPolyLine();
+				this.polyLinePointsCollection = new PointCollection();
+				this.polylines = new List<Polyline>();
+				this.polylines.Add(this.freeDrawDrawingPolyline);
+			}
 			this.DrawPolylines(this._childCanvas);
 			// Set only after the stored strokes have been rebuilt.
 			this._isInChangeState = true;
