@@ -246,10 +246,9 @@ namespace CyraNia.WPF.Imaging
       if (!this.IsValidPage(this.previousPage) || (this.imageEdit.ImageManager.ICImage.ImagePages[this.previousPage].ImageAnnotationsCache as ICAnnotationObjects)?.HasChanges() != true)
         return;
       (this.imageEdit.ImageManager.ICImage.ImagePages[this.previousPage].ImageAnnotationsCache as ICAnnotationObjects)?.AcceptChanges();
-      // The page-changed event and the dirty reset apply to the selected page, while the handler
-      // is given the previous page index.
-      this.imageEdit.ImageManager.FirePageChangedEvent(this.imageEdit.SelectedPage);
-      this.GetAnnotations(this.imageEdit.SelectedPage).IsDirty = false;
+      // The page-changed event, the dirty reset and the handler all apply to the previous page.
+      this.imageEdit.ImageManager.FirePageChangedEvent(this.previousPage);
+      this.GetAnnotations(this.previousPage).IsDirty = false;
       if (this.annotationChangedHandler == null)
         return;
       this.annotationChangedHandler((object) null, this.previousPage);
