@@ -26,7 +26,7 @@ namespace CyraNia.WPF.Imaging
 		String mBarcodeValue = string.Empty;
 		String mEncodedValue = string.Empty;
 
-		Boolean mShowFooter;
+		Boolean mShowFooter = true;
 		Boolean mShowHeader = false;
 
 		String mManufacturerCode = "";
