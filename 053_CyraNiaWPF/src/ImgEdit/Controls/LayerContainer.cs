@@ -691,14 +691,15 @@ namespace CyraNia.WPF.ImgEdit.Controls
 		/// <summary>
 		/// Works out the thumb's unrotated size and render offset from the layer size. At 90 and
 		/// 270 degrees width and height swap. Example: a 200x100 layer at 90 degrees gives a
-		/// 100x200 thumb with renderOffset.Y = -200. Angle0 and Angle180 never reset renderOffset,
-		/// so an earlier offset carries over.
+		/// 100x200 thumb with renderOffset.Y = -200. Angle0 and Angle180 set renderOffset.Y to 0,
+		/// so an earlier offset does not carry over.
 		/// </summary>
 		private void UpdateRotation() {
 			switch (Rotation) {
 			case RotationAngle.Angle0:
 				thumbSize.Width = size.Width;
 				thumbSize.Height = size.Height;
+				renderOffset.Y = 0d;
 				break;
 			case RotationAngle.Angle90:
 				layerThumb.RenderTransformOrigin = new Point(0d, 1d);
@@ -710,6 +711,7 @@ namespace CyraNia.WPF.ImgEdit.Controls
 				layerThumb.RenderTransformOrigin = new Point(0.5, 0.5);
 				thumbSize.Width = size.Width;
 				thumbSize.Height = size.Height;
+				renderOffset.Y = 0d;
 				break;
 			case RotationAngle.Angle270:
 				layerThumb.RenderTransformOrigin = new Point(0d, 0d);
