@@ -48,6 +48,7 @@ namespace CyraNia.WPF.ImgEdit
             {
                 return this.GetSize(this.X1, this.Y1, this.X2, this.Y2);
             }
+            private set { }
         }
 
         [DataMember]
@@ -57,6 +58,7 @@ namespace CyraNia.WPF.ImgEdit
             {
                 return this.GetAngle(this.X1, this.Y1, this.X2, this.Y2);
             }
+            private set { }
         }
 
         /// <summary>
