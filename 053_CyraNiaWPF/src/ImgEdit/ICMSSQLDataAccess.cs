@@ -155,13 +155,15 @@ namespace CyraNia.WPF.ImgEdit
         /// <returns>Success/Failure</returns>
         private bool OpenConnection(bool IsTestMode)
         {
-            // The connection object is created once and then reused. A changed ConnectionString
-            // therefore has no effect after the first call.
+            // The connection object is created once and then reused. Its connection string is
+            // refreshed from ConnectionString whenever the connection is closed.
             try
             {
                 //open a new connection if not exist or already closed
                 if (this._sqlConnection == null)
                     this._sqlConnection = new SqlConnection(this.ConnectionString);
+                else if (this._sqlConnection.State == ConnectionState.Closed)
+                    this._sqlConnection.ConnectionString = this.ConnectionString;
 
                 if (this._sqlConnection != null)
                     //open connection if it is closed
