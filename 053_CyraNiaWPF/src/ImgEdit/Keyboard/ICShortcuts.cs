@@ -67,7 +67,11 @@ namespace CyraNia.WPF.ImgEdit.Keyboard
                 m_ContainerSource = System.Windows.PresentationSource.FromVisual(this.ContainerControl) as System.Windows.Interop.HwndSource;
                 // Each successful call creates a new sink on the same handle.
                 if (m_ContainerSource != null)
+                {
+                    if (messageSink != null)
+                        messageSink.ReleaseHandle();
                     messageSink = new ICShortcuts.MessageSink(this, m_ContainerSource.Handle);
+                }
             }
         }
 
