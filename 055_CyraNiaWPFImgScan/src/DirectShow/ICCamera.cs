@@ -402,7 +402,7 @@ namespace CyraNia.WPF.ImgScan.DirectShow {
         if (this.parent != null) {
           object temp = Reflection.Helper.GetValue(this.parent, "PanDegrees", null);
           if (temp != null) 
-            Helper.CopyObject(this.panDegrees, temp);
+            Helper.CopyObject(value, temp);
         }
         else
           this.panDegrees = value;
@@ -586,7 +586,7 @@ namespace CyraNia.WPF.ImgScan.DirectShow {
         if (this.parent != null) {
           object temp = Reflection.Helper.GetValue(this.parent, "Brightness", null);
           if (temp != null) 
-            Helper.CopyObject(this.brightness, temp);
+            Helper.CopyObject(value, temp);
         }
         else
           this.brightness = value;
@@ -793,7 +793,7 @@ namespace CyraNia.WPF.ImgScan.DirectShow {
         if (this.parent != null) {
           object temp = Reflection.Helper.GetValue(this.parent, "Gain", null);
           if (temp != null) 
-            Helper.CopyObject(this.gain, temp);
+            Helper.CopyObject(value, temp);
         }
         else
           this.gain = value;
