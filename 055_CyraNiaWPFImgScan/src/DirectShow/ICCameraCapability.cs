@@ -97,7 +97,7 @@ namespace CyraNia.WPF.ImgScan.DirectShow
                 {
                     var v = CyraNia.WPF.Utilities.Reflection.Helper.GetPropertyValue(_parent, "Value");
                     if (v != null)
-                        CyraNia.WPF.Utilities.Reflection.Helper.CopyObject(_value, v);
+                        CyraNia.WPF.Utilities.Reflection.Helper.CopyObject(value, v);
                 }
                 else
                     _value = value; 
