@@ -1950,6 +1950,7 @@ namespace CyraNia.WPF.Imaging
                     imageThumbnailsContainers.RemoveAt(_oldPosition);
                     if (tempThumbnailHolder != null)
                     {
+                        ControlExtensions.UIThreadInvoke(this, () => ThumbnailsCollectionStackPanel.Children.Remove(tempThumbnailHolder));
                         tempThumbnailHolder.Dispose();
                         tempThumbnailHolder = null;
                     }
@@ -1977,6 +1978,7 @@ namespace CyraNia.WPF.Imaging
                 // Remove.
                 ImgThumbnailsContainer tempThumbnailHolder = imageThumbnailsContainers[Position];
                 imageThumbnailsContainers.RemoveAt(Position);
+                if (tempThumbnailHolder != null) ControlExtensions.UIThreadInvoke(this, () => ThumbnailsCollectionStackPanel.Children.Remove(tempThumbnailHolder));
                 // Only the Dispose call is conditional. The null assignment runs either way.
                 if (tempThumbnailHolder != null) tempThumbnailHolder.Dispose(); tempThumbnailHolder = null;
 
@@ -2055,8 +2057,8 @@ namespace CyraNia.WPF.Imaging
                     _imageThumbnailsContainer.GetImageThumbnails().ThumbnailSelected -= new ImgThumbnails.ThumbnailSelectedHandler(Thumbnails_ThumbnailChanged);
                     _imageThumbnailsContainer.Dispose();
                 }
-                // The container is removed from the list, but it stays in the StackPanel's
-                // children until the panel is rebuilt.
+                // The container is removed from the list and from the StackPanel's children.
+                ControlExtensions.UIThreadInvoke(this, () => ThumbnailsCollectionStackPanel.Children.Remove(_imageThumbnailsContainer));
                 imageThumbnailsContainers.Remove(_imageThumbnailsContainer);
             }
         }
