@@ -64,7 +64,8 @@ namespace CyraNia.WPF.Imaging
 			{
 				// The inner control is added to the grid only after this control loads, because
 				// the template grid exists only once the template has been applied.
-				containerGrid.Children.Add(imgThumbnails);
+				if (!containerGrid.Children.Contains(imgThumbnails))
+					containerGrid.Children.Add(imgThumbnails);
 				CheckWidthSettings();
 			}
 		}
