@@ -8,7 +8,7 @@ using System.Windows;
 namespace CyraNia.WPF.PropertyGrid.Converters
 {
     /// <summary>
-    /// Shows values whose runtime type is exactly Type; read-only.
+    /// Shows values whose runtime type is Type or derives from it; read-only.
     /// </summary>
     [MarkupExtensionReturnType(typeof(IValueConverter))]
     public class TypeConverter : BaseConverter
@@ -22,9 +22,9 @@ namespace CyraNia.WPF.PropertyGrid.Converters
                 IList<Type> list = GetSupportTypes();
                 foreach (Type sType in list)
                 {
-                    // Exact match means a RuntimeType instance does not equal typeof(Type), so
-                    // typical Type values fall through to null.
-                    if (sType == type) return value;
+                    // Assignable match lets a RuntimeType instance count as typeof(Type), so
+                    // typical Type values are shown.
+                    if (sType.IsAssignableFrom(type)) return value;
                 }
             }
             return null;
