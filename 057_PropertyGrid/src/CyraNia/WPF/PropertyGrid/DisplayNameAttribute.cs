@@ -12,6 +12,13 @@ namespace CyraNia.WPF.PropertyGrid
         private string _DisplayName;
         public string DisplayName { get { return _DisplayName; } }
 
+        public DisplayNameAttribute() { }
+
+        public DisplayNameAttribute(string displayName)
+        {
+            SetDisplayName(displayName);
+        }
+
         private void SetDisplayName(string value)
         {
             _DisplayName = value;
