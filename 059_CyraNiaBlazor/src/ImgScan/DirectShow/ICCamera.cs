@@ -320,6 +320,15 @@ namespace CyraNia.Blazor.ImgScan.DirectShow
             }
             set
             {
+                // Every value written below has an even parity, so a current 90 or 270 degree
+                // rotation needs the capture width and height swapped back.
+                if ((int)this.RotateFlip % 2 != 0)
+                {
+                    int Width = this.CaptureWidth;
+                    this.CaptureWidth = this.CaptureHeight;
+                    this.CaptureHeight = Width;
+                }
+
                 // The new value is combined with the current vertical flip, so the stored
                 // RotateFlip always encodes both flags at once.
                 if (value == true && this.FlipVertical == true)
