@@ -318,10 +318,10 @@ namespace CyraNia.Blazor.UI
             if (item != null)
             {
                 sb.Append(item.Value);
-                // The loop bound is inclusive, so chunks 1 through TotalChunks are read after
-                // chunk 0. For example, TotalChunks = 3 gives four calls, for indexes 0, 1, 2 and
-                // 3, appended in that order.
-                for (int i = 1; i <= item.TotalChunks; i++)
+                // The loop bound is exclusive, so chunks 1 through TotalChunks - 1 are read after
+                // chunk 0. For example, TotalChunks = 3 gives three calls, for indexes 0, 1 and
+                // 2, appended in that order.
+                for (int i = 1; i < item.TotalChunks; i++)
                 {
                     item = await _module.InvokeAsync<Models.ICChunkItem>("readByChunk", ID, id, i);
                     sb.Append(item.Value);
