@@ -491,7 +491,7 @@ namespace CyraNia.Blazor.UI
                 {
                     sb.Append(e1.Value);
 
-                    for (int i = 1; i <= e1.TotalChunks; i++)
+                    for (int i = 1; i < e1.TotalChunks; i++)
                     {
                         e1 = await JSModule.InvokeAsync<ICChunkItem>("GetEncodedBarcode", ID, id, i);
                         sb.Append(e1.Value);
