@@ -74,8 +74,8 @@ namespace CyraNia.Blazor.UI
             if (messageNode["status"].GetValue<bool>())
             {
                 // Only the first accepted chunk moves CONNECTING to CONNECTED and reads the batch
-                // number. A RECONNECTING status is not changed here.
-                if (_connectStatus == ICConnectionStatus.CONNECTING)
+                // number. A RECONNECTING status moves to CONNECTED the same way.
+                if (_connectStatus == ICConnectionStatus.CONNECTING || _connectStatus == ICConnectionStatus.RECONNECTING)
                 {
                     _connectStatus = ICConnectionStatus.CONNECTED;
 
