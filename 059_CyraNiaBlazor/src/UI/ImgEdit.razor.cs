@@ -534,7 +534,7 @@ namespace CyraNia.Blazor.UI
                 {
                     // The store path receives the pixel sizes without the positivity check made on
                     // the script path.
-                    await NewImageStore(ICImageSizeTemplate.Template_10x11, dpiSize, pixelWidth, pixelHeight, backColor);
+                    await NewImageStore(ICImageSizeTemplate.CustomPixel, dpiSize, pixelWidth, pixelHeight, backColor);
                 }
             }
         }
@@ -549,10 +549,12 @@ namespace CyraNia.Blazor.UI
             // JPEG quality 100 and default PNG flags.
             msgBase.Format = ICImageOutputFormat.DEFAULT;
             msgBase.Compression = ICPritaRiaression.DEFAULT;
+            msgBase.ImageJPEGMetaData = new ExpandoObject();
             msgBase.ImageJPEGMetaData.JPEGQuality = 100;
             msgBase.ImageJPEGMetaData.JPEGFlags = ICJPEGImageFlags.JPEGQUALITY;
+            msgBase.ImagePNGMetaData = new ExpandoObject();
             msgBase.ImagePNGMetaData.PNGFlags = ICPNGImageFlags.DEFAULT;
-            msgBase.Document.Pages.Add();
+            msgBase.Document = NewStoreDocument();
             // A new document starts with one page, and that page, index 0, is current.
             msgBase.Document.CurrentPage = 0;
 
@@ -764,7 +766,7 @@ namespace CyraNia.Blazor.UI
 
             dynamic msgBase = new ExpandoObject();
 
-            msgBase.Document.Pages.Add();
+            msgBase.Document = NewStoreDocument();
             msgBase.Document.CurrentPage = 0;
 
             switch (type)
@@ -818,13 +820,25 @@ namespace CyraNia.Blazor.UI
             RequestFinished();
         }
 
+        /// <summary>
+        /// Builds a document message holding a single page with an empty page image.
+        /// </summary>
+        private static dynamic NewStoreDocument()
+        {
+            dynamic page = new ExpandoObject();
+            page.PageImage = new ExpandoObject();
+            dynamic document = new ExpandoObject();
+            document.Pages = new List<object> { page };
+            return document;
+        }
+
         private async Task LoadImageAsync(string imageBase64, string? filename)
         {
             RequestStarted();
 
             dynamic msgBase = new ExpandoObject();
 
-            msgBase.Document.Pages.Add();
+            msgBase.Document = NewStoreDocument();
             msgBase.Document.CurrentPage = 0;
 
             msgBase.Document.Pages[0].PageImage.ImageBase64 = imageBase64;
@@ -980,9 +994,9 @@ namespace CyraNia.Blazor.UI
                     await UpdatePage();
 
                     // When the check fails, no request is sent and the page stays as it is.
-                    if (selectedPage > 0 && totalPages > 0)
+                    if (selectedPage > 1 && totalPages > 0)
                     {
-                        await SetPage(selectedPage - 1);
+                        await SetPage(selectedPage - 2);
                     }
                 }
             }
@@ -1008,9 +1022,9 @@ namespace CyraNia.Blazor.UI
                     await UpdatePage();
 
                     // When totalPages is 0, nothing is sent, whatever selectedPage holds.
-                    if (totalPages > 0 && selectedPage < totalPages - 1)
+                    if (totalPages > 0 && selectedPage < totalPages)
                     {
-                        await SetPage(selectedPage + 1);
+                        await SetPage(selectedPage);
                     }
                 }
             }
@@ -1025,6 +1039,7 @@ namespace CyraNia.Blazor.UI
         {
             dynamic msgBase = new ExpandoObject();
 
+            msgBase.Document = new ExpandoObject();
             msgBase.Document.CurrentPage = value;
 
             ICResponseStatus status = await ServiceClient.RequestService(new ICRequestServiceEventArgs()
@@ -1090,10 +1105,13 @@ namespace CyraNia.Blazor.UI
             //
             // Check if object has been loaded
             //
-            if (JS != null)
+            if (!UsesStore)
             {
-                // This overload always sends preserveEdges as false.
-                await JS.InvokeVoidAsync("rotate", ID, angle, false);
+                if (JS != null)
+                {
+                    // This overload always sends preserveEdges as false.
+                    await JS.InvokeVoidAsync("rotate", ID, angle, false);
+                }
             }
             else
             {
@@ -1112,9 +1130,12 @@ namespace CyraNia.Blazor.UI
             //
             // Check if object has been loaded
             //
-            if (JS != null)
+            if (!UsesStore)
             {
-                await JS.InvokeVoidAsync("rotate", ID, angle, preserveEdges);
+                if (JS != null)
+                {
+                    await JS.InvokeVoidAsync("rotate", ID, angle, preserveEdges);
+                }
             }
             else
             {
