@@ -237,7 +237,7 @@ namespace CyraNia.Blazor.UI
 				args.ScannedImage = Convert.FromBase64String(e.Value);
 				await OnScanPageStarted.InvokeAsync(args);
 			}
-			else await OnScanPageStarted.InvokeAsync(new ScanEventArgs { ScannedImage = null});
+			else await OnScanPageStarted.InvokeAsync(args);
 		}
 
 		[JSInvokable(nameof(ScanPageFinished))]
@@ -364,10 +364,10 @@ namespace CyraNia.Blazor.UI
 			if (b364ItemChunk != null)
 			{
 				base64StringBuilder.Append(b364ItemChunk.Value);
-				// Indices 1 through TotalChunks inclusive are requested. For example, TotalChunks
-				// = 3 fetches indices 1, 2 and 3 after chunk 0. Each reply replaces b364ItemChunk
+				// Indices 1 through TotalChunks - 1 are requested. For example, TotalChunks
+				// = 3 fetches indices 1 and 2 after chunk 0. Each reply replaces b364ItemChunk
 				// but does not change the loop bound.
-				for (int T = 1; T <= b364ItemChunk.TotalChunks; T++)
+				for (int T = 1; T < b364ItemChunk.TotalChunks; T++)
 				{
 					b364ItemChunk = await _JSImageScanObjectReference.InvokeAsync<ICScanChunkItem>(ICJSFuntions.imgScanGetScanChunks, ID, id, T);
 					base64StringBuilder.Append(b364ItemChunk.Value);
