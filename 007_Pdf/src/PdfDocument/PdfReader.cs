@@ -92,6 +92,8 @@ namespace PdfDocument
 		internal PdfReader(ICImageManager icimageManager, byte[] imageBytes, string password)
 		{
 			SetImageManager(icimageManager);
+			sourceBytes = imageBytes;
+			memoryStream = (imageBytes != null) ? new MemoryStream(imageBytes) : null;
 		}
 
 		/// <summary>
