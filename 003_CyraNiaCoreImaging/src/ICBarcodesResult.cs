@@ -126,7 +126,8 @@ namespace CyraNia.Core.Imaging
                 // never count as duplicates here.
                 if (barcodesResult.BarcodePosition.IntersectsWith(CollectionList[i].BarcodePosition) == true &&
                     barcodesResult.BarcodeType == CollectionList[i].BarcodeType &&
-                    barcodesResult.BarcodeOrientation == CollectionList[i].BarcodeOrientation)
+                    barcodesResult.BarcodeOrientation == CollectionList[i].BarcodeOrientation &&
+                    barcodesResult.PageIndex == CollectionList[i].PageIndex)
                     return;
             }
 
