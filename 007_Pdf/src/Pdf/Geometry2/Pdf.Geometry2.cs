@@ -81,14 +81,26 @@ namespace Pdf.Geometry2
         [MethodImpl(MethodImplOptions.NoInlining)]
         public RectangleHandle() : this(new RectangleHandle.RectangleData()) { }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public RectangleHandle(RectangleHandle other) : this(new RectangleHandle.RectangleData()) { if (other == null) throw new ArgumentNullException(nameof(other)); }
+        public RectangleHandle(RectangleHandle other) : this(ReadData(other)) { if (other == null) throw new ArgumentNullException(nameof(other)); }
+        private static unsafe RectangleHandle.RectangleData ReadData(RectangleHandle other)
+        {
+            if (other == null) throw new ArgumentNullException(nameof(other));
+            return *(RectangleHandle.RectangleData*)other.GetHandle();
+        }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Dispose()
         {
+            Dispose(true);
+            GC.SuppressFinalize(this);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void Dispose(bool disposing)
         {
+            if (handle == 0) return;
+            handleRegistry.TryRemove(handle, out _);
+            Marshal.FreeHGlobal(handle);
+            handle = 0;
+            disposed = true;
         }
         public float Left
         {
