@@ -71,14 +71,26 @@ namespace Pdf.FileAccess
         [MethodImpl(MethodImplOptions.NoInlining)]
         public FileAccessHandle() : this(new FileAccessHandle.FileAccessData()) { }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public FileAccessHandle(FileAccessHandle other) : this(new FileAccessHandle.FileAccessData()) { if (other == null) throw new ArgumentNullException(nameof(other)); }
+        public FileAccessHandle(FileAccessHandle other) : this(ReadData(other)) { if (other == null) throw new ArgumentNullException(nameof(other)); }
+        private static unsafe FileAccessHandle.FileAccessData ReadData(FileAccessHandle other)
+        {
+            if (other == null) throw new ArgumentNullException(nameof(other));
+            return *(FileAccessHandle.FileAccessData*)other.GetHandle();
+        }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Dispose()
         {
+            Dispose(true);
+            GC.SuppressFinalize(this);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void Dispose(bool disposing)
         {
+            if (handle == 0) return;
+            handleRegistry.TryRemove(handle, out _);
+            Marshal.FreeHGlobal(handle);
+            handle = 0;
+            disposed = true;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public uint GetFileLength()
