@@ -110,6 +110,38 @@ namespace CyraNia.Tests.Setup
         }
 
         [Fact]
+        public void InstallCommit_WithASiteOtherThanTheFirstChosen_AssignsThePoolInThatSite()
+        {
+            XDocument config = XDocument.Load(ConfigPath("inetsrv", "config", "applicationHost.config"));
+            config.Root.Element("system.applicationHost").Element("sites").Add(new XElement("site", new XAttribute("name", "Second Site"), new XAttribute("id", "2"),
+                new XElement("application", new XAttribute("path", "/"), new XElement("virtualDirectory", new XAttribute("path", "/"), new XAttribute("physicalPath", _root))),
+                new XElement("application", new XAttribute("path", "/ImageEditor"), new XElement("virtualDirectory", new XAttribute("path", "/"), new XAttribute("physicalPath", _root)))));
+            config.Save(ConfigPath("inetsrv", "config", "applicationHost.config"));
+            IDictionary state = new Hashtable();
+
+            AppPoolConfig installer = Installer("targetTITLE=CyraNia Setup", "TARGETVDIR=ImageEditor", "targetFIXED=false");
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                foreach (frmIISSetup form in Application.OpenForms.OfType<frmIISSetup>().ToArray())
+                {
+                    ((ComboBox)form.Controls.Find("cboWebSite", true).Single()).SelectedIndex = 1;
+                    form.AcceptButton.PerformClick();
+                }
+            };
+            using (timer)
+            {
+                timer.Start();
+                installer.Install(state);
+                installer.Commit(state);
+            }
+
+            XElement app = Host().Descendants("application").Single(a => (string)a.Attribute("path") == "/ImageEditor");
+            Assert.Equal("2", (string)app.Parent.Attribute("id"));
+            Assert.Equal("IC ASP.NET 4.0", (string)app.Attribute("applicationPool"));
+        }
+
+        [Fact]
         public void Install_WhenTheIISDialogIsCancelled_FailsWithTheDialogsMessageAndChangesNothing()
         {
             string before = Host().ToString();
