@@ -737,7 +737,8 @@ namespace CyraNia.Win32.ImageEditor
 
 			if (IsInsert)
 			{
-				if (Operators.CompareString(txtStartPage.Text, "", false) == 0)
+				int iBeginAt;
+				if (!int.TryParse(txtStartPage.Text, out iBeginAt))
 				{
 					epPageValues.SetError(txtStartPage, "Please insert the start page of the original image.");
 					return false;
@@ -745,7 +746,7 @@ namespace CyraNia.Win32.ImageEditor
 
 				// BeginAt is set only in insert mode. Otherwise it keeps its earlier value, which
 				// is -1 unless a caller set it.
-				BeginAt = Convert.ToInt32(txtStartPage.Text);
+				BeginAt = iBeginAt;
 				epPageValues.SetError(txtStartPage, "");
 			}
 
