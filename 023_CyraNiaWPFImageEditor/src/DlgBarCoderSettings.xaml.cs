@@ -343,14 +343,14 @@ namespace CyraNia.WPF.ImageEditor
                 }
 
                 // Zero is rejected here; a size must be at least 1.
-                if (Convert.ToInt32(ImageWidthBox.Text) < 1)
+                if (!int.TryParse(ImageWidthBox.Text, out parsed) || parsed < 1)
                 {
                     ImageSizeAlert.ShowAlert("Start page No should be greater than 0");
                     ImageSizeAlert.StartTimer();
                     return false;
                 }
 
-                if (Convert.ToInt32(ImageHeightBox.Text) < 1)
+                if (!int.TryParse(ImageHeightBox.Text, out parsed) || parsed < 1)
                 {
                     ImageSizeAlert.ShowAlert("End page No should be greater than 0");
                     ImageSizeAlert.StartTimer();
