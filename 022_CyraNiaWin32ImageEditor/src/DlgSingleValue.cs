@@ -185,6 +185,7 @@ namespace CyraNia.Win32.ImageEditor
             // and rewrites Value.
             sldSelectedValue.Value = Convert.ToInt32(Value);
             sldSelectedValue.SmallChange = checked((int)Math.Round(SmallChange));
+            sldSelectedValue_ValueChanged(sldSelectedValue, EventArgs.Empty);
             lblMinValue.Text = MinValue + ValueChar;
             if (IsIntValue)
             {
