@@ -311,6 +311,46 @@ namespace CyraNia.Tests.Win32Editor
         }
 
         [Fact]
+        public void PageDialogs_RefusePastedTextThatIsNotANumber_ThenTakeTheTypedPages()
+        {
+            Open(Tiff(Color.Red, Color.Lime));
+            string other = Path.Combine(folder, "blue.png");
+            File.WriteAllBytes(other, Png(Filled(40, 30, Color.Blue)));
+            Exception[] thrown = new Exception[3];
+            string[] errors = new string[2];
+
+            Answer<DlgPageManager>(dialog =>
+            {
+                typeof(DlgPageManager).GetField("m_FileName", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(dialog, other);
+                ErrorProvider marks = (ErrorProvider)typeof(DlgPageManager).GetProperty("epPageValues", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+                Child<TextBox>(dialog, "txtStartPage").Text = "two";
+                thrown[0] = Record.Exception(() => Child<Button>(dialog, "btnOK").PerformClick());
+                errors[0] = marks.GetError(Child<TextBox>(dialog, "txtStartPage"));
+                Child<TextBox>(dialog, "txtStartPage").Text = "2";
+                Child<TextBox>(dialog, "txtFrom").Text = "one";
+                Child<TextBox>(dialog, "txtTo").Text = "1";
+                thrown[1] = Record.Exception(() => Child<Button>(dialog, "btnOK").PerformClick());
+                errors[1] = marks.GetError(Child<TextBox>(dialog, "txtFrom"));
+                Child<TextBox>(dialog, "txtFrom").Text = "1";
+                Child<Button>(dialog, "btnOK").PerformClick();
+            });
+            ClickMenu("Page", "Insert Pages...");
+            Answer<DlgMovePage>(dialog =>
+            {
+                Child<TextBox>(dialog, "txtFrom").Text = "two";
+                Child<TextBox>(dialog, "txtTo").Text = "1";
+                thrown[2] = Record.Exception(() => Child<Button>(dialog, "btnOK").PerformClick());
+                Child<TextBox>(dialog, "txtFrom").Text = "2";
+                Child<Button>(dialog, "btnOK").PerformClick();
+            });
+            ClickMenu("Page", "Move Page...");
+
+            Assert.Equal(new Exception[3], thrown);
+            Assert.Equal(new[] { "Please insert the start page of the original image.", "Please insert a valid 'from' value." }, errors);
+            Assert.Equal(new[] { Color.Blue.ToArgb(), Color.Red.ToArgb(), Color.Lime.ToArgb() }, PageColors());
+        }
+
+        [Fact]
         public void AnnotationFromTheToolbar_IsDrawnByADragAndEditedInItsPropertiesDialog()
         {
             string path = Path.Combine(folder, "white.png");
