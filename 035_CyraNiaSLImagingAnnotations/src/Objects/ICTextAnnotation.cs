@@ -410,10 +410,16 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
       m_TextBlock.FontFamily = new FontFamily(TextFont.FontFamily);
       if (TextFont.IsBold)
         m_TextBlock.FontWeight = FontWeights.Bold;
+      else
+        m_TextBlock.FontWeight = FontWeights.Normal;
       if (TextFont.IsItalic)
         m_TextBlock.FontStyle = FontStyles.Italic;
+      else
+        m_TextBlock.FontStyle = FontStyles.Normal;
       if (TextFont.IsUnderline)
         m_TextBlock.TextDecorations = TextDecorations.Underline;
+      else
+        m_TextBlock.TextDecorations = null;
       // The stored font size is in image units; for example a size of 12 at zoom 1.5 is shown at
       // 18.
       m_TextBlock.FontSize = TextFont.FontSize * x;
@@ -433,19 +439,17 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
       m_Container.OutlineBrush = new SolidColorBrush(LineColor);
 			m_Container.Resizable = !GetAutoSize();
       // Writing FillColor goes through its setter, so this step can set the change flag by itself.
-      // With Fill on, the fill alpha becomes FillTransparency; with it off, the stored fill color
-      // is replaced by transparent, so the earlier color is not kept.
+      // With Fill on, the fill alpha becomes FillTransparency; with it off, the fill is drawn
+      // transparent and the stored fill color is kept.
       if (Fill)
       {
 				System.Windows.Media.Color fillColor = FillColor;
         fillColor.A = FillTransparency;
         FillColor = fillColor;
       }
-      else
-        FillColor = Colors.Transparent;
 
       m_Container.Rotation = GetAnnotationRotation();
-      m_Container.FillBrush = new SolidColorBrush(FillColor);
+      m_Container.FillBrush = new SolidColorBrush(Fill ? FillColor : Colors.Transparent);
 
       // add text control box into annotation container
       m_Container.ContentGrid.Children.Add(m_TextBlock);
@@ -513,12 +517,14 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
 
         // create text box
         m_TextBox.Text = Text;
-        // Bold and italic are only ever switched on here, never reset, so clearing them on the
-        // font does not clear them on a control that already showed them.
         if (TextFont.IsBold)
           m_TextBox.FontWeight = FontWeights.Bold;
+        else
+          m_TextBox.FontWeight = FontWeights.Normal;
         if (TextFont.IsItalic)
           m_TextBox.FontStyle = FontStyles.Italic;
+        else
+          m_TextBox.FontStyle = FontStyles.Normal;
         m_TextBox.AcceptsReturn = true;
         m_TextBox.BorderThickness = new System.Windows.Thickness(0);
         m_TextBox.Background = new SolidColorBrush(Colors.Transparent);
@@ -555,12 +561,15 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
 
 				// update text label
 				m_TextBlock.Text = Text;
-				// Bold and italic only ever turn on here as well; underline is not reapplied on
-				// this path.
+				// Underline is not reapplied on this path.
 				if (TextFont.IsBold)
 					m_TextBlock.FontWeight = FontWeights.Bold;
+				else
+					m_TextBlock.FontWeight = FontWeights.Normal;
 				if (TextFont.IsItalic)
 					m_TextBlock.FontStyle = FontStyles.Italic;
+				else
+					m_TextBlock.FontStyle = FontStyles.Normal;
 				m_TextBlock.FontSize = TextFont.FontSize * m_ZoomFactor;
 				m_TextBlock.TextWrapping = TextWrapping.Wrap;
 				m_TextBlock.Foreground = new SolidColorBrush(TextColor);
