@@ -574,12 +574,17 @@ namespace CyraNia.SL.Imaging
 				this.PushReceiver = null;
 			}
 
-			// This spins until the license setup has produced security values. The connection
-			// message cannot be built without them.
-			do
+			// The connection message cannot be built without the security values of the license
+			// setup, so without them the connection fails.
+			if (this.securityValues == null)
 			{
+				if (this.ConnectionStatusChanged != null)
+				{
+					this.ConnectionStatusChanged(this, ICConnectionStatus.ConnectionError);
+					this.ConnectionStatusChanged(this, ICConnectionStatus.NotConnected);
+				}
+				return;
 			}
-			while (this.securityValues == null);
 
 			MessageData _OBJ = new MessageData
 			{
