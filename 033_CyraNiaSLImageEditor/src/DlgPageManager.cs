@@ -280,8 +280,21 @@ namespace CyraNia.SL.ImageEditor
             {
                 // Both values become 0 based, so 2 to 4 is stored as 1 to 3. The range is not
                 // checked against the page count of the selected file.
-                PageFrom = checked(Conversions.ToInteger(txtFrom.Text) - 1);
-                PageTo = checked(Conversions.ToInteger(txtTo.Text) - 1);
+                int pageFrom, pageTo;
+                if (!int.TryParse(txtFrom.Text, out pageFrom))
+                {
+                    caFrom.ErrorMessage = "The from page must be a number.";
+                    caFrom.Show();
+                    return false;
+                }
+                if (!int.TryParse(txtTo.Text, out pageTo))
+                {
+                    caTo.ErrorMessage = "The to page must be a number.";
+                    caTo.Show();
+                    return false;
+                }
+                PageFrom = checked(pageFrom - 1);
+                PageTo = checked(pageTo - 1);
                 if (PageFrom < 0)
                 {
                     caFrom.ErrorMessage = "The from page must be higher than zero.";
