@@ -167,6 +167,8 @@ namespace CyraNia.SL.Imaging
             this.MouseMove += new MouseEventHandler(this.ImageEditViewer_MouseMove);
             this.MouseLeftButtonUp -= new MouseButtonEventHandler(this.ImageEditViewer_MouseLeftButtonUp);
             this.MouseLeftButtonUp += new MouseButtonEventHandler(this.ImageEditViewer_MouseLeftButtonUp);
+            // A selection type set before the template existed gets its cursor and magnifier now.
+            this.EnableSelectionType = this.selectionType;
         }
 
         #endregion
