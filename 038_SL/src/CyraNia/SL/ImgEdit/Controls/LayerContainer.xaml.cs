@@ -1076,6 +1076,7 @@ namespace CyraNia.SL.ImgEdit.Controls
 
         private void CalculateContainerSize(Grid clone_grid)
         {
+            m_OffsetPos.Y = 0;
             switch (GetRotation())
             {
                 case Degrees.Left:
