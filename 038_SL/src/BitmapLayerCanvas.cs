@@ -61,6 +61,7 @@ internal sealed class BitmapLayerCanvas : ThumbnailLayer
       m_LayerContainer.RemoveLoadedHandler(OnContainerLoaded);
       m_LayerContainer.RemoveDragCompletedHandler(OnContainerDragCompleted);
       m_LayerContainer.GetInnerGrid().Children.Clear();
+      canvas.Children.Remove(m_LayerContainer.GetMoveThumb());
       m_LayerContainer = null;
     }
     m_LayerContainer = new LayerContainer();
