@@ -1090,7 +1090,7 @@ namespace CyraNia.SL.Imaging
                 #region Columns
                 // This is the same slot arithmetic as the vertical layout, applied to height. With
                 // spacing 20 and height 150 the slot is 170. A viewport height of 400 leaves 380,
-                // 380 / 170 is about 2.2, truncated to 2, plus 1 gives 3 rows.
+                // 380 / 170 is about 2.2, truncated to 2 rows.
                 double dblThumbHeightLimit = (int)(this.m_dblThumbnailSpacing / 2 + this.m_szThumbnailSize.Height + this.m_dblThumbnailSpacing / 2);
                 double dblActualHeight = this.m_svwThumbnails.ViewportHeight - this.m_dblThumbnailSpacing;
                 decimal dcClientHeight;
@@ -1098,7 +1098,7 @@ namespace CyraNia.SL.Imaging
                     dcClientHeight = 0;
                 else
                     dcClientHeight = Convert.ToDecimal(dblActualHeight / dblThumbHeightLimit);
-                intRows = (int)decimal.Truncate(dcClientHeight) + 1;
+                intRows = Math.Max(1, (int)decimal.Truncate(dcClientHeight));
                 #endregion
 
                 // m_intLastColumns holds the row count in this layout. The positions are
