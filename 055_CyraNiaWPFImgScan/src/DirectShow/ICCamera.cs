@@ -425,7 +425,7 @@ namespace CyraNia.WPF.ImgScan.DirectShow {
         if (this.parent != null) {
           object temp = Reflection.Helper.GetValue(this.parent, "TiltDegrees", null);
           if (temp != null) 
-            Helper.CopyObject(this.tiltDegrees, temp);
+            Helper.CopyObject(value, temp);
         }
         else
           this.tiltDegrees = value;
@@ -448,7 +448,7 @@ namespace CyraNia.WPF.ImgScan.DirectShow {
         if (this.parent != null) {
           object temp = Reflection.Helper.GetValue(this.parent, "RollDegrees", null);
           if (temp != null) 
-            Helper.CopyObject(this.rollDegrees, temp);
+            Helper.CopyObject(value, temp);
         }
         else
           this.rollDegrees = value;
@@ -471,7 +471,7 @@ namespace CyraNia.WPF.ImgScan.DirectShow {
         if (this.parent != null) {
           object temp = Reflection.Helper.GetValue(this.parent, "ZoomMM", null);
           if (temp != null) 
-            Helper.CopyObject(this.zoomMM, temp);
+            Helper.CopyObject(value, temp);
         }
         else
           this.zoomMM = value;
@@ -494,7 +494,7 @@ namespace CyraNia.WPF.ImgScan.DirectShow {
         if (this.parent != null) {
           object temp = Reflection.Helper.GetValue(this.parent, "ExposureLGSEC", null);
           if (temp != null) 
-            Helper.CopyObject(this.exposureLGSEC, temp);
+            Helper.CopyObject(value, temp);
         }
         else
           this.exposureLGSEC = value;
@@ -517,7 +517,7 @@ namespace CyraNia.WPF.ImgScan.DirectShow {
         if (this.parent != null) {
           object temp = Reflection.Helper.GetValue(this.parent, "Iris10F", null);
           if (temp != null) 
-            Helper.CopyObject(this.iris10F, temp);
+            Helper.CopyObject(value, temp);
         }
         else
           this.iris10F = value;
@@ -540,7 +540,7 @@ namespace CyraNia.WPF.ImgScan.DirectShow {
         if (this.parent != null) {
           object temp = Reflection.Helper.GetValue(this.parent, "FocalLengthMM", null);
           if (temp != null) 
-            Helper.CopyObject(this.focalLengthMM, temp);
+            Helper.CopyObject(value, temp);
         }
         else
           this.focalLengthMM = value;
@@ -563,7 +563,7 @@ namespace CyraNia.WPF.ImgScan.DirectShow {
         if (this.parent != null) {
           object temp = Reflection.Helper.GetValue(this.parent, "Flash", null);
           if (temp != null) 
-            Helper.CopyObject(this.flash, temp);
+            Helper.CopyObject(value, temp);
         }
         else
           this.flash = value;
@@ -609,7 +609,7 @@ namespace CyraNia.WPF.ImgScan.DirectShow {
         if (this.parent != null) {
           object temp = Reflection.Helper.GetValue(this.parent, "Contrast", null);
           if (temp != null) 
-            Helper.CopyObject(this.contrast, temp);
+            Helper.CopyObject(value, temp);
         }
         else
           this.contrast = value;
@@ -632,7 +632,7 @@ namespace CyraNia.WPF.ImgScan.DirectShow {
         if (this.parent != null) {
           object temp = Reflection.Helper.GetValue(this.parent, "Hue", null);
           if (temp != null) 
-            Helper.CopyObject(this.hue, temp);
+            Helper.CopyObject(value, temp);
         }
         else
           this.hue = value;
@@ -655,7 +655,7 @@ namespace CyraNia.WPF.ImgScan.DirectShow {
         if (this.parent != null) {
           object temp = Reflection.Helper.GetValue(this.parent, "Saturation", null);
           if (temp != null) 
-            Helper.CopyObject(this.saturation, temp);
+            Helper.CopyObject(value, temp);
         }
         else
           this.saturation = value;
@@ -678,7 +678,7 @@ namespace CyraNia.WPF.ImgScan.DirectShow {
         if (this.parent != null) {
           object temp = Reflection.Helper.GetValue(this.parent, "Sharpness", null);
           if (temp != null) 
-            Helper.CopyObject(this.sharpness, temp);
+            Helper.CopyObject(value, temp);
         }
         else
           this.sharpness = value;
@@ -701,7 +701,7 @@ namespace CyraNia.WPF.ImgScan.DirectShow {
         if (this.parent != null) {
           object temp = Reflection.Helper.GetValue(this.parent, "Gamma", null);
           if (temp != null) 
-            Helper.CopyObject(this.gamma, temp);
+            Helper.CopyObject(value, temp);
         }
         else
           this.gamma = value;
@@ -724,7 +724,7 @@ namespace CyraNia.WPF.ImgScan.DirectShow {
         if (this.parent != null) {
           object temp = Reflection.Helper.GetValue(this.parent, "ColorEnable", null);
           if (temp != null) 
-            Helper.CopyObject(this.colorEnable, temp);
+            Helper.CopyObject(value, temp);
         }
         else
           this.colorEnable = value;
@@ -747,7 +747,7 @@ namespace CyraNia.WPF.ImgScan.DirectShow {
         if (this.parent != null) {
           object temp = Reflection.Helper.GetValue(this.parent, "WhiteBalance", null);
           if (temp != null) 
-            Helper.CopyObject(this.whiteBalance, temp);
+            Helper.CopyObject(value, temp);
         }
         else
           this.whiteBalance = value;
@@ -770,7 +770,7 @@ namespace CyraNia.WPF.ImgScan.DirectShow {
         if (this.parent != null) {
           object temp = Reflection.Helper.GetValue(this.parent, "BackLightCompensation", null);
           if (temp != null) 
-            Helper.CopyObject(this.backLightCompensation, temp);
+            Helper.CopyObject(value, temp);
         }
         else
           this.backLightCompensation = value;
