@@ -62,10 +62,6 @@ namespace CyraNia.WPF.Imaging.Annotations.Objects
             {
                 color.A = FillTransparency;
             }
-            else
-            {
-                FillColor = Colors.Transparent;
-            }
             lineContainer.AddBrushColor(new SolidColorBrush(color));
             lineContainer.AddBehaviorObject((LineContainer.LineBehavior)GetBehavior());
             lineContainer.AddEnableDisable(!GetHitTestVisible());
