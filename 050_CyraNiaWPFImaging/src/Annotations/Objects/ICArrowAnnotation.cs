@@ -85,9 +85,6 @@ namespace CyraNia.WPF.Imaging.Annotations.Objects {
             if (Fill) {
                 c.A = FillTransparency;
             }
-            else {
-                FillColor = Colors.Transparent;
-            }
             lineContainer.LineBrush = new SolidColorBrush(c);
             // The cast goes through int, so both dash style enums must keep matching numeric
             // values.
