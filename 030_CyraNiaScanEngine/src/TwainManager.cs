@@ -899,10 +899,12 @@ namespace CyraNia.ScanEngine
                     Source.Log(ErrorLevelInfo, "Reset feeder return: " + twrc.ToString());
                 }
 
-                State = TWSTATE.STATE_4;
+                bool closedDown = State < TWSTATE.STATE_4;
+                if (!closedDown)
+                    State = TWSTATE.STATE_4;
 
                 if (_onScanningComplete != null)
-                    _onScanningComplete(this, new ScanningCompleteEventArgs(null));
+                    _onScanningComplete(this, new ScanningCompleteEventArgs(closedDown ? new InvalidOperationException("File transfer ended and the session was closed down.") : null));
             }
             catch (Exception e)
             {
@@ -1140,10 +1142,12 @@ namespace CyraNia.ScanEngine
                     Source.Log(ErrorLevelInfo, "Reset feeder return: " + twrc.ToString());
                 }
 
-                State = TWSTATE.STATE_4;
+                bool closedDown = State < TWSTATE.STATE_4;
+                if (!closedDown)
+                    State = TWSTATE.STATE_4;
 
                 if (_onScanningComplete != null)
-                    _onScanningComplete(this, new ScanningCompleteEventArgs(null));
+                    _onScanningComplete(this, new ScanningCompleteEventArgs(closedDown ? new InvalidOperationException("Memory transfer ended and the session was closed down.") : null));
             }
             catch (Exception e)
             {
