@@ -15,6 +15,8 @@ namespace CyraNia.Imaging.Wrappers
         /// </summary>
         private static unsafe FIMEMORY* memoryMultiBitmap;
         private static unsafe FIMEMORY* memoryBitmap;
+        private static unsafe byte* memoryMultiBitmapBuffer;
+        private static unsafe FIMULTIBITMAP* memoryMultiBitmapOwner;
 
         public FreeImageWrapper()
         {
@@ -73,7 +75,10 @@ namespace CyraNia.Imaging.Wrappers
             // The stream is kept in a static field because CloseMultiBitmap closes it later. The
             // pages read from it stay tied to this stream until then.
             memoryMultiBitmap = FreeImage_OpenMemory(ptr, (uint)data.Length);
-            return new FIMultiBitmap(FreeImage_LoadMultiBitmapFromMemory((FREE_IMAGE_FORMAT)fif, memoryMultiBitmap, (int)flags));
+            memoryMultiBitmapBuffer = ptr;
+            FIMULTIBITMAP* multi = FreeImage_LoadMultiBitmapFromMemory((FREE_IMAGE_FORMAT)fif, memoryMultiBitmap, (int)flags);
+            memoryMultiBitmapOwner = multi;
+            return new FIMultiBitmap(multi);
         }
 
         public static unsafe FIBitmap Load(FreeImageFormat fif, string filename, FreeImageSaveFlags flags)
@@ -87,9 +92,14 @@ namespace CyraNia.Imaging.Wrappers
             byte* ptr = (byte*)AllocateMemory((uint)data.Length);
             nint ptr2 = new IntPtr(ptr);
             Marshal.Copy(data, 0, ptr2, data.Length);
-            // The stream is kept in a static field so that Unload can close it later.
+            // The bitmap is fully decoded by the load, so the stream and its buffer are released
+            // before returning.
             memoryBitmap = FreeImage_OpenMemory(ptr, (uint)data.Length);
-            return new FIBitmap(FreeImage_LoadFromMemory((FREE_IMAGE_FORMAT)fif, memoryBitmap, (int)flags));
+            FIBITMAP* loaded = FreeImage_LoadFromMemory((FREE_IMAGE_FORMAT)fif, memoryBitmap, (int)flags);
+            FreeImage_CloseMemory(memoryBitmap);
+            memoryBitmap = null;
+            delete(ptr);
+            return new FIBitmap(loaded);
         }
 
         public static unsafe FIBitmap AllocateT(FreeImageType type, int width, int height, int bpp, uint red_mask, uint green_mask, uint blue_mask)
@@ -905,18 +915,22 @@ namespace CyraNia.Imaging.Wrappers
         {
             int num = ((FreeImage_CloseMultiBitmap(data.ToPointer(), (int)flags) == 0) ? 0 : 1);
             bool result = num != 0;
-            // Closes the shared multipage stream. The file-opened case reaches this as well, with
-            // whatever pointer the field holds.
-            FreeImage_CloseMemory(memoryMultiBitmap);
-            memoryMultiBitmap = null;
+            // Closes the multipage stream and frees its buffer only for the bitmap loaded from it.
+            if (memoryMultiBitmap != null && data.ToPointer() == memoryMultiBitmapOwner)
+            {
+                FreeImage_CloseMemory(memoryMultiBitmap);
+                delete(memoryMultiBitmapBuffer);
+                memoryMultiBitmap = null;
+                memoryMultiBitmapBuffer = null;
+                memoryMultiBitmapOwner = null;
+            }
             return result;
         }
 
         public static unsafe void Unload(FIBitmap data)
         {
             FreeImage_Unload(data.ToPointer());
-            // Every Unload closes the shared memoryBitmap stream, including for bitmaps that were
-            // not loaded from memory.
+            // Also closes any single-image memory stream still recorded, and clears the handle.
             FreeImage_CloseMemory(memoryBitmap);
             memoryBitmap = null;
         }
