@@ -396,6 +396,13 @@ namespace CyraNia.Blazor.ImgScan.DirectShow
             set
             {
                 // Mirrors the FlipHorizontal setter, with the roles of the two flags swapped.
+                if ((int)this.RotateFlip % 2 != 0)
+                {
+                    int Width = this.CaptureWidth;
+                    this.CaptureWidth = this.CaptureHeight;
+                    this.CaptureHeight = Width;
+                }
+
                 if (value == true && this.FlipHorizontal == true)
                 {
                     if (this.UIElementSource != null)
