@@ -609,11 +609,11 @@ namespace CyraNia.Blazor.UI
 
             chunkData.Append(chcunkItem?.Value);
 
-            // The loop runs from 1 to TotalChunks inclusive. With TotalChunks = 3 the script is
-            // asked for chunks 0, 1, 2 and 3, which is four calls in all, appended in that order.
+            // The loop runs from 1 to TotalChunks - 1. With TotalChunks = 3 the script is asked
+            // for chunks 0, 1 and 2, which is three calls in all, appended in that order.
             // If chunk 0 comes back null, the lifted comparison with null is false and the loop
             // does not run.
-            for (int i = 1; i <= chcunkItem?.TotalChunks; i++)
+            for (int i = 1; i < chcunkItem?.TotalChunks; i++)
             {
                 chcunkItem = await JavaScriptModule!.InvokeAsync<ICChunkItem>("ic_It_GetChunkItemData", ID, id, i);
                 chunkData.Append(chcunkItem.Value);
