@@ -107,5 +107,26 @@ namespace CyraNia.Tests.Blazor
             // The service's answer goes back to the viewer: 0 is "changes applied".
             Assert.Equal(0, viewer.Invocations["afterRequestService"].Single().Arguments[1]);
         }
+
+        [Fact]
+        public async Task ImgBarCoderJoinsAResultSentInChunks()
+        {
+            using var ctx = new BunitContext();
+            ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+            var barCoder = ctx.JSInterop.SetupModule("./ICCyraNiaModule.js");
+            barCoder.Mode = JSRuntimeMode.Loose;
+            barCoder.Setup<CyraNia.Blazor.Models.ICChunkItem>("GetEncodedBarcode", i => (int)i.Arguments[2] == 0)
+                .SetResult(new CyraNia.Blazor.Models.ICChunkItem { ID = "r1", Value = "{\"BarcodeWidth\":", TotalChunks = 2 });
+            barCoder.Setup<CyraNia.Blazor.Models.ICChunkItem>("GetEncodedBarcode", i => (int)i.Arguments[2] == 1)
+                .SetResult(new CyraNia.Blazor.Models.ICChunkItem { ID = "r1", Value = "40}", Offset = 1, TotalChunks = 2 });
+            CyraNia.Blazor.ImgBarCoder.ICBarCoderResult result = null;
+            var coder = ctx.Render<ImgBarCoder>(p => p.Add(c => c.ID, "coder1")
+                .Add(c => c.OnEncodeFinished, (CyraNia.Blazor.ImgBarCoder.ICBarCoderEventArgs e) => result = e.BarCoderResult));
+
+            await coder.InvokeAsync(() => coder.Instance.EncodeFinished(new CyraNia.Blazor.Models.ICChunkItem { ID = "r1", TotalChunks = 2 }));
+
+            coder.WaitForAssertion(() => Assert.Equal(40, result?.BarcodeWidth));
+            Assert.Equal(2, barCoder.Invocations["GetEncodedBarcode"].Count);
+        }
     }
 }
