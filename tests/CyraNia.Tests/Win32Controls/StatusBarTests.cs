@@ -50,5 +50,23 @@ namespace CyraNia.Tests.Win32Controls
                 Assert.Equal(new[] { "Page:2" }, raised);
             }
         }
+
+        [Fact]
+        public void PageBox_TakesDigitsOnly_AndRejectsALetterAboveCode255()
+        {
+            using (var bar = new StatusBar())
+            {
+                var editor = (TextBox)bar.Controls.Find("PageBoxEditor", true)[0];
+                MethodInfo keyPress = typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance);
+                var digit = new KeyPressEventArgs('7');
+                var cyrillic = new KeyPressEventArgs('\u0416');
+
+                keyPress.Invoke(editor, new object[] { digit });
+                keyPress.Invoke(editor, new object[] { cyrillic });
+
+                Assert.False(digit.Handled);
+                Assert.True(cyrillic.Handled);
+            }
+        }
     }
 }
