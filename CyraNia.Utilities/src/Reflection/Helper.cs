@@ -337,10 +337,10 @@ namespace CyraNia.Utilities.Reflection
         }
 
         /// <summary>
-        /// Copies only properties declared on the child's own type, not inherited ones; value types
-        /// and strings are assigned directly.
+        /// Copies child (the first argument, the source) into parent. Copies only properties declared
+        /// on the child's own type, not inherited ones; value types and strings are assigned directly.
         /// </summary>
-        public static void CopyObject(object parent, object child)
+        public static void CopyObject(object child, object parent)
         {
             PropertyInfo[] pi = child.GetType().GetProperties();
             foreach (PropertyInfo p in pi)
@@ -358,7 +358,7 @@ namespace CyraNia.Utilities.Reflection
                     // so the property type needs a parameterless constructor.
                     object copyValue = Activator.CreateInstance(valType);
                     if (value != null)
-                        CopyObject(copyValue, value);
+                        CopyObject(value, copyValue);
                     p.SetValue(parent, copyValue, null);
                 }
             }
@@ -397,7 +397,7 @@ namespace CyraNia.Utilities.Reflection
                         }
                         object copyValue = Activator.CreateInstance(valType);
                         if (value != null)
-                            CopyObject(copyValue, value);
+                            CopyObject(value, copyValue);
                         p.SetValue(child2, copyValue, null);
                     }
                 }
