@@ -24,7 +24,7 @@ namespace CyraNia.Web.Imaging
         {
             // The client type is named by the server type's full name, so a script class must be
             // registered under exactly that name; ClientID ties it to this control's element.
-            ScriptControlDescriptor ci = new ScriptControlDescriptor(GetType().FullName, this.ClientID);
+            ScriptControlDescriptor descriptor = new ScriptControlDescriptor(GetType().FullName, this.ClientID);
             // Without a license the property is left out entirely, so the script gets no
             // licenseKeys value.
             if (this.license != null)
@@ -32,70 +32,70 @@ namespace CyraNia.Web.Imaging
                 // The check result's numeric form is appended straight after the key with no
                 // separator, so the browser script receives one combined string, such as "ABC"
                 // followed by 1 or 0.
-                ci.AddProperty("licenseKeys", this.license.LicenseKey + System.Convert.ToInt32(this.license.CheckLicense()));
+                descriptor.AddProperty("licenseKeys", this.license.LicenseKey + System.Convert.ToInt32(this.license.CheckLicense()));
             }
 
             // Handlers that are null or empty are not registered, so the page only hooks the
             // events it defines.
             if (!string.IsNullOrEmpty(this.OnThumbnailLoaded))
             {
-                ci.AddEvent("thumbnailLoaded", this.OnThumbnailLoaded);
+                descriptor.AddEvent("thumbnailLoaded", this.OnThumbnailLoaded);
             }
 
             if (!string.IsNullOrEmpty(this.OnThumbnailSelected))
             {
-                ci.AddEvent("thumbnailSelected", this.OnThumbnailSelected);
+                descriptor.AddEvent("thumbnailSelected", this.OnThumbnailSelected);
             }
 
             if (!string.IsNullOrEmpty(this.OnThumbnailClicked))
             {
-                ci.AddEvent("thumbnailClicked", this.OnThumbnailClicked);
+                descriptor.AddEvent("thumbnailClicked", this.OnThumbnailClicked);
             }
 
             if (!string.IsNullOrEmpty(this.OnThumbnailDoubleClicked))
             {
                 // The client event names differ from the property names and must match the
                 // script's names.
-                ci.AddEvent("thumbnailDblClicked", this.OnThumbnailDoubleClicked);
+                descriptor.AddEvent("thumbnailDblClicked", this.OnThumbnailDoubleClicked);
             }
 
             if (!string.IsNullOrEmpty(this.OnThumbnailDragStarted))
             {
-                ci.AddEvent("thumbnailDragStart", this.OnThumbnailDragStarted);
+                descriptor.AddEvent("thumbnailDragStart", this.OnThumbnailDragStarted);
             }
 
             if (!string.IsNullOrEmpty(this.OnThumbnailDragFinished))
             {
-                ci.AddEvent("thumbnailDragEnd", this.OnThumbnailDragFinished);
+                descriptor.AddEvent("thumbnailDragEnd", this.OnThumbnailDragFinished);
             }
 
             if (!string.IsNullOrEmpty(this.OnImgThumbnailsDragStart))
             {
-                ci.AddEvent("dragStart", this.OnImgThumbnailsDragStart);
+                descriptor.AddEvent("dragStart", this.OnImgThumbnailsDragStart);
             }
 
             if (!string.IsNullOrEmpty(this.OnImgThumbnailsDragEnd))
             {
-                ci.AddEvent("dragEnd", this.OnImgThumbnailsDragEnd);
+                descriptor.AddEvent("dragEnd", this.OnImgThumbnailsDragEnd);
             }
 
             if (!string.IsNullOrEmpty(this.OnRequestStarted))
             {
-                ci.AddEvent("requestStarted", this.OnRequestStarted);
+                descriptor.AddEvent("requestStarted", this.OnRequestStarted);
             }
 
             if (!string.IsNullOrEmpty(this.OnRequestFinished))
             {
-                ci.AddEvent("requestFinished", this.OnRequestFinished);
+                descriptor.AddEvent("requestFinished", this.OnRequestFinished);
             }
 
             if (!string.IsNullOrEmpty(this.OnErrorOccurred))
             {
-                ci.AddEvent("errorOccurred", this.OnErrorOccurred);
+                descriptor.AddEvent("errorOccurred", this.OnErrorOccurred);
             }
 
             // The iterator runs only when enumerated and always yields exactly one descriptor.
-            yield return ci;
+            yield return descriptor;
         }
     }
 }
