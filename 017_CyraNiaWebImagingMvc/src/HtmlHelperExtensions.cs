@@ -8,7 +8,7 @@ namespace CyraNia.Web.Imaging.Mvc
         /// <summary>
         /// Set once, when the type initializer runs.
         /// </summary>
-        private static readonly Func<Type, string, bool, string> HtmlHelpergetResourceWithLics = GetResourceWithLics();
+        private static readonly Func<Type, string, bool, string> imgEditResourceResolver = GetResourceResolver();
 
         /// <summary>
         /// As written, both overloads return null, so callers must check for null before use.
@@ -25,14 +25,14 @@ namespace CyraNia.Web.Imaging.Mvc
             return _currentImgEdit;
         }
 
-        private static Func<Type, string, bool, string> GetResourceWithLics()
+        private static Func<Type, string, bool, string> GetResourceResolver()
         {
             return CreateResourceResolver();
         }
 
-        static internal string GetResourceName(this HtmlHelper This, Type type, string file)
+        static internal string GetResourceName(this HtmlHelper helper, Type type, string file)
         {
-            return HtmlHelpergetResourceWithLics(type, file, false);
+            return imgEditResourceResolver(type, file, false);
         }
     }
 }
