@@ -1,4 +1,4 @@
-using u = System.Runtime.Serialization.DataMemberAttribute;
+using System.Runtime.Serialization;
 
 #pragma warning disable 1591
 
@@ -11,13 +11,13 @@ namespace CyraNia.Imaging.Models
     [System.Runtime.Serialization.DataContract(Name="CMessageData", Namespace="urn:ic.cyrania.net")]
     public class ICCMessageData
     {
-        [u]
+        [DataMember]
         public string Message { get { return message; } set { message = value; } }
-        [u]
+        [DataMember]
         public bool IsComp { get { return isComp; } set { isComp = value; } }
-        [u]
+        [DataMember]
         public bool Status { get { return status; } set { status = value; } }
-        [u]
+        [DataMember]
         public bool Error { get { return error; } set { error = value; } }
 
         /// <summary>
