@@ -18,7 +18,6 @@ namespace CyraNia.Blazor.Utilities.Reflection
             Type parentType = parent.GetType();
             Type childType = child.GetType();
 
-            PropertyInfo[] properties = childType.GetProperties(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             // 1. Copy properties
             foreach (PropertyInfo parentProperty in parentType.GetProperties(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
             {
@@ -73,7 +72,7 @@ namespace CyraNia.Blazor.Utilities.Reflection
                     }
                 }
             }
-            return (T)child;
+            return child;
         }
         /// <summary>
         /// Clears the child list, then adds a property-by-property copy of each source item. The
@@ -135,7 +134,6 @@ namespace CyraNia.Blazor.Utilities.Reflection
             Type parentType = parent.GetType();
             Type childType = child.GetType();
 
-            PropertyInfo[] properties = childType.GetProperties(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             // 1. Copy properties
             foreach (PropertyInfo parentProperty in parentType.GetProperties(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
             {

@@ -49,7 +49,7 @@ namespace CyraNia.Blazor.Utilities.Services
             // Every chunk of one string carries this same ID so the receiver can group them.
             string id = Guid.NewGuid().ToString();
             // find number of chunks
-            var totalChunks = (int)Math.Ceiling((decimal)str.Length / (decimal)chunkLength);
+            var totalChunks = (int)Math.Ceiling((decimal)str.Length / chunkLength);
             var chunks = new List<ICRequestChunk>(totalChunks);
             int offset = 0;
             for (var i = 0; i < totalChunks; i++)
