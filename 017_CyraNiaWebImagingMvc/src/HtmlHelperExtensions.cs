@@ -11,7 +11,7 @@ namespace CyraNia.Web.Imaging.Mvc
         private static readonly Func<Type, string, bool, string> imgEditResourceResolver = GetResourceResolver();
 
         /// <summary>
-        /// As written, both overloads return null, so callers must check for null before use.
+        /// Each overload makes a new ImgEdit on the helper (the second sets ImgEdit.ValidateLicense first).
         /// </summary>
         public static ImgEdit ImgEditManager(this HtmlHelper helper)
         {

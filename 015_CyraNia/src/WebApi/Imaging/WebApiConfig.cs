@@ -9,7 +9,7 @@ namespace CyraNia.WebApi.Imaging
     public static class WebApiConfig
     {
         /// <summary>
-        /// Both prefixes always return null, so callers must handle a null route prefix.
+        /// The Web API controllers' route prefix, and the same as an application-relative path.
         /// </summary>
         public static string UrlPrefix { get { return "api"; } }
         public static string UrlPrefixRelative { get { return "~/api"; } }
