@@ -619,7 +619,7 @@ namespace CyraNia.Win32.Imaging
 
         [Category("ImgBarDecoder")]
         [Description("Gets the developer machine key code.")]
-        [Editor(typeof(global::l), typeof(System.Drawing.Design.UITypeEditor))]
+        [Editor(typeof(RegKeyStringEditor), typeof(System.Drawing.Design.UITypeEditor))]
         [ReadOnly(true)]
         public string Registration
         {
