@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Reflection;
 
-namespace ReflectionHelpers2
+namespace ReflectionHelpers
 {
     /// <summary>
     /// Reads and writes members by name, public or not, on the runtime type of the target.
