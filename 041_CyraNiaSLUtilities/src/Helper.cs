@@ -386,9 +386,7 @@ namespace CyraNia.SL.Utilities
 				// The StreamReader detects the serializer's UTF-8 output. Deserialize below
 				// re-encodes the string as UTF-16, which XML reading accepts via encoding
 				// detection.
-				string xml = new StreamReader(ms).ReadToEnd();
-
-				returnValue = xml;
+				returnValue = new StreamReader(ms).ReadToEnd();
 			}
 
 			return returnValue;
@@ -402,9 +400,7 @@ namespace CyraNia.SL.Utilities
 			using (MemoryStream ms = new MemoryStream(Encoding.Unicode.GetBytes(xml)))
 			{
 				var serializer = new DataContractSerializer(typeof(T));
-				T obj = (T)serializer.ReadObject(ms);
-
-				returnValue = obj;
+				returnValue = (T)serializer.ReadObject(ms);
 			}
 
 			return returnValue;

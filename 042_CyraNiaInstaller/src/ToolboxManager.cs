@@ -59,8 +59,7 @@ namespace CyraNia.Installer
             try
             {
                 // The true argument permits a non-public default constructor.
-                object dteobject = Activator.CreateInstance(ComType, true);
-                dte = (EnvDTE.DTE)dteobject;
+                dte = (EnvDTE.DTE)Activator.CreateInstance(ComType, true);
             }
             catch (Exception exc)
             {
