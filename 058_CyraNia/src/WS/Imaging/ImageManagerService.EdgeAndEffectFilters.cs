@@ -65,7 +65,7 @@ namespace CyraNia.WS.Imaging
 								// shortValue is narrowed to a byte. In the default unchecked
 								// context only the low 8 bits survive, so a value of 300 reaches
 								// the filter as 44.
-								icc.ImageManager.FilterRandomJitter((int)messageData.SelectedPage, (byte)messageData.RequestValues.shortValue, ss, false);
+								icc.ImageManager.FilterRandomJitter(messageData.SelectedPage, (byte)messageData.RequestValues.shortValue, ss, false);
 								icc.ImageManager.EnableAsynchronousWork = true;
 
 								// The reply reuses the incoming message, so the caller's
@@ -74,7 +74,7 @@ namespace CyraNia.WS.Imaging
 								// The page is read after the filter has run. A SelectedPage
 								// outside ImagePages throws here and is reported as an error, not
 								// as a completed step.
-								messageData.ImagePage = (CyraNia.Imaging.ICImage.ICImagePage)icc.ImageManager.ICImage.ImagePages[(int)messageData.SelectedPage];
+								messageData.ImagePage = icc.ImageManager.ICImage.ImagePages[messageData.SelectedPage];
 								// The page count is sent back so the client can keep its page list
 								// in step with the server document.
 								messageData.PageCount = icc.ImageManager.ICImage.ImagePages.Count;
@@ -130,11 +130,11 @@ namespace CyraNia.WS.Imaging
 
 							// The strength comes from DoubleValue, unlike the byte-sized
 							// parameters the other filters take.
-							icc.ImageManager.FilterMoire((int)messageData.SelectedPage, (double)messageData.RequestValues.DoubleValue, ss, false);
+							icc.ImageManager.FilterMoire(messageData.SelectedPage, messageData.RequestValues.DoubleValue, ss, false);
 							icc.ImageManager.EnableAsynchronousWork = true;
 
 							messageData.ImageEvent = MessageData.ImageEventType.PageChanged;
-							messageData.ImagePage = (CyraNia.Imaging.ICImage.ICImagePage)icc.ImageManager.ICImage.ImagePages[(int)messageData.SelectedPage];
+							messageData.ImagePage = icc.ImageManager.ICImage.ImagePages[messageData.SelectedPage];
 							messageData.PageCount = icc.ImageManager.ICImage.ImagePages.Count;
 							messageData.ErrorStatus = true;
 							SendMessageToClient(messageData.SecurityValues.CallingIdentifier, messageData, Resources.Command_Info_Status_Completed);
@@ -179,11 +179,11 @@ namespace CyraNia.WS.Imaging
 									ss = new ICImageSelection(rp, sz);
 								}
 
-								icc.ImageManager.FilterEdgeHorizontal((int)messageData.SelectedPage, ss, false);
+								icc.ImageManager.FilterEdgeHorizontal(messageData.SelectedPage, ss, false);
 								icc.ImageManager.EnableAsynchronousWork = true;
 
 								messageData.ImageEvent = MessageData.ImageEventType.PageChanged;
-								messageData.ImagePage = (CyraNia.Imaging.ICImage.ICImagePage)icc.ImageManager.ICImage.ImagePages[(int)messageData.SelectedPage];
+								messageData.ImagePage = icc.ImageManager.ICImage.ImagePages[messageData.SelectedPage];
 								messageData.PageCount = icc.ImageManager.ICImage.ImagePages.Count;
 								messageData.ErrorStatus = true;
 								SendMessageToClient(messageData.SecurityValues.CallingIdentifier, messageData, Resources.Command_Info_Status_Completed);
@@ -229,11 +229,11 @@ namespace CyraNia.WS.Imaging
 									ss = new ICImageSelection(rp, sz);
 								}
 
-								icc.ImageManager.FilterEdgeVertical((int)messageData.SelectedPage, ss, false);
+								icc.ImageManager.FilterEdgeVertical(messageData.SelectedPage, ss, false);
 								icc.ImageManager.EnableAsynchronousWork = true;
 
 								messageData.ImageEvent = MessageData.ImageEventType.PageChanged;
-								messageData.ImagePage = (CyraNia.Imaging.ICImage.ICImagePage)icc.ImageManager.ICImage.ImagePages[(int)messageData.SelectedPage];
+								messageData.ImagePage = icc.ImageManager.ICImage.ImagePages[messageData.SelectedPage];
 								messageData.PageCount = icc.ImageManager.ICImage.ImagePages.Count;
 								messageData.ErrorStatus = true;
 								SendMessageToClient(messageData.SecurityValues.CallingIdentifier, messageData, Resources.Command_Info_Status_Completed);
@@ -270,11 +270,11 @@ namespace CyraNia.WS.Imaging
 
 								// The byte cast keeps only the low 8 bits of ByteValue if its type
 								// is wider than a byte.
-								icc.ImageManager.FilterEdgeKirsh((int)messageData.SelectedPage, (byte)messageData.RequestValues.ByteValue, null, false);
+								icc.ImageManager.FilterEdgeKirsh(messageData.SelectedPage, (byte)messageData.RequestValues.ByteValue, null, false);
 								icc.ImageManager.EnableAsynchronousWork = true;
 
 								messageData.ImageEvent = MessageData.ImageEventType.PageChanged;
-								messageData.ImagePage = (CyraNia.Imaging.ICImage.ICImagePage)icc.ImageManager.ICImage.ImagePages[(int)messageData.SelectedPage];
+								messageData.ImagePage = icc.ImageManager.ICImage.ImagePages[messageData.SelectedPage];
 								messageData.PageCount = icc.ImageManager.ICImage.ImagePages.Count;
 								messageData.ErrorStatus = true;
 								SendMessageToClient(messageData.SecurityValues.CallingIdentifier, messageData, Resources.Command_Info_Status_Completed);
@@ -309,11 +309,11 @@ namespace CyraNia.WS.Imaging
 								PrepareImageManager(icc, messageData);
 								icc.ImageManager.EnableAsynchronousWork = false;
 
-								icc.ImageManager.FilterEdgePrewitt((int)messageData.SelectedPage, (byte)messageData.RequestValues.ByteValue, null, false);
+								icc.ImageManager.FilterEdgePrewitt(messageData.SelectedPage, messageData.RequestValues.ByteValue, null, false);
 								icc.ImageManager.EnableAsynchronousWork = true;
 
 								messageData.ImageEvent = MessageData.ImageEventType.PageChanged;
-								messageData.ImagePage = (CyraNia.Imaging.ICImage.ICImagePage)icc.ImageManager.ICImage.ImagePages[(int)messageData.SelectedPage];
+								messageData.ImagePage = icc.ImageManager.ICImage.ImagePages[messageData.SelectedPage];
 								messageData.PageCount = icc.ImageManager.ICImage.ImagePages.Count;
 								messageData.ErrorStatus = true;
 								SendMessageToClient(messageData.SecurityValues.CallingIdentifier, messageData, Resources.Command_Info_Status_Completed);
@@ -350,11 +350,11 @@ namespace CyraNia.WS.Imaging
 								PrepareImageManager(icc, messageData);
 								icc.ImageManager.EnableAsynchronousWork = false;
 
-								icc.ImageManager.FilterEdgeSobell((int)messageData.SelectedPage, (byte)messageData.RequestValues.ByteValue, null, false);
+								icc.ImageManager.FilterEdgeSobell(messageData.SelectedPage, messageData.RequestValues.ByteValue, null, false);
 								icc.ImageManager.EnableAsynchronousWork = true;
 
 								messageData.ImageEvent = MessageData.ImageEventType.PageChanged;
-								messageData.ImagePage = (CyraNia.Imaging.ICImage.ICImagePage)icc.ImageManager.ICImage.ImagePages[(int)messageData.SelectedPage];
+								messageData.ImagePage = icc.ImageManager.ICImage.ImagePages[messageData.SelectedPage];
 								messageData.PageCount = icc.ImageManager.ICImage.ImagePages.Count;
 								messageData.ErrorStatus = true;
 								SendMessageToClient(messageData.SecurityValues.CallingIdentifier, messageData, Resources.Command_Info_Status_Completed);
@@ -399,11 +399,11 @@ namespace CyraNia.WS.Imaging
 									ss = new ICImageSelection(rp, sz);
 								}
 
-								icc.ImageManager.FilterEdgeHomogeneity((int)messageData.SelectedPage, (byte)messageData.RequestValues.ByteValue, ss, false);
+								icc.ImageManager.FilterEdgeHomogeneity(messageData.SelectedPage, messageData.RequestValues.ByteValue, ss, false);
 								icc.ImageManager.EnableAsynchronousWork = true;
 
 								messageData.ImageEvent = MessageData.ImageEventType.PageChanged;
-								messageData.ImagePage = (CyraNia.Imaging.ICImage.ICImagePage)icc.ImageManager.ICImage.ImagePages[(int)messageData.SelectedPage];
+								messageData.ImagePage = icc.ImageManager.ICImage.ImagePages[messageData.SelectedPage];
 								messageData.PageCount = icc.ImageManager.ICImage.ImagePages.Count;
 								messageData.ErrorStatus = true;
 								SendMessageToClient(messageData.SecurityValues.CallingIdentifier, messageData, Resources.Command_Info_Status_Completed);
@@ -447,11 +447,11 @@ namespace CyraNia.WS.Imaging
 									ss = new ICImageSelection(rp, sz);
 								}
 
-								icc.ImageManager.FilterCharImprovement((int)messageData.SelectedPage, (byte)messageData.RequestValues.ByteValue, ss, false);
+								icc.ImageManager.FilterCharImprovement(messageData.SelectedPage, messageData.RequestValues.ByteValue, ss, false);
 								icc.ImageManager.EnableAsynchronousWork = true;
 
 								messageData.ImageEvent = MessageData.ImageEventType.PageChanged;
-								messageData.ImagePage = (CyraNia.Imaging.ICImage.ICImagePage)icc.ImageManager.ICImage.ImagePages[(int)messageData.SelectedPage];
+								messageData.ImagePage = icc.ImageManager.ICImage.ImagePages[messageData.SelectedPage];
 								messageData.PageCount = icc.ImageManager.ICImage.ImagePages.Count;
 								messageData.ErrorStatus = true;
 								SendMessageToClient(messageData.SecurityValues.CallingIdentifier, messageData, Resources.Command_Info_Status_Completed);
@@ -496,11 +496,11 @@ namespace CyraNia.WS.Imaging
 									ss = new ICImageSelection(rp, sz);
 								}
 
-								icc.ImageManager.FilterEdgeDifference((int)messageData.SelectedPage, (byte)messageData.RequestValues.ByteValue, ss, false);
+								icc.ImageManager.FilterEdgeDifference(messageData.SelectedPage, messageData.RequestValues.ByteValue, ss, false);
 								icc.ImageManager.EnableAsynchronousWork = true;
 
 								messageData.ImageEvent = MessageData.ImageEventType.PageChanged;
-								messageData.ImagePage = (CyraNia.Imaging.ICImage.ICImagePage)icc.ImageManager.ICImage.ImagePages[(int)messageData.SelectedPage];
+								messageData.ImagePage = icc.ImageManager.ICImage.ImagePages[messageData.SelectedPage];
 								messageData.PageCount = icc.ImageManager.ICImage.ImagePages.Count;
 								messageData.ErrorStatus = true;
 								SendMessageToClient(messageData.SecurityValues.CallingIdentifier, messageData, Resources.Command_Info_Status_Completed);
@@ -546,11 +546,11 @@ namespace CyraNia.WS.Imaging
 									ss = new ICImageSelection(rp, sz);
 								}
 
-								icc.ImageManager.FilterEdgeEnhance((int)messageData.SelectedPage, (byte)messageData.RequestValues.ByteValue, ss, false);
+								icc.ImageManager.FilterEdgeEnhance(messageData.SelectedPage, messageData.RequestValues.ByteValue, ss, false);
 								icc.ImageManager.EnableAsynchronousWork = true;
 
 								messageData.ImageEvent = MessageData.ImageEventType.PageChanged;
-								messageData.ImagePage = (CyraNia.Imaging.ICImage.ICImagePage)icc.ImageManager.ICImage.ImagePages[(int)messageData.SelectedPage];
+								messageData.ImagePage = icc.ImageManager.ICImage.ImagePages[messageData.SelectedPage];
 								messageData.PageCount = icc.ImageManager.ICImage.ImagePages.Count;
 								messageData.ErrorStatus = true;
 								SendMessageToClient(messageData.SecurityValues.CallingIdentifier, messageData, Resources.Command_Info_Status_Completed);
@@ -598,13 +598,13 @@ namespace CyraNia.WS.Imaging
 								// The bool cast throws if BooleanValue is a nullable that was
 								// never set. That happens inside the try, so it is reported as
 								// error 742.
-								icc.ImageManager.FilterSwirl((int)messageData.SelectedPage,
-									(double)messageData.RequestValues.DoubleValue,
+								icc.ImageManager.FilterSwirl(messageData.SelectedPage,
+									messageData.RequestValues.DoubleValue,
 									(bool)messageData.RequestValues.BooleanValue, ss, false);
 								icc.ImageManager.EnableAsynchronousWork = true;
 
 								messageData.ImageEvent = MessageData.ImageEventType.PageChanged;
-								messageData.ImagePage = (CyraNia.Imaging.ICImage.ICImagePage)icc.ImageManager.ICImage.ImagePages[(int)messageData.SelectedPage];
+								messageData.ImagePage = icc.ImageManager.ICImage.ImagePages[messageData.SelectedPage];
 								messageData.PageCount = icc.ImageManager.ICImage.ImagePages.Count;
 								messageData.ErrorStatus = true;
 								SendMessageToClient(messageData.SecurityValues.CallingIdentifier, messageData, Resources.Command_Info_Status_Completed);
@@ -648,11 +648,11 @@ namespace CyraNia.WS.Imaging
 									ss = new ICImageSelection(rp, sz);
 								}
 
-								icc.ImageManager.FilterSphere((int)messageData.SelectedPage, (bool)messageData.RequestValues.BooleanValue, ss, false);
+								icc.ImageManager.FilterSphere(messageData.SelectedPage, messageData.RequestValues.BooleanValue, ss, false);
 								icc.ImageManager.EnableAsynchronousWork = true;
 
 								messageData.ImageEvent = MessageData.ImageEventType.PageChanged;
-								messageData.ImagePage = (CyraNia.Imaging.ICImage.ICImagePage)icc.ImageManager.ICImage.ImagePages[(int)messageData.SelectedPage];
+								messageData.ImagePage = icc.ImageManager.ICImage.ImagePages[messageData.SelectedPage];
 								messageData.PageCount = icc.ImageManager.ICImage.ImagePages.Count;
 								messageData.ErrorStatus = true;
 								SendMessageToClient(messageData.SecurityValues.CallingIdentifier, messageData, Resources.Command_Info_Status_Completed);
@@ -696,12 +696,12 @@ namespace CyraNia.WS.Imaging
 									ss = new ICImageSelection(rp, sz);
 								}
 
-								icc.ImageManager.FilterTimeWarp((int)messageData.SelectedPage,
-									(byte)messageData.RequestValues.ByteValue, (bool)messageData.RequestValues.BooleanValue, ss, false);
+								icc.ImageManager.FilterTimeWarp(messageData.SelectedPage,
+									messageData.RequestValues.ByteValue, messageData.RequestValues.BooleanValue, ss, false);
 								icc.ImageManager.EnableAsynchronousWork = true;
 
 								messageData.ImageEvent = MessageData.ImageEventType.PageChanged;
-								messageData.ImagePage = (CyraNia.Imaging.ICImage.ICImagePage)icc.ImageManager.ICImage.ImagePages[(int)messageData.SelectedPage];
+								messageData.ImagePage = icc.ImageManager.ICImage.ImagePages[messageData.SelectedPage];
 								messageData.PageCount = icc.ImageManager.ICImage.ImagePages.Count;
 								messageData.ErrorStatus = true;
 								SendMessageToClient(messageData.SecurityValues.CallingIdentifier, messageData, Resources.Command_Info_Status_Completed);
@@ -748,12 +748,12 @@ namespace CyraNia.WS.Imaging
 
 								// BooleanValue is cast to bool here. If it was never set, the cast
 								// fails inside the try and is reported as error 745.
-								icc.ImageManager.FilterWater((int)messageData.SelectedPage,
+								icc.ImageManager.FilterWater(messageData.SelectedPage,
 									messageData.RequestValues.shortValue, (bool)messageData.RequestValues.BooleanValue, ss, false);
 								icc.ImageManager.EnableAsynchronousWork = true;
 
 								messageData.ImageEvent = MessageData.ImageEventType.PageChanged;
-								messageData.ImagePage = (CyraNia.Imaging.ICImage.ICImagePage)icc.ImageManager.ICImage.ImagePages[(int)messageData.SelectedPage];
+								messageData.ImagePage = icc.ImageManager.ICImage.ImagePages[messageData.SelectedPage];
 								messageData.PageCount = icc.ImageManager.ICImage.ImagePages.Count;
 								messageData.ErrorStatus = true;
 								SendMessageToClient(messageData.SecurityValues.CallingIdentifier, messageData, Resources.Command_Info_Status_Completed);
