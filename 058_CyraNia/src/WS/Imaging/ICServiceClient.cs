@@ -37,32 +37,32 @@ namespace CyraNia.WS.Imaging
         {
             add
             {
-                TimeoutDelegate delegate2;
+                TimeoutDelegate previous;
                 TimeoutDelegate timeout = this.timeoutHandler;
                 // This is a lock-free update. If another thread changes the handler between the
                 // read and the CompareExchange, the loop retries against the new value, so
                 // concurrent subscribers are not lost.
                 do
                 {
-                    delegate2 = timeout;
-                    TimeoutDelegate delegate3 = (TimeoutDelegate)Delegate.Combine(delegate2, value);
-                    timeout = Interlocked.CompareExchange<TimeoutDelegate>(ref this.timeoutHandler, delegate3, delegate2);
+                    previous = timeout;
+                    TimeoutDelegate combined = (TimeoutDelegate)Delegate.Combine(previous, value);
+                    timeout = Interlocked.CompareExchange<TimeoutDelegate>(ref this.timeoutHandler, combined, previous);
                 }
-                while (timeout != delegate2);
+                while (timeout != previous);
             }
             remove
             {
-                TimeoutDelegate delegate2;
+                TimeoutDelegate previous;
                 TimeoutDelegate timeout = this.timeoutHandler;
                 // This uses the same compare-and-retry loop as add, so a removal racing with an
                 // add cannot drop either change.
                 do
                 {
-                    delegate2 = timeout;
-                    TimeoutDelegate delegate3 = (TimeoutDelegate)Delegate.Remove(delegate2, value);
-                    timeout = Interlocked.CompareExchange<TimeoutDelegate>(ref this.timeoutHandler, delegate3, delegate2);
+                    previous = timeout;
+                    TimeoutDelegate remaining = (TimeoutDelegate)Delegate.Remove(previous, value);
+                    timeout = Interlocked.CompareExchange<TimeoutDelegate>(ref this.timeoutHandler, remaining, previous);
                 }
-                while (timeout != delegate2);
+                while (timeout != previous);
             }
         }
 

@@ -136,8 +136,8 @@ namespace CyraNia.WS.Imaging
 
                     string[] filters = ApplicationUtils.SupportedImageTypesFilter.Split(';');
 
-                    FileInfo fi = null;
-                    ICFolderFile iff = null;
+                    FileInfo fileInfo = null;
+                    ICFolderFile folderFile = null;
                     List<ICFolderFile> files = new List<ICFolderFile>();
 
                     // step 1: get latest files
@@ -145,15 +145,15 @@ namespace CyraNia.WS.Imaging
                     {
                         foreach (string path in Directory.GetFiles(folder, filter))
                         {
-                            fi = new FileInfo(path);
+                            fileInfo = new FileInfo(path);
 
-                            iff = new ICFolderFile();
+                            folderFile = new ICFolderFile();
 
-                            iff.Extension = fi.Extension;
-                            iff.FullName = fi.FullName;
-                            iff.Name = fi.Name.Replace(fi.Extension, string.Empty);
+                            folderFile.Extension = fileInfo.Extension;
+                            folderFile.FullName = fileInfo.FullName;
+                            folderFile.Name = fileInfo.Name.Replace(fileInfo.Extension, string.Empty);
 
-                            files.Add(iff);
+                            files.Add(folderFile);
                         }
                     }
 

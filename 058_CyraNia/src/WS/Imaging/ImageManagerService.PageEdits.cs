@@ -643,11 +643,11 @@ namespace CyraNia.WS.Imaging
                 // The loop sends pages from currentPage + 1 up to pagesCount - 1. For example,
                 // with currentPage 4 and pagesCount 7 it sends pages 5 and 6. When currentPage is
                 // the last page, nothing is sent.
-                for (int adder = currentPage + 1; adder < pagesCount; adder++)
+                for (int pageIndex = currentPage + 1; pageIndex < pagesCount; pageIndex++)
                 {
                     MessageData data = new MessageData();
                     data.PageCount = manager.ICImage.ImagePagesCount;
-                    data.ImagePage = manager.ICImage.ImagePages[adder];
+                    data.ImagePage = manager.ICImage.ImagePages[pageIndex];
                     data.ImageManagementType = MessageData.ManagementType.InsertPage;
                     data.ErrorStatus = true;
                     data.IsLongWork = true;
