@@ -24,7 +24,7 @@ namespace CyraNia.WS.Imaging
             quotas.MaxNameTableCharCount = Int32.MaxValue;
 
             PollingDuplexHttpBinding binding = new PollingDuplexHttpBinding();
-            binding.MaxReceivedMessageSize = 2147483647;
+            binding.MaxReceivedMessageSize = Int32.MaxValue;
             binding.MaxBufferSize = Int32.MaxValue;
             binding.TransferMode = System.ServiceModel.TransferMode.Buffered;
             binding.ReaderQuotas = quotas;
