@@ -36,14 +36,14 @@ namespace CyraNia.WPF.Utilities
         {
             try
             {
-                string s = string.IsNullOrEmpty(FolderName) || FolderName.EndsWith("/") ? string.Empty : "/";
-                Uri uri = new Uri("pack://application:,,,/" + AssemblyName + ";component/" + (FolderName ?? string.Empty).TrimStart('/') + s + ResourceName);
-                var sri = Application.GetResourceStream(uri);
-                if (sri == null)
+                string separator = string.IsNullOrEmpty(FolderName) || FolderName.EndsWith("/") ? string.Empty : "/";
+                Uri uri = new Uri("pack://application:,,,/" + AssemblyName + ";component/" + (FolderName ?? string.Empty).TrimStart('/') + separator + ResourceName);
+                var resource = Application.GetResourceStream(uri);
+                if (resource == null)
                     return null;
                 using (MemoryStream ms = new MemoryStream())
                 {
-                    sri.Stream.CopyTo(ms);
+                    resource.Stream.CopyTo(ms);
                     return ms.ToArray();
                 }
             }
