@@ -5,10 +5,7 @@ internal sealed partial class ExecutionContext : IDisposable
 {
 	public static void SwapOuterBytesFromStart(byte[] data, int count)
 	{
-		byte[] target = data;
-		int start = 0;
-		int length = count;
-		SwapOuterBytes(target, start, length);
+		SwapOuterBytes(data, 0, count);
 	}
 
 	/// <summary>
@@ -28,10 +25,7 @@ internal sealed partial class ExecutionContext : IDisposable
 
 	public static void ReverseWordBytesFromStart(int[] values, int count)
 	{
-		int[] target = values;
-		int start = 0;
-		int length = count;
-		ReverseWordBytes(target, start, length);
+		ReverseWordBytes(values, 0, count);
 	}
 
 	/// <summary>
@@ -63,10 +57,7 @@ internal sealed partial class ExecutionContext : IDisposable
 
 	public static void ReverseDoubleBytesFromStart(double[] values, int count)
 	{
-		double[] target = values;
-		int start = 0;
-		int length = count;
-		ReverseDoubleBytes(target, start, length);
+		ReverseDoubleBytes(values, 0, count);
 	}
 
 	/// <summary>
@@ -92,10 +83,7 @@ internal sealed partial class ExecutionContext : IDisposable
 
 	public static void SubstituteBytesFromStart(byte[] data, int count)
 	{
-		byte[] target = data;
-		int start = 0;
-		int length = count;
-		SubstituteBytes(target, start, length);
+		SubstituteBytes(data, 0, count);
 	}
 
 	/// <summary>
@@ -150,12 +138,7 @@ internal sealed partial class ExecutionContext : IDisposable
 	/// </summary>
 	public static void CopyInt32sToBytes(int[] source, int sourceIndex, int count, byte[] destination, int destinationOffset)
 	{
-		int[] src = source;
-		int srcOffset = sourceIndex * 4;
-		byte[] dst = destination;
-		int dstOffset = destinationOffset;
-		int byteCount = count * 4;
-		System.Buffer.BlockCopy(src, srcOffset, dst, dstOffset, byteCount);
+		System.Buffer.BlockCopy(source, sourceIndex * 4, destination, destinationOffset, count * 4);
 	}
 
 	/// <summary>
@@ -171,12 +154,7 @@ internal sealed partial class ExecutionContext : IDisposable
 
 	public static void CopyInt16sToBytes(short[] source, int sourceIndex, int count, byte[] destination, int destinationOffset)
 	{
-		short[] src = source;
-		int srcOffset = sourceIndex * 2;
-		byte[] dst = destination;
-		int dstOffset = destinationOffset;
-		int byteCount = count * 2;
-		System.Buffer.BlockCopy(src, srcOffset, dst, dstOffset, byteCount);
+		System.Buffer.BlockCopy(source, sourceIndex * 2, destination, destinationOffset, count * 2);
 	}
 
 	private sealed class Node

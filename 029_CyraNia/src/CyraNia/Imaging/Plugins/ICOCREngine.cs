@@ -266,8 +266,7 @@ namespace CyraNia.Imaging.Plugins
                 object returnObj = Helper.InvokeMember(_ocrControl, "Init_SetPageSegMode", new object[] { PageSegMode });
                 if (returnObj != null)
                 {
-                    bool result = Convert.ToBoolean(returnObj);
-                    return result;
+                    return Convert.ToBoolean(returnObj);
                 }
             }
 
@@ -282,7 +281,7 @@ namespace CyraNia.Imaging.Plugins
             if (_ocrControl != null)
             {
                 // The return value is ignored.
-                object returnObj = Helper.InvokeMember(_ocrControl, "InitForAnalysePage", null);
+                Helper.InvokeMember(_ocrControl, "InitForAnalysePage", null);
             }
         }
 
@@ -292,7 +291,7 @@ namespace CyraNia.Imaging.Plugins
         {
             if (_ocrControl != null)
             {
-                object returnObj = Helper.InvokeMember(_ocrControl, "AnalyseLayout", new object[] { img });
+                Helper.InvokeMember(_ocrControl, "AnalyseLayout", new object[] { img });
             }
         }
 
@@ -317,7 +316,7 @@ namespace CyraNia.Imaging.Plugins
             if (_ocrControl != null)
             {
                 // Invokes the engine's Fre_Ocr_Entry member; the result is ignored.
-                object returnObj = Helper.InvokeMember(_ocrControl, "Fre_Ocr_Entry", null);
+                Helper.InvokeMember(_ocrControl, "Fre_Ocr_Entry", null);
             }
         }
 

@@ -77,9 +77,7 @@ namespace CyraNia.Plugins.XPS
 				encoder.Frames.Add(BitmapFrame.Create(RenderPageToBitmap(docPaginator, pageNum, encodeInfo)));
 				encoder.Save(ms);
 
-				byte[] rbuff = ms.ToArray();
-
-				buff = rbuff;
+				buff = ms.ToArray();
 
 				// The reporter receives the same array that is returned.
 				reporter?.Invoke(buff);
