@@ -211,10 +211,10 @@ namespace CyraNia.Imaging.Plugins
             if (this.icpdf_mupdfAsm != null)
             {
                 // A byte[] cannot convert to object[], so the whole array travels as one argument.
-                object obj3 = Helper.InvokeMember(this.icpdf_mupdfAsm, "LoadPDFView", ImageByteArray);
-                if (obj3 != null)
+                object loaded = Helper.InvokeMember(this.icpdf_mupdfAsm, "LoadPDFView", ImageByteArray);
+                if (loaded != null)
                 {
-                    return Convert.ToBoolean(obj3);
+                    return Convert.ToBoolean(loaded);
                 }
             }
             return false;
@@ -229,10 +229,10 @@ namespace CyraNia.Imaging.Plugins
             {
                 // The bytes and the password are packed explicitly so they are passed as two
                 // separate arguments.
-                object obj3 = Helper.InvokeMember(this.icpdf_mupdfAsm, "LoadPDFView", new object[] { ImageByteArray, password });
-                if (obj3 != null)
+                object loaded = Helper.InvokeMember(this.icpdf_mupdfAsm, "LoadPDFView", new object[] { ImageByteArray, password });
+                if (loaded != null)
                 {
-                    return Convert.ToBoolean(obj3);
+                    return Convert.ToBoolean(loaded);
                 }
             }
             return false;
@@ -245,10 +245,10 @@ namespace CyraNia.Imaging.Plugins
             this.icpdfOutline = null;
             if (this.icpdf_mupdfAsm != null)
             {
-                object obj3 = Helper.InvokeMember(this.icpdf_mupdfAsm, "LoadXPSView", ImageByteArray);
-                if (obj3 != null)
+                object loaded = Helper.InvokeMember(this.icpdf_mupdfAsm, "LoadXPSView", ImageByteArray);
+                if (loaded != null)
                 {
-                    return Convert.ToBoolean(obj3);
+                    return Convert.ToBoolean(loaded);
                 }
             }
             return false;
@@ -261,10 +261,10 @@ namespace CyraNia.Imaging.Plugins
             this.icpdfOutline = null;
             if (this.icpdf_mupdfAsm != null)
             {
-                object obj3 = Helper.InvokeMember(this.icpdf_mupdfAsm, "LoadXPSView", new object[] { ImageByteArray, password });
-                if (obj3 != null)
+                object loaded = Helper.InvokeMember(this.icpdf_mupdfAsm, "LoadXPSView", new object[] { ImageByteArray, password });
+                if (loaded != null)
                 {
-                    return Convert.ToBoolean(obj3);
+                    return Convert.ToBoolean(loaded);
                 }
             }
             return false;

@@ -128,7 +128,7 @@ namespace CyraNia.Plugins.XPS
 						dpi,
 						PixelFormats.Pbgra32);
 
-					return HandleTimeoutException(page, output);
+					return RenderRetryingOnOutOfMemory(page, output);
 				}
 			}
 			catch (XamlParseException pe)
@@ -138,7 +138,7 @@ namespace CyraNia.Plugins.XPS
 			}
 		}
 
-		private static RenderTargetBitmap HandleTimeoutException(DocumentPage docPage, RenderTargetBitmap renderBmp)
+		private static RenderTargetBitmap RenderRetryingOnOutOfMemory(DocumentPage docPage, RenderTargetBitmap renderBmp)
 		{
 			RenderTargetBitmap rbmp = null;
 
