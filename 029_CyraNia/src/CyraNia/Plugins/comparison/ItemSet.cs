@@ -2,7 +2,7 @@ using System;
 
 #nullable enable
 
-namespace CyraNia.Plugins2.comparison;
+namespace CyraNia.Plugins.comparison;
 
 internal sealed class ItemSet
 {
