@@ -23,7 +23,7 @@ internal sealed class Context2 {
 
    private ResultCache resultCache = null;
 
-   private HandlerRegistry2 handlerRegistry = null;
+   private ControlWordRegistry handlerRegistry = null;
 
    private Stack stateStack = null;
 
@@ -175,8 +175,8 @@ internal sealed class Context2 {
       SetStateValue(1073741825);
 
       resultCache = new ResultCache(output, destination);
-      handlerRegistry = HandlerRegistry2.Initialize(this);
-      HandlerRegistry2.SetContext(this);
+      handlerRegistry = ControlWordRegistry.Initialize(this);
+      ControlWordRegistry.SetContext(this);
       dispatcher = new TokenDispatcher(this, input);
 
       // Register external module(s) if any
@@ -416,7 +416,7 @@ internal sealed class Context2 {
    /// An unknown name switches to skip mode instead of failing. Both paths return false.
    /// </summary>
    public bool SelectDestination(string name) {
-      FilterBase handler = HandlerRegistry2.Resolve(name);
+      FilterBase handler = ControlWordRegistry.Resolve(name);
       if (handler != null) {
          currentState.style = handler;
          return false;
@@ -430,7 +430,7 @@ internal sealed class Context2 {
    }
 
    public FilterBase FindHandler(string name) {
-      return HandlerRegistry2.Resolve(name);
+      return ControlWordRegistry.Resolve(name);
    }
 
    public bool GetStateFlag() {

@@ -46,7 +46,7 @@ internal sealed class Operation
             }
 
             string extra = string.Empty;
-            HandlerRegistry2.Register(Target, new object[]
+            ControlWordRegistry.Register(Target, new object[]
             {
                 Value,
                 extra

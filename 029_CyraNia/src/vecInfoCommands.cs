@@ -58,9 +58,9 @@ using System.Text;
 		}
 	}
 	//--------------------------
-	internal sealed class HandlerRegistry2
+	internal sealed class ControlWordRegistry
 	{
-		private static HandlerRegistry2 instance=null;
+		private static ControlWordRegistry instance=null;
 		/// <summary>
 		/// Large initial capacity and high load factor keep the control-word table from resizing as
 		/// handlers are added.
@@ -76,7 +76,7 @@ using System.Text;
 		{
 			sharedContext=ctx;
 		}
-		public static HandlerRegistry2 GetInstance()
+		public static ControlWordRegistry GetInstance()
 		{
 			// Locking on the table makes creation and default registration happen once across
 			// threads.
@@ -84,13 +84,13 @@ using System.Text;
 			{
 				if(instance==null)
 				{
-					instance=new HandlerRegistry2();
+					instance=new ControlWordRegistry();
 					RegisterDefaults();
 				}
 				return instance;
 			}
 		}
-		public static HandlerRegistry2 Initialize(Context2 ctx)
+		public static ControlWordRegistry Initialize(Context2 ctx)
 		{
 			lock(handlers)
 			{
@@ -99,7 +99,7 @@ using System.Text;
 				SetContext(ctx);
 				if(instance==null)
 				{
-					instance=new HandlerRegistry2();
+					instance=new ControlWordRegistry();
 					RegisterDefaults();
 				}
 				return instance;
