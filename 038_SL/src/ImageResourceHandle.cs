@@ -69,7 +69,7 @@ internal sealed class ImageResourceHandle : IDisposable
 	/// <summary>
 	/// Brings the overlays of one page up to date.
 	/// </summary>
-	internal void ci(int pageIndex, RenderMode mode)
+	internal void RenderPageOverlays(int pageIndex, RenderMode mode)
 	{
 		List<LayerCanvasView> pageOverlays;
 		if (mode == RenderMode.Refresh && _overlays.TryGetValue(pageIndex, out pageOverlays))

@@ -1,6 +1,5 @@
 /// <summary>
-/// Integer rectangle held as four edges rather than position plus size; fields are private with no
-/// members, so nothing outside reads them.
+/// Integer rectangle held as four edges rather than position plus size.
 /// </summary>
 internal sealed class IntQuad
 {
@@ -46,13 +45,4 @@ internal sealed class IntQuad
 		get { return _bottom - _top; }
 		set { _bottom = _top + value; }
 	}
-
-	internal int bh() { return Left; }
-	internal void bh(int value) { Left = value; }
-	internal int bi() { return Top; }
-	internal void bi(int value) { Top = value; }
-	internal int bj() { return Width; }
-	internal void bj(int value) { Width = value; }
-	internal int bk() { return Height; }
-	internal void bk(int value) { Height = value; }
 }

@@ -288,7 +288,7 @@ namespace CyraNia.SL.Imaging
             {
                 // The current page is re-rendered so that selection visuals drawn on it are
                 // removed.
-                this.imageResources.ci(this.currentPage, RenderMode.Refresh);
+                this.imageResources.RenderPageOverlays(this.currentPage, RenderMode.Refresh);
             }
 
             this.activeZoneIndex = -1;
@@ -406,19 +406,19 @@ namespace CyraNia.SL.Imaging
         /// </summary>
         private bool IsPointInImage(Point startpoint)
         {
-            if (this.activeSelection == null)
+            if (this.visibleArea == null)
             {
                 return true;
             }
 
             if (this.pageImage.ActualWidth > this.scrollViewer.ActualWidth)
             {
-                if (startpoint.X < this.activeSelection.bp())
+                if (startpoint.X < this.visibleArea.Left)
                 {
                     return false;
                 }
 
-                if (startpoint.X > this.activeSelection.br())
+                if (startpoint.X > this.visibleArea.Right)
                 {
                     return false;
                 }
@@ -426,12 +426,12 @@ namespace CyraNia.SL.Imaging
 
             if (this.pageImage.ActualHeight > this.scrollViewer.ActualHeight)
             {
-                if (startpoint.Y < this.activeSelection.bq())
+                if (startpoint.Y < this.visibleArea.Top)
                 {
                     return false;
                 }
 
-                if (startpoint.Y > this.activeSelection.bs())
+                if (startpoint.Y > this.visibleArea.Bottom)
                 {
                     return false;
                 }
@@ -454,10 +454,10 @@ namespace CyraNia.SL.Imaging
                 }
 
                 this.selectionArgs = new SelectionEventArgs(new Point(0, 0), new Size(0, 0));
-                this.activeSelection.bp(this.scrollViewer.HorizontalOffset);
-                this.activeSelection.br(this.activeSelection.bp() + this.scrollViewer.ViewportWidth);
-                this.activeSelection.bq(this.scrollViewer.VerticalOffset);
-                this.activeSelection.bs(this.activeSelection.bq() + this.scrollViewer.ViewportHeight);
+                this.visibleArea.Left = this.scrollViewer.HorizontalOffset;
+                this.visibleArea.Right = this.visibleArea.Left + this.scrollViewer.ViewportWidth;
+                this.visibleArea.Top = this.scrollViewer.VerticalOffset;
+                this.visibleArea.Bottom = this.visibleArea.Top + this.scrollViewer.ViewportHeight;
 
                 this.mouseDownPoint = e.GetPosition(this.imageCanvas);
 
@@ -831,10 +831,10 @@ namespace CyraNia.SL.Imaging
             this.ToggleWordSelectionAt(this.image.ImagePages[this.currentPage].PageWordList, -1, -1);
 
             this.lastSelectionArgs = new SelectionEventArgs(new Point(0, 0), new Size(0, 0));
-            this.activeSelection.bp(this.scrollViewer.HorizontalOffset);
-            this.activeSelection.br(this.activeSelection.bp() + this.scrollViewer.ViewportWidth);
-            this.activeSelection.bq(this.scrollViewer.VerticalOffset);
-            this.activeSelection.bs(this.activeSelection.bq() + this.scrollViewer.ViewportHeight);
+            this.visibleArea.Left = this.scrollViewer.HorizontalOffset;
+            this.visibleArea.Right = this.visibleArea.Left + this.scrollViewer.ViewportWidth;
+            this.visibleArea.Top = this.scrollViewer.VerticalOffset;
+            this.visibleArea.Bottom = this.visibleArea.Top + this.scrollViewer.ViewportHeight;
 
             this.mouseDownPoint = e.GetPosition(this.imageCanvas);
 
@@ -968,15 +968,15 @@ namespace CyraNia.SL.Imaging
                 {
                     // Non-OCR coordinates are in 72-per-inch units and are scaled to the view DPI
                     // with integer math. Example: 100 at 150 DPI gives 15000 / 72 = 208.
-                    rect.bh(rect.bh() * (int)this.PDFViewDPISize / 72);
-                    rect.bi(rect.bi() * (int)this.PDFViewDPISize / 72);
-                    rect.bj(rect.bj() * (int)this.PDFViewDPISize / 72);
-                    rect.bk(rect.bk() * (int)this.PDFViewDPISize / 72);
+                    rect.Left = rect.Left * (int)this.PDFViewDPISize / 72;
+                    rect.Top = rect.Top * (int)this.PDFViewDPISize / 72;
+                    rect.Width = rect.Width * (int)this.PDFViewDPISize / 72;
+                    rect.Height = rect.Height * (int)this.PDFViewDPISize / 72;
                 }
                 else
                 {
                     // OCR words get 2 more width instead of scaling.
-                    rect.bj(rect.bj() + 2);
+                    rect.Width = rect.Width + 2;
                 }
 
                 Point point = imgSelectationEventArgs.StartSelectionLocation;
@@ -992,12 +992,12 @@ namespace CyraNia.SL.Imaging
 
                 // Words whose top lies below the corner are skipped. Only words whose vertical
                 // span contains the corner go further.
-                if (bottom < rect.bi())
+                if (bottom < rect.Top)
                 {
                     continue;
                 }
 
-                if (bottom <= rect.bi() + rect.bk())
+                if (bottom <= rect.Top + rect.Height)
                 {
                     // The first line that is hit becomes the anchor for all three line trackers.
                     if (this.activeZoneIndex == -1)
@@ -1007,7 +1007,7 @@ namespace CyraNia.SL.Imaging
                         this.firstVisiblePage = this.activeZoneIndex;
                     }
 
-                    if (right >= rect.bh() && right <= rect.bh() + rect.bj())
+                    if (right >= rect.Left && right <= rect.Left + rect.Width)
                     {
                         if (this.searchIndex == -1)
                         {

@@ -306,8 +306,8 @@ namespace CyraNia.SL.Imaging {
                     if ((this.outlineItems != null)) {
                         this.outlineItems = null;
                     }
-                    if ((this.activeSelection != null)) {
-                        this.activeSelection = null;
+                    if ((this.visibleArea != null)) {
+                        this.visibleArea = null;
                     }
                     if ((this.selectionArgs != null)) {
                         this.selectionArgs = null;

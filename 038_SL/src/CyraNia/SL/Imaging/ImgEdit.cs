@@ -104,10 +104,10 @@ namespace CyraNia.SL.Imaging
         private TextSelectionCompletedEventHandler textSelectionCompletedHandler;
 
         /// <summary>
-        /// The selection state starts at an empty rectangle at the origin, never null, so later
+        /// The visible area starts at an empty rectangle at the origin, never null, so later
         /// code can read it before any selection is made.
         /// </summary>
-        private PageSelectionState activeSelection = new PageSelectionState(new Point(0, 0), new Size(0, 0));
+        private VisibleArea visibleArea = new VisibleArea(new Point(0, 0), new Size(0, 0));
         private Point startPoint = new Point(0, 0);
         /// <summary>
         /// SelectionRectangle returns this object, so callers get an empty rectangle at the origin,
@@ -764,8 +764,8 @@ namespace CyraNia.SL.Imaging
 
             // The selection state is recreated here only if something has set it to null since
             // construction.
-            if (activeSelection == null)
-            { activeSelection = new PageSelectionState(new Point(0, 0), new Size(0, 0)); }
+            if (visibleArea == null)
+            { visibleArea = new VisibleArea(new Point(0, 0), new Size(0, 0)); }
 
             // The same rule applies to the selection arguments returned by SelectionRectangle.
             if (selectionArgs == null)
