@@ -20,12 +20,12 @@ namespace CyraNia.SL.Imaging
     public partial class ImgEdit : Control, IDisposable
     {
         /// <summary>
-        /// Applies a text-search result for one page. isFirstRender stays false unless this message
+        /// Applies a text-search result for one page. isSearching stays false unless this message
         /// yields matches.
         /// </summary>
         private void OnMessageReceived(MessageData data)
         {
-            this.isFirstRender = false;
+            this.isSearching = false;
 
             if (data.ImagePage != null)
             {
@@ -34,7 +34,7 @@ namespace CyraNia.SL.Imaging
                 // The word list is stored before the WorkFinished check, so partial results still
                 // update the page.
                 this.image.ImagePages[index].PageWordList = data.ImagePage.PageWordList;
-                this.lastSelectedPage = index;
+                this.searchPage = index;
     
                 if (data.ImageTextSearchValues.WorkFinished)
                 {
@@ -56,8 +56,8 @@ namespace CyraNia.SL.Imaging
     
                 if (searchLocation != null)
                 {
-                    this.isFirstRender = true;
-                    this.lastSelectedPage = index;
+                    this.isSearching = true;
+                    this.searchPage = index;
     
                     // The viewer only navigates when the matches are on a different page than the
                     // one shown.
@@ -256,7 +256,7 @@ namespace CyraNia.SL.Imaging
         /// </summary>
         private void ResetState()
         {
-            this.firstPageIndex = 0;
+            this.reconnectAttempts = 0;
             this.isSelecting = false;
             this.pageCount = 0;
             this.currentPage = 0;
@@ -264,7 +264,7 @@ namespace CyraNia.SL.Imaging
             this.pageMetadata = null;
             this.pageProperties = null;
             this.pagePaperSize = null;
-            this.isFirstRender = false;
+            this.isSearching = false;
         }
 
         /// <summary>
@@ -291,10 +291,10 @@ namespace CyraNia.SL.Imaging
                 this.imageResources.RenderPageOverlays(this.currentPage, RenderMode.Refresh);
             }
 
-            this.activeZoneIndex = -1;
-            this.pendingPageIndex = -1;
-            this.firstVisiblePage = -1;
-            this.searchIndex = -1;
+            this.currentLineIndex = -1;
+            this.previousLineIndex = -1;
+            this.anchorLineIndex = -1;
+            this.firstWordIndex = -1;
 
             if (this.searchWordList != null)
             {
@@ -683,37 +683,37 @@ namespace CyraNia.SL.Imaging
 
             if (displayHandStartPoint.X < this.scrollViewer.ViewportWidth)
             {
-                this.isBusy = true;
+                this.isPanning = true;
             }
 
-            this.endPoint.Y = this.scrollViewer.VerticalOffset;
-            this.endPoint.X = this.scrollViewer.HorizontalOffset;
+            this.panStartOffset.Y = this.scrollViewer.VerticalOffset;
+            this.panStartOffset.X = this.scrollViewer.HorizontalOffset;
 
             Point handPanpoint = e.GetPosition(this.scrollViewer);
 
             this.panStartPoint.Y = handPanpoint.Y;
             this.panStartPoint.X = handPanpoint.X;
-            this.currentPoint.Y = this.endPoint.Y;
-            this.currentPoint.X = this.endPoint.X;
+            this.panOffset.Y = this.panStartOffset.Y;
+            this.panOffset.X = this.panStartOffset.X;
         }
 
         private void HandPanMouseMove(MouseEventArgs e)
         {
-            if (this.isBusy)
+            if (this.isPanning)
             {
                 // Offset = start offset + (press point − current point). Example: pressing at Y
                 // 300 and moving to 250 with offset 100 scrolls to 150.
-                this.currentPoint.Y = this.panStartPoint.Y - e.GetPosition(this.scrollViewer).Y + this.endPoint.Y;
-                this.currentPoint.X = this.panStartPoint.X - e.GetPosition(this.scrollViewer).X + this.endPoint.X;
+                this.panOffset.Y = this.panStartPoint.Y - e.GetPosition(this.scrollViewer).Y + this.panStartOffset.Y;
+                this.panOffset.X = this.panStartPoint.X - e.GetPosition(this.scrollViewer).X + this.panStartOffset.X;
 
-                this.scrollViewer.ScrollToVerticalOffset(this.currentPoint.Y);
-                this.scrollViewer.ScrollToHorizontalOffset(this.currentPoint.X);
+                this.scrollViewer.ScrollToVerticalOffset(this.panOffset.Y);
+                this.scrollViewer.ScrollToHorizontalOffset(this.panOffset.X);
             }
         }
 
         private void HandPanMouseLeftButtonUp(MouseButtonEventArgs e)
         {
-            this.isBusy = false;
+            this.isPanning = false;
         }
 
         /// <summary>
@@ -814,10 +814,10 @@ namespace CyraNia.SL.Imaging
         /// </summary>
         private void TextSelectionMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            this.activeZoneIndex = -1;
-            this.pendingPageIndex = -1;
-            this.firstVisiblePage = -1;
-            this.searchIndex = -1;
+            this.currentLineIndex = -1;
+            this.previousLineIndex = -1;
+            this.anchorLineIndex = -1;
+            this.firstWordIndex = -1;
 
             if (this.searchWordList == null)
             {
@@ -1000,23 +1000,23 @@ namespace CyraNia.SL.Imaging
                 if (bottom <= rect.Top + rect.Height)
                 {
                     // The first line that is hit becomes the anchor for all three line trackers.
-                    if (this.activeZoneIndex == -1)
+                    if (this.currentLineIndex == -1)
                     {
-                        this.pendingPageIndex = word.LineIndex;
-                        this.activeZoneIndex = this.pendingPageIndex;
-                        this.firstVisiblePage = this.activeZoneIndex;
+                        this.previousLineIndex = word.LineIndex;
+                        this.currentLineIndex = this.previousLineIndex;
+                        this.anchorLineIndex = this.currentLineIndex;
                     }
 
                     if (right >= rect.Left && right <= rect.Left + rect.Width)
                     {
-                        if (this.searchIndex == -1)
+                        if (this.firstWordIndex == -1)
                         {
-                            this.searchIndex = word.WordIndex;
+                            this.firstWordIndex = word.WordIndex;
                         }
 
                         // A word already selected on the anchor line is toggled before the range
                         // call, so the range is rebuilt from the corner.
-                        if (word.IsSelected && this.activeZoneIndex == word.LineIndex)
+                        if (word.IsSelected && this.currentLineIndex == word.LineIndex)
                         {
                             this.ToggleWordSelectionAt(imgWords, word.LineIndex, word.WordIndex);
                         }
@@ -1026,12 +1026,12 @@ namespace CyraNia.SL.Imaging
 
                     // When the corner moves to another line, the range between the old and new
                     // lines is selected and scanning stops for this move.
-                    if (this.activeZoneIndex != word.LineIndex)
+                    if (this.currentLineIndex != word.LineIndex)
                     {
-                        this.pendingPageIndex = this.activeZoneIndex;
-                        this.activeZoneIndex = word.LineIndex;
+                        this.previousLineIndex = this.currentLineIndex;
+                        this.currentLineIndex = word.LineIndex;
 
-                        this.SelectWordsInRange(imgWords, this.pendingPageIndex, this.activeZoneIndex, right);
+                        this.SelectWordsInRange(imgWords, this.previousLineIndex, this.currentLineIndex, right);
 
                         return;
                     }

@@ -788,8 +788,8 @@ namespace CyraNia.SL.Imaging
                     return;
                 // Four pixels are kept clear of the viewport edge so that a fitted page does not
                 // trigger scrollbars by rounding.
-                this.pointerX = this.scrollViewer.ViewportWidth - 4.0;
-                this.pointerY = this.scrollViewer.ViewportHeight - 4.0;
+                this.fitWidth = this.scrollViewer.ViewportWidth - 4.0;
+                this.fitHeight = this.scrollViewer.ViewportHeight - 4.0;
                 // Toggling to Hidden and then back to Auto makes the scroll viewer recompute its
                 // scrollbars before the fit is measured.
                 this.scrollViewer.HorizontalScrollBarVisibility = ScrollBarVisibility.Hidden;
@@ -803,47 +803,47 @@ namespace CyraNia.SL.Imaging
                         // The 17 pixels stand for a scrollbar's thickness. It is added back when
                         // the control, not the image, determines whether a scrollbar shows.
                         if (this.IsImageControlTaller())
-                            this.pointerX = this.pointerX + 17;
+                            this.fitWidth = this.fitWidth + 17;
                         if (this.IsImageControlWider())
-                            this.pointerY = this.pointerY + 17;
+                            this.fitHeight = this.fitHeight + 17;
                         // Best fit takes the smaller ratio, so the whole page is visible. For
                         // example, a 600 by 400 viewport and a 1200 by 1600 page give min(0.5,
                         // 0.25), which is 0.25.
-                        this.zoomLevel = Math.Min(this.pointerX / imgWidth, this.pointerY / imgHeight);
+                        this.zoomLevel = Math.Min(this.fitWidth / imgWidth, this.fitHeight / imgHeight);
                         break;
 
                     case ICImageFit.FitToWidth:
                         // This first ratio only feeds the taller check below. The final zoom is
                         // recomputed after the scrollbar width adjustment.
-                        this.zoomLevel = this.pointerX / imgWidth;
+                        this.zoomLevel = this.fitWidth / imgWidth;
                         if (this.IsImageTallerThanViewport())
                         {
                             if (!this.IsImageControlTaller())
-                                this.pointerX -= 17;
+                                this.fitWidth -= 17;
                         }
                         else
                         {
                             if (this.IsImageControlTaller())
-                                this.pointerX += 17;
+                                this.fitWidth += 17;
                         }
-                        this.zoomLevel = this.pointerX / imgWidth;
+                        this.zoomLevel = this.fitWidth / imgWidth;
                         break;
 
                     case ICImageFit.FitToHeight:
                         // This provisional zoom is used by the wider check and then recomputed
                         // after the scrollbar adjustment.
-                        this.zoomLevel = this.pointerY / imgHeight;
+                        this.zoomLevel = this.fitHeight / imgHeight;
                         if (this.IsImageWiderThanViewport())
                         {
                             if (!this.IsImageControlWider())
-                                this.pointerY -= 17;
+                                this.fitHeight -= 17;
                         }
                         else
                         {
                             if (this.IsImageControlWider())
-                                this.pointerY += 17;
+                                this.fitHeight += 17;
                         }
-                        this.zoomLevel = this.pointerY / imgHeight;
+                        this.zoomLevel = this.fitHeight / imgHeight;
                         break;
 
                     case ICImageFit.OriginalSize:

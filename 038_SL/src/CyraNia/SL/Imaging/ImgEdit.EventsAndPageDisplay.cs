@@ -206,13 +206,13 @@ namespace CyraNia.SL.Imaging
                 }
 
                 //Calc internal render width for auto zoom
-                dragStartX = System.Convert.ToInt32(image.ImagePages[currentPage].ImagePageProperties.Width * zoomLevel);
-                // dragStartX holds the scaled page width here, not a drag origin; for a 1000 x
+                pageWidth = System.Convert.ToInt32(image.ImagePages[currentPage].ImagePageProperties.Width * zoomLevel);
+                // The scaled page size; for a 1000 x
                 // 1400 page at zoomLevel 0.5 the page renders at 500 x 700, and every size set
                 // below follows from these two values.
                 pageHeight = System.Convert.ToInt32(image.ImagePages[currentPage].ImagePageProperties.Height * zoomLevel);
 
-                imageBorder.Width = dragStartX;
+                imageBorder.Width = pageWidth;
                 imageBorder.Height = pageHeight;
 
                 // paint the image border
@@ -230,10 +230,10 @@ namespace CyraNia.SL.Imaging
                 
                 imageBorder.BorderBrush = new SolidColorBrush(borderColor);
 
-                imageCanvas.Width = dragStartX;
+                imageCanvas.Width = pageWidth;
                 imageCanvas.Height = pageHeight;
 
-                pageImage.Width = dragStartX;
+                pageImage.Width = pageWidth;
                 pageImage.Height = pageHeight;
 
                 //Restore scroll offset updating, mainly when changes zoom factor 
@@ -243,7 +243,7 @@ namespace CyraNia.SL.Imaging
                     // halfway across stays halfway after a zoom change; with an offset of 400 on
                     // an 800 wide extent and a new width of 500, the new offset is 250. It is
                     // skipped at zero so the division by extent never runs on an unscrolled view.
-                    scrollViewer.ScrollToHorizontalOffset(scrollViewer.HorizontalOffset * dragStartX / scrollViewer.ExtentWidth);
+                    scrollViewer.ScrollToHorizontalOffset(scrollViewer.HorizontalOffset * pageWidth / scrollViewer.ExtentWidth);
                 }
                 
                 if (scrollViewer.VerticalOffset > 0)

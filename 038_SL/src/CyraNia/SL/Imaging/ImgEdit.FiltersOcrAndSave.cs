@@ -596,11 +596,11 @@ namespace CyraNia.SL.Imaging
                 searchText = Value;
                 // The search starts from the current page. That page also becomes the last
                 // selected page for the request.
-                retryCount = currentPage;
-                lastSelectedPage = retryCount;
+                searchStartPage = currentPage;
+                searchPage = searchStartPage;
                 // The first-render flag is reset before the request goes out.
-                isFirstRender = false;
-                SendTextSearch(Value, retryCount, lastSelectedPage, MatchAllWord, MatchCase, SearchUp);
+                isSearching = false;
+                SendTextSearch(Value, searchStartPage, searchPage, MatchAllWord, MatchCase, SearchUp);
             }
         }
     }

@@ -281,7 +281,7 @@ namespace CyraNia.SL.Imaging
         protected void Processor_ConnectionStarted(MessageData obj)
         {
             this.connectionStatus = ICConnectionStatus.Connected;
-            this.firstPageIndex = 0;
+            this.reconnectAttempts = 0;
             this.SetServerFilesFolder(obj.FolderFilesPath);
 
             try
@@ -422,7 +422,7 @@ namespace CyraNia.SL.Imaging
             switch (obj.ResponseInformationType)
             {
                 case MessageData.InformationType.ServerFolderFiles:
-                    this.CopyOutlines(obj.FolderFiles);
+                    this.RaiseServerFilesListed(obj.FolderFiles);
                     if (this.workingFinishedHandler != null)
                         this.workingFinishedHandler(this);
                     break;

@@ -74,54 +74,54 @@ namespace CyraNia.SL.Imaging {
 
         /// <summary>
         /// Steps to the next or previous page and searches it, wrapping at either end of the
-        /// document. retryCount holds the page where the search began, and reaching it again ends
+        /// document. searchStartPage holds the page where the search began, and reaching it again ends
         /// the search with a null result. For example, with 5 pages, start page 2 and
-        /// lastSelectedPage 4, a forward step gives 5, which wraps to 0, then 1, and then 2 ends
+        /// searchPage 4, a forward step gives 5, which wraps to 0, then 1, and then 2 ends
         /// it.
         /// </summary>
         public void NextTextSeach(bool MatchAllWord, bool MatchCase, bool SearchUp) {
             if ((this.IsReadyToSelect() && (string.IsNullOrEmpty(this.searchText) == false))) {
-                // isFirstRender acts as the "search in progress" flag here. It is cleared once the
+                // isSearching is cleared once the
                 // search returns to its start page, and later calls then do nothing.
-                if ((this.isFirstRender == true)) {
+                if ((this.isSearching == true)) {
                     bool searchFromIndex = true;
                     if ((SearchUp == false)) {
-                        this.lastSelectedPage = (this.lastSelectedPage + 1);
-                        if ((this.lastSelectedPage > (this.image.ImagePagesCount - 1))) {
+                        this.searchPage = (this.searchPage + 1);
+                        if ((this.searchPage > (this.image.ImagePagesCount - 1))) {
                             // Marks that a wrap happened, so the step-back below is skipped and
-                            // lastSelectedPage stays at the wrapped value.
+                            // searchPage stays at the wrapped value.
                             searchFromIndex = false;
-                            this.lastSelectedPage = 0;
+                            this.searchPage = 0;
                         }
-                        if ((this.retryCount == this.lastSelectedPage)) {
-                            this.isFirstRender = false;
+                        if ((this.searchStartPage == this.searchPage)) {
+                            this.isSearching = false;
                             if (searchFromIndex) {
-                                // Undoes the step just taken so lastSelectedPage is left on the
+                                // Undoes the step just taken so searchPage is left on the
                                 // last page actually searched.
-                                this.lastSelectedPage = (this.lastSelectedPage - 1);
+                                this.searchPage = (this.searchPage - 1);
                             }
                             if ((this.textSearchCompletedHandler != null)) {
                                 // A null result with SearchFinished true tells the host the search
                                 // came full circle without another match.
-                                this.textSearchCompletedHandler(this, this.retryCount, null, true);
+                                this.textSearchCompletedHandler(this, this.searchStartPage, null, true);
                             }
                         }
                         else {
-                            this.SendTextSearch(this.searchText, this.retryCount, this.lastSelectedPage, MatchAllWord, MatchCase, SearchUp);
+                            this.SendTextSearch(this.searchText, this.searchStartPage, this.searchPage, MatchAllWord, MatchCase, SearchUp);
                         }
                     }
                     else {
                         // Searching up mirrors the forward case: below page 0 it wraps to the last
                         // page.
-                        this.lastSelectedPage = (this.lastSelectedPage - 1);
-                        if ((this.lastSelectedPage < 0)) {
+                        this.searchPage = (this.searchPage - 1);
+                        if ((this.searchPage < 0)) {
                             searchFromIndex = false;
-                            this.lastSelectedPage = (this.image.ImagePagesCount - 1);
+                            this.searchPage = (this.image.ImagePagesCount - 1);
                         }
-                        if ((this.retryCount == this.lastSelectedPage)) {
-                            this.isFirstRender = false;
+                        if ((this.searchStartPage == this.searchPage)) {
+                            this.isSearching = false;
                             if (searchFromIndex) {
-                                this.lastSelectedPage = (this.lastSelectedPage + 1);
+                                this.searchPage = (this.searchPage + 1);
                             }
                             if ((this.textSearchCompletedHandler != null)) {
                                 // Unlike the forward branch, this reports the last page index
@@ -130,7 +130,7 @@ namespace CyraNia.SL.Imaging {
                             }
                         }
                         else {
-                            this.SendTextSearch(this.searchText, this.retryCount, this.lastSelectedPage, MatchAllWord, MatchCase, SearchUp);
+                            this.SendTextSearch(this.searchText, this.searchStartPage, this.searchPage, MatchAllWord, MatchCase, SearchUp);
                         }
                     }
                 }
@@ -385,10 +385,10 @@ namespace CyraNia.SL.Imaging {
                 }
             }
             else {
-                // firstPageIndex counts the reconnect attempts here. The check is <=, so counting
+                // The check is <=, so counting reconnectAttempts
                 // from 0 with autoReconnectRetries 3 gives four attempts before giving up.
-                if ((this.firstPageIndex <= this.autoReconnectRetries)) {
-                    this.firstPageIndex++;
+                if ((this.reconnectAttempts <= this.autoReconnectRetries)) {
+                    this.reconnectAttempts++;
                     // Reconnecting is reported after OpenConnection has been called, so its own
                     // status events may arrive first.
                     this.OpenConnection();

@@ -65,13 +65,13 @@ namespace CyraNia.SL.Imaging
             if (wordList == null || wordList.ICImageWordItems == null)
                 return;
 
-            // This pass runs only when x is at least firstVisiblePage and below y. Words already
+            // This pass runs only when x is at least anchorLineIndex and below y. Words already
             // selected are skipped, so repeated drags add no duplicate overlays.
-            if ((x >= firstVisiblePage) && (x < y))
+            if ((x >= anchorLineIndex) && (x < y))
             {
                 var wordsInRange = from word in wordList.ICImageWordItems
-                    where ((word.X + word.Width) <= 0 || (word.X < y - firstVisiblePage)) &&
-                          (word.Y >= (y - firstVisiblePage)) && (word.Y <= ((y - firstVisiblePage) + GetModifiedHeight(word.Height, y)))
+                    where ((word.X + word.Width) <= 0 || (word.X < y - anchorLineIndex)) &&
+                          (word.Y >= (y - anchorLineIndex)) && (word.Y <= ((y - anchorLineIndex) + GetModifiedHeight(word.Height, y)))
                     select word;
                 if (wordsInRange != null)
                 {
@@ -103,14 +103,14 @@ namespace CyraNia.SL.Imaging
                 }
             }
 
-            // This pass runs whenever y is at least firstVisiblePage. Unlike the pass above, it
+            // This pass runs whenever y is at least anchorLineIndex. Unlike the pass above, it
             // both adds and removes highlights depending on the width limit.
-            if (y >= firstVisiblePage)
+            if (y >= anchorLineIndex)
             {
                 var wordsInRange = from word in wordList.ICImageWordItems
-                    where ((word.X + word.Width) > 0 && (word.X <= (y - firstVisiblePage))) &&
-                          ((word.Y + word.Height) >= (y - firstVisiblePage)) &&
-                          (word.Y <= ((y - firstVisiblePage) + GetModifiedHeight(word.Height, y)))
+                    where ((word.X + word.Width) > 0 && (word.X <= (y - anchorLineIndex))) &&
+                          ((word.Y + word.Height) >= (y - anchorLineIndex)) &&
+                          (word.Y <= ((y - anchorLineIndex) + GetModifiedHeight(word.Height, y)))
                     select word;
                 if (wordsInRange != null)
                 {
@@ -263,7 +263,7 @@ namespace CyraNia.SL.Imaging
         /// Raises the ServerFilesListedCompleted event.
         /// </summary>
         /// <param name="folderFiles">The folder files.</param>
-        void CopyOutlines(List<ICFolderFile> folderFiles)
+        void RaiseServerFilesListed(List<ICFolderFile> folderFiles)
         {
             ServerFolderFiles[] files = null;
             if (folderFiles != null)
@@ -857,7 +857,7 @@ namespace CyraNia.SL.Imaging
         /// <summary>
         /// Clear overlay
         /// </summary>
-        private void CloseDocument()
+        private void ClearAllOverlays()
         {
             // Overlays are cleared only when the control is ready to select. A failure is reported
             // through the handler and not rethrown.

@@ -31,19 +31,19 @@ namespace CyraNia.SL.Imaging
         private BitmapImage bitmapImage;
         private ImageResourceHandle imageResources;
 
-        private double pointerX;
-        private double pointerY;
-        private int dragStartX;
+        private double fitWidth;
+        private double fitHeight;
+        private int pageWidth;
         private int pageHeight;
         private bool isSelecting;
         private Shape selectionShape;
         private Point mouseDownPoint;
         private ICSelectionType selectionType;
         private bool hasSelection;
-        private bool isBusy;
+        private bool isPanning;
         private PushDataReceiver pushReceiver;
         private ICConnectionStatus connectionStatus;
-        private int firstPageIndex;
+        private int reconnectAttempts;
         private FileStream imageStream;
         private int pageCount;
         private int currentPage;
@@ -55,10 +55,10 @@ namespace CyraNia.SL.Imaging
         private ICImageOCRLanguages ocrLanguage;
         private bool numericOnlyEnabled;
         private bool autoOrientationEnabled;
-        private int retryCount;
-        private int lastSelectedPage;
+        private int searchStartPage;
+        private int searchPage;
         private CyraNia.Imaging.ICImageWordList ocrWordList;
-        private bool isFirstRender;
+        private bool isSearching;
         private bool isOcrBusy;
         private ICImageWordList searchWordList;
         private PageProperties pageProperties;
@@ -115,8 +115,8 @@ namespace CyraNia.SL.Imaging
         /// </summary>
         private SelectionEventArgs selectionArgs = new SelectionEventArgs(new Point(0, 0), new Size(0, 0));
         private Point panStartPoint = new Point(0, 0);
-        private Point currentPoint = new Point(0, 0);
-        private Point endPoint = new Point(0, 0);
+        private Point panOffset = new Point(0, 0);
+        private Point panStartOffset = new Point(0, 0);
         private string serverUrl = string.Empty;
         private PushDataProcessor dataProcessor = new PushDataProcessor();
         /// <summary>
@@ -155,10 +155,10 @@ namespace CyraNia.SL.Imaging
         /// -1 marks that no zone, pending page, first visible page or search hit has been chosen
         /// yet.
         /// </summary>
-        private int activeZoneIndex = -1;
-        private int pendingPageIndex = -1;
-        private int firstVisiblePage = -1;
-        private int searchIndex = -1;
+        private int currentLineIndex = -1;
+        private int previousLineIndex = -1;
+        private int anchorLineIndex = -1;
+        private int firstWordIndex = -1;
         /// <summary>
         /// The magnifier shows the page at twice its size inside a circle of radius 40 unless
         /// MagnifyingGlassRadius is changed.
