@@ -52,7 +52,7 @@ internal sealed class BitmapLayerCanvas : ThumbnailLayer
   /// Every call builds a new frame and unhooks the old one first, so one layer never answers two
   /// frames' events.
   /// </summary>
-  internal override void RaiseLayerChanged(Canvas canvas, double zoom)
+  internal override void AddToCanvas(Canvas canvas, double zoom)
   {
     if (m_LayerContainer != null)
     {

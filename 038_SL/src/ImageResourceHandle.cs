@@ -40,7 +40,7 @@ internal sealed class ImageResourceHandle : IDisposable
 		pageOverlays.Add(overlay);
 
 		if (pageIndex == _owner.SelectedPage && _owner.ImageEditCanvas != null)
-			overlay.RaiseLayerChanged(_owner.ImageEditCanvas, _owner.GetImageZoom);
+			overlay.AddToCanvas(_owner.ImageEditCanvas, _owner.GetImageZoom);
 	}
 
 	/// <summary>

@@ -6,7 +6,7 @@ using CyraNia.SL.ImgEdit.Controls;
 internal sealed class LayerCanvasView : LayerContainerBase
 {
   #region fields
-  private LayerContainer myNewLayerContainercs;
+  private LayerContainer layerContainer;
   #endregion
 
   internal override event LayerHandler.LayerChangedHandler LayerChanged;
@@ -19,7 +19,7 @@ internal sealed class LayerCanvasView : LayerContainerBase
   /// <summary>
   /// Location and size are recorded before LayerMoved fires, so listeners read the new values.
   /// </summary>
-  private void myNewLayerContainercs_ResizerDropLocationChanged(LayerContainer sender, Size dataSize, Point dropLocation)
+  private void layerContainer_ResizerDropLocationChanged(LayerContainer sender, Size dataSize, Point dropLocation)
   {
     OnResizerDropLocationChanged(dropLocation);
     OnResizerDropLocationChanged(dataSize);
@@ -33,7 +33,7 @@ internal sealed class LayerCanvasView : LayerContainerBase
   /// <summary>
   /// The end of a drag is reported as LayerHidden, not as a move.
   /// </summary>
-  private void myNewLayerContainercs_DragCompleted(LayerContainer sender)
+  private void layerContainer_DragCompleted(LayerContainer sender)
   {
     if (LayerHidden != null)
     {
@@ -44,7 +44,7 @@ internal sealed class LayerCanvasView : LayerContainerBase
   /// <summary>
   /// The layer is marked selected before LayerChanged fires, so listeners see it as selected.
   /// </summary>
-  private void myNewLayerContainercs_MouseDown(LayerContainer sender)
+  private void layerContainer_MouseDown(LayerContainer sender)
   {
     SetSelected(true);
     if (LayerChanged != null)
@@ -53,7 +53,7 @@ internal sealed class LayerCanvasView : LayerContainerBase
     }
   }
 
-  private void myNewLayerContainercs_Loaded(LayerContainer sender)
+  private void layerContainer_Loaded(LayerContainer sender)
   {
     if (LayerShown != null)
     {
@@ -67,37 +67,37 @@ internal sealed class LayerCanvasView : LayerContainerBase
   /// Every call builds a new frame. The old one loses its four handlers and its children first, so
   /// it no longer raises events for this layer.
   /// </summary>
-  internal override void RaiseLayerChanged(Canvas canvas, double zoom)
+  internal override void AddToCanvas(Canvas canvas, double zoom)
   {
-    if (myNewLayerContainercs != null)
+    if (layerContainer != null)
     {
-      myNewLayerContainercs.RemoveMouseDownHandler(myNewLayerContainercs_MouseDown);
-      myNewLayerContainercs.RemovePositionChangedHandler(myNewLayerContainercs_ResizerDropLocationChanged);
-      myNewLayerContainercs.RemoveLoadedHandler(myNewLayerContainercs_Loaded);
-      myNewLayerContainercs.RemoveDragCompletedHandler(myNewLayerContainercs_DragCompleted);
-      myNewLayerContainercs.GetInnerGrid().Children.Clear();
-      canvas.Children.Remove(myNewLayerContainercs.GetMoveThumb());
-      myNewLayerContainercs = null;
+      layerContainer.RemoveMouseDownHandler(layerContainer_MouseDown);
+      layerContainer.RemovePositionChangedHandler(layerContainer_ResizerDropLocationChanged);
+      layerContainer.RemoveLoadedHandler(layerContainer_Loaded);
+      layerContainer.RemoveDragCompletedHandler(layerContainer_DragCompleted);
+      layerContainer.GetInnerGrid().Children.Clear();
+      canvas.Children.Remove(layerContainer.GetMoveThumb());
+      layerContainer = null;
     }
-    myNewLayerContainercs = new LayerContainer();
+    layerContainer = new LayerContainer();
 
-    myNewLayerContainercs.AddMouseDownHandler(myNewLayerContainercs_MouseDown);
-    myNewLayerContainercs.AddPositionChangedHandler(myNewLayerContainercs_ResizerDropLocationChanged);
-    myNewLayerContainercs.AddLoadedHandler(myNewLayerContainercs_Loaded);
-    myNewLayerContainercs.AddDragCompletedHandler(myNewLayerContainercs_DragCompleted);
+    layerContainer.AddMouseDownHandler(layerContainer_MouseDown);
+    layerContainer.AddPositionChangedHandler(layerContainer_ResizerDropLocationChanged);
+    layerContainer.AddLoadedHandler(layerContainer_Loaded);
+    layerContainer.AddDragCompletedHandler(layerContainer_DragCompleted);
 
     // The new frame is announced before it is configured and added to the canvas.
-    this.OnLayerContainHandlerChanged(myNewLayerContainercs);
+    this.OnLayerContainHandlerChanged(layerContainer);
 
     // This frame is locked, shows no handles and cannot be resized or rotated.
-    myNewLayerContainercs.SetLocked(true);
-    myNewLayerContainercs.SetHandlesVisible(false);
-    myNewLayerContainercs.SetZoom(zoom);
-    myNewLayerContainercs.SetBaseSize(new Size(GetWidth(), GetHeight()));
-    myNewLayerContainercs.SetPosition(GetPosition());
-    myNewLayerContainercs.SetBorderThickness(GetBorderThickness());
+    layerContainer.SetLocked(true);
+    layerContainer.SetHandlesVisible(false);
+    layerContainer.SetZoom(zoom);
+    layerContainer.SetBaseSize(new Size(GetWidth(), GetHeight()));
+    layerContainer.SetPosition(GetPosition());
+    layerContainer.SetBorderThickness(GetBorderThickness());
 
-    myNewLayerContainercs.SetBorderBrush(new SolidColorBrush(GetBorderColor()));
+    layerContainer.SetBorderBrush(new SolidColorBrush(GetBorderColor()));
 
     // With fill alpha the local color takes the stored alpha. Otherwise this frame uses a
     // transparent fill and the stored fill is kept.
@@ -111,27 +111,27 @@ internal sealed class LayerCanvasView : LayerContainerBase
       color = Colors.Transparent;
     }
 
-    myNewLayerContainercs.SetRotation(Degrees.None);
-    myNewLayerContainercs.SetBackground(new SolidColorBrush(color));
-    myNewLayerContainercs.SetResizeEnabled(false);
+    layerContainer.SetRotation(Degrees.None);
+    layerContainer.SetBackground(new SolidColorBrush(color));
+    layerContainer.SetResizeEnabled(false);
 
     // The tag lets hit-tested move thumbs lead back to their layer.
-    myNewLayerContainercs.GetMoveThumb().Tag = this;
-    canvas.Children.Add(myNewLayerContainercs.GetMoveThumb());
+    layerContainer.GetMoveThumb().Tag = this;
+    canvas.Children.Add(layerContainer.GetMoveThumb());
     SetLoaded(true);
   }
 
   /// <summary>
-  /// Refreshes size and position from the layer. Before the first RaiseLayerChanged there is no
+  /// Refreshes size and position from the layer. Before the first AddToCanvas there is no
   /// frame and nothing happens.
   /// </summary>
   internal override void ResetLayer()
   {
-    if ((myNewLayerContainercs != null))
+    if ((layerContainer != null))
     {
-      myNewLayerContainercs.SetBaseSize(new Size(GetWidth(), GetHeight()));
-      myNewLayerContainercs.SetPosition(GetPosition());
-      myNewLayerContainercs.UpdateMoveThumbLayout();
+      layerContainer.SetBaseSize(new Size(GetWidth(), GetHeight()));
+      layerContainer.SetPosition(GetPosition());
+      layerContainer.UpdateMoveThumbLayout();
     }
   }
 

@@ -12,7 +12,7 @@ internal sealed partial class LayerCollection
   /// <summary>
   /// Holds the layer handlers in the order they were added.
   /// </summary>
-  private List<LayerHandler> ImageInfoContainerList;
+  private List<LayerHandler> layers;
   private ICLayerObjects m_LayerObjects;
   private bool m_IsUpdating;
   private LayerAddedHandler m_LayerAdded;
@@ -25,6 +25,6 @@ internal sealed partial class LayerCollection
   /// </summary>
   internal LayerCollection()
   {
-    ImageInfoContainerList = new List<LayerHandler>();
+    layers = new List<LayerHandler>();
   }
 }

@@ -29,14 +29,14 @@ internal abstract class LayerContainerBase : LayerHandler
 	internal abstract event LayerHandler.LayerShownHandler LayerShown;
 	internal abstract event LayerHandler.LayerHiddenHandler LayerHidden;
 
-	internal override void RaiseLayerChanged(LayerHandler.LayerChangedHandler handler) { LayerChanged += handler; }
-	internal override void RemoveLayerChanged(LayerHandler.LayerChangedHandler handler) { LayerChanged -= handler; }
-	internal override void RaiseLayerChanged(LayerHandler.LayerMovedHandler handler) { LayerMoved += handler; }
-	internal override void RemoveLayerChanged(LayerHandler.LayerMovedHandler handler) { LayerMoved -= handler; }
-	internal override void RaiseLayerChanged(LayerHandler.LayerShownHandler handler) { LayerShown += handler; }
-	internal override void RemoveLayerChanged(LayerHandler.LayerShownHandler handler) { LayerShown -= handler; }
-	internal override void RaiseLayerChanged(LayerHandler.LayerHiddenHandler handler) { LayerHidden += handler; }
-	internal override void RemoveLayerChanged(LayerHandler.LayerHiddenHandler handler) { LayerHidden -= handler; }
+	internal override void AddLayerHandler(LayerHandler.LayerChangedHandler handler) { LayerChanged += handler; }
+	internal override void RemoveLayerHandler(LayerHandler.LayerChangedHandler handler) { LayerChanged -= handler; }
+	internal override void AddLayerHandler(LayerHandler.LayerMovedHandler handler) { LayerMoved += handler; }
+	internal override void RemoveLayerHandler(LayerHandler.LayerMovedHandler handler) { LayerMoved -= handler; }
+	internal override void AddLayerHandler(LayerHandler.LayerShownHandler handler) { LayerShown += handler; }
+	internal override void RemoveLayerHandler(LayerHandler.LayerShownHandler handler) { LayerShown -= handler; }
+	internal override void AddLayerHandler(LayerHandler.LayerHiddenHandler handler) { LayerHidden += handler; }
+	internal override void RemoveLayerHandler(LayerHandler.LayerHiddenHandler handler) { LayerHidden -= handler; }
 
 	internal int Left { get { return _left; } set { _left = value; } }
 	internal int Top { get { return _top; } set { _top = value; } }

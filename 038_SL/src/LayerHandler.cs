@@ -15,29 +15,29 @@ internal abstract class LayerHandler
 	private object _tag;
 	private bool _locked;
 
-	internal abstract void RaiseLayerChanged(LayerChangedHandler handler);
+	internal abstract void AddLayerHandler(LayerChangedHandler handler);
 
 	/// <summary>
-	/// Pairs with the RaiseLayerChanged overload of the same delegate type.
+	/// Pairs with the AddLayerHandler overload of the same delegate type.
 	/// </summary>
-	internal abstract void RemoveLayerChanged(LayerChangedHandler handler);
+	internal abstract void RemoveLayerHandler(LayerChangedHandler handler);
 
-	internal abstract void RaiseLayerChanged(LayerMovedHandler handler);
+	internal abstract void AddLayerHandler(LayerMovedHandler handler);
 
-	internal abstract void RemoveLayerChanged(LayerMovedHandler handler);
+	internal abstract void RemoveLayerHandler(LayerMovedHandler handler);
 
-	internal abstract void RaiseLayerChanged(LayerShownHandler handler);
+	internal abstract void AddLayerHandler(LayerShownHandler handler);
 
-	internal abstract void RemoveLayerChanged(LayerShownHandler handler);
+	internal abstract void RemoveLayerHandler(LayerShownHandler handler);
 
-	internal abstract void RaiseLayerChanged(LayerHiddenHandler handler);
+	internal abstract void AddLayerHandler(LayerHiddenHandler handler);
 
-	internal abstract void RemoveLayerChanged(LayerHiddenHandler handler);
+	internal abstract void RemoveLayerHandler(LayerHiddenHandler handler);
 
 	/// <summary>
-	/// Canvas overload has no handler argument; what value means is left to subclasses.
+	/// Has no handler argument; what value means is left to subclasses.
 	/// </summary>
-	internal abstract void RaiseLayerChanged(Canvas canvas, double value);
+	internal abstract void AddToCanvas(Canvas canvas, double value);
 
 	internal abstract void ResetLayer();
 
