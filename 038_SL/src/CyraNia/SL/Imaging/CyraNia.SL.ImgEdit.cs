@@ -540,7 +540,7 @@ namespace CyraNia.SL.Imaging
                         switch (this.selectionType)
                         {
                             case ICSelectionType.ZoomSelection:
-                                this.ZoomToSelection2();
+                                this.ZoomToSelectedArea();
                                 break;
                             case ICSelectionType.CropSelection:
                                 this.CropImage();
@@ -648,7 +648,7 @@ namespace CyraNia.SL.Imaging
         /// Zooms so the selection fills rootGrid on its tighter axis. Example: a 800x600 grid with
         /// a 200x100 selection gives min(4, 6) = 4.
         /// </summary>
-        private void ZoomToSelection2()
+        private void ZoomToSelectedArea()
         {
             if (this.IsReadyToSelect() && this.selectionShape != null)
             {

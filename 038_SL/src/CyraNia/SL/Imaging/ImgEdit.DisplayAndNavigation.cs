@@ -763,7 +763,7 @@ namespace CyraNia.SL.Imaging
         /// </summary>
         public void ZoomToSelection()
         {
-            this.ZoomToSelection2();
+            this.ZoomToSelectedArea();
         }
 
         /// <summary>
