@@ -188,11 +188,9 @@ namespace CyraNia.SL.Imaging
             // The list has one entry per page in page order. An entry is null where a page has no
             // metadata.
             List<ICImageMetadata> ImgMetaData = new List<ICImageMetadata>();
-            ICImageMetadata temicMetaData = null;
             foreach (var item in image.ImagePages)
             {
-                temicMetaData = item.ImagePageMetadata;
-                ImgMetaData.Add(temicMetaData);
+                ImgMetaData.Add(item.ImagePageMetadata);
             }
             return ImgMetaData;
         }
@@ -654,12 +652,12 @@ namespace CyraNia.SL.Imaging
         /// <param name="matchCase"></param>
         private void SendTextSearch(string searchValue, int startPageIndex, int nextPageIndex, bool matchAllWord, bool matchCase, bool searchDoc)
         {
-            ICImageOCRValues ImaeOCRValues = new ICImageOCRValues();
+            ICImageOCRValues imageOCRValues = new ICImageOCRValues();
             // ocrLanguage must convert to an integer that is a valid ICImageOCRLanguages value;
             // Convert.ToInt32 throws on unparsable text.
-            ImaeOCRValues.ImageOCRLanguage = (CyraNia.Shared.Common.ICImageOCRLanguages)Convert.ToInt32(ocrLanguage);
+            imageOCRValues.ImageOCRLanguage = (CyraNia.Shared.Common.ICImageOCRLanguages)Convert.ToInt32(ocrLanguage);
 
-            ImaeOCRValues.SelectedPage = currentPage;
+            imageOCRValues.SelectedPage = currentPage;
             ICImageTextSearchValues imageTextSearchValues = new ICImageTextSearchValues();
             imageTextSearchValues.SearchValue = searchValue;
             imageTextSearchValues.StartPage = startPageIndex;
@@ -667,7 +665,7 @@ namespace CyraNia.SL.Imaging
             imageTextSearchValues.MatchAllWord = matchAllWord;
             imageTextSearchValues.MatchCase = matchCase;
             imageTextSearchValues.SearchAllDocument = true;
-            MessageData message = new MessageData() { SecurityValues = securityValues, ImageTextSearchValues = imageTextSearchValues, ImageOCRValues = ImaeOCRValues };
+            MessageData message = new MessageData() { SecurityValues = securityValues, ImageTextSearchValues = imageTextSearchValues, ImageOCRValues = imageOCRValues };
 
             System.ServiceModel.Channels.Message msg = System.ServiceModel.Channels.Message.CreateMessage(System.ServiceModel.Channels.MessageVersion.Soap12WSAddressing10,
                                                                                                            ManagementOperations.GetTextSearchResult, message, new System.Runtime.Serialization.DataContractSerializer(typeof(MessageData)));
@@ -683,25 +681,23 @@ namespace CyraNia.SL.Imaging
         /// <summary>
         /// Finds the words matching the search value.
         /// </summary>
-        private CyraNia.Imaging.ICImageWordList FindTextMatches(string searchValue, CyraNia.Imaging.ICImageWordList wordList, bool downloadText, bool searchAllDocument, bool isServerNeed)
+        private CyraNia.Imaging.ICImageWordList FindTextMatches(string searchValue, CyraNia.Imaging.ICImageWordList wordList, bool matchAllWord, bool matchCase, bool addHighlights)
         {
             if (!string.IsNullOrEmpty(searchValue))
             {
                 if (wordList != null)
                 {
-                    bool downloadText1 = downloadText;
-                    bool searchAllDocument1 = searchAllDocument;
                     CyraNia.Imaging.ICImageWordList temWordList = new CyraNia.Imaging.ICImageWordList();
-                    string word = NormalizeSearchText(searchValue, downloadText1, searchAllDocument1);
+                    string word = NormalizeSearchText(searchValue, matchAllWord, matchCase);
                     // Splitting on a single space means consecutive spaces produce empty entries
                     // in searchedWords.
                     string[] searchedWords = word.Split(Convert.ToChar(" "));
                     CyraNia.Imaging.ICImageWordList tempWordList = new CyraNia.Imaging.ICImageWordList();
-                    if (downloadText1 || searchAllDocument1)
+                    if (matchAllWord || matchCase)
                     {
                         // Following words are looked up by WordIndex + offset, which assumes each
                         // item's WordIndex equals its position in ICImageWordItems.
-                        foreach (var items in wordList.ICImageWordItems.Where(v => NormalizeSearchText(v.Word, downloadText1, searchAllDocument1) == searchedWords[0]))
+                        foreach (var items in wordList.ICImageWordItems.Where(v => NormalizeSearchText(v.Word, matchAllWord, matchCase) == searchedWords[0]))
                         {
                             CyraNia.Imaging.ICImageWordList TempIcImageWordItems =
                                 new CyraNia.Imaging.ICImageWordList();
@@ -714,7 +710,7 @@ namespace CyraNia.SL.Imaging
                                 // exactly after normalizing. A run that would pass the end of the
                                 // list is rejected.
                                 if (items.WordIndex + index >= wordList.ICImageWordItems.Count ||
-                                    NormalizeSearchText(wordList.ICImageWordItems[items.WordIndex + index].Word, downloadText1, searchAllDocument1) != searchedWords[i])
+                                    NormalizeSearchText(wordList.ICImageWordItems[items.WordIndex + index].Word, matchAllWord, matchCase) != searchedWords[i])
                                 {
                                     flag = false;
                                     break;
@@ -728,7 +724,7 @@ namespace CyraNia.SL.Imaging
                     }
                     else
                     {
-                        foreach (var items in wordList.ICImageWordItems.Where(v => NormalizeSearchText(v.Word, downloadText1, searchAllDocument1).Contains(searchedWords[0])))
+                        foreach (var items in wordList.ICImageWordItems.Where(v => NormalizeSearchText(v.Word, matchAllWord, matchCase).Contains(searchedWords[0])))
                         {
                             CyraNia.Imaging.ICImageWordList TempIcImageWordItems = new CyraNia.Imaging.ICImageWordList();
                             TempIcImageWordItems.Add(items);
@@ -739,7 +735,7 @@ namespace CyraNia.SL.Imaging
                                 // In this branch each following word only has to contain its
                                 // search word after normalizing.
                                 if (items.WordIndex + index >= wordList.ICImageWordItems.Count ||
-                                    !(NormalizeSearchText(wordList.ICImageWordItems[items.WordIndex + index].Word, downloadText1, searchAllDocument1).Contains(searchedWords[i])))
+                                    !(NormalizeSearchText(wordList.ICImageWordItems[items.WordIndex + index].Word, matchAllWord, matchCase).Contains(searchedWords[i])))
                                 {
                                     flag = false;
                                     break;
@@ -769,9 +765,9 @@ namespace CyraNia.SL.Imaging
                             }
                             else
                                 rect.Width = rect.Width + 2;
-                            // Overlays are drawn only when isServerNeed is set, but the matches
+                            // Overlays are drawn only when addHighlights is set, but the matches
                             // are returned either way.
-                            if (isServerNeed)
+                            if (addHighlights)
                                 AddHighlight(items.PageIndex, rect);
                             temWordList.Add(items);
                         }
@@ -785,15 +781,15 @@ namespace CyraNia.SL.Imaging
         /// <summary>
         /// Get the modified word to compare the search values.
         /// </summary>
-        private string NormalizeSearchText(string value, bool downloadText, bool searchAllDocument)
+        private string NormalizeSearchText(string value, bool matchAllWord, bool matchCase)
         {
-            // Without downloadText, diacritics and special characters are removed, so "café" and
+            // Without matchAllWord, diacritics and special characters are removed, so "café" and
             // "cafe" compare equal.
-            if (!downloadText)
+            if (!matchAllWord)
                 value = Helper.RemoveSpecialCharacters(StripDiacritics(value));
-            // Without searchAllDocument, text is lowercased, which makes the comparison
+            // Without matchCase, text is lowercased, which makes the comparison
             // case-insensitive.
-            if (!searchAllDocument)
+            if (!matchCase)
                 value = value.ToLower();
             return value;
         }
@@ -803,8 +799,7 @@ namespace CyraNia.SL.Imaging
         /// </summary>
         private string StripDiacritics(string word)
         {
-            string temString = word;
-            return Helper.RemoveDiacritics(temString);
+            return Helper.RemoveDiacritics(word);
         }
 
         /// <summary>
