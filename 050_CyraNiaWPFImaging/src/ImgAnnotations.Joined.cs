@@ -14,7 +14,7 @@ namespace CyraNia.WPF.Imaging
 {
     /// <summary>
     /// ImgAnnotations' partial files come from three builds: ImgAnnotations.cs names the control's
-    /// state plainly, .2 and .3 by obfuscated names (ov, ox, pa, pm, ...), .Methods and .Public by
+    /// state plainly, .PageCache and .Drawing by obfuscated names (ov, ox, pa, pm, ...), .Methods and .Public by
     /// a third set (_selectedAnnotation, IsAnnotationsEnabled, ...). Here the other names are
     /// joined onto ImgAnnotations.cs's fields and the methods one build calls under the name
     /// another build gave them; the members no build holds are written from their callers.
@@ -72,7 +72,7 @@ namespace CyraNia.WPF.Imaging
         private void AddLineSegment(ICLineSegmentsAnnotation annotation, Point location, Size size) { ResetLineSegments(annotation, location, size); }
         private void AddFreeDrawAnnotation(Point location, bool addPoint) { DrawFreeDraw(location, addPoint); }
         private void AddFreeDrawPoint(ICFreeDrawAnnotation annotation, Point location) { ResetFreeDrawPoints(annotation, location); }
-        /// <summary>.3's one-argument form: the annotation joins the current page.</summary>
+        /// <summary>.Drawing's one-argument form: the annotation joins the current page.</summary>
         private void ResetLineSegments(ICLineSegmentsAnnotation annotation) { AddLineSegments(annotation); }
         private void ResetFreeDrawPoints(ICFreeDrawAnnotation annotation) { AddFreeDraw(annotation); }
 
@@ -265,7 +265,7 @@ namespace CyraNia.WPF.Imaging
 namespace CyraNia.WPF.Imaging.Annotations.Saved
 {
     /// <summary>
-    /// The annotation kinds under the names SaveAnnotationsStream (ImgAnnotations.5.cs, another
+    /// The annotation kinds under the names SaveAnnotationsStream (ImgAnnotations.DelegatesAndSaving.cs, another
     /// build) gives them, as the engine's kinds its pages store. Its six shape kinds are this
     /// product's six shape annotations, in the same order: ellipse, highlight (rectangle), hide
     /// (capsule), line (timer), freehand and line segments (polygon).
