@@ -1,538 +1,277 @@
 using System;
-using Microsoft.VisualBasic;
+using System.Windows.Forms;
 
 namespace CyraNia.Win32.ImageEditor
 {
-
-[Microsoft.VisualBasic.CompilerServices.DesignerGenerated()]
-public partial class DlgRGBValue : System.Windows.Forms.Form
-{
-
-    // Form overrides dispose to clean up the component list.
-    [System.Diagnostics.DebuggerNonUserCode()]
-    protected override void Dispose(bool disposing)
+    public partial class DlgRGBValue : Form
     {
-        // base.Dispose runs in the finally block, so the form's own resources are released even if
-        // disposing the component list throws.
-        try
+        /// <summary>
+        /// These settings are shared. All three sliders get the same range, start value and step at
+        /// Load.
+        /// </summary>
+        private double m_MinValue;
+        private double m_MaxValue;
+        private double m_Value;
+        private double m_SmallChange;
+        private Boolean m_IsIntValue;
+
+        /// <summary>
+        /// These are the results read by the caller. Only the slider ValueChanged handlers write
+        /// them.
+        /// </summary>
+        private double m_RedValue;
+        private double m_GreenValue;
+        private double m_BlueValue;
+
+        private int m_DoubleScale;
+
+        public DlgRGBValue()
         {
-            if (disposing && components != null)
+            // Load runs on first show, so the caller must set the range, value and scale before
+            // showing the dialog.
+            this.Load += DlgRGBValue_Load;
+            // This is set before InitializeComponent so that no division by DoubleScale ever sees
+            // 0. A zero divisor would give infinity or NaN.
+            this.m_DoubleScale = 1;
+            InitializeComponent();
+        }
+
+        public double MinValue
+        {
+            get
             {
-                components.Dispose();
+                return this.m_MinValue;
+            }
+            set
+            {
+                this.m_MinValue = value;
             }
         }
-        finally
+
+        public double MaxValue
         {
-            base.Dispose(disposing);
+            get
+            {
+                return this.m_MaxValue;
+            }
+            set
+            {
+                this.m_MaxValue = value;
+            }
+        }
+
+        public double Value
+        {
+            get
+            {
+                return this.m_Value;
+            }
+            set
+            {
+                this.m_Value = value;
+            }
+        }
+        public double SmallChange
+        {
+            get
+            {
+                return this.m_SmallChange;
+            }
+            set
+            {
+                this.m_SmallChange = value;
+            }
+        }
+        public Boolean IsIntValue
+        {
+            get
+            {
+                return this.m_IsIntValue;
+            }
+            set
+            {
+                this.m_IsIntValue = value;
+            }
+        }
+        public double RedValue
+        {
+            get
+            {
+                return this.m_RedValue;
+            }
+            set
+            {
+                this.m_RedValue = value;
+            }
+        }
+        public double GreenValue
+        {
+            get
+            {
+                return this.m_GreenValue;
+            }
+            set
+            {
+                this.m_GreenValue = value;
+            }
+        }
+        public double BlueValue
+        {
+            get
+            {
+                return this.m_BlueValue;
+            }
+            set
+            {
+                this.m_BlueValue = value;
+            }
+        }
+        public int DoubleScale
+        {
+            get
+            {
+                return this.m_DoubleScale;
+            }
+            set
+            {
+                // Zero is replaced by 1 to keep every division by DoubleScale finite. Negative
+                // values are kept.
+                if (value != 0)
+                {
+                    this.m_DoubleScale = value;
+                }
+                else
+                {
+                    this.m_DoubleScale = 1;
+                }
+            }
+        }
+        private void DlgRGBValue_Load(object sender, EventArgs e)
+        {
+            // Math.Round rounds halves to even: 2.5 becomes 2 and 3.5 becomes 4.
+            this.sldRedValue.Minimum = (int)Math.Round(this.MinValue);
+            this.sldRedValue.Maximum = (int)Math.Round(this.MaxValue);
+            // Minimum and Maximum are set before Value because TrackBar throws
+            // ArgumentOutOfRangeException for a Value outside its range. ValueChanged fires only
+            // if the position actually changes, so each handler is also called directly to set
+            // the result from the start position.
+            this.sldRedValue.Value = (int)Math.Round(this.Value);
+            this.sldRedValue.SmallChange = (int)Math.Round(this.SmallChange);
+            this.sldRedValue_ValueChanged(this.sldRedValue, EventArgs.Empty);
+
+            this.sldGreenValue.Minimum = (int)Math.Round(this.MinValue);
+            this.sldGreenValue.Maximum = (int)Math.Round(this.MaxValue);
+            this.sldGreenValue.Value = (int)Math.Round(this.Value);
+            this.sldGreenValue.SmallChange = (int)Math.Round(this.SmallChange);
+            this.sldGreenValue_ValueChanged(this.sldGreenValue, EventArgs.Empty);
+
+            this.sldBlueValue.Minimum = (int)Math.Round(this.MinValue);
+            this.sldBlueValue.Maximum = (int)Math.Round(this.MaxValue);
+            this.sldBlueValue.Value = (int)Math.Round(this.Value);
+            this.sldBlueValue.SmallChange = (int)Math.Round(this.SmallChange);
+            this.sldBlueValue_ValueChanged(this.sldBlueValue, EventArgs.Empty);
+
+            // The labels are written after the sliders, so this text replaces whatever the
+            // ValueChanged handlers just wrote.
+            if (this.IsIntValue)
+            {
+                this.lblRedMinValue.Text = this.MinValue.ToString();
+                // The midpoint is not rounded. A range of 0 to 255 shows "127.5" even in
+                // whole-number mode.
+                this.lblRedMidValue.Text = System.Convert.ToString((this.MinValue + this.MaxValue) / 2.0);
+                this.lblRedMaxValue.Text = this.MaxValue.ToString();
+                this.lblRedValue.Text = this.Value.ToString();
+
+                this.lblGreenMinValue.Text = this.MinValue.ToString();
+                this.lblGreenMidValue.Text = System.Convert.ToString((this.MinValue + this.MaxValue) / 2.0);
+                this.lblGreenMaxValue.Text = this.MaxValue.ToString();
+                this.lblGreenValue.Text = this.Value.ToString();
+
+                this.lblBlueMinValue.Text = this.MinValue.ToString();
+                this.lblBlueMidValue.Text = System.Convert.ToString((this.MinValue + this.MaxValue) / 2.0);
+                this.lblBlueMaxValue.Text = this.MaxValue.ToString();
+                this.lblBlueValue.Text = this.Value.ToString();
+            }
+            else
+            {
+                // In scaled mode the sliders work in scaled units. With MinValue 0, MaxValue 100
+                // and DoubleScale 10, the labels read 0, 5 and 10.
+                this.lblRedMinValue.Text = System.Convert.ToString(this.MinValue / this.DoubleScale);
+                this.lblRedMidValue.Text = System.Convert.ToString((this.MinValue + this.MaxValue) / 2.0 / this.DoubleScale);
+                this.lblRedMaxValue.Text=System.Convert.ToString(this.MaxValue / this.DoubleScale);
+                this.lblRedValue.Text = System.Convert.ToString(this.Value / this.DoubleScale);
+
+                this.lblGreenMinValue.Text = System.Convert.ToString(this.MinValue / this.DoubleScale);
+                this.lblGreenMidValue.Text = System.Convert.ToString((this.MinValue + this.MaxValue) / 2.0 / this.DoubleScale);
+                this.lblGreenMaxValue.Text = System.Convert.ToString(this.MaxValue / this.DoubleScale);
+                this.lblGreenValue.Text = System.Convert.ToString(this.Value / this.DoubleScale);
+
+                this.lblBlueMinValue.Text = System.Convert.ToString(this.MinValue / this.DoubleScale);
+                this.lblBlueMidValue.Text = System.Convert.ToString((this.MinValue + this.MaxValue) / 2.0 / this.DoubleScale);
+                this.lblBlueMaxValue.Text = System.Convert.ToString(this.MaxValue / this.DoubleScale);
+                this.lblBlueValue.Text = System.Convert.ToString(this.Value / this.DoubleScale);
+            }
+        }
+        private void sldRedValue_ValueChanged(object sender, EventArgs e)
+        {
+            if(this.IsIntValue)
+            {
+                // In whole-number mode the result is the slider position itself, unscaled.
+                this.RedValue = Convert.ToInt32(this.sldRedValue.Value);
+                if (this.lblRedValue != null)
+                    this.lblRedValue.Text = this.RedValue.ToString();
+            }
+            else
+            {
+                // Slider position 37 with DoubleScale 10 gives RedValue 3.7.
+                this.RedValue = (double)this.sldRedValue.Value / (double)this.DoubleScale;
+                // Only one decimal is shown. With DoubleScale 100, positions 371 and 372 both
+                // display "3.7" while RedValue differs.
+                if (this.lblRedValue != null)
+                    this.lblRedValue.Text = string.Format("{0:0.0}",this.RedValue);
+            }
+        }
+        private void sldGreenValue_ValueChanged(object sender, EventArgs e)
+        {
+            if(this.IsIntValue)
+            {
+                this.GreenValue = Convert.ToInt32(this.sldGreenValue.Value);
+                if (this.lblGreenValue != null)
+                    this.lblGreenValue.Text = this.GreenValue.ToString();
+            }
+            else
+            {
+                this.GreenValue = (double)this.sldGreenValue.Value / (double)this.DoubleScale;
+                if (this.lblGreenValue != null)
+                    this.lblGreenValue.Text = string.Format("{0:0.0}", this.GreenValue);
+            }
+        }
+        private void sldBlueValue_ValueChanged(object sender, EventArgs e)
+        {
+            if (this.IsIntValue)
+            {
+                this.BlueValue = Convert.ToInt32(this.sldBlueValue.Value);
+                if (this.lblBlueValue != null)
+                    this.lblBlueValue.Text = this.BlueValue.ToString();
+            }
+            else
+            {
+                this.BlueValue = (double)this.sldBlueValue.Value / (double)this.DoubleScale;
+                if (this.lblBlueValue != null)
+                    this.lblBlueValue.Text = string.Format("{0:0.0}", this.BlueValue);
+            }
+        }
+
+        private void OKButton_Click(object sender, EventArgs e)
+        {
+            // Setting DialogResult on a form shown with ShowDialog closes it and returns this
+            // result.
+            this.DialogResult = DialogResult.OK;
+        }
+
+        private void CancelButton_Click(object sender, EventArgs e)
+        {
+            this.DialogResult = DialogResult.Cancel;
         }
     }
-
-    // Required by the Windows Form Designer
-    private System.ComponentModel.IContainer components;
-
-    // NOTE: The following procedure is required by the Windows Form Designer
-    // It can be modified using the Windows Form Designer.  
-    // Do not modify it using the code editor.
-    [System.Diagnostics.DebuggerStepThrough()]
-    private void InitializeComponent()
-    {
-        gpMainPanel = new CyraNia.Win32.Controls.GradientPanel();
-        gpGridPanel = new CyraNia.Win32.Controls.GradientPanel();
-        lblBlueValue = new System.Windows.Forms.Label();
-        lblGreenValue = new System.Windows.Forms.Label();
-        lblRedValue = new System.Windows.Forms.Label();
-        lblBlueMidValue = new System.Windows.Forms.Label();
-        lblBlueMinValue = new System.Windows.Forms.Label();
-        lblBlueMaxValue = new System.Windows.Forms.Label();
-        lblBlue = new System.Windows.Forms.Label();
-        sldBlueValue = new System.Windows.Forms.TrackBar();
-        lblGreenMidValue = new System.Windows.Forms.Label();
-        lblGreenMinValue = new System.Windows.Forms.Label();
-        lblGreenMaxValue = new System.Windows.Forms.Label();
-        lblGreen = new System.Windows.Forms.Label();
-        sldGreenValue = new System.Windows.Forms.TrackBar();
-        lblRedMidValue = new System.Windows.Forms.Label();
-        lblRedMinValue = new System.Windows.Forms.Label();
-        lblRedMaxValue = new System.Windows.Forms.Label();
-        lblRed = new System.Windows.Forms.Label();
-        sldRedValue = new System.Windows.Forms.TrackBar();
-        btnCancel = new System.Windows.Forms.Button();
-        btnOK = new System.Windows.Forms.Button();
-        gpMainPanel.SuspendLayout();
-        gpGridPanel.SuspendLayout();
-        ((System.ComponentModel.ISupportInitialize)sldBlueValue).BeginInit();
-        ((System.ComponentModel.ISupportInitialize)sldGreenValue).BeginInit();
-        ((System.ComponentModel.ISupportInitialize)sldRedValue).BeginInit();
-        SuspendLayout();
-        // 
-        // gpMainPanel
-        // 
-        gpMainPanel.BorderColor = System.Drawing.Color.Transparent;
-        gpMainPanel.Controls.Add(gpGridPanel);
-        gpMainPanel.Controls.Add(btnCancel);
-        gpMainPanel.Controls.Add(btnOK);
-        gpMainPanel.Dock = System.Windows.Forms.DockStyle.Fill;
-        gpMainPanel.GradientEndColor = System.Drawing.Color.FromArgb(255, 189, 105);
-        gpMainPanel.GradientStartColor = System.Drawing.Color.FromArgb(255, 189, 105);
-        gpMainPanel.Image = null;
-        gpMainPanel.ImageLocation = new System.Drawing.Point(4, 4);
-        gpMainPanel.Location = new System.Drawing.Point(0, 0);
-        gpMainPanel.Name = "gpMainPanel";
-        gpMainPanel.RoundCornerRadius = 1;
-        gpMainPanel.ShadowOffSet = 0;
-        gpMainPanel.Size = new System.Drawing.Size(260, 239);
-        gpMainPanel.TabIndex = 18;
-        // 
-        // gpGridPanel
-        // 
-        gpGridPanel.Anchor = (System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
-        gpGridPanel.BorderColor = System.Drawing.Color.FromArgb(105, 144, 255);
-        gpGridPanel.Controls.Add(lblBlueValue);
-        gpGridPanel.Controls.Add(lblGreenValue);
-        gpGridPanel.Controls.Add(lblRedValue);
-        gpGridPanel.Controls.Add(lblBlueMidValue);
-        gpGridPanel.Controls.Add(lblBlueMinValue);
-        gpGridPanel.Controls.Add(lblBlueMaxValue);
-        gpGridPanel.Controls.Add(lblBlue);
-        gpGridPanel.Controls.Add(sldBlueValue);
-        gpGridPanel.Controls.Add(lblGreenMidValue);
-        gpGridPanel.Controls.Add(lblGreenMinValue);
-        gpGridPanel.Controls.Add(lblGreenMaxValue);
-        gpGridPanel.Controls.Add(lblGreen);
-        gpGridPanel.Controls.Add(sldGreenValue);
-        gpGridPanel.Controls.Add(lblRedMidValue);
-        gpGridPanel.Controls.Add(lblRedMinValue);
-        gpGridPanel.Controls.Add(lblRedMaxValue);
-        gpGridPanel.Controls.Add(lblRed);
-        gpGridPanel.Controls.Add(sldRedValue);
-        gpGridPanel.GradientEndColor = System.Drawing.Color.White;
-        gpGridPanel.GradientStartColor = System.Drawing.Color.White;
-        gpGridPanel.Image = null;
-        gpGridPanel.ImageLocation = new System.Drawing.Point(4, 4);
-        gpGridPanel.Location = new System.Drawing.Point(4, 3);
-        gpGridPanel.Name = "gpGridPanel";
-        gpGridPanel.ShadowOffSet = 0;
-        gpGridPanel.Size = new System.Drawing.Size(252, 201);
-        gpGridPanel.TabIndex = 11;
-        // 
-        // lblBlueValue
-        // 
-        lblBlueValue.AutoSize = true;
-        lblBlueValue.BackColor = System.Drawing.Color.Transparent;
-        lblBlueValue.Font = new System.Drawing.Font("Microsoft Sans Serif", 6.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
-        lblBlueValue.Location = new System.Drawing.Point(42, 135);
-        lblBlueValue.Name = "lblBlueValue";
-        lblBlueValue.Size = new System.Drawing.Size(0, 12);
-        lblBlueValue.TabIndex = 34;
-        // 
-        // lblGreenValue
-        // 
-        lblGreenValue.AutoSize = true;
-        lblGreenValue.BackColor = System.Drawing.Color.Transparent;
-        lblGreenValue.Font = new System.Drawing.Font("Microsoft Sans Serif", 6.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
-        lblGreenValue.Location = new System.Drawing.Point(50, 71);
-        lblGreenValue.Name = "lblGreenValue";
-        lblGreenValue.Size = new System.Drawing.Size(0, 12);
-        lblGreenValue.TabIndex = 33;
-        // 
-        // lblRedValue
-        // 
-        lblRedValue.AutoSize = true;
-        lblRedValue.BackColor = System.Drawing.Color.Transparent;
-        lblRedValue.Font = new System.Drawing.Font("Microsoft Sans Serif", 6.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
-        lblRedValue.Location = new System.Drawing.Point(41, 7);
-        lblRedValue.Name = "lblRedValue";
-        lblRedValue.Size = new System.Drawing.Size(0, 12);
-        lblRedValue.TabIndex = 32;
-        // 
-        // lblBlueMidValue
-        // 
-        lblBlueMidValue.AutoSize = true;
-        lblBlueMidValue.BackColor = System.Drawing.Color.Transparent;
-        lblBlueMidValue.Font = new System.Drawing.Font("Microsoft Sans Serif", 6.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
-        lblBlueMidValue.Location = new System.Drawing.Point(117, 183);
-        lblBlueMidValue.Name = "lblBlueMidValue";
-        lblBlueMidValue.Size = new System.Drawing.Size(20, 12);
-        lblBlueMidValue.TabIndex = 31;
-        lblBlueMidValue.Text = "128";
-        // 
-        // lblBlueMinValue
-        // 
-        lblBlueMinValue.AutoSize = true;
-        lblBlueMinValue.BackColor = System.Drawing.Color.Transparent;
-        lblBlueMinValue.Font = new System.Drawing.Font("Microsoft Sans Serif", 6.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
-        lblBlueMinValue.Location = new System.Drawing.Point(16, 183);
-        lblBlueMinValue.Name = "lblBlueMinValue";
-        lblBlueMinValue.Size = new System.Drawing.Size(10, 12);
-        lblBlueMinValue.TabIndex = 30;
-        lblBlueMinValue.Text = "0";
-        // 
-        // lblBlueMaxValue
-        // 
-        lblBlueMaxValue.AutoSize = true;
-        lblBlueMaxValue.BackColor = System.Drawing.Color.Transparent;
-        lblBlueMaxValue.Font = new System.Drawing.Font("Microsoft Sans Serif", 6.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
-        lblBlueMaxValue.Location = new System.Drawing.Point(222, 183);
-        lblBlueMaxValue.Name = "lblBlueMaxValue";
-        lblBlueMaxValue.Size = new System.Drawing.Size(20, 12);
-        lblBlueMaxValue.TabIndex = 29;
-        lblBlueMaxValue.Text = "255";
-        // 
-        // lblBlue
-        // 
-        lblBlue.AutoSize = true;
-        lblBlue.BackColor = System.Drawing.Color.Transparent;
-        lblBlue.Location = new System.Drawing.Point(10, 134);
-        lblBlue.Name = "lblBlue";
-        lblBlue.Size = new System.Drawing.Size(31, 13);
-        lblBlue.TabIndex = 27;
-        lblBlue.Text = "Blue:";
-        // 
-        // sldBlueValue
-        // 
-        sldBlueValue.BackColor = System.Drawing.Color.White;
-        sldBlueValue.LargeChange = 1;
-        sldBlueValue.Location = new System.Drawing.Point(8, 150);
-        sldBlueValue.Maximum = 255;
-        sldBlueValue.Name = "sldBlueValue";
-        sldBlueValue.Size = new System.Drawing.Size(237, 45);
-        sldBlueValue.SmallChange = 10;
-        sldBlueValue.TabIndex = 28;
-        sldBlueValue.TickFrequency = 10;
-        sldBlueValue.TickStyle = System.Windows.Forms.TickStyle.Both;
-        // 
-        // lblGreenMidValue
-        // 
-        lblGreenMidValue.AutoSize = true;
-        lblGreenMidValue.BackColor = System.Drawing.Color.Transparent;
-        lblGreenMidValue.Font = new System.Drawing.Font("Microsoft Sans Serif", 6.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
-        lblGreenMidValue.Location = new System.Drawing.Point(117, 119);
-        lblGreenMidValue.Name = "lblGreenMidValue";
-        lblGreenMidValue.Size = new System.Drawing.Size(20, 12);
-        lblGreenMidValue.TabIndex = 26;
-        lblGreenMidValue.Text = "128";
-        // 
-        // lblGreenMinValue
-        // 
-        lblGreenMinValue.AutoSize = true;
-        lblGreenMinValue.BackColor = System.Drawing.Color.Transparent;
-        lblGreenMinValue.Font = new System.Drawing.Font("Microsoft Sans Serif", 6.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
-        lblGreenMinValue.Location = new System.Drawing.Point(16, 119);
-        lblGreenMinValue.Name = "lblGreenMinValue";
-        lblGreenMinValue.Size = new System.Drawing.Size(10, 12);
-        lblGreenMinValue.TabIndex = 25;
-        lblGreenMinValue.Text = "0";
-        // 
-        // lblGreenMaxValue
-        // 
-        lblGreenMaxValue.AutoSize = true;
-        lblGreenMaxValue.BackColor = System.Drawing.Color.Transparent;
-        lblGreenMaxValue.Font = new System.Drawing.Font("Microsoft Sans Serif", 6.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
-        lblGreenMaxValue.Location = new System.Drawing.Point(222, 119);
-        lblGreenMaxValue.Name = "lblGreenMaxValue";
-        lblGreenMaxValue.Size = new System.Drawing.Size(20, 12);
-        lblGreenMaxValue.TabIndex = 24;
-        lblGreenMaxValue.Text = "255";
-        // 
-        // lblGreen
-        // 
-        lblGreen.AutoSize = true;
-        lblGreen.BackColor = System.Drawing.Color.Transparent;
-        lblGreen.Location = new System.Drawing.Point(10, 70);
-        lblGreen.Name = "lblGreen";
-        lblGreen.Size = new System.Drawing.Size(39, 13);
-        lblGreen.TabIndex = 22;
-        lblGreen.Text = "Green:";
-        // 
-        // sldGreenValue
-        // 
-        sldGreenValue.BackColor = System.Drawing.Color.White;
-        sldGreenValue.LargeChange = 1;
-        sldGreenValue.Location = new System.Drawing.Point(8, 86);
-        sldGreenValue.Maximum = 255;
-        sldGreenValue.Name = "sldGreenValue";
-        sldGreenValue.Size = new System.Drawing.Size(237, 45);
-        sldGreenValue.SmallChange = 10;
-        sldGreenValue.TabIndex = 23;
-        sldGreenValue.TickFrequency = 10;
-        sldGreenValue.TickStyle = System.Windows.Forms.TickStyle.Both;
-        // 
-        // lblRedMidValue
-        // 
-        lblRedMidValue.AutoSize = true;
-        lblRedMidValue.BackColor = System.Drawing.Color.Transparent;
-        lblRedMidValue.Font = new System.Drawing.Font("Microsoft Sans Serif", 6.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
-        lblRedMidValue.Location = new System.Drawing.Point(117, 55);
-        lblRedMidValue.Name = "lblRedMidValue";
-        lblRedMidValue.Size = new System.Drawing.Size(20, 12);
-        lblRedMidValue.TabIndex = 21;
-        lblRedMidValue.Text = "128";
-        // 
-        // lblRedMinValue
-        // 
-        lblRedMinValue.AutoSize = true;
-        lblRedMinValue.BackColor = System.Drawing.Color.Transparent;
-        lblRedMinValue.Font = new System.Drawing.Font("Microsoft Sans Serif", 6.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
-        lblRedMinValue.Location = new System.Drawing.Point(16, 55);
-        lblRedMinValue.Name = "lblRedMinValue";
-        lblRedMinValue.Size = new System.Drawing.Size(10, 12);
-        lblRedMinValue.TabIndex = 20;
-        lblRedMinValue.Text = "0";
-        // 
-        // lblRedMaxValue
-        // 
-        lblRedMaxValue.AutoSize = true;
-        lblRedMaxValue.BackColor = System.Drawing.Color.Transparent;
-        lblRedMaxValue.Font = new System.Drawing.Font("Microsoft Sans Serif", 6.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
-        lblRedMaxValue.Location = new System.Drawing.Point(222, 55);
-        lblRedMaxValue.Name = "lblRedMaxValue";
-        lblRedMaxValue.Size = new System.Drawing.Size(20, 12);
-        lblRedMaxValue.TabIndex = 19;
-        lblRedMaxValue.Text = "255";
-        // 
-        // lblRed
-        // 
-        lblRed.AutoSize = true;
-        lblRed.BackColor = System.Drawing.Color.Transparent;
-        lblRed.Location = new System.Drawing.Point(10, 6);
-        lblRed.Name = "lblRed";
-        lblRed.Size = new System.Drawing.Size(30, 13);
-        lblRed.TabIndex = 17;
-        lblRed.Text = "Red:";
-        // 
-        // sldRedValue
-        // 
-        sldRedValue.BackColor = System.Drawing.Color.White;
-        sldRedValue.LargeChange = 1;
-        sldRedValue.Location = new System.Drawing.Point(8, 22);
-        sldRedValue.Maximum = 255;
-        sldRedValue.Name = "sldRedValue";
-        sldRedValue.Size = new System.Drawing.Size(237, 45);
-        sldRedValue.SmallChange = 10;
-        sldRedValue.TabIndex = 18;
-        sldRedValue.TickFrequency = 10;
-        sldRedValue.TickStyle = System.Windows.Forms.TickStyle.Both;
-        // 
-        // btnCancel
-        // 
-        btnCancel.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
-        btnCancel.BackColor = System.Drawing.Color.FromArgb(206, 224, 245);
-        btnCancel.Cursor = System.Windows.Forms.Cursors.Hand;
-        btnCancel.FlatAppearance.BorderColor = System.Drawing.Color.FromArgb(105, 144, 255);
-        btnCancel.FlatAppearance.MouseDownBackColor = System.Drawing.Color.FromArgb(105, 144, 210);
-        btnCancel.FlatAppearance.MouseOverBackColor = System.Drawing.Color.FromArgb(174, 203, 239);
-        btnCancel.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-        btnCancel.ForeColor = System.Drawing.Color.FromArgb(43, 85, 151);
-        btnCancel.Location = new System.Drawing.Point(189, 210);
-        btnCancel.Name = "btnCancel";
-        btnCancel.Size = new System.Drawing.Size(65, 24);
-        btnCancel.TabIndex = 10;
-        btnCancel.Text = "Cancel";
-        btnCancel.UseVisualStyleBackColor = false;
-        // 
-        // btnOK
-        // 
-        btnOK.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
-        btnOK.BackColor = System.Drawing.Color.FromArgb(206, 224, 245);
-        btnOK.Cursor = System.Windows.Forms.Cursors.Hand;
-        btnOK.FlatAppearance.BorderColor = System.Drawing.Color.FromArgb(105, 144, 255);
-        btnOK.FlatAppearance.MouseDownBackColor = System.Drawing.Color.FromArgb(105, 144, 210);
-        btnOK.FlatAppearance.MouseOverBackColor = System.Drawing.Color.FromArgb(174, 203, 239);
-        btnOK.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-        btnOK.ForeColor = System.Drawing.Color.FromArgb(43, 85, 151);
-        btnOK.Location = new System.Drawing.Point(118, 210);
-        btnOK.Name = "btnOK";
-        btnOK.Size = new System.Drawing.Size(65, 24);
-        btnOK.TabIndex = 9;
-        btnOK.Text = "OK";
-        btnOK.UseVisualStyleBackColor = false;
-        // 
-        // DlgRGBValue
-        // 
-        AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
-        AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-        ClientSize = new System.Drawing.Size(260, 239);
-        Controls.Add(gpMainPanel);
-        FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
-        MaximizeBox = false;
-        MinimizeBox = false;
-        Name = "DlgRGBValue";
-        ShowIcon = false;
-        ShowInTaskbar = false;
-        StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-        Text = "RGB Values...";
-        gpMainPanel.ResumeLayout(false);
-        gpGridPanel.ResumeLayout(false);
-        gpGridPanel.PerformLayout();
-        ((System.ComponentModel.ISupportInitialize)sldBlueValue).EndInit();
-        ((System.ComponentModel.ISupportInitialize)sldGreenValue).EndInit();
-        ((System.ComponentModel.ISupportInitialize)sldRedValue).EndInit();
-        ResumeLayout(false);
-    }
-    private CyraNia.Win32.Controls.GradientPanel gpMainPanel;
-    private CyraNia.Win32.Controls.GradientPanel gpGridPanel;
-    private System.Windows.Forms.Label lblBlueValue;
-    private System.Windows.Forms.Label lblGreenValue;
-    private System.Windows.Forms.Label lblRedValue;
-    private System.Windows.Forms.Label lblBlueMidValue;
-    private System.Windows.Forms.Label lblBlueMinValue;
-    private System.Windows.Forms.Label lblBlueMaxValue;
-    private System.Windows.Forms.Label lblBlue;
-
-    private System.Windows.Forms.TrackBar _sldBlueValue;
-
-    /// <summary>
-    /// Assigning this property moves the ValueChanged handler from the previous TrackBar to the new
-    /// one, so only the current slider updates this dialog.
-    /// </summary>
-    private System.Windows.Forms.TrackBar sldBlueValue
-    {
-        [System.Diagnostics.DebuggerNonUserCode()]
-        get
-        {
-            return _sldBlueValue;
-        }
-        // Synchronized locks on the form instance, so two assignments cannot interleave their
-        // unhook and hook steps.
-        [System.Diagnostics.DebuggerNonUserCode(), System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-        set
-        {
-            // A new delegate for the same method and target compares equal to the one added
-            // earlier, so the removal below finds it.
-            EventHandler handler = new EventHandler(sldBlueValue_ValueChanged);
-            if (_sldBlueValue != null)
-            {
-                // Unhooking first keeps a replaced slider from still writing into this dialog's
-                // values and labels.
-                _sldBlueValue.ValueChanged -= handler;
-            }
-
-            _sldBlueValue = value;
-            if (_sldBlueValue != null)
-            {
-                _sldBlueValue.ValueChanged += handler;
-            }
-        }
-    }
-
-    private System.Windows.Forms.Label lblGreenMidValue;
-    private System.Windows.Forms.Label lblGreenMinValue;
-    private System.Windows.Forms.Label lblGreenMaxValue;
-    private System.Windows.Forms.Label lblGreen;
-
-    private System.Windows.Forms.TrackBar _sldGreenValue;
-
-    private System.Windows.Forms.TrackBar sldGreenValue
-    {
-        [System.Diagnostics.DebuggerNonUserCode()]
-        get
-        {
-            return _sldGreenValue;
-        }
-        [System.Diagnostics.DebuggerNonUserCode(), System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-        set
-        {
-            EventHandler handler = new EventHandler(sldGreenValue_ValueChanged);
-            if (_sldGreenValue != null)
-            {
-                _sldGreenValue.ValueChanged -= handler;
-            }
-
-            _sldGreenValue = value;
-            if (_sldGreenValue != null)
-            {
-                _sldGreenValue.ValueChanged += handler;
-            }
-        }
-    }
-
-    private System.Windows.Forms.Label lblRedMidValue;
-    private System.Windows.Forms.Label lblRedMinValue;
-    private System.Windows.Forms.Label lblRedMaxValue;
-    private System.Windows.Forms.Label lblRed;
-
-    private System.Windows.Forms.TrackBar _sldRedValue;
-
-    private System.Windows.Forms.TrackBar sldRedValue
-    {
-        [System.Diagnostics.DebuggerNonUserCode()]
-        get
-        {
-            return _sldRedValue;
-        }
-        [System.Diagnostics.DebuggerNonUserCode(), System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-        set
-        {
-            EventHandler handler = new EventHandler(sldRedValue_ValueChanged);
-            if (_sldRedValue != null)
-            {
-                _sldRedValue.ValueChanged -= handler;
-            }
-
-            _sldRedValue = value;
-            if (_sldRedValue != null)
-            {
-                _sldRedValue.ValueChanged += handler;
-            }
-        }
-    }
-
-    private System.Windows.Forms.Button _btnCancel;
-
-    /// <summary>
-    /// Same rewiring as the sliders: whichever button is assigned here gets the Click handler.
-    /// </summary>
-    private System.Windows.Forms.Button btnCancel
-    {
-        [System.Diagnostics.DebuggerNonUserCode()]
-        get
-        {
-            return _btnCancel;
-        }
-        [System.Diagnostics.DebuggerNonUserCode(), System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-        set
-        {
-            EventHandler handler = new EventHandler(CancelButton_Click);
-            if (_btnCancel != null)
-            {
-                _btnCancel.Click -= handler;
-            }
-
-            _btnCancel = value;
-            if (_btnCancel != null)
-            {
-                _btnCancel.Click += handler;
-            }
-        }
-    }
-
-    private System.Windows.Forms.Button _btnOK;
-
-    /// <summary>
-    /// The OK button sets DialogResult through OKButton_Click.
-    /// </summary>
-    private System.Windows.Forms.Button btnOK
-    {
-        [System.Diagnostics.DebuggerNonUserCode()]
-        get
-        {
-            return _btnOK;
-        }
-        [System.Diagnostics.DebuggerNonUserCode(), System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-        set
-        {
-            EventHandler handler = new EventHandler(OKButton_Click);
-            if (_btnOK != null)
-            {
-                _btnOK.Click -= handler;
-            }
-
-            _btnOK = value;
-            if (_btnOK != null)
-            {
-                _btnOK.Click += handler;
-            }
-        }
-    }
-}
 }
