@@ -30,11 +30,11 @@ namespace CyraNia.WPF.Imaging
         {
             try
             {
-                if (pn())
+                if (HasImage())
                 {
                     // Pages are searched in order and the first match is returned, so if a zone ID
                     // appears more than once, only the earliest instance is found.
-                    foreach (ICImage.ICImagePage Page in ov.ImageManager.ICImage.ImagePages)
+                    foreach (ICImage.ICImagePage Page in imageEdit.ImageManager.ICImage.ImagePages)
                     {
                         // Pages with no cache, or a cache of another type, are skipped.
                         ICAnnotationObjects Annotation = Page.ImageAnnotationsCache as ICAnnotationObjects;
@@ -83,9 +83,9 @@ namespace CyraNia.WPF.Imaging
             }
             catch (Exception ex)
             {
-                if (pm != null)
+                if (errorOccurredHandler != null)
                 {
-                    pm(this, img.ToUserLocale("DisplayLabelError"), img.ToUserLocale("ErrorMessageGettingAnnotation"), ex.Message);
+                    errorOccurredHandler(this, img.ToUserLocale("DisplayLabelError"), img.ToUserLocale("ErrorMessageGettingAnnotation"), ex.Message);
                 }
             }
 
@@ -98,11 +98,11 @@ namespace CyraNia.WPF.Imaging
         /// </summary>
         public void BurnAnnotations()
         {
-            if (pn(ov.SelectedPage))
+            if (IsValidPage(imageEdit.SelectedPage))
             {
                 // The marks are removed from the page only after they have been burned in.
-                ov.ImageManager.BurnAnnotations(ov.SelectedPage);
-                ClearAnnotations(ov.SelectedPage);
+                imageEdit.ImageManager.BurnAnnotations(imageEdit.SelectedPage);
+                ClearAnnotations(imageEdit.SelectedPage);
             }
         }
 
@@ -112,9 +112,9 @@ namespace CyraNia.WPF.Imaging
         /// <param name="PageIndex">the specified page index</param>
         public void BurnAnnotations(int PageIndex)
         {
-            if (pn(PageIndex))
+            if (IsValidPage(PageIndex))
             {
-                ov.ImageManager.BurnAnnotations(PageIndex);
+                imageEdit.ImageManager.BurnAnnotations(PageIndex);
                 ClearAnnotations(PageIndex);
             }
         }
@@ -124,9 +124,9 @@ namespace CyraNia.WPF.Imaging
         /// </summary>
         public void BurnAllAnnotations()
         {
-            if (pn())
+            if (HasImage())
             {
-                ov.ImageManager.BurnAnnotations();
+                imageEdit.ImageManager.BurnAnnotations();
                 ClearAnnotations();
             }
         }
@@ -139,16 +139,16 @@ namespace CyraNia.WPF.Imaging
             try
             {
                 // A null or empty buffer is a no-op: nothing is loaded and nothing is reported.
-                if ((oz == null) || (oz.Length == 0))
+                if ((savedAnnotations == null) || (savedAnnotations.Length == 0))
                 {
                     return;
                 }
 
-                MemoryStream Stream = new MemoryStream(oz.Length);
+                MemoryStream Stream = new MemoryStream(savedAnnotations.Length);
 
                 try
                 {
-                    Stream.Write(oz, 0, oz.Length);
+                    Stream.Write(savedAnnotations, 0, savedAnnotations.Length);
                     // After Write the position is at the end, so it must be rewound or the reader
                     // would get empty text.
                     Stream.Position = 0;
@@ -165,9 +165,9 @@ namespace CyraNia.WPF.Imaging
             {
                 string errMessage = ex.Message;
 
-                if (pm != null)
+                if (errorOccurredHandler != null)
                 {
-                    pm(this, img.ToUserLocale("DisplayLabelError"), img.ToUserLocale("ErrorMessageLoadingAnnotation"), errMessage);
+                    errorOccurredHandler(this, img.ToUserLocale("DisplayLabelError"), img.ToUserLocale("ErrorMessageLoadingAnnotation"), errMessage);
                 }
             }
         }
@@ -211,9 +211,9 @@ namespace CyraNia.WPF.Imaging
             }
             catch (Exception ex)
             {
-                if (pm != null)
+                if (errorOccurredHandler != null)
                 {
-                    pm(this, img.ToUserLocale("DisplayLabelError"), img.ToUserLocale("ErrorMessageLoadingAnnotation"), ex.Message);
+                    errorOccurredHandler(this, img.ToUserLocale("DisplayLabelError"), img.ToUserLocale("ErrorMessageLoadingAnnotation"), ex.Message);
                 }
             }
         }

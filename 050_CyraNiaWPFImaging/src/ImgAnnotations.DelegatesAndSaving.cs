@@ -190,8 +190,8 @@ namespace CyraNia.WPF.Imaging
             }
             catch (Exception ex)
             {
-                if (pm != null)
-                    pm(this, "ImgAnnotations", "SaveAnnotationsString", ex.Message);
+                if (errorOccurredHandler != null)
+                    errorOccurredHandler(this, "ImgAnnotations", "SaveAnnotationsString", ex.Message);
             }
 
             return null;
@@ -212,7 +212,7 @@ namespace CyraNia.WPF.Imaging
         {
             // Builds one Objects document covering every page and returns it as UTF-8 bytes. The
             // result is null when nothing matched or any step threw; exceptions are not rethrown,
-            // and when pm is set it is called with the control name, method name and message.
+            // and when errorOccurredHandler is set it is called with the control name, method name and message.
             try
             {
                 //Check license
@@ -237,7 +237,7 @@ namespace CyraNia.WPF.Imaging
                 
                 // Objects are written in page order and, within a page, in the order of Items.
                 // Pages whose annotation collection is null or empty add nothing.
-                foreach (ICImagePage ImagePage in ov.ImageManager.ICImage.ImagePages)
+                foreach (ICImagePage ImagePage in imageEdit.ImageManager.ICImage.ImagePages)
                 {
                     ICAnnotationObjects FrameAnnotations = ImagePage.ImageAnnotations;
 
@@ -465,16 +465,16 @@ namespace CyraNia.WPF.Imaging
                         using (XmlWriter xr = XmlWriter.Create(ms, settings))
                         { XmlDocument.WriteTo(xr); }
 
-                        oz = ms.ToArray();
+                        savedAnnotations = ms.ToArray();
 
-                        return oz;
+                        return savedAnnotations;
                     }
                 }              
             }
             catch (Exception ex)
             {
-                if (pm != null)
-                    pm(this, "ImgAnnotations", "SaveAnnotationsStream", ex.Message);
+                if (errorOccurredHandler != null)
+                    errorOccurredHandler(this, "ImgAnnotations", "SaveAnnotationsStream", ex.Message);
             }
 
             return null;

@@ -26,12 +26,12 @@ namespace CyraNia.WPF.Imaging
                 return false;    
             }
 
-            if ((objectSize.Y * ov.GetImageZoom) > ov.ImageEditCanvas.ActualHeight)
+            if ((objectSize.Y * imageEdit.GetImageZoom) > imageEdit.ImageEditCanvas.ActualHeight)
             {
                 return false;
             }
 
-            if ((objectSize.X * ov.GetImageZoom) > ov.ImageEditCanvas.ActualWidth)
+            if ((objectSize.X * imageEdit.GetImageZoom) > imageEdit.ImageEditCanvas.ActualWidth)
             {
                 return false;
             }
@@ -42,7 +42,7 @@ namespace CyraNia.WPF.Imaging
 
         #region " Draw Annotations Methods "
         /// <summary>
-        /// When oy already holds a text annotation, it is reused: only its size and position
+        /// When annotationPreview already holds a text annotation, it is reused: only its size and position
         /// change, and its text, font and colors stay as they are. Otherwise a new note gets the
         /// defaults below.
         /// </summary>
@@ -52,9 +52,9 @@ namespace CyraNia.WPF.Imaging
 
             // The AnnotationObjectType test comes first, so the as cast below is reached only for
             // a matching type. The other Draw methods follow the same pattern.
-            if ((this.oy != null) && (this.oy.AnnotationObjectType == AnnotationType.TextAnnotation))
+            if ((this.annotationPreview != null) && (this.annotationPreview.AnnotationObjectType == AnnotationType.TextAnnotation))
             {
-                _IAnnotation = (this.oy as Annotations.Objects.ICTextAnnotation);
+                _IAnnotation = (this.annotationPreview as Annotations.Objects.ICTextAnnotation);
 
                 _IAnnotation.Width = drawSize.Width;
                 _IAnnotation.Height = drawSize.Height;
@@ -62,7 +62,7 @@ namespace CyraNia.WPF.Imaging
                 _IAnnotation.Y = imagePoint.Y;
 
                 // AddNote catches its own errors, so a failure from this point on shows up only
-                // through pm.
+                // through errorOccurredHandler.
                 this.AddNote(_IAnnotation);
                 
                 return;
@@ -94,9 +94,9 @@ namespace CyraNia.WPF.Imaging
         {
             Annotations.Objects.ICStampAnnotation _IAnnotation;
 
-            if ((this.oy != null) && (this.oy.AnnotationObjectType == AnnotationType.StampAnnotation))
+            if ((this.annotationPreview != null) && (this.annotationPreview.AnnotationObjectType == AnnotationType.StampAnnotation))
             {
-                _IAnnotation = (this.oy as Annotations.Objects.ICStampAnnotation);
+                _IAnnotation = (this.annotationPreview as Annotations.Objects.ICStampAnnotation);
                 _IAnnotation.X = imagePoint.X;
                 _IAnnotation.Y = imagePoint.Y;
                 _IAnnotation.StampAlignment = true;
@@ -127,9 +127,9 @@ namespace CyraNia.WPF.Imaging
         {
             Annotations.Objects.ICOCRZoneAnnotation _IAnnotation;
 
-            if ((this.oy != null) && (this.oy.AnnotationObjectType == AnnotationType.OCRZoneAnnotation))
+            if ((this.annotationPreview != null) && (this.annotationPreview.AnnotationObjectType == AnnotationType.OCRZoneAnnotation))
             {
-                _IAnnotation = (this.oy as Annotations.Objects.ICOCRZoneAnnotation);
+                _IAnnotation = (this.annotationPreview as Annotations.Objects.ICOCRZoneAnnotation);
 
                 _IAnnotation.Width = drawSize.Width;
                 _IAnnotation.Height = drawSize.Height;
@@ -159,9 +159,9 @@ namespace CyraNia.WPF.Imaging
         {
             Annotations.Objects.ICBarcodeZoneAnnotation _IAnnotation;
 
-            if ((this.oy != null) && (this.oy.AnnotationObjectType == AnnotationType.BarcodeZoneAnnotation))
+            if ((this.annotationPreview != null) && (this.annotationPreview.AnnotationObjectType == AnnotationType.BarcodeZoneAnnotation))
             {
-                _IAnnotation = (this.oy as Annotations.Objects.ICBarcodeZoneAnnotation);
+                _IAnnotation = (this.annotationPreview as Annotations.Objects.ICBarcodeZoneAnnotation);
 
                 _IAnnotation.Width = drawSize.Width;
                 _IAnnotation.Height = drawSize.Height;
@@ -189,9 +189,9 @@ namespace CyraNia.WPF.Imaging
         {
             Annotations.Objects.ICZoomToZoneAnnotation _IAnnotation;
 
-            if ((this.oy != null) && (this.oy.AnnotationObjectType == AnnotationType.ZoomToZoneAnnotation))
+            if ((this.annotationPreview != null) && (this.annotationPreview.AnnotationObjectType == AnnotationType.ZoomToZoneAnnotation))
             {
-                _IAnnotation = (this.oy as Annotations.Objects.ICZoomToZoneAnnotation);
+                _IAnnotation = (this.annotationPreview as Annotations.Objects.ICZoomToZoneAnnotation);
 
                 _IAnnotation.Width = drawSize.Width;
                 _IAnnotation.Height = drawSize.Height;
@@ -217,17 +217,17 @@ namespace CyraNia.WPF.Imaging
 
         private void DrawHighlight(Point imagePoint, Annotations.ICSize drawSize)
         {
-            if ((this.oy != null) && (this.oy.AnnotationObjectType == AnnotationType.HighlightAnnotation))
+            if ((this.annotationPreview != null) && (this.annotationPreview.AnnotationObjectType == AnnotationType.HighlightAnnotation))
             {
-                Annotations.Objects.ICHighlightAnnotation _IAnnotation = (this.oy as Annotations.Objects.ICHighlightAnnotation);
+                Annotations.Objects.ICHighlightAnnotation _IAnnotation = (this.annotationPreview as Annotations.Objects.ICHighlightAnnotation);
                 _IAnnotation.Width = drawSize.Width;
                 _IAnnotation.Height = drawSize.Height;
                 _IAnnotation.X = imagePoint.X;
                 _IAnnotation.Y = imagePoint.Y;
 
-                // This passes oy again, which is the same object as _IAnnotation, so the size and
+                // This passes annotationPreview again, which is the same object as _IAnnotation, so the size and
                 // position set above are carried over.
-                this.AddHighlight((this.oy as Annotations.Objects.ICHighlightAnnotation));
+                this.AddHighlight((this.annotationPreview as Annotations.Objects.ICHighlightAnnotation));
                 return;
             }
 
@@ -249,15 +249,15 @@ namespace CyraNia.WPF.Imaging
         /// </summary>
         private void DrawHide(Point imagePoint, Annotations.ICSize drawSize)
         {
-            if ((this.oy != null) && (this.oy.AnnotationObjectType == AnnotationType.HideAnnotation))
+            if ((this.annotationPreview != null) && (this.annotationPreview.AnnotationObjectType == AnnotationType.HideAnnotation))
             {
-                Annotations.Objects.ICHideAnnotation _IAnnotation = (this.oy as Annotations.Objects.ICHideAnnotation);
+                Annotations.Objects.ICHideAnnotation _IAnnotation = (this.annotationPreview as Annotations.Objects.ICHideAnnotation);
                 _IAnnotation.Width = drawSize.Width;
                 _IAnnotation.Height = drawSize.Height;
                 _IAnnotation.X = imagePoint.X;
                 _IAnnotation.Y = imagePoint.Y;
 
-                this.AddHide((this.oy as Annotations.Objects.ICHideAnnotation));
+                this.AddHide((this.annotationPreview as Annotations.Objects.ICHideAnnotation));
                 return;
             }
 
@@ -274,15 +274,15 @@ namespace CyraNia.WPF.Imaging
 
         private void DrawEllipse(Point imagePoint, Annotations.ICSize drawSize)
         {
-            if ((this.oy != null) && (this.oy.AnnotationObjectType == AnnotationType.EllipseAnnotation))
+            if ((this.annotationPreview != null) && (this.annotationPreview.AnnotationObjectType == AnnotationType.EllipseAnnotation))
             {
-                Annotations.Objects.ICEllipseAnnotation _IAnnotation = (this.oy as Annotations.Objects.ICEllipseAnnotation);
+                Annotations.Objects.ICEllipseAnnotation _IAnnotation = (this.annotationPreview as Annotations.Objects.ICEllipseAnnotation);
                 _IAnnotation.Width = drawSize.Width;
                 _IAnnotation.Height = drawSize.Height;
                 _IAnnotation.X = imagePoint.X;
                 _IAnnotation.Y = imagePoint.Y;
 
-                this.AddEllipse((this.oy as Annotations.Objects.ICEllipseAnnotation));
+                this.AddEllipse((this.annotationPreview as Annotations.Objects.ICEllipseAnnotation));
                 return;
             }
 
@@ -304,15 +304,15 @@ namespace CyraNia.WPF.Imaging
         /// </summary>
         private void DrawLine(Point imagePoint, Annotations.ICSize drawSize)
         {
-            if ((this.oy != null) && (this.oy.AnnotationObjectType == AnnotationType.LineAnnotation))
+            if ((this.annotationPreview != null) && (this.annotationPreview.AnnotationObjectType == AnnotationType.LineAnnotation))
             {
-                Annotations.Objects.ICLineAnnotation _IAnnotation = (this.oy as Annotations.Objects.ICLineAnnotation);
+                Annotations.Objects.ICLineAnnotation _IAnnotation = (this.annotationPreview as Annotations.Objects.ICLineAnnotation);
                 _IAnnotation.Width = drawSize.Width;
                 _IAnnotation.Height = drawSize.Height;
                 _IAnnotation.X = imagePoint.X;
                 _IAnnotation.Y = imagePoint.Y;
 
-                this.AddLine((this.oy as Annotations.Objects.ICLineAnnotation));
+                this.AddLine((this.annotationPreview as Annotations.Objects.ICLineAnnotation));
                 return;
             }
 
@@ -330,15 +330,15 @@ namespace CyraNia.WPF.Imaging
 
         private void DrawArrow(Point imagePoint, Annotations.ICSize drawSize)
         {
-            if ((this.oy != null) && (this.oy.AnnotationObjectType == AnnotationType.ArrowAnnotation))
+            if ((this.annotationPreview != null) && (this.annotationPreview.AnnotationObjectType == AnnotationType.ArrowAnnotation))
             {
-                Annotations.Objects.ICArrowAnnotation _IAnnotation = (this.oy as Annotations.Objects.ICArrowAnnotation);
+                Annotations.Objects.ICArrowAnnotation _IAnnotation = (this.annotationPreview as Annotations.Objects.ICArrowAnnotation);
                 _IAnnotation.Width = drawSize.Width;
                 _IAnnotation.Height = drawSize.Height;
                 _IAnnotation.X = imagePoint.X;
                 _IAnnotation.Y = imagePoint.Y;
 
-                this.AddArrow((this.oy as Annotations.Objects.ICArrowAnnotation));
+                this.AddArrow((this.annotationPreview as Annotations.Objects.ICArrowAnnotation));
                 return;
             }
 
@@ -360,15 +360,15 @@ namespace CyraNia.WPF.Imaging
         /// </summary>
         private void DrawEmbeddedImage(Point imagePoint, Annotations.ICSize drawSize)
         {
-            if ((this.oy != null) && (this.oy.AnnotationObjectType == AnnotationType.EmbeddedImageAnnotation))
+            if ((this.annotationPreview != null) && (this.annotationPreview.AnnotationObjectType == AnnotationType.EmbeddedImageAnnotation))
             {
-                Annotations.Objects.ICEmbeddedImageAnnotation _IAnnotation = (this.oy as Annotations.Objects.ICEmbeddedImageAnnotation);
+                Annotations.Objects.ICEmbeddedImageAnnotation _IAnnotation = (this.annotationPreview as Annotations.Objects.ICEmbeddedImageAnnotation);
                 _IAnnotation.Width = drawSize.Width;
                 _IAnnotation.Height = drawSize.Height;
                 _IAnnotation.X = imagePoint.X;
                 _IAnnotation.Y = imagePoint.Y;
 
-                this.AddEmbeddedImage((this.oy as Annotations.Objects.ICEmbeddedImageAnnotation));
+                this.AddEmbeddedImage((this.annotationPreview as Annotations.Objects.ICEmbeddedImageAnnotation));
                 return;
             }
 
@@ -390,9 +390,9 @@ namespace CyraNia.WPF.Imaging
         /// </summary>
         private void DrawLineSegments(Point imagePoint, Annotations.ICSize drawSize)
         {
-            if ((this.oy != null) && (this.oy.AnnotationObjectType == AnnotationType.LineSegmentsAnnotation))
+            if ((this.annotationPreview != null) && (this.annotationPreview.AnnotationObjectType == AnnotationType.LineSegmentsAnnotation))
             {
-                Annotations.Objects.ICLineSegmentsAnnotation _IAnnotation = (this.oy as Annotations.Objects.ICLineSegmentsAnnotation);
+                Annotations.Objects.ICLineSegmentsAnnotation _IAnnotation = (this.annotationPreview as Annotations.Objects.ICLineSegmentsAnnotation);
                 this.ResetLineSegments(_IAnnotation);
                 _IAnnotation.AddPoint(new Point(imagePoint.X, imagePoint.Y), new Point(drawSize.Width, drawSize.Height));
                 return;
@@ -418,14 +418,14 @@ namespace CyraNia.WPF.Imaging
         }
 
         /// <summary>
-        /// When oy already holds a free-draw annotation, it is extended by one point. Otherwise a
+        /// When annotationPreview already holds a free-draw annotation, it is extended by one point. Otherwise a
         /// new one is started with a line width of 5 and black lines.
         /// </summary>
         private void DrawFreeDraw(Point imagePoint, bool addPoint)
         {
-            if ((this.oy != null) && (this.oy.AnnotationObjectType == AnnotationType.FreeDrawAnnotation))
+            if ((this.annotationPreview != null) && (this.annotationPreview.AnnotationObjectType == AnnotationType.FreeDrawAnnotation))
             {
-                Annotations.Objects.ICFreeDrawAnnotation _IAnnotation = (this.oy as Annotations.Objects.ICFreeDrawAnnotation);
+                Annotations.Objects.ICFreeDrawAnnotation _IAnnotation = (this.annotationPreview as Annotations.Objects.ICFreeDrawAnnotation);
                 this.ResetFreeDrawPoints(_IAnnotation);
                 _IAnnotation.AddPoint(new Point(imagePoint.X, imagePoint.Y));
                 return;
@@ -453,8 +453,8 @@ namespace CyraNia.WPF.Imaging
         /// </summary>
         public void AddNote(Annotations.Objects.ICTextAnnotation textAnnotation)
         {
-            // Any exception in this block ends in the catch below, including one thrown by a pi or
-            // pg handler or by a SelectedPage outside ImagePages. When pm has no handler, the
+            // Any exception in this block ends in the catch below, including one thrown by an annotationAddedHandler or
+            // selectedAnnotationHandler handler or by a SelectedPage outside ImagePages. When errorOccurredHandler has no handler, the
             // exception is dropped without any report.
             Annotations.ICAnnotationObjects mAnnotations;
             try
@@ -463,41 +463,41 @@ namespace CyraNia.WPF.Imaging
                 {
                     // If the cache is not an ICAnnotationObjects, the as cast yields null. The
                     // next line then throws into the catch below.
-                    mAnnotations = (this.ov.ImageManager.ICImage.ImagePages[this.ov.SelectedPage].ImageAnnotationsCache as Annotations.ICAnnotationObjects);
+                    mAnnotations = (this.imageEdit.ImageManager.ICImage.ImagePages[this.imageEdit.SelectedPage].ImageAnnotationsCache as Annotations.ICAnnotationObjects);
                     // This runs before Add, so the reset leaves the new annotation untouched.
                     mAnnotations.ResetSelectedAnnotation(false);
                     // This is set before Add and Draw so that this redraw already includes the
                     // annotation.
                     textAnnotation.DrawAnnotation = true;
 
-                    // ox is assigned before Add, so it holds the annotation even when Add or Draw
+                    // selectedAnnotation is assigned before Add, so it holds the annotation even when Add or Draw
                     // throws.
-                    this.ox = textAnnotation;
+                    this.selectedAnnotation = textAnnotation;
                     mAnnotations.Add(textAnnotation);
-                    // Draw repaints the whole set at the current zoom. The cast from pa to
+                    // Draw repaints the whole set at the current zoom. The cast from objectsType to
                     // DrawAnnotationsType is unchecked, so a value outside the enum is passed on
                     // as it is.
-                    mAnnotations.Draw(this.ov.ImageEditCanvas, this.ov.GetImageZoom, (Annotations.ICAnnotationObjects.DrawAnnotationsType)Convert.ToInt32(this.pa));
-                    if (this.pi != null)
+                    mAnnotations.Draw(this.imageEdit.ImageEditCanvas, this.imageEdit.GetImageZoom, (Annotations.ICAnnotationObjects.DrawAnnotationsType)Convert.ToInt32(this.objectsType));
+                    if (this.annotationAddedHandler != null)
                     {
                         // Items[Count - 1] is taken to be the annotation just added, so Add must
-                        // append at the end of the set. This runs, and pc is set, only when pi has
+                        // append at the end of the set. This runs, and pageChangePending is set, only when annotationAddedHandler has
                         // a handler.
-                        this.pi(this, mAnnotations.Items[mAnnotations.Count - 1]);
-                        this.pc = true;
+                        this.annotationAddedHandler(this, mAnnotations.Items[mAnnotations.Count - 1]);
+                        this.pageChangePending = true;
                     }
 
-                    if (this.pg != null)
+                    if (this.selectedAnnotationHandler != null)
                     {
-                        this.pg(this, textAnnotation);
+                        this.selectedAnnotationHandler(this, textAnnotation);
                     }
                 }
             }
             catch (Exception ex)
             {
-                if (this.pm != null)
+                if (this.errorOccurredHandler != null)
                 {
-                    this.pm(this, "Messages", "当发生异常时添加注释。", ex.Message);
+                    this.errorOccurredHandler(this, "Messages", "当发生异常时添加注释。", ex.Message);
                 }
             }
         }
@@ -514,29 +514,29 @@ namespace CyraNia.WPF.Imaging
             {
                 if (this.UpdateAnnotations())
                 {
-                    mAnnotations = (this.ov.ImageManager.ICImage.ImagePages[this.ov.SelectedPage].ImageAnnotationsCache as Annotations.ICAnnotationObjects);
+                    mAnnotations = (this.imageEdit.ImageManager.ICImage.ImagePages[this.imageEdit.SelectedPage].ImageAnnotationsCache as Annotations.ICAnnotationObjects);
                     mAnnotations.ResetSelectedAnnotation(false);
                     stampAnnotation.DrawAnnotation = true;
-                    this.ox = stampAnnotation;
+                    this.selectedAnnotation = stampAnnotation;
                     mAnnotations.Add(stampAnnotation);
-                    mAnnotations.Draw(this.ov.ImageEditCanvas, this.ov.GetImageZoom, (Annotations.ICAnnotationObjects.DrawAnnotationsType)Convert.ToInt32(this.pa));
-                    if (this.pi != null)
+                    mAnnotations.Draw(this.imageEdit.ImageEditCanvas, this.imageEdit.GetImageZoom, (Annotations.ICAnnotationObjects.DrawAnnotationsType)Convert.ToInt32(this.objectsType));
+                    if (this.annotationAddedHandler != null)
                     {
-                        this.pi(this, mAnnotations.Items[mAnnotations.Count - 1]);
-                        this.pc = true;
+                        this.annotationAddedHandler(this, mAnnotations.Items[mAnnotations.Count - 1]);
+                        this.pageChangePending = true;
                     }
 
-                    if (this.pg != null)
+                    if (this.selectedAnnotationHandler != null)
                     {
-                        this.pg(this, stampAnnotation);
+                        this.selectedAnnotationHandler(this, stampAnnotation);
                     }
                 }
             }
             catch (Exception ex)
             {
-                if (this.pm != null)
+                if (this.errorOccurredHandler != null)
                 {
-                    this.pm(this, "Messages", "当发生异常时添加注释。", ex.Message);
+                    this.errorOccurredHandler(this, "Messages", "当发生异常时添加注释。", ex.Message);
                 }
             }
         }
@@ -552,29 +552,29 @@ namespace CyraNia.WPF.Imaging
             {
                 if (this.UpdateAnnotations())
                 {
-                    mAnnotations = (this.ov.ImageManager.ICImage.ImagePages[this.ov.SelectedPage].ImageAnnotationsCache as Annotations.ICAnnotationObjects);
+                    mAnnotations = (this.imageEdit.ImageManager.ICImage.ImagePages[this.imageEdit.SelectedPage].ImageAnnotationsCache as Annotations.ICAnnotationObjects);
                     mAnnotations.ResetSelectedAnnotation(false);
                     ocrZoneAnnotation.DrawAnnotation = true;
-                    this.ox = ocrZoneAnnotation;
+                    this.selectedAnnotation = ocrZoneAnnotation;
                     mAnnotations.Add(ocrZoneAnnotation);
-                    mAnnotations.Draw(this.ov.ImageEditCanvas, this.ov.GetImageZoom, (Annotations.ICAnnotationObjects.DrawAnnotationsType)Convert.ToInt32(this.pa));
-                    if (this.pi != null)
+                    mAnnotations.Draw(this.imageEdit.ImageEditCanvas, this.imageEdit.GetImageZoom, (Annotations.ICAnnotationObjects.DrawAnnotationsType)Convert.ToInt32(this.objectsType));
+                    if (this.annotationAddedHandler != null)
                     {
-                        this.pi(this, mAnnotations.Items[mAnnotations.Count - 1]);
-                        this.pc = true;
+                        this.annotationAddedHandler(this, mAnnotations.Items[mAnnotations.Count - 1]);
+                        this.pageChangePending = true;
                     }
 
-                    if (this.pg != null)
+                    if (this.selectedAnnotationHandler != null)
                     {
-                        this.pg(this, ocrZoneAnnotation);
+                        this.selectedAnnotationHandler(this, ocrZoneAnnotation);
                     }
                 }
             }
             catch (Exception ex)
             {
-                if (this.pm != null)
+                if (this.errorOccurredHandler != null)
                 {
-                    this.pm(this, "Messages", "当发生异常时添加注释。", ex.Message);
+                    this.errorOccurredHandler(this, "Messages", "当发生异常时添加注释。", ex.Message);
                 }
             }
         }
@@ -584,37 +584,37 @@ namespace CyraNia.WPF.Imaging
         /// </summary>
         public void AddBarcodeZone(Annotations.Objects.ICBarcodeZoneAnnotation barcodeZoneAnnotation)
         {
-            // This takes the same steps as AddNote, except that pc is set only when pg has a
-            // handler, not pi.
+            // This takes the same steps as AddNote, except that pageChangePending is set only when selectedAnnotationHandler has a
+            // handler, not annotationAddedHandler.
             Annotations.ICAnnotationObjects mAnnotations;
             try
             {
                 if (this.UpdateAnnotations())
                 {
-                    mAnnotations = (this.ov.ImageManager.ICImage.ImagePages[this.ov.SelectedPage].ImageAnnotationsCache as Annotations.ICAnnotationObjects);
+                    mAnnotations = (this.imageEdit.ImageManager.ICImage.ImagePages[this.imageEdit.SelectedPage].ImageAnnotationsCache as Annotations.ICAnnotationObjects);
                     mAnnotations.ResetSelectedAnnotation(false);
                     barcodeZoneAnnotation.DrawAnnotation = true;
-                    this.ox = barcodeZoneAnnotation;
+                    this.selectedAnnotation = barcodeZoneAnnotation;
                     mAnnotations.Add(barcodeZoneAnnotation);
-                    mAnnotations.Draw(this.ov.ImageEditCanvas, this.ov.GetImageZoom, (Annotations.ICAnnotationObjects.DrawAnnotationsType)Convert.ToInt32(this.pa));
-                    if (this.pi != null)
+                    mAnnotations.Draw(this.imageEdit.ImageEditCanvas, this.imageEdit.GetImageZoom, (Annotations.ICAnnotationObjects.DrawAnnotationsType)Convert.ToInt32(this.objectsType));
+                    if (this.annotationAddedHandler != null)
                     {
-                        // No flag is set here; pc is set further down only when pg has a handler.
-                        this.pi(this, mAnnotations.Items[mAnnotations.Count - 1]);
+                        // No flag is set here; pageChangePending is set further down only when selectedAnnotationHandler has a handler.
+                        this.annotationAddedHandler(this, mAnnotations.Items[mAnnotations.Count - 1]);
                     }
 
-                    if (this.pg != null)
+                    if (this.selectedAnnotationHandler != null)
                     {
-                        this.pg(this, barcodeZoneAnnotation);
-                        this.pc = true;
+                        this.selectedAnnotationHandler(this, barcodeZoneAnnotation);
+                        this.pageChangePending = true;
                     }
                 }
             }
             catch (Exception ex)
             {
-                if (this.pm != null)
+                if (this.errorOccurredHandler != null)
                 {
-                    this.pm(this, "Messages", "当发生异常时添加注释。", ex.Message);
+                    this.errorOccurredHandler(this, "Messages", "当发生异常时添加注释。", ex.Message);
                 }
             }
         }
@@ -624,36 +624,36 @@ namespace CyraNia.WPF.Imaging
         /// </summary>
         public void AddZoomToZone(Annotations.Objects.ICZoomToZoneAnnotation zoomToZoneAnnotation)
         {
-            // This takes the same steps as AddNote, except that pc is set only when pg has a
+            // This takes the same steps as AddNote, except that pageChangePending is set only when selectedAnnotationHandler has a
             // handler.
             Annotations.ICAnnotationObjects mAnnotations;
             try
             {
                 if (this.UpdateAnnotations())
                 {
-                    mAnnotations = (this.ov.ImageManager.ICImage.ImagePages[this.ov.SelectedPage].ImageAnnotationsCache as Annotations.ICAnnotationObjects);
+                    mAnnotations = (this.imageEdit.ImageManager.ICImage.ImagePages[this.imageEdit.SelectedPage].ImageAnnotationsCache as Annotations.ICAnnotationObjects);
                     mAnnotations.ResetSelectedAnnotation(false);
                     zoomToZoneAnnotation.DrawAnnotation = true;
-                    this.ox = zoomToZoneAnnotation;
+                    this.selectedAnnotation = zoomToZoneAnnotation;
                     mAnnotations.Add(zoomToZoneAnnotation);
-                    mAnnotations.Draw(this.ov.ImageEditCanvas, this.ov.GetImageZoom, (Annotations.ICAnnotationObjects.DrawAnnotationsType)Convert.ToInt32(this.pa));
-                    if (this.pi != null)
+                    mAnnotations.Draw(this.imageEdit.ImageEditCanvas, this.imageEdit.GetImageZoom, (Annotations.ICAnnotationObjects.DrawAnnotationsType)Convert.ToInt32(this.objectsType));
+                    if (this.annotationAddedHandler != null)
                     {
-                        this.pi(this, mAnnotations.Items[mAnnotations.Count - 1]);
+                        this.annotationAddedHandler(this, mAnnotations.Items[mAnnotations.Count - 1]);
                     }
 
-                    if (this.pg != null)
+                    if (this.selectedAnnotationHandler != null)
                     {
-                        this.pg(this, zoomToZoneAnnotation);
-                        this.pc = true;
+                        this.selectedAnnotationHandler(this, zoomToZoneAnnotation);
+                        this.pageChangePending = true;
                     }
                 }
             }
             catch (Exception ex)
             {
-                if (this.pm != null)
+                if (this.errorOccurredHandler != null)
                 {
-                    this.pm(this, "Messages", "当发生异常时添加注释。", ex.Message);
+                    this.errorOccurredHandler(this, "Messages", "当发生异常时添加注释。", ex.Message);
                 }
             }
         }
@@ -663,36 +663,36 @@ namespace CyraNia.WPF.Imaging
         /// </summary>
         public void AddHighlight(Annotations.Objects.ICHighlightAnnotation highlightAnnotation)
         {
-            // This takes the same steps as AddNote, except that pc is set only when pg has a
+            // This takes the same steps as AddNote, except that pageChangePending is set only when selectedAnnotationHandler has a
             // handler.
             Annotations.ICAnnotationObjects mAnnotations;
             try
             {
                 if (this.UpdateAnnotations())
                 {
-                    mAnnotations = (this.ov.ImageManager.ICImage.ImagePages[this.ov.SelectedPage].ImageAnnotationsCache as Annotations.ICAnnotationObjects);
+                    mAnnotations = (this.imageEdit.ImageManager.ICImage.ImagePages[this.imageEdit.SelectedPage].ImageAnnotationsCache as Annotations.ICAnnotationObjects);
                     mAnnotations.ResetSelectedAnnotation(false);
                     highlightAnnotation.DrawAnnotation = true;
-                    this.ox = highlightAnnotation;
+                    this.selectedAnnotation = highlightAnnotation;
                     mAnnotations.Add(highlightAnnotation);
-                    mAnnotations.Draw(this.ov.ImageEditCanvas, this.ov.GetImageZoom, (Annotations.ICAnnotationObjects.DrawAnnotationsType)Convert.ToInt32(this.pa));
-                    if (this.pi != null)
+                    mAnnotations.Draw(this.imageEdit.ImageEditCanvas, this.imageEdit.GetImageZoom, (Annotations.ICAnnotationObjects.DrawAnnotationsType)Convert.ToInt32(this.objectsType));
+                    if (this.annotationAddedHandler != null)
                     {
-                        this.pi(this, mAnnotations.Items[mAnnotations.Count - 1]);
+                        this.annotationAddedHandler(this, mAnnotations.Items[mAnnotations.Count - 1]);
                     }
 
-                    if (this.pg != null)
+                    if (this.selectedAnnotationHandler != null)
                     {
-                        this.pg(this, highlightAnnotation);
-                        this.pc = true;
+                        this.selectedAnnotationHandler(this, highlightAnnotation);
+                        this.pageChangePending = true;
                     }
                 }
             }
             catch (Exception ex)
             {
-                if (this.pm != null)
+                if (this.errorOccurredHandler != null)
                 {
-                    this.pm(this, "Messages", "当发生异常时添加注释。", ex.Message);
+                    this.errorOccurredHandler(this, "Messages", "当发生异常时添加注释。", ex.Message);
                 }
             }
         }

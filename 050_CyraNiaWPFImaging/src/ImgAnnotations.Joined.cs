@@ -13,40 +13,29 @@ using static CyraNia.Imaging.ICImage;
 namespace CyraNia.WPF.Imaging
 {
     /// <summary>
-    /// ImgAnnotations' partial files come from three builds: ImgAnnotations.cs names the control's
-    /// state plainly, .PageCache and .Drawing by obfuscated names (ov, ox, pa, pm, ...), .Methods and .Public by
-    /// a third set (_selectedAnnotation, IsAnnotationsEnabled, ...). Here the other names are
+    /// ImgAnnotations' partial files come from three builds: ImgAnnotations.cs, .PageCache and
+    /// .Drawing name the control's state plainly, .Methods and .Public by a third set
+    /// (_selectedAnnotation, IsAnnotationsEnabled, ...). Here the other names are
     /// joined onto ImgAnnotations.cs's fields and the methods one build calls under the name
     /// another build gave them; the members no build holds are written from their callers.
     /// </summary>
     public partial class ImgAnnotations
     {
         /// <summary>The annotation a draw uses instead of a new one (AddAnnotationPreview).</summary>
-        private ICAnnotationObject oy;
+        private ICAnnotationObject annotationPreview;
 
         /// <summary>The annotations definition last saved (ICImageAnnotations).</summary>
-        private byte[] oz;
+        private byte[] savedAnnotations;
 
         #region The other builds' names of the control's state
 
-        private ImgEdit ov { get { return imageEdit; } set { imageEdit = value; } }
-        private AnnotationType ow { get { return currentAnnotationType; } set { currentAnnotationType = value; } }
-        private ICAnnotationObject ox { get { return selectedAnnotation; } set { selectedAnnotation = value; } }
         private ICAnnotationObject _selectedAnnotation { get { return selectedAnnotation; } set { selectedAnnotation = value; } }
-        private ObjectsType pa { get { return objectsType; } set { objectsType = value; } }
-        private int pb { get { return previousPage; } set { previousPage = value; } }
-        private bool pc { get { return pageChangePending; } set { pageChangePending = value; } }
         private bool _objectSelected { get { return pageChangePending; } set { pageChangePending = value; } }
-        private AnnotationAddedEventHandler pi { get { return annotationAddedHandler; } set { annotationAddedHandler = value; } }
-        private SelectedAnnotationEventHandler pg { get { return selectedAnnotationHandler; } set { selectedAnnotationHandler = value; } }
-        private ErrorOccurredEventHandler pm { get { return errorOccurredHandler; } set { errorOccurredHandler = value; } }
 
         #endregion
 
         #region The other builds' names of its methods
 
-        private bool pn() { return HasImage(); }
-        private bool pn(int pageIndex) { return IsValidPage(pageIndex); }
         private bool IsAnnotationsEnabled() { return HasImage(); }
         private bool IsAnnotationsEnabled(int pageIndex) { return IsValidPage(pageIndex); }
         private bool UpdateAnnotations() { return HasImage(); }

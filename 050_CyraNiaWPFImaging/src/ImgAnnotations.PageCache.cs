@@ -8,12 +8,12 @@ namespace CyraNia.WPF.Imaging
         {
             add
             {
-                this.pm += value;
+                this.errorOccurredHandler += value;
             }
 
             remove
             {
-                this.pm -= value;
+                this.errorOccurredHandler -= value;
             }
         }
         [System.ComponentModel.Description("Gets or sets the ImgEdit container component.")]
@@ -22,14 +22,14 @@ namespace CyraNia.WPF.Imaging
         {
             get
             {
-                return this.ov;
+                return this.imageEdit;
             }
 
             set
             {
                 // The field must be assigned before AttachEditorEvents, because that method
                 // subscribes on the new value. Passing null throws there.
-                this.ov = value;
+                this.imageEdit = value;
                 this.AttachEditorEvents();
             }
         }
@@ -39,7 +39,7 @@ namespace CyraNia.WPF.Imaging
         {
             get
             {
-                return this.ow;
+                return this.currentAnnotationType;
             }
 
             // Any type other than None switches the editor to rectangle selection, and None turns
@@ -47,17 +47,17 @@ namespace CyraNia.WPF.Imaging
             // updated later by this setter.
             set
             {
-                this.ow = value;
+                this.currentAnnotationType = value;
                 if (value != CyraNia.WPF.Imaging.Annotations.AnnotationType.None)
                 {
-                    if (this.ov != null)
+                    if (this.imageEdit != null)
                     {
-                        this.ov.EnableSelectionType = CyraNia.WPF.ImgEdit.ICSelectionType.AnnotationSelection;
+                        this.imageEdit.EnableSelectionType = CyraNia.WPF.ImgEdit.ICSelectionType.AnnotationSelection;
                     }
                 }
-                else if (this.ov != null)
+                else if (this.imageEdit != null)
                 {
-                    this.ov.EnableSelectionType = CyraNia.WPF.ImgEdit.ICSelectionType.None;
+                    this.imageEdit.EnableSelectionType = CyraNia.WPF.ImgEdit.ICSelectionType.None;
                 }
             }
         }
@@ -67,7 +67,7 @@ namespace CyraNia.WPF.Imaging
         {
             get
             {
-                return this.ox;
+                return this.selectedAnnotation;
             }
         }
         [System.ComponentModel.Description("Gets or sets the annotation object before an enable annotation type.")]
@@ -76,12 +76,12 @@ namespace CyraNia.WPF.Imaging
         {
             get
             {
-                return this.oy;
+                return this.annotationPreview;
             }
 
             set
             {
-                this.oy = value;
+                this.annotationPreview = value;
             }
         }
         [System.ComponentModel.Description("Gets or sets the actual image annotations definition byte array.")]
@@ -90,13 +90,13 @@ namespace CyraNia.WPF.Imaging
         {
             get
             {
-                return this.oz;
+                return this.savedAnnotations;
             }
 
             // Setting this only stores the array and does not touch any page cache.
             set
             {
-                this.oz = value;
+                this.savedAnnotations = value;
             }
         }
         [System.ComponentModel.Category("ImgAnnotations")]
@@ -105,12 +105,12 @@ namespace CyraNia.WPF.Imaging
         {
             get
             {
-                return this.pa;
+                return this.objectsType;
             }
 
             set
             {
-                this.pa = value;
+                this.objectsType = value;
             }
         }
         [System.ComponentModel.Category("ImgAnnotations")]
@@ -121,9 +121,9 @@ namespace CyraNia.WPF.Imaging
             {
                 // Returns null when there is no image, no pages, or no selected page. Otherwise
                 // reading this creates the page's cache if it is missing.
-                if (this.EnsureCurrentPageCache() && this.EnsurePageCache(this.ov.SelectedPage) && this.ov.ImageManager.ICImage.ImagePages[this.ov.SelectedPage].ImageAnnotationsCache != null)
+                if (this.EnsureCurrentPageCache() && this.EnsurePageCache(this.imageEdit.SelectedPage) && this.imageEdit.ImageManager.ICImage.ImagePages[this.imageEdit.SelectedPage].ImageAnnotationsCache != null)
                 {
-                    return this.ov.ImageManager.ICImage.ImagePages[this.ov.SelectedPage].ImageAnnotationsCache as CyraNia.WPF.Imaging.Annotations.ICAnnotationObjects;
+                    return this.imageEdit.ImageManager.ICImage.ImagePages[this.imageEdit.SelectedPage].ImageAnnotationsCache as CyraNia.WPF.Imaging.Annotations.ICAnnotationObjects;
                 }
 
                 return null;
@@ -137,48 +137,48 @@ namespace CyraNia.WPF.Imaging
         /// </summary>
         private bool EnsureCurrentPageCache()
         {
-            if (this.ov.ImageManager.ICImage == null)
+            if (this.imageEdit.ImageManager.ICImage == null)
             {
                 return false;
             }
 
-            if (this.ov.ImageManager.ICImage.ImagePagesCount == 0)
+            if (this.imageEdit.ImageManager.ICImage.ImagePagesCount == 0)
             {
                 return false;
             }
 
-            if (this.ov.ImageManager.ICImage.ImagePages == null)
+            if (this.imageEdit.ImageManager.ICImage.ImagePages == null)
             {
                 return false;
             }
 
-            if (this.ov.SelectedPage < 0)
+            if (this.imageEdit.SelectedPage < 0)
             {
                 return false;
             }
 
-            if (this.ov.ImageManager.ICImage.ImagePages[this.ov.SelectedPage] == null)
+            if (this.imageEdit.ImageManager.ICImage.ImagePages[this.imageEdit.SelectedPage] == null)
             {
                 return false;
             }
 
-            if (this.ov.ImageManager.ICImage.ImagePages[this.ov.SelectedPage].ImageAnnotations == null)
+            if (this.imageEdit.ImageManager.ICImage.ImagePages[this.imageEdit.SelectedPage].ImageAnnotations == null)
             {
-                this.ov.ImageManager.ICImage.ImagePages[this.ov.SelectedPage].ImageAnnotations = new CyraNia.Imaging.Annotations.ICAnnotationObjects();
+                this.imageEdit.ImageManager.ICImage.ImagePages[this.imageEdit.SelectedPage].ImageAnnotations = new CyraNia.Imaging.Annotations.ICAnnotationObjects();
             }
 
             // The cache is given its handlers, source and page index before it is stored on the
             // page, so the page never holds a half-built cache.
-            if (this.ov.ImageManager.ICImage.ImagePages[this.ov.SelectedPage].ImageAnnotationsCache == null)
+            if (this.imageEdit.ImageManager.ICImage.ImagePages[this.imageEdit.SelectedPage].ImageAnnotationsCache == null)
             {
                 CyraNia.WPF.Imaging.Annotations.ICAnnotationObjects cache = new CyraNia.WPF.Imaging.Annotations.ICAnnotationObjects();
                 cache.SetHandler(new CyraNia.WPF.Imaging.Annotations.ICAnnotationObjects.ProtectAnnotationsHandler(this.SetAnnotationsProtected));
                 cache.SetHandler(new CyraNia.WPF.Imaging.Annotations.ICAnnotationObjects.RedrawPageHandler(this.RedrawPageAnnotations));
                 cache.SetHandler(new CyraNia.WPF.Imaging.Annotations.ICAnnotationObjects.ProtectPageAnnotationsHandler(this.SetPageAnnotationsProtected));
                 cache.SetHandler(new CyraNia.WPF.Imaging.Annotations.ICAnnotationObjects.RefreshHandler(this.RedrawAnnotations));
-                cache.SetSource(this.ov.ImageManager.ICImage.ImagePages[this.ov.SelectedPage].ImageAnnotations);
-                cache.SetPageIndex(this.ov.SelectedPage);
-                this.ov.ImageManager.ICImage.ImagePages[this.ov.SelectedPage].ImageAnnotationsCache = cache;
+                cache.SetSource(this.imageEdit.ImageManager.ICImage.ImagePages[this.imageEdit.SelectedPage].ImageAnnotations);
+                cache.SetPageIndex(this.imageEdit.SelectedPage);
+                this.imageEdit.ImageManager.ICImage.ImagePages[this.imageEdit.SelectedPage].ImageAnnotationsCache = cache;
             }
 
             return true;
@@ -201,25 +201,25 @@ namespace CyraNia.WPF.Imaging
                 return false;
             }
 
-            if (pageIndex >= this.ov.ImageManager.ICImage.ImagePagesCount)
+            if (pageIndex >= this.imageEdit.ImageManager.ICImage.ImagePagesCount)
             {
                 return false;
             }
 
-            if (this.ov.ImageManager.ICImage.ImagePages[pageIndex].ImageAnnotations == null)
+            if (this.imageEdit.ImageManager.ICImage.ImagePages[pageIndex].ImageAnnotations == null)
             {
-                this.ov.ImageManager.ICImage.ImagePages[pageIndex].ImageAnnotations = new CyraNia.Imaging.Annotations.ICAnnotationObjects();
+                this.imageEdit.ImageManager.ICImage.ImagePages[pageIndex].ImageAnnotations = new CyraNia.Imaging.Annotations.ICAnnotationObjects();
             }
 
-            if (this.ov.ImageManager.ICImage.ImagePages[pageIndex].ImageAnnotationsCache == null)
+            if (this.imageEdit.ImageManager.ICImage.ImagePages[pageIndex].ImageAnnotationsCache == null)
             {
                 CyraNia.WPF.Imaging.Annotations.ICAnnotationObjects cache = new CyraNia.WPF.Imaging.Annotations.ICAnnotationObjects();
                 cache.SetHandler(new CyraNia.WPF.Imaging.Annotations.ICAnnotationObjects.ProtectAnnotationsHandler(this.SetAnnotationsProtected));
                 cache.SetHandler(new CyraNia.WPF.Imaging.Annotations.ICAnnotationObjects.RedrawPageHandler(this.RedrawPageAnnotations));
                 cache.SetHandler(new CyraNia.WPF.Imaging.Annotations.ICAnnotationObjects.RefreshHandler(this.RedrawAnnotations));
-                cache.SetSource(this.ov.ImageManager.ICImage.ImagePages[pageIndex].ImageAnnotations);
+                cache.SetSource(this.imageEdit.ImageManager.ICImage.ImagePages[pageIndex].ImageAnnotations);
                 cache.SetPageIndex(pageIndex);
-                this.ov.ImageManager.ICImage.ImagePages[pageIndex].ImageAnnotationsCache = cache;
+                this.imageEdit.ImageManager.ICImage.ImagePages[pageIndex].ImageAnnotationsCache = cache;
             }
 
             return true;
@@ -231,13 +231,13 @@ namespace CyraNia.WPF.Imaging
         /// </summary>
         private void ResetState()
         {
-            this.ox = null;
-            this.oy = null;
-            this.oz = null;
-            this.pa = ImgAnnotations.ObjectsType.All;
-            this.pb = 0;
-            this.pc = false;
-            this.ow = CyraNia.WPF.Imaging.Annotations.AnnotationType.None;
+            this.selectedAnnotation = null;
+            this.annotationPreview = null;
+            this.savedAnnotations = null;
+            this.objectsType = ImgAnnotations.ObjectsType.All;
+            this.previousPage = 0;
+            this.pageChangePending = false;
+            this.currentAnnotationType = CyraNia.WPF.Imaging.Annotations.AnnotationType.None;
         }
 
         /// <summary>
@@ -249,7 +249,7 @@ namespace CyraNia.WPF.Imaging
         {
             try
             {
-                CyraNia.Imaging.ICImage.ICImagePage page = this.ov.ImageManager.ICImage.ImagePages[pageIndex];
+                CyraNia.Imaging.ICImage.ICImagePage page = this.imageEdit.ImageManager.ICImage.ImagePages[pageIndex];
                 CyraNia.WPF.Imaging.Annotations.ICAnnotationObjects cache = page.ImageAnnotationsCache as CyraNia.WPF.Imaging.Annotations.ICAnnotationObjects;
                 System.Collections.Generic.List<int> removedIndexes = new System.Collections.Generic.List<int>();
                 if (cache != null)
@@ -431,10 +431,10 @@ namespace CyraNia.WPF.Imaging
         /// </summary>
         private void RebuildAnnotationsCache()
         {
-            this.ox = null;
+            this.selectedAnnotation = null;
             if (this.EnsureCurrentPageCache())
             {
-                foreach (CyraNia.Imaging.ICImage.ICImagePage page in this.ov.ImageManager.ICImage.ImagePages)
+                foreach (CyraNia.Imaging.ICImage.ICImagePage page in this.imageEdit.ImageManager.ICImage.ImagePages)
                 {
                     if (page.ImageAnnotations == null)
                     {
@@ -576,27 +576,27 @@ namespace CyraNia.WPF.Imaging
         /// </summary>
         private void AttachEditorEvents()
         {
-            this.ov.MouseLeftButtonDown -= new System.Windows.Input.MouseButtonEventHandler(this.ImageEdit_MouseLeftButtonDown);
-            this.ov.ImageLoaded -= new ImgEdit.ImageLoadedEventHandler(this.ImageEdit_ImageLoaded);
-            this.ov.MouseLeftButtonDown -= new System.Windows.Input.MouseButtonEventHandler(this.ImageEdit_MouseLeftButtonDown);
-            this.ov.PageRepainted -= new ImgEdit.PageRepaintedEventHandler(this.ImageEdit_PageRepainted);
-            this.ov.PageNavigated -= new ImgEdit.PageNavigatedEventHandler(this.ImageEdit_PageNavigated);
-            this.ov.SelectionStarted -= new ImgEdit.SelectionStartedEventHandler(this.ImageEdit_SelectionStarted);
-            this.ov.SelectionChanged -= new ImgEdit.SelectionEventHandler(this.ImageEdit_SelectionChanged);
-            this.ov.SelectionFinished -= new ImgEdit.SelectionFinishedEventHandler(this.ImageEdit_SelectionFinished);
-            this.ov.SelectionMouseDown -= new ImgEdit.SelectionMouseDownEventHandler(this.ImageEdit_SelectionMouseDown);
-            this.ov.SelectionMouseMove -= new ImgEdit.SelectionMouseMoveEventHandler(this.ImageEdit_SelectionMouseMove);
-            this.ov.ImageClosed -= new ImgEdit.ImageClosedEventHandler(this.ImageEdit_ImageClosed);
-            this.ov.ImageLoaded += new ImgEdit.ImageLoadedEventHandler(this.ImageEdit_ImageLoaded);
-            this.ov.MouseLeftButtonDown += new System.Windows.Input.MouseButtonEventHandler(this.ImageEdit_MouseLeftButtonDown);
-            this.ov.PageRepainted += new ImgEdit.PageRepaintedEventHandler(this.ImageEdit_PageRepainted);
-            this.ov.PageNavigated += new ImgEdit.PageNavigatedEventHandler(this.ImageEdit_PageNavigated);
-            this.ov.SelectionStarted += new ImgEdit.SelectionStartedEventHandler(this.ImageEdit_SelectionStarted);
-            this.ov.SelectionChanged += new ImgEdit.SelectionEventHandler(this.ImageEdit_SelectionChanged);
-            this.ov.SelectionFinished += new ImgEdit.SelectionFinishedEventHandler(this.ImageEdit_SelectionFinished);
-            this.ov.SelectionMouseDown += new ImgEdit.SelectionMouseDownEventHandler(this.ImageEdit_SelectionMouseDown);
-            this.ov.SelectionMouseMove += new ImgEdit.SelectionMouseMoveEventHandler(this.ImageEdit_SelectionMouseMove);
-            this.ov.ImageClosed += new ImgEdit.ImageClosedEventHandler(this.ImageEdit_ImageClosed);
+            this.imageEdit.MouseLeftButtonDown -= new System.Windows.Input.MouseButtonEventHandler(this.ImageEdit_MouseLeftButtonDown);
+            this.imageEdit.ImageLoaded -= new ImgEdit.ImageLoadedEventHandler(this.ImageEdit_ImageLoaded);
+            this.imageEdit.MouseLeftButtonDown -= new System.Windows.Input.MouseButtonEventHandler(this.ImageEdit_MouseLeftButtonDown);
+            this.imageEdit.PageRepainted -= new ImgEdit.PageRepaintedEventHandler(this.ImageEdit_PageRepainted);
+            this.imageEdit.PageNavigated -= new ImgEdit.PageNavigatedEventHandler(this.ImageEdit_PageNavigated);
+            this.imageEdit.SelectionStarted -= new ImgEdit.SelectionStartedEventHandler(this.ImageEdit_SelectionStarted);
+            this.imageEdit.SelectionChanged -= new ImgEdit.SelectionEventHandler(this.ImageEdit_SelectionChanged);
+            this.imageEdit.SelectionFinished -= new ImgEdit.SelectionFinishedEventHandler(this.ImageEdit_SelectionFinished);
+            this.imageEdit.SelectionMouseDown -= new ImgEdit.SelectionMouseDownEventHandler(this.ImageEdit_SelectionMouseDown);
+            this.imageEdit.SelectionMouseMove -= new ImgEdit.SelectionMouseMoveEventHandler(this.ImageEdit_SelectionMouseMove);
+            this.imageEdit.ImageClosed -= new ImgEdit.ImageClosedEventHandler(this.ImageEdit_ImageClosed);
+            this.imageEdit.ImageLoaded += new ImgEdit.ImageLoadedEventHandler(this.ImageEdit_ImageLoaded);
+            this.imageEdit.MouseLeftButtonDown += new System.Windows.Input.MouseButtonEventHandler(this.ImageEdit_MouseLeftButtonDown);
+            this.imageEdit.PageRepainted += new ImgEdit.PageRepaintedEventHandler(this.ImageEdit_PageRepainted);
+            this.imageEdit.PageNavigated += new ImgEdit.PageNavigatedEventHandler(this.ImageEdit_PageNavigated);
+            this.imageEdit.SelectionStarted += new ImgEdit.SelectionStartedEventHandler(this.ImageEdit_SelectionStarted);
+            this.imageEdit.SelectionChanged += new ImgEdit.SelectionEventHandler(this.ImageEdit_SelectionChanged);
+            this.imageEdit.SelectionFinished += new ImgEdit.SelectionFinishedEventHandler(this.ImageEdit_SelectionFinished);
+            this.imageEdit.SelectionMouseDown += new ImgEdit.SelectionMouseDownEventHandler(this.ImageEdit_SelectionMouseDown);
+            this.imageEdit.SelectionMouseMove += new ImgEdit.SelectionMouseMoveEventHandler(this.ImageEdit_SelectionMouseMove);
+            this.imageEdit.ImageClosed += new ImgEdit.ImageClosedEventHandler(this.ImageEdit_ImageClosed);
         }
 
         /// <summary>
@@ -617,12 +617,12 @@ namespace CyraNia.WPF.Imaging
         /// </summary>
         private void UpdateSelectedAnnotation(SelectionEventArgs selection)
         {
-            if (this.ox != null)
+            if (this.selectedAnnotation != null)
             {
                 bool changed = false;
                 System.Windows.Point startPoint = this.ClampToOrigin(selection.StartSelectionLocation);
                 System.Windows.Point endPoint = this.ClampToCanvas(selection.EndSelectionLocation);
-                switch (this.ox.AnnotationObjectType)
+                switch (this.selectedAnnotation.AnnotationObjectType)
                 {
                     case CyraNia.WPF.Imaging.Annotations.AnnotationType.ArrowAnnotation:
                     case CyraNia.WPF.Imaging.Annotations.AnnotationType.LineAnnotation:
@@ -633,27 +633,27 @@ namespace CyraNia.WPF.Imaging
                             // drift still counts as dragging the far end. Example: with an anchor
                             // X of 10.7 and a start X of 10.2, both truncate to 10, so width =
                             // end.X - 10.7. With a start X of 12.0, width = 12.0 - 10.7 = 1.3.
-                            double width = endPoint.X - this.ox.X;
-                            if ((int)startPoint.X != (int)this.ox.X)
+                            double width = endPoint.X - this.selectedAnnotation.X;
+                            if ((int)startPoint.X != (int)this.selectedAnnotation.X)
                             {
-                                width = startPoint.X - this.ox.X;
+                                width = startPoint.X - this.selectedAnnotation.X;
                             }
 
-                            double height = endPoint.Y - this.ox.Y;
-                            if ((int)startPoint.Y != (int)this.ox.Y)
+                            double height = endPoint.Y - this.selectedAnnotation.Y;
+                            if ((int)startPoint.Y != (int)this.selectedAnnotation.Y)
                             {
-                                height = startPoint.Y - this.ox.Y;
+                                height = startPoint.Y - this.selectedAnnotation.Y;
                             }
 
-                            if (this.ox.Width != width)
+                            if (this.selectedAnnotation.Width != width)
                             {
-                                this.ox.Width = width;
+                                this.selectedAnnotation.Width = width;
                                 changed = true;
                             }
 
-                            if (this.ox.Height != height)
+                            if (this.selectedAnnotation.Height != height)
                             {
-                                this.ox.Height = height;
+                                this.selectedAnnotation.Height = height;
                                 changed = true;
                             }
 
@@ -671,7 +671,7 @@ namespace CyraNia.WPF.Imaging
                     // When there is no current segment, the method returns without a redraw.
                     case CyraNia.WPF.Imaging.Annotations.AnnotationType.LineSegmentsAnnotation:
                         {
-                            CyraNia.WPF.Imaging.Annotations.Objects.ICLineSegmentsAnnotation lineSegments = this.ox as CyraNia.WPF.Imaging.Annotations.Objects.ICLineSegmentsAnnotation;
+                            CyraNia.WPF.Imaging.Annotations.Objects.ICLineSegmentsAnnotation lineSegments = this.selectedAnnotation as CyraNia.WPF.Imaging.Annotations.Objects.ICLineSegmentsAnnotation;
                             if (lineSegments.CurrentSegment() == null)
                             {
                                 return;
@@ -708,27 +708,27 @@ namespace CyraNia.WPF.Imaging
                     // their bounds.
                     default:
                         {
-                            if (this.ox.X != selection.StartSelectionLocation.X)
+                            if (this.selectedAnnotation.X != selection.StartSelectionLocation.X)
                             {
-                                this.ox.X = selection.StartSelectionLocation.X;
+                                this.selectedAnnotation.X = selection.StartSelectionLocation.X;
                                 changed = true;
                             }
 
-                            if (this.ox.Y != selection.StartSelectionLocation.Y)
+                            if (this.selectedAnnotation.Y != selection.StartSelectionLocation.Y)
                             {
-                                this.ox.Y = selection.StartSelectionLocation.Y;
+                                this.selectedAnnotation.Y = selection.StartSelectionLocation.Y;
                                 changed = true;
                             }
 
-                            if (this.ox.Width != selection.SelectionSize.Width)
+                            if (this.selectedAnnotation.Width != selection.SelectionSize.Width)
                             {
-                                this.ox.Width = selection.SelectionSize.Width;
+                                this.selectedAnnotation.Width = selection.SelectionSize.Width;
                                 changed = true;
                             }
 
-                            if (this.ox.Height != selection.SelectionSize.Height)
+                            if (this.selectedAnnotation.Height != selection.SelectionSize.Height)
                             {
-                                this.ox.Height = selection.SelectionSize.Height;
+                                this.selectedAnnotation.Height = selection.SelectionSize.Height;
                                 changed = true;
                             }
 
@@ -740,7 +740,7 @@ namespace CyraNia.WPF.Imaging
                 // trigger no redraw.
                 if (changed)
                 {
-                    this.ox.RedrawAnnotation();
+                    this.selectedAnnotation.RedrawAnnotation();
                 }
             }
         }
@@ -753,7 +753,7 @@ namespace CyraNia.WPF.Imaging
         {
             if (this.EnsureCurrentPageCache())
             {
-                foreach (CyraNia.Imaging.ICImage.ICImagePage page in this.ov.ImageManager.ICImage.ImagePages)
+                foreach (CyraNia.Imaging.ICImage.ICImagePage page in this.imageEdit.ImageManager.ICImage.ImagePages)
                 {
                     if (page.ImageAnnotationsCache == null)
                     {
@@ -782,9 +782,9 @@ namespace CyraNia.WPF.Imaging
         /// </summary>
         private void SetPageAnnotationsProtected(int pageIndex, bool isProtected)
         {
-            if (this.EnsurePageCache(pageIndex) && this.ov.ImageManager.ICImage.ImagePages[pageIndex].ImageAnnotationsCache != null)
+            if (this.EnsurePageCache(pageIndex) && this.imageEdit.ImageManager.ICImage.ImagePages[pageIndex].ImageAnnotationsCache != null)
             {
-                CyraNia.WPF.Imaging.Annotations.ICAnnotationObjects cache = this.ov.ImageManager.ICImage.ImagePages[pageIndex].ImageAnnotationsCache as CyraNia.WPF.Imaging.Annotations.ICAnnotationObjects;
+                CyraNia.WPF.Imaging.Annotations.ICAnnotationObjects cache = this.imageEdit.ImageManager.ICImage.ImagePages[pageIndex].ImageAnnotationsCache as CyraNia.WPF.Imaging.Annotations.ICAnnotationObjects;
                 if (cache != null)
                 {
                     foreach (CyraNia.WPF.Imaging.Annotations.ICAnnotationObject annotation in cache.Items)
@@ -817,24 +817,24 @@ namespace CyraNia.WPF.Imaging
         /// </summary>
         private void RemoveAnnotationControls()
         {
-            if (this.ov.ImageEditCanvas != null)
+            if (this.imageEdit.ImageEditCanvas != null)
             {
-                for (int index = this.ov.ImageEditCanvas.Children.Count - 1; index > -1; index--)
+                for (int index = this.imageEdit.ImageEditCanvas.Children.Count - 1; index > -1; index--)
                 {
-                    System.Type childType = this.ov.ImageEditCanvas.Children[index].GetType();
-                    if (childType.Equals(typeof(System.Windows.Controls.Primitives.Thumb)) && ((System.Windows.Controls.Primitives.Thumb)this.ov.ImageEditCanvas.Children[index]).Tag.GetType().IsSubclassOf(typeof(CyraNia.WPF.Imaging.Annotations.ICAnnotationObject)))
+                    System.Type childType = this.imageEdit.ImageEditCanvas.Children[index].GetType();
+                    if (childType.Equals(typeof(System.Windows.Controls.Primitives.Thumb)) && ((System.Windows.Controls.Primitives.Thumb)this.imageEdit.ImageEditCanvas.Children[index]).Tag.GetType().IsSubclassOf(typeof(CyraNia.WPF.Imaging.Annotations.ICAnnotationObject)))
                     {
-                        this.ov.ImageEditCanvas.Children.RemoveAt(index);
+                        this.imageEdit.ImageEditCanvas.Children.RemoveAt(index);
                     }
 
-                    if (childType.Equals(typeof(CyraNia.WPF.Imaging.Annotations.LineContainer)) && ((CyraNia.WPF.Imaging.Annotations.LineContainer)this.ov.ImageEditCanvas.Children[index]).Tag.GetType().IsSubclassOf(typeof(CyraNia.WPF.Imaging.Annotations.ICAnnotationObject)))
+                    if (childType.Equals(typeof(CyraNia.WPF.Imaging.Annotations.LineContainer)) && ((CyraNia.WPF.Imaging.Annotations.LineContainer)this.imageEdit.ImageEditCanvas.Children[index]).Tag.GetType().IsSubclassOf(typeof(CyraNia.WPF.Imaging.Annotations.ICAnnotationObject)))
                     {
-                        this.ov.ImageEditCanvas.Children.RemoveAt(index);
+                        this.imageEdit.ImageEditCanvas.Children.RemoveAt(index);
                     }
 
-                    if (childType.Equals(typeof(CyraNia.WPF.Imaging.Annotations.LineSegmentsContainer)) && ((CyraNia.WPF.Imaging.Annotations.LineSegmentsContainer)this.ov.ImageEditCanvas.Children[index]).Tag.GetType().IsSubclassOf(typeof(CyraNia.WPF.Imaging.Annotations.ICAnnotationObject)))
+                    if (childType.Equals(typeof(CyraNia.WPF.Imaging.Annotations.LineSegmentsContainer)) && ((CyraNia.WPF.Imaging.Annotations.LineSegmentsContainer)this.imageEdit.ImageEditCanvas.Children[index]).Tag.GetType().IsSubclassOf(typeof(CyraNia.WPF.Imaging.Annotations.ICAnnotationObject)))
                     {
-                        this.ov.ImageEditCanvas.Children.RemoveAt(index);
+                        this.imageEdit.ImageEditCanvas.Children.RemoveAt(index);
                     }
                 }
             }
@@ -866,14 +866,14 @@ namespace CyraNia.WPF.Imaging
         private System.Windows.Point ClampToCanvas(System.Windows.Point pt)
         {
             System.Windows.Point result = pt;
-            if (pt.Y * this.ov.GetImageZoom > this.ov.ImageEditCanvas.ActualHeight)
+            if (pt.Y * this.imageEdit.GetImageZoom > this.imageEdit.ImageEditCanvas.ActualHeight)
             {
-                result.Y = this.ov.ImageEditCanvas.ActualHeight / this.ov.GetImageZoom;
+                result.Y = this.imageEdit.ImageEditCanvas.ActualHeight / this.imageEdit.GetImageZoom;
             }
 
-            if (pt.X * this.ov.GetImageZoom > this.ov.ImageEditCanvas.ActualWidth)
+            if (pt.X * this.imageEdit.GetImageZoom > this.imageEdit.ImageEditCanvas.ActualWidth)
             {
-                result.X = this.ov.ImageEditCanvas.ActualWidth / this.ov.GetImageZoom;
+                result.X = this.imageEdit.ImageEditCanvas.ActualWidth / this.imageEdit.GetImageZoom;
             }
 
             return result;
