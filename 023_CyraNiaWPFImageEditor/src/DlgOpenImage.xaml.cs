@@ -97,24 +97,24 @@ namespace CyraNia.WPF.ImageEditor
 		{
 			if (string.IsNullOrEmpty(UrlTextBox.Text))
 			{
-				AlertControl.ht("Please provide image path");
-				AlertControl.hu();
+				AlertControl.SetMessage("Please provide image path");
+				AlertControl.AlertPopupOpen();
 				return false;
 			}
 			if (!UrlTextBox.Text.StartsWith("ftp") && !UrlTextBox.Text.StartsWith("http") && !UrlTextBox.Text.StartsWith("file"))
 			{
-				AlertControl.ht("Please provide a valid http,ftp or file URI");
-				AlertControl.hu();
+				AlertControl.SetMessage("Please provide a valid http,ftp or file URI");
+				AlertControl.AlertPopupOpen();
 				return false;
 			}
 			Uri parsedUri;
 			if (!UrlTextBox.Text.StartsWith("ftp") && !Uri.TryCreate(UrlTextBox.Text, UriKind.Absolute, out parsedUri))
 			{
-				AlertControl.ht("Please provide a valid http,ftp or file URI");
-				AlertControl.hu();
+				AlertControl.SetMessage("Please provide a valid http,ftp or file URI");
+				AlertControl.AlertPopupOpen();
 				return false;
 			}
-			AlertControl.hv();
+			AlertControl.AlertPopupClose();
 			return true;
 		}
 

@@ -76,16 +76,13 @@ namespace CyraNia.WPF.ImageEditor
 
         // The same three steps under the other names the dialogs call: set the message, show the mark, hide it.
         public void SetMessage(string message) { m_Mark.ToolTip = message; }
-        public void ht(string message) { SetMessage(message); }
         public void AlertPopupOpen() { m_Mark.Visibility = Visibility.Visible; }
         public void NotifyFail() { AlertPopupOpen(); }
-        public void hu() { AlertPopupOpen(); }
         public void ShowAlert(string message) { ShowControlAlert(message); }
         public void ShowInfo(string message) { ShowControlAlert(message); }
         public void AlertPopupClose() { ClearControlAlert(); }
         public void CloseAlert() { ClearControlAlert(); }
         public void HideAlert() { ClearControlAlert(); }
-        public void hv() { ClearControlAlert(); }
 
         /// <summary>Hides the shown mark after three seconds.</summary>
         public void StartTimer()
