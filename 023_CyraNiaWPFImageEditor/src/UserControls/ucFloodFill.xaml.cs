@@ -20,7 +20,7 @@ namespace CyraNia.WPF.ImageEditor.UserControls
         /// <summary>
         /// The last clicked point. It is (0,0) until the first click, and Apply fills from it.
         /// </summary>
-        private Point p;
+        private Point fillPoint;
         private MainWindow mainWindow;
         private CyraNia.WPF.Imaging.ImgEdit imgEdit;
         public ucFloodFill()
@@ -79,7 +79,7 @@ namespace CyraNia.WPF.ImageEditor.UserControls
 
         private void ImgEdit_SelectionMouseDown(object _, Point p)
         {
-            this.p = p;
+            this.fillPoint = p;
             UpdatePreview(true);
         }
 
@@ -139,7 +139,7 @@ namespace CyraNia.WPF.ImageEditor.UserControls
             var c = System.Windows.Media.Color.FromRgb((byte)this.redSlider.Value, (byte)this.greenSlider.Value, (byte)this.blueSlider.Value);
             // The swatch colour and the slider colour are both passed, with the point stored from
             // the last click.
-            this.GetImgEdit().FloodFillImage(this.GetImgEdit().SelectedPage, this.p, ((SolidColorBrush)this.fillColorBorder.Background).Color, c, isLivePreview);
+            this.GetImgEdit().FloodFillImage(this.GetImgEdit().SelectedPage, this.fillPoint, ((SolidColorBrush)this.fillColorBorder.Background).Color, c, isLivePreview);
         }
 
 
