@@ -266,7 +266,7 @@ namespace CyraNia.WPF.Imaging
 
 		/// <summary>
 		/// This hides the routed MouseLeftButtonDown inherited from UIElement instead of overriding
-		/// it. Code holding an ImgEdit reference subscribes to lz. Code holding a UIElement or
+		/// it. Code holding an ImgEdit reference subscribes to imageMouseDownHandler. Code holding a UIElement or
 		/// Control reference still reaches the routed event. Handlers are kept per reference type,
 		/// so one path never sees subscribers added through the other.
 		/// </summary>
@@ -278,7 +278,7 @@ namespace CyraNia.WPF.Imaging
 
 		/// <summary>
 		/// Same hiding as MouseLeftButtonDown: a handler added through an ImgEdit reference goes
-		/// into ma, while a handler added through a base-class reference attaches to the inherited
+		/// into previewMouseDownHandler, while a handler added through a base-class reference attaches to the inherited
 		/// routed MouseDown event.
 		/// </summary>
 		public new event MouseButtonEventHandler MouseDown

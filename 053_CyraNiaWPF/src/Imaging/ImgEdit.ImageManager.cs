@@ -186,7 +186,7 @@ namespace CyraNia.WPF.Imaging
             if (isCurrentPage)
             {
                 // The image is redrawn only when recognition ran on the current page, and it uses
-                // the current page index ik rather than a page number passed in.
+                // the current page index pageIndex rather than a page number passed in.
                 this.UIThreadBeginInvoke(() => imageControl.Source = imageManager.GetPageBitmapSource(pageIndex, true, null, false));
             }
             try
@@ -338,7 +338,7 @@ namespace CyraNia.WPF.Imaging
             int totalPages = e.TotalPages;
 
             // A negative position with neither a stream nor a bitmap means the collection was
-            // cleared. The cached kp is dropped, and ko is closed, disposed and released.
+            // cleared. The cached imageSource is dropped, and drawingStream is closed, disposed and released.
             if (e.PagePosition < 0 && e.ImageStream == null && e.ImageBitmap == null)
             {
                 if (imageSource != null)
@@ -416,7 +416,7 @@ namespace CyraNia.WPF.Imaging
         }
 
         /// <summary>
-        /// When kp is set, its size is computed once and cached in kq. After that, kq is returned
+        /// When imageSource is set, its size is computed once and cached in imageSize. After that, imageSize is returned
         /// until it is cleared.
         /// </summary>
         internal System.Drawing.Size GetImageViewerSize()
@@ -499,7 +499,7 @@ namespace CyraNia.WPF.Imaging
             set
             {
                 // Setting Page goes through DisplayPage, which loads and shows the page. The
-                // getter only returns the cached index ik.
+                // getter only returns the cached index pageIndex.
                 displayImage(value, true);
             }
         }
@@ -626,7 +626,7 @@ namespace CyraNia.WPF.Imaging
             set
             {
                 // Returning to selection drawing resets the cursor, clears any selection rectangle
-                // and resets ig.
+                // and resets isPanning.
                 if (value == ICSelectionType.None)
                 {
                     this.imageControl.Cursor = Cursors.Arrow;

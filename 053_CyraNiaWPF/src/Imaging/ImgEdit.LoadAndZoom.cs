@@ -33,7 +33,7 @@ namespace CyraNia.WPF.Imaging
 					ocrInProgress = true;
 
 					// The OCR folder under the application base directory is the default, used
-					// only when jf has not been set.
+					// only when ocrLanguagesPath has not been set.
 					string ocrPath = System.AppDomain.CurrentDomain.BaseDirectory + "\\OCR\\";
 					if (string.IsNullOrEmpty(ocrLanguagesPath))
 						ocrLanguagesPath = ocrPath;
@@ -63,8 +63,8 @@ namespace CyraNia.WPF.Imaging
 			Rect firstRect = new Rect();
 			double XResolution = imageManager.ICImage.ImagePages[ICWordList.PageIndex].ImagePageProperties.XResolution;
 			double YResolution = imageManager.ICImage.ImagePages[ICWordList.PageIndex].ImagePageProperties.YResolution;
-			// When the page resolution and jc share the same integer part, the truncated jc is
-			// used instead. For example, with jc 300.0 and XResolution 300.4, the value becomes
+			// When the page resolution and dpiSize share the same integer part, the truncated dpiSize is
+			// used instead. For example, with dpiSize 300.0 and XResolution 300.4, the value becomes
 			// 300. Otherwise the page's own resolution is kept.
 			XResolution = ((int)dpiSize != (int)XResolution) ? XResolution : (int)dpiSize;
 			YResolution = ((int)dpiSize != (int)YResolution) ? YResolution : (int)dpiSize;
@@ -95,8 +95,8 @@ namespace CyraNia.WPF.Imaging
 				// box.
 				if ((selectionY >= firstRect.Y) && (selectionY <= firstRect.Y + firstRect.Height))
 				{
-					// A value of -1 in ki means no line has been touched yet in this selection.
-					// The first hit line becomes the anchor in kk, and later calls compare against
+					// A value of -1 in selectedLineIndex means no line has been touched yet in this selection.
+					// The first hit line becomes the anchor in firstLineIndex, and later calls compare against
 					// that anchor.
 					if (selectedLineIndex == -1)
 					{
@@ -107,7 +107,7 @@ namespace CyraNia.WPF.Imaging
 					}
 					if ((selectionX >= firstRect.X) && (selectionX <= firstRect.X + firstRect.Width))
 					{
-						// kl keeps the first word index hit and is set only once per selection.
+						// firstWordIndex keeps the first word index hit and is set only once per selection.
 						if (firstWordIndex == -1)
 							firstWordIndex = firstItem.WordIndex;
 						//Reselect the word(s)
@@ -157,7 +157,7 @@ namespace CyraNia.WPF.Imaging
 						animator.Remove(item.Tag as ImageRectangle);
 						item.Tag = null;
 						item.IsSelected = false;
-						// Entries in km are matched by geometry, not by reference, because km
+						// Entries in wordList are matched by geometry, not by reference, because wordList
 						// holds converted copies. Only the first match is removed, so duplicate
 						// boxes leave further copies in place.
 						var selectedWordItemInSelection = from selectedword in wordList.ICImageWordItems
@@ -339,7 +339,7 @@ namespace CyraNia.WPF.Imaging
 		private bool SetDataAccess(IDataAccess dataSettings)
 		{
 			// A null settings object or an unsupported database type returns false and leaves
-			// hg.DataSettings unchanged.
+			// imageManager.DataSettings unchanged.
 			if (dataSettings != null)
 			{
 				switch (dataSettings.DatabaseType)
@@ -365,14 +365,14 @@ namespace CyraNia.WPF.Imaging
 		{
 			try
 			{
-				// The FTP settings are reset to a fresh empty object rather than null, so hg
+				// The FTP settings are reset to a fresh empty object rather than null, so imageManager
 				// always holds a settings instance.
 				ftpSettings = new ICFTPSettings();
 				imageManager.FTPSettings = new CyraNia.Shared.ImgEdit.ICFTPSettings(ftpSettings);
 				dataAccess = null;
 				if (isBitmapLoaded())
 					imageManager.Close();
-				// The page, count and fit states are reset after hg is closed, so the view does
+				// The page, count and fit states are reset after imageManager is closed, so the view does
 				// not render a stale page.
 				DisplayImage();
 				selectionReset = false;
@@ -555,7 +555,7 @@ namespace CyraNia.WPF.Imaging
 			try
 			{
 				this.UIThreadBeginInvoke(new Action(ClearImgEditProperties));
-				// All options are copied to hg before LoadImage, because loading reads them at
+				// All options are copied to imageManager before LoadImage, because loading reads them at
 				// that point.
 				imageManager.ImageFilePath = ImageFilePath; //Set the image by file
 				imageManager.ImageLoadOptions = CyraNia.Imaging.ICImageLoadPageOptions.WPF; //Set the load page by all pages option only.
@@ -874,7 +874,7 @@ namespace CyraNia.WPF.Imaging
 		/// </summary>
 		private void ResetImageSelection()
 		{
-			// ih is set before the states are reset, and the stored fit mode is then applied
+			// selectionReset is set before the states are reset, and the stored fit mode is then applied
 			// again.
 			selectionReset = true;
 			ClearImagePreferences(false);

@@ -23,27 +23,27 @@ namespace CyraNia.WPF.Imaging
         {
             System.Drawing.Rectangle area;
             Exception error;
-            // When yb() fails, the method returns silently and reports nothing to subscribers.
+            // When isBitmapLoaded() fails, the method returns silently and reports nothing to subscribers.
             if (!isBitmapLoaded())
                 return;
-            // hp stays null while no selection rectangle is drawn, so in that case there is no
+            // selectionShape stays null while no selection rectangle is drawn, so in that case there is no
             // area to clear and nothing happens.
             if (!(selectionShape == null))
             {
                 try
                 {
-                    // The area to clear is taken from the current selection through ht.ri(). The
+                    // The area to clear is taken from the current selection through selectionArgs.GetSelectedRegion(). The
                     // selection itself is kept.
                     area = selectionArgs.GetSelectedRegion();
                     imageManager.ClearSelection(this.pageIndex, area, false);
-                    // mh(true) runs only after the clear has succeeded. If it fails, the catch
+                    // SetIsProcessing(true) runs only after the clear has succeeded. If it fails, the catch
                     // block is reached without it.
                     SetIsProcessing(true);
                 }
                 catch (Exception ex)
                 {
                     error = ex;
-                    // A failure is reported only when mb has a subscriber, and the mg call happens
+                    // A failure is reported only when ErrorOccurred has a subscriber, and the LogError call happens
                     // only then as well. With no subscriber, the exception is swallowed.
                     if (this.ErrorOccurred != null)
                     {
@@ -103,10 +103,10 @@ namespace CyraNia.WPF.Imaging
             Exception error;
             if (!isBitmapLoaded())
                 return;
-            // This overload does not check hp, so it works even when no selection is drawn.
+            // This overload does not check selectionShape, so it works even when no selection is drawn.
             try
             {
-                // Here mh(true) runs before the clear, so it has already run even if building the
+                // Here SetIsProcessing(true) runs before the clear, so it has already run even if building the
                 // rectangle or the clear throws.
                 SetIsProcessing(true);
                 // The rectangle is built from the caller's values as given. A zero or negative
@@ -141,7 +141,7 @@ namespace CyraNia.WPF.Imaging
                 return;
             try
             {
-                // As in the synchronous region overload, mh(true) comes before the clear.
+                // As in the synchronous region overload, SetIsProcessing(true) comes before the clear.
                 SetIsProcessing(true);
                 System.Drawing.Rectangle area = new System.Drawing.Rectangle(x, y, width, height);
                 // The region clear runs in the background, so only errors raised while starting it
@@ -164,7 +164,7 @@ namespace CyraNia.WPF.Imaging
         /// </summary>
         public void ClearSelectionRectangle()
         {
-            // With no drawn selection there is nothing to remove from ha, but the selection state
+            // With no drawn selection there is nothing to remove from imageContainer, but the selection state
             // below is still reset.
             if (!(selectionShape == null))
             {
@@ -185,16 +185,16 @@ namespace CyraNia.WPF.Imaging
                         }
                     }
                 }
-                // hp is cleared even when no rectangle with that name was found among the
+                // selectionShape is cleared even when no rectangle with that name was found among the
                 // children.
                 selectionShape = null;
             }
-            // The selection type, the selection area and the hu flag are reset on every call,
-            // including when hp was already null.
+            // The selection type, the selection area and the hasSelection flag are reset on every call,
+            // including when selectionShape was already null.
             selectionType = ICSelectionType.None;
             selectionArgs = null;
             hasSelection = false;
-            // The cursor is reset and the layout is updated only when hd exists. With no hd, the
+            // The cursor is reset and the layout is updated only when imageControl exists. With no imageControl, the
             // fields are still reset.
             if (!(imageControl == null))
             {
@@ -212,13 +212,13 @@ namespace CyraNia.WPF.Imaging
         /// <param name="height">The height of the rectangle.</param>
         public void SetSelectionRectangle(int x, int y, int width, int height)
         {
-            // This clears ht, so it has to run before the new selection area is assigned.
+            // This clears selectionArgs, so it has to run before the new selection area is assigned.
             // Otherwise the new area would be wiped straight away. It also makes sure at most one
             // selection rectangle is present.
             ClearSelectionRectangle();
             Point origin = new Point(x, y);
             Size extent = new Size(width, height);
-            // ht is set before mm runs, so mm sees the new area.
+            // selectionArgs is set before AddSelectionRectangle runs, so AddSelectionRectangle sees the new area.
             selectionArgs = new SelectionEventArgs(origin, extent);
             AddSelectionRectangle();
         }
@@ -232,13 +232,13 @@ namespace CyraNia.WPF.Imaging
             Exception error;
             if (!isBitmapLoaded())
                 return;
-            // mh(true) runs before the try, so it has already run even when the append fails.
+            // SetIsProcessing(true) runs before the try, so it has already run even when the append fails.
             SetIsProcessing(true);
             try
             {
                 this.imageManager.AppendPage(FileName, false);
                 // The page count is refreshed only after a synchronous append that succeeded. If
-                // it fails, ij keeps its earlier value.
+                // it fails, pageCount keeps its earlier value.
                 this.pageCount = imageManager.ICImage.ImagePagesCount;
             }
             catch (Exception ex)
@@ -309,7 +309,7 @@ namespace CyraNia.WPF.Imaging
                     ImageStream.Close();
                     ImageStream.Dispose();
                     ImageStream = null;
-                    // Only the copied bytes go on to hg, because the stream has already been
+                    // Only the copied bytes go on to imageManager, because the stream has already been
                     // closed by this point.
                     this.imageManager.AppendPage(imageData, false);
                     this.pageCount = imageManager.ICImage.ImagePagesCount;
@@ -317,7 +317,7 @@ namespace CyraNia.WPF.Imaging
             }
             catch (Exception ex)
             {
-                // The exception is reported only when mb has a subscriber. With no subscriber it
+                // The exception is reported only when ErrorOccurred has a subscriber. With no subscriber it
                 // is swallowed.
                 if (this.ErrorOccurred != null)
                 {
@@ -343,7 +343,7 @@ namespace CyraNia.WPF.Imaging
             {
                 {
                     // The stream is read in full and then closed before the page range is
-                    // adjusted, so the caller's stream is consumed even if hg rejects the range.
+                    // adjusted, so the caller's stream is consumed even if imageManager rejects the range.
                     BinaryReader reader = new BinaryReader(ImageStream);
                     imageData = new byte[ImageStream.Length];
                     imageData = reader.ReadBytes((int)ImageStream.Length);
@@ -481,7 +481,7 @@ namespace CyraNia.WPF.Imaging
             SetIsProcessing(true);
             try
             {
-                // The asynchronous paths never refresh ij here, because the pages are not yet in
+                // The asynchronous paths never refresh pageCount here, because the pages are not yet in
                 // place when this call returns.
                 this.imageManager.AppendPage(FileName, true);
             }
@@ -514,7 +514,7 @@ namespace CyraNia.WPF.Imaging
             {
                 if (EndPage != -1)
                     EndPage += 1;
-                // ij is not updated in this path, unlike the synchronous overloads.
+                // pageCount is not updated in this path, unlike the synchronous overloads.
                 this.imageManager.AppendPage(FileName, StartPage, EndPage, true);
             }
             catch (Exception ex)
@@ -686,7 +686,7 @@ namespace CyraNia.WPF.Imaging
             {
                 // The -1 from the range-less overload passes through as it is. Every other EndPage
                 // is turned from an inclusive index into one past the last page, so 0..0 reaches
-                // hg as 0..1.
+                // imageManager as 0..1.
                 if (EndPage != -1)
                     EndPage += 1;
                 this.imageManager.AppendPage(ImageUri, StartPage, EndPage, true);
@@ -716,7 +716,7 @@ namespace CyraNia.WPF.Imaging
             SetIsProcessing(true);
             try
             {
-                // The page count is refreshed only on the synchronous path, after hg has finished
+                // The page count is refreshed only on the synchronous path, after imageManager has finished
                 // the insert.
                 this.imageManager.InsertPage(FileName, BeginPosition, false);
                 this.pageCount = imageManager.ICImage.ImagePagesCount;
@@ -859,7 +859,7 @@ namespace CyraNia.WPF.Imaging
             SetIsProcessing(true);
             try
             {
-                // The array goes straight to hg, and BeginPosition is not checked here.
+                // The array goes straight to imageManager, and BeginPosition is not checked here.
                 this.imageManager.InsertPage(ImageByteArray, BeginPosition, false);
                 this.pageCount = imageManager.ICImage.ImagePagesCount;
             }
@@ -936,7 +936,7 @@ namespace CyraNia.WPF.Imaging
             try
             {
                 // The -1 from the range-less overload is kept as it is. Other values become
-                // exclusive, so StartPage 1 and EndPage 1 insert only page 1 and reach hg as 1 and
+                // exclusive, so StartPage 1 and EndPage 1 insert only page 1 and reach imageManager as 1 and
                 // 2.
                 if (EndPage != -1)
                     EndPage += 1;
@@ -968,7 +968,7 @@ namespace CyraNia.WPF.Imaging
             SetIsProcessing(true);
             try
             {
-                // ij is left as it is, because the asynchronous insert may still be running when
+                // pageCount is left as it is, because the asynchronous insert may still be running when
                 // this method returns.
                 this.imageManager.InsertPage(FileName, BeginPosition, true);
             }

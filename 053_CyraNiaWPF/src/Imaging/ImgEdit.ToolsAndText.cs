@@ -76,7 +76,7 @@ namespace CyraNia.WPF.Imaging
 		{
 			try
 			{
-				// kv guards against adding a second placeholder when design mode is selected more
+				// designerCall guards against adding a second placeholder when design mode is selected more
 				// than once.
 				if (designerCall == false)
 				{
@@ -103,7 +103,7 @@ namespace CyraNia.WPF.Imaging
 					this.taskPanel.Opacity = 0.5;
 
 					// The placeholder is only marked as shown once the host grid exists; otherwise
-					// kw stays set so the placeholder can be added on a later attempt.
+					// templateRefreshPending stays set so the placeholder can be added on a later attempt.
 					if (this.rootGrid != null)
 					{
 						this.rootGrid.Children.Add(this.taskPanel);
@@ -246,7 +246,7 @@ namespace CyraNia.WPF.Imaging
 				this.outputImage.Source = bmpSource;
 			}
 
-			// The copy is scaled by ka and clipped to a circle of radius kb, which gives the round
+			// The copy is scaled by sourceImageScale and clipped to a circle of radius magnifyingGlassRadius, which gives the round
 			// lens.
 			ScaleTransform scaleTransform = new ScaleTransform();
 			scaleTransform.ScaleX = this.sourceImageScale;
@@ -400,7 +400,7 @@ namespace CyraNia.WPF.Imaging
 
 			try
 			{
-				// The engine settings are copied to hg on every run, so changes to the control's
+				// The engine settings are copied to imageManager on every run, so changes to the control's
 				// properties take effect at the next recognition.
 				this.imageManager.OCRLanguagesPath = this.ocrLanguagesPath;
 				this.imageManager.ImageOCRLanguages = new List<CyraNia.Shared.Common.ICImageOCRLanguages>();
@@ -753,7 +753,7 @@ namespace CyraNia.WPF.Imaging
 
 			if (IsPointValidOnView(selectionStartPoint))
 			{
-				// Positions are divided by the zoom factor im so the selection is stored in page
+				// Positions are divided by the zoom factor displayResolution so the selection is stored in page
 				// units; at zoom 2 a press at 200,100 starts at 100,50.
 				textSelectionArgs.StartSelectionLocation = new Point(selectionStartPoint.X / displayResolution, selectionStartPoint.Y / displayResolution);
 				// The mouse is captured so moves and release still arrive when the drag leaves the
