@@ -1,5 +1,5 @@
 using System.Drawing;
-using App.Buffers4;
+using App.Buffers;
 
 
 namespace App.Filling

@@ -4,7 +4,7 @@ using System.Drawing.Imaging;
 
 using App.Native;
 
-namespace App.Buffers4
+namespace App.Buffers
 {
     /// <summary>
     /// The 1D data of an image.
