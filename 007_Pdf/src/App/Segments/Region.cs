@@ -9,7 +9,7 @@ namespace App.Segments
     /// <summary>
     /// Defines a region within an image.
     /// </summary>
-    /// <seealso cref="App.Colors2.ColorTile"/>
+    /// <seealso cref="App.Colors.ColorTile"/>
     /// <seealso cref="cgm.TileMap"/>
     /// <seealso cref="App.Tiling.TileSetBase"/>
     internal class Region

@@ -2,7 +2,7 @@ using System.Drawing.Imaging;
 using System.Drawing;
 using Imaging4;
 
-namespace App.Colors2
+namespace App.Colors
 {
     /// <summary>
     /// Represent a tile set with a color.

@@ -3,7 +3,7 @@ using System.Drawing;
 using cfu;
 using Imaging4;
 
-namespace App.Converters2
+namespace App.Converters
 {
     /// <summary>
     /// Converts images between pixel formats.
