@@ -1,5 +1,5 @@
 using System.Runtime.CompilerServices;
-namespace ImageEditing2
+namespace ImageEditing
 {
     #region Using Directives
     using global::CyraNia.Imaging;
