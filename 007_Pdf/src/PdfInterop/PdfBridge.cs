@@ -116,7 +116,7 @@ namespace PdfInterop
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public static int ApplyPageOptions(Native.Buffer.NativeBuffer page, Pdf.Geometry2.RectangleHandle rectangle)
+		public static int ApplyPageOptions(Native.Buffer.NativeBuffer page, Pdf.Geometry.RectangleHandle rectangle)
 		{
 			return 0;
 		}
@@ -134,7 +134,7 @@ namespace PdfInterop
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public static void RenderPageWithOptions(cep.PdfBitmap bitmap, Native.Buffer.NativeBuffer page, Native.Matrix.PdfMatrix matrix, Pdf.Geometry2.RectangleHandle clipping, int flags)
+		public static void RenderPageWithOptions(cep.PdfBitmap bitmap, Native.Buffer.NativeBuffer page, Native.Matrix.PdfMatrix matrix, Pdf.Geometry.RectangleHandle clipping, int flags)
 		{
 
 		}

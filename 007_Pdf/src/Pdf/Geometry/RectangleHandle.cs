@@ -4,7 +4,7 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Security;
 
-namespace Pdf.Geometry2
+namespace Pdf.Geometry
 {
     /// <summary>
     /// Wraps a 16-byte rectangle copied into memory from the unmanaged heap; the address of that

@@ -1,6 +1,6 @@
 using System.Collections;
 
-namespace Pdf.Writing2
+namespace Pdf.Writing
 {
   internal interface WriterBase
   {

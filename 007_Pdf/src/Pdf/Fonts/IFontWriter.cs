@@ -1,4 +1,4 @@
-namespace Pdf.Fonts2
+namespace Pdf.Fonts
 {
   internal interface IFontWriter : apv.IGraphicsTarget
   {
