@@ -748,7 +748,7 @@ namespace CyraNia.ScanEngine
                 {
                     // NumericValue is narrowed to 16 bits before it becomes the enum. This matches
                     // the unsigned 16-bit values used for the supported list.
-                    Settings.CurrentValues.TwainICapabilities.ImageFileFormatValue = (ICAP_IMAGEFILEFORMAT)(int)(UInt16)capResult.NumericValue;
+                    Settings.CurrentValues.TwainICapabilities.ImageFileFormatValue = (ICAP_IMAGEFILEFORMAT)(UInt16)capResult.NumericValue;
                     Log_Message(3, "DataSource Capability Identified: " + Settings.CurrentValues.TwainICapabilities.ImageFileFormatValue.ToString());
 
                     if (updateCentralCache)
@@ -1515,7 +1515,7 @@ namespace CyraNia.ScanEngine
                     CapabilityResponse capResult = CapabilityRequest.Set(CAPABILITIES.CAP_IMAGEFILEFORMAT, (short)(int)Settings.Values.TwainICapabilities.ImageFileFormatValue, logicalIdentity, GetSourceIdentity());
                     if (capResult.ConditionCode == TWCC.Success)
                     {
-                        Settings.CurrentValues.TwainICapabilities.ImageFileFormatValue = (ICAP_IMAGEFILEFORMAT)(int)(ushort)capResult.NumericValue;
+                        Settings.CurrentValues.TwainICapabilities.ImageFileFormatValue = (ICAP_IMAGEFILEFORMAT)(ushort)capResult.NumericValue;
                         Log_Message(3, "Successefully set = " + Settings.CurrentValues.TwainICapabilities.ImageFileFormatValue.ToString());
                     }
                     else
@@ -1650,7 +1650,7 @@ namespace CyraNia.ScanEngine
                 {
                     Log_Message(3, "Applying value: " + Settings.Values.TwainICapabilities.UnitsValue.ToString());
                     // The unit is narrowed to short and then sent as TWTY_UINT16.
-                    CapabilityResponse capResult = CapabilityRequest.Set(CAPABILITIES.CAP_UNITS, (int)(short)(int)Settings.Values.TwainICapabilities.UnitsValue, TWTY.TWTY_UINT16, logicalIdentity, GetSourceIdentity());
+                    CapabilityResponse capResult = CapabilityRequest.Set(CAPABILITIES.CAP_UNITS, (short)Settings.Values.TwainICapabilities.UnitsValue, TWTY.TWTY_UINT16, logicalIdentity, GetSourceIdentity());
                     if (capResult.ConditionCode == TWCC.Success)
                     {
                         Settings.CurrentValues.TwainICapabilities.UnitsValue = (ICAP_UNITS)(int)capResult.NumericValue;
@@ -1679,7 +1679,7 @@ namespace CyraNia.ScanEngine
                     Settings.Values.TwainICapabilities.PaperSizeValue != Settings.CurrentValues.TwainICapabilities.PaperSizeValue)
                 {
                     Log_Message(3, "Applying value: " + Settings.Values.TwainICapabilities.PaperSizeValue.ToString());
-                    CapabilityResponse capResult = CapabilityRequest.Set(CAPABILITIES.CAP_SUPPORTEDSIZES, (int)(short)(int)Settings.Values.TwainICapabilities.PaperSizeValue.Value, TWTY.TWTY_UINT16, logicalIdentity, GetSourceIdentity());
+                    CapabilityResponse capResult = CapabilityRequest.Set(CAPABILITIES.CAP_SUPPORTEDSIZES, (short)Settings.Values.TwainICapabilities.PaperSizeValue.Value, TWTY.TWTY_UINT16, logicalIdentity, GetSourceIdentity());
                     if (capResult.ConditionCode == TWCC.Success)
                     {
                         Settings.CurrentValues.TwainICapabilities.PaperSizeValue = (ICAP_SUPPORTEDSIZES)(int)capResult.NumericValue;
@@ -1708,7 +1708,7 @@ namespace CyraNia.ScanEngine
                     Settings.Values.TwainICapabilities.PaperOrientationValue != Settings.CurrentValues.TwainICapabilities.PaperOrientationValue)
                 {
                     Log_Message(3, "Applying value: " + Settings.Values.TwainICapabilities.PaperOrientationValue.ToString());
-                    CapabilityResponse capResult = CapabilityRequest.Set(CAPABILITIES.CAP_ORIENTATION, (int)(short)(int)Settings.Values.TwainICapabilities.PaperOrientationValue.Value, TWTY.TWTY_UINT16, logicalIdentity, GetSourceIdentity());
+                    CapabilityResponse capResult = CapabilityRequest.Set(CAPABILITIES.CAP_ORIENTATION, (short)Settings.Values.TwainICapabilities.PaperOrientationValue.Value, TWTY.TWTY_UINT16, logicalIdentity, GetSourceIdentity());
                     if (capResult.ConditionCode == TWCC.Success)
                     {
                         Settings.CurrentValues.TwainICapabilities.PaperOrientationValue = (ICAP_ORIENTATION)(int)capResult.NumericValue;
@@ -1848,7 +1848,7 @@ namespace CyraNia.ScanEngine
                     Log_Message(3, "Applying value: " + Settings.Values.TwainICapabilities.ContrastValue.ToString());
                     // Contrast is narrowed to short before sending, and the read-back is an
                     // integer.
-                    CapabilityResponse capResult = CapabilityRequest.Set(CAPABILITIES.CAP_CONTRAST, (int)(short)Settings.Values.TwainICapabilities.ContrastValue.Value, TWTY.TWTY_FIX32, logicalIdentity, GetSourceIdentity());
+                    CapabilityResponse capResult = CapabilityRequest.Set(CAPABILITIES.CAP_CONTRAST, (short)Settings.Values.TwainICapabilities.ContrastValue.Value, TWTY.TWTY_FIX32, logicalIdentity, GetSourceIdentity());
                     if (capResult.ConditionCode == TWCC.Success)
                     {
                         Settings.CurrentValues.TwainICapabilities.ContrastValue = capResult.IntegerValue;
