@@ -491,167 +491,168 @@ namespace CyraNia.Imaging.Wrappers
             }
             // Starts as null, which means nothing was converted; the comparison below depends on
             // that.
-            FIBitmap fIBitmap2 = default(FIBitmap);
+            FIBitmap converted = null;
             Palette palette = new Palette();
             uint bpp = FreeImage_GetBPP(dib.ToPointer());
-            // Bit 1024 is tested as a separate flag; it only matters when the source already has
-            // the target depth and is greyscale, where it forces a new bitmap instead of returning
-            // the source.
-            bool flag = ((int)conversion & 1024) != 0;
-            // Bit 2048 is tested as a separate flag; when set, each branch goes through greyscale,
-            // dither or threshold rather than colour quantization.
-            bool flag2 = ((int)conversion & 2048) != 0;
+            // FICDREORDERPALETTE is tested as a separate flag; it only matters when the source
+            // already has the target depth and is greyscale, where it forces a new bitmap instead
+            // of returning the source.
+            bool reorderPalette = (conversion & FreeImageColorDepth.FICDREORDERPALETTE) != 0;
+            // FICDFORCEGREYSCALE is tested as a separate flag; when set, each branch goes through
+            // greyscale, dither or threshold rather than colour quantization.
+            bool forceGreyscale = (conversion & FreeImageColorDepth.FICDFORCEGREYSCALE) != 0;
             if (FreeImage_GetImageType(dib.ToPointer()) == FREE_IMAGE_TYPE.FIT_BITMAP)
             {
-                // Only the low byte selects the target depth; bit 1024 and bit 2048 are flags read
-                // separately above, so a conversion value carries both a depth and its modifiers.
-                switch ((int)conversion & 0xFF)
+                // Only the low byte selects the target depth; FICDREORDERPALETTE and
+                // FICDFORCEGREYSCALE are flags read separately above, so a conversion value carries
+                // both a depth and its modifiers.
+                switch (conversion & (FreeImageColorDepth)0xFF)
                 {
-                    case 1:
+                    case FreeImageColorDepth.FICD01BPPDITHER:
                         if (bpp == 1)
                         {
-                            bool flag3 = IsGreyscaleImage(dib);
-                            // Same depth in, same depth out: a new bitmap is made only if flag2 is
-                            // set on a colour image or flag is set on a greyscale one; otherwise
+                            bool isGreyscale = IsGreyscaleImage(dib);
+                            // Same depth in, same depth out: a new bitmap is made only if forceGreyscale
+                            // is set on a colour image or reorderPalette on a greyscale one; otherwise
                             // the result stays null and the source is returned unchanged.
-                            if (!(flag2 && !flag3) && !(flag && flag3))
+                            if (!(forceGreyscale && !isGreyscale) && !(reorderPalette && isGreyscale))
                             {
                                 break;
                             }
-                            fIBitmap2 = new FIBitmap(FreeImage_Dither(dib.ToPointer(), (FREE_IMAGE_DITHER)ditherMethod));
+                            converted = new FIBitmap(FreeImage_Dither(dib.ToPointer(), (FREE_IMAGE_DITHER)ditherMethod));
                         }
-                        else if (flag2)
+                        else if (forceGreyscale)
                         {
-                            fIBitmap2 = new FIBitmap(FreeImage_Dither(dib.ToPointer(), (FREE_IMAGE_DITHER)ditherMethod));
+                            converted = new FIBitmap(FreeImage_Dither(dib.ToPointer(), (FREE_IMAGE_DITHER)ditherMethod));
                         }
                         else
                         {
-                            FIBitmap fIBitmap3 = new FIBitmap(FreeImage_ConvertTo24Bits(dib.ToPointer()));
+                            FIBitmap bitmap24 = new FIBitmap(FreeImage_ConvertTo24Bits(dib.ToPointer()));
                             // Reduces to a 2-entry palette at 1 bpp by way of 24 bits. The
                             // arguments follow the ColorQuantizeEx signature
                             // (PaletteSize, ReserveSize, ReservePalette).
-                            fIBitmap2 = ColorQuantizeEx(fIBitmap3, quantizationMethod, 2, 1, palette);
+                            converted = ColorQuantizeEx(bitmap24, quantizationMethod, 2, 1, palette);
                             // The 24-bit intermediate belongs to this method and is released here.
                             // Unload also closes the shared memoryBitmap stream.
-                            Unload(fIBitmap3);
+                            Unload(bitmap24);
                         }
                         break;
-                    case 3:
+                    case FreeImageColorDepth.FICD01BPPTHRESHOLD:
                         if (bpp == 1)
                         {
-                            bool flag4 = IsGreyscaleImage(dib);
-                            if (!(flag2 && !flag4) && !(flag && flag4))
+                            bool isGreyscale = IsGreyscaleImage(dib);
+                            if (!(forceGreyscale && !isGreyscale) && !(reorderPalette && isGreyscale))
                             {
                                 break;
                             }
-                            fIBitmap2 = new FIBitmap(FreeImage_Threshold(dib.ToPointer(), (byte)threshold));
+                            converted = new FIBitmap(FreeImage_Threshold(dib.ToPointer(), (byte)threshold));
                         }
-                        else if (flag2)
+                        else if (forceGreyscale)
                         {
-                            fIBitmap2 = new FIBitmap(FreeImage_Threshold(dib.ToPointer(), (byte)threshold));
+                            converted = new FIBitmap(FreeImage_Threshold(dib.ToPointer(), (byte)threshold));
                         }
                         else
                         {
-                            FIBitmap fIBitmap4 = new FIBitmap(FreeImage_ConvertTo24Bits(dib.ToPointer()));
-                            fIBitmap2 = ColorQuantizeEx(fIBitmap4, quantizationMethod, 2, 1, palette);
-                            Unload(fIBitmap4);
+                            FIBitmap bitmap24 = new FIBitmap(FreeImage_ConvertTo24Bits(dib.ToPointer()));
+                            converted = ColorQuantizeEx(bitmap24, quantizationMethod, 2, 1, palette);
+                            Unload(bitmap24);
                         }
                         break;
-                    case 4:
+                    case FreeImageColorDepth.FICD04BPP:
                         if (bpp == 4)
                         {
-                            bool flag5 = IsGreyscaleImage(dib);
-                            if (!(flag2 && !flag5) && !(flag && flag5))
+                            bool isGreyscale = IsGreyscaleImage(dib);
+                            if (!(forceGreyscale && !isGreyscale) && !(reorderPalette && isGreyscale))
                             {
                                 break;
                             }
-                            FIBitmap fIBitmap6 = new FIBitmap(FreeImage_ConvertToGreyscale(dib.ToPointer()));
-                            fIBitmap2 = new FIBitmap(FreeImage_ConvertTo4Bits(fIBitmap6.ToPointer()));
-                            Unload(fIBitmap6);
+                            FIBitmap greyscale = new FIBitmap(FreeImage_ConvertToGreyscale(dib.ToPointer()));
+                            converted = new FIBitmap(FreeImage_ConvertTo4Bits(greyscale.ToPointer()));
+                            Unload(greyscale);
                         }
-                        else if (flag2 || (bpp == 1 && FreeImage_GetColorType(dib.ToPointer()) == FREE_IMAGE_COLOR_TYPE.FIC_PALETTE))
+                        else if (forceGreyscale || (bpp == 1 && FreeImage_GetColorType(dib.ToPointer()) == FREE_IMAGE_COLOR_TYPE.FIC_PALETTE))
                         {
-                            FIBitmap fIBitmap5 = new FIBitmap(FreeImage_ConvertToGreyscale(dib.ToPointer()));
-                            fIBitmap2 = new FIBitmap(FreeImage_ConvertTo4Bits(fIBitmap5.ToPointer()));
-                            Unload(fIBitmap5);
+                            FIBitmap greyscale = new FIBitmap(FreeImage_ConvertToGreyscale(dib.ToPointer()));
+                            converted = new FIBitmap(FreeImage_ConvertTo4Bits(greyscale.ToPointer()));
+                            Unload(greyscale);
                         }
                         else
                         {
-                            FIBitmap fIBitmap7 = new FIBitmap(FreeImage_ConvertTo24Bits(dib.ToPointer()));
+                            FIBitmap bitmap24 = new FIBitmap(FreeImage_ConvertTo24Bits(dib.ToPointer()));
                             // Quantizes to 16 colours for a 4-bpp result.
-                            fIBitmap2 = ColorQuantizeEx(fIBitmap7, quantizationMethod, 16, 4, palette);
-                            Unload(fIBitmap7);
+                            converted = ColorQuantizeEx(bitmap24, quantizationMethod, 16, 4, palette);
+                            Unload(bitmap24);
                         }
                         break;
-                    case 8:
+                    case FreeImageColorDepth.FICD08BPP:
                         if (bpp == 8)
                         {
-                            bool flag6 = IsGreyscaleImage(dib);
-                            if (!(flag2 && !flag6) && !(flag && flag6))
+                            bool isGreyscale = IsGreyscaleImage(dib);
+                            if (!(forceGreyscale && !isGreyscale) && !(reorderPalette && isGreyscale))
                             {
                                 break;
                             }
-                            fIBitmap2 = new FIBitmap(FreeImage_ConvertToGreyscale(dib.ToPointer()));
+                            converted = new FIBitmap(FreeImage_ConvertToGreyscale(dib.ToPointer()));
                         }
-                        else if (flag2)
+                        else if (forceGreyscale)
                         {
-                            fIBitmap2 = new FIBitmap(FreeImage_ConvertToGreyscale(dib.ToPointer()));
+                            converted = new FIBitmap(FreeImage_ConvertToGreyscale(dib.ToPointer()));
                         }
                         else
                         {
-                            FIBitmap fIBitmap8 = new FIBitmap(FreeImage_ConvertTo24Bits(dib.ToPointer()));
+                            FIBitmap bitmap24 = new FIBitmap(FreeImage_ConvertTo24Bits(dib.ToPointer()));
                             // The 8-bit path uses the plain quantizer, which takes no palette-size
                             // argument.
-                            fIBitmap2 = new FIBitmap(FreeImage_ColorQuantize(fIBitmap8.ToPointer(), (FREE_IMAGE_QUANTIZE)quantizationMethod));
-                            Unload(fIBitmap8);
+                            converted = new FIBitmap(FreeImage_ColorQuantize(bitmap24.ToPointer(), (FREE_IMAGE_QUANTIZE)quantizationMethod));
+                            Unload(bitmap24);
                         }
                         break;
-                    case 16:
-                        if (flag2)
+                    case FreeImageColorDepth.FICD16BPP:
+                        if (forceGreyscale)
                         {
-                            FIBitmap fIBitmap9 = new FIBitmap(FreeImage_ConvertToGreyscale(dib.ToPointer()));
-                            fIBitmap2 = new FIBitmap(FreeImage_ConvertTo16Bits565(fIBitmap9.ToPointer()));
-                            Unload(fIBitmap9);
+                            FIBitmap greyscale = new FIBitmap(FreeImage_ConvertToGreyscale(dib.ToPointer()));
+                            converted = new FIBitmap(FreeImage_ConvertTo16Bits565(greyscale.ToPointer()));
+                            Unload(greyscale);
                         }
                         else if (bpp != 16 || FreeImage_GetRedMask(dib.ToPointer()) != 63488 || FreeImage_GetGreenMask(dib.ToPointer()) != 2016 || FreeImage_GetBlueMask(dib.ToPointer()) != 31)
                         {
-                            fIBitmap2 = new FIBitmap(FreeImage_ConvertTo16Bits565(dib.ToPointer()));
+                            converted = new FIBitmap(FreeImage_ConvertTo16Bits565(dib.ToPointer()));
                         }
                         break;
-                    case 18:
-                        if (flag2)
+                    case FreeImageColorDepth.FICD16BPP555:
+                        if (forceGreyscale)
                         {
-                            FIBitmap fIBitmap10 = new FIBitmap(FreeImage_ConvertToGreyscale(dib.ToPointer()));
-                            fIBitmap2 = new FIBitmap(FreeImage_ConvertTo16Bits555(fIBitmap10.ToPointer()));
-                            Unload(fIBitmap10);
+                            FIBitmap greyscale = new FIBitmap(FreeImage_ConvertToGreyscale(dib.ToPointer()));
+                            converted = new FIBitmap(FreeImage_ConvertTo16Bits555(greyscale.ToPointer()));
+                            Unload(greyscale);
                         }
                         else if (bpp != 16 || FreeImage_GetRedMask(dib.ToPointer()) != 31744 || FreeImage_GetGreenMask(dib.ToPointer()) != 992 || FreeImage_GetBlueMask(dib.ToPointer()) != 31)
                         {
-                            fIBitmap2 = new FIBitmap(FreeImage_ConvertTo16Bits555(dib.ToPointer()));
+                            converted = new FIBitmap(FreeImage_ConvertTo16Bits555(dib.ToPointer()));
                         }
                         break;
-                    case 24:
-                        if (flag2)
+                    case FreeImageColorDepth.FICD24BPP:
+                        if (forceGreyscale)
                         {
-                            FIBitmap fIBitmap11 = new FIBitmap(FreeImage_ConvertToGreyscale(dib.ToPointer()));
-                            fIBitmap2 = new FIBitmap(FreeImage_ConvertTo24Bits(fIBitmap11.ToPointer()));
-                            Unload(fIBitmap11);
+                            FIBitmap greyscale = new FIBitmap(FreeImage_ConvertToGreyscale(dib.ToPointer()));
+                            converted = new FIBitmap(FreeImage_ConvertTo24Bits(greyscale.ToPointer()));
+                            Unload(greyscale);
                         }
                         else if (bpp != 24)
                         {
-                            fIBitmap2 = new FIBitmap(FreeImage_ConvertTo24Bits(dib.ToPointer()));
+                            converted = new FIBitmap(FreeImage_ConvertTo24Bits(dib.ToPointer()));
                         }
                         break;
-                    case 32:
-                        if (flag2)
+                    case FreeImageColorDepth.FICD32BPP:
+                        if (forceGreyscale)
                         {
-                            FIBitmap fIBitmap12 = new FIBitmap(FreeImage_ConvertToGreyscale(dib.ToPointer()));
-                            fIBitmap2 = new FIBitmap(FreeImage_ConvertTo32Bits(fIBitmap12.ToPointer()));
-                            Unload(fIBitmap12);
+                            FIBitmap greyscale = new FIBitmap(FreeImage_ConvertToGreyscale(dib.ToPointer()));
+                            converted = new FIBitmap(FreeImage_ConvertTo32Bits(greyscale.ToPointer()));
+                            Unload(greyscale);
                         }
                         else if (bpp != 32)
                         {
-                            fIBitmap2 = new FIBitmap(FreeImage_ConvertTo32Bits(dib.ToPointer()));
+                            converted = new FIBitmap(FreeImage_ConvertTo32Bits(dib.ToPointer()));
                         }
                         break;
                 }
@@ -659,7 +660,7 @@ namespace CyraNia.Imaging.Wrappers
             // A null result means no conversion happened or the target depth was not recognised,
             // and the same instance is returned. In that case unloadSource is ignored, so the
             // caller must not free the source twice.
-            if (fIBitmap2 == null)
+            if (converted == null)
             {
                 return dib;
             }
@@ -669,7 +670,7 @@ namespace CyraNia.Imaging.Wrappers
             {
                 Unload(dib);
             }
-            return fIBitmap2;
+            return converted;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
