@@ -170,20 +170,20 @@ namespace CyraNia.Imaging.Wrappers
         /// </summary>
         public static unsafe byte[] GetTransparencyTable(FIBitmap dib)
         {
-            uint num = FreeImage_GetTransparencyCount(dib.ToPointer());
-            byte[] array = new byte[(int)num];
+            uint count = FreeImage_GetTransparencyCount(dib.ToPointer());
+            byte[] table = new byte[(int)count];
             byte* ptr = FreeImage_GetTransparencyTable(dib.ToPointer());
-            int num2 = 0;
-            if (num2 < num)
+            int i = 0;
+            if (i < count)
             {
                 do
                 {
-                    array[num2] = ptr[num2];
-                    num2++;
+                    table[i] = ptr[i];
+                    i++;
                 }
-                while (num2 < num);
+                while (i < count);
             }
-            return array;
+            return table;
         }
 
         public static unsafe int GetHeight(FIBitmap dib)
@@ -333,10 +333,10 @@ namespace CyraNia.Imaging.Wrappers
             Marshal.Copy(data, 0, ptr2, data.Length);
             // This stream is local and is closed before returning, unlike the load methods,
             // because only the format result is needed.
-            FIMEMORY* ptr3 = FreeImage_OpenMemory(ptr, (uint)data.Length);
-            FREE_IMAGE_FORMAT result = FreeImage_GetFileTypeFromMemory(ptr3, data.Length);
+            FIMEMORY* memory = FreeImage_OpenMemory(ptr, (uint)data.Length);
+            FREE_IMAGE_FORMAT result = FreeImage_GetFileTypeFromMemory(memory, data.Length);
             // The stream is closed before the buffer it points into is freed.
-            FreeImage_CloseMemory(ptr3);
+            FreeImage_CloseMemory(memory);
             delete(ptr);
             return (FreeImageFormat)result;
         }
@@ -417,22 +417,22 @@ namespace CyraNia.Imaging.Wrappers
         public static unsafe Palette GetPalette(FIBitmap data)
         {
             FIBITMAP* ptr = data.ToPointer();
-            uint num = FreeImage_GetColorsUsed(ptr);
+            uint colors = FreeImage_GetColorsUsed(ptr);
             // A bitmap with no palette (high colour) returns null instead of an empty Palette.
-            if (num == 0)
+            if (colors == 0)
             {
                 return null;
             }
-            return new Palette(FreeImage_GetPalette(ptr), num);
+            return new Palette(FreeImage_GetPalette(ptr), colors);
         }
 
         public static unsafe void SetPalette(FIBitmap data, Palette pal)
         {
             FIBITMAP* ptr = data.ToPointer();
-            uint num = FreeImage_GetColorsUsed(ptr);
+            uint colors = FreeImage_GetColorsUsed(ptr);
             // Writes only when the palette sizes match exactly; otherwise the call silently does
             // nothing.
-            if (num != 0 && num == pal.data.Length)
+            if (colors != 0 && colors == pal.data.Length)
             {
                 tagRGBQUAD* palette = FreeImage_GetPalette(ptr);
                 pal.ToRGBQUAD(palette);
