@@ -70,8 +70,7 @@ namespace CyraNia.Imaging.Wrappers
             // The bytes are copied into native memory, which the native stream reads for as long
             // as it stays open.
             byte* ptr = (byte*)AllocateMemory((uint)data.Length);
-            nint ptr2 = new IntPtr(ptr);
-            Marshal.Copy(data, 0, ptr2, data.Length);
+            Marshal.Copy(data, 0, new IntPtr(ptr), data.Length);
             // The stream is kept in a static field because CloseMultiBitmap closes it later. The
             // pages read from it stay tied to this stream until then.
             memoryMultiBitmap = FreeImage_OpenMemory(ptr, (uint)data.Length);
@@ -90,8 +89,7 @@ namespace CyraNia.Imaging.Wrappers
         public static unsafe FIBitmap LoadFromMemory(FreeImageFormat fif, byte[] data, FreeImageSaveFlags flags)
         {
             byte* ptr = (byte*)AllocateMemory((uint)data.Length);
-            nint ptr2 = new IntPtr(ptr);
-            Marshal.Copy(data, 0, ptr2, data.Length);
+            Marshal.Copy(data, 0, new IntPtr(ptr), data.Length);
             // The bitmap is fully decoded by the load, so the stream and its buffer are released
             // before returning.
             memoryBitmap = FreeImage_OpenMemory(ptr, (uint)data.Length);
@@ -125,9 +123,7 @@ namespace CyraNia.Imaging.Wrappers
         [return: MarshalAs(UnmanagedType.U1)]
         public static unsafe bool MovePage(FIMultiBitmap multidata, int target, int source)
         {
-            int num = ((FreeImage_MovePage(multidata.ToPointer(), target, source) == 0) ? 0 : 1);
-            bool result = num != 0;
-            return result;
+            return FreeImage_MovePage(multidata.ToPointer(), target, source) != 0;
         }
 
         public static unsafe void DeletePage(FIMultiBitmap data, int page)
@@ -143,9 +139,7 @@ namespace CyraNia.Imaging.Wrappers
         [return: MarshalAs(UnmanagedType.U1)]
         public static unsafe bool Invert(FIBitmap data)
         {
-            int num = ((FreeImage_Invert(data.ToPointer()) == 0) ? 0 : 1);
-            bool result = num != 0;
-            return result;
+            return FreeImage_Invert(data.ToPointer()) != 0;
         }
 
         public static unsafe FIBitmap Rescale(FIBitmap data, int width, int height, FreeImageFilter filter)
@@ -156,8 +150,7 @@ namespace CyraNia.Imaging.Wrappers
         [return: MarshalAs(UnmanagedType.U1)]
         public static unsafe bool IsTransparent(FIBitmap dib)
         {
-            byte b = ((FreeImage_IsTransparent(dib.ToPointer()) != 0) ? ((byte)1) : ((byte)0));
-            return b != 0;
+            return FreeImage_IsTransparent(dib.ToPointer()) != 0;
         }
 
         public static unsafe int GetTransparencyCount(FIBitmap dib)
@@ -215,12 +208,12 @@ namespace CyraNia.Imaging.Wrappers
         {
             // Converts dots per metre to dots per inch: one inch is 0.0254 m, and adding 0.5
             // rounds to nearest. Example: 3780 dpm × 0.0254 = 96.01, which gives 96 dpi.
-            return (int)((double)FreeImage_GetDotsPerMeterX(dib.ToPointer()) * 0.0254 + 0.5);
+            return (int)(FreeImage_GetDotsPerMeterX(dib.ToPointer()) * 0.0254 + 0.5);
         }
 
         public static unsafe int GetResolutionY(FIBitmap dib)
         {
-            return (int)((double)FreeImage_GetDotsPerMeterY(dib.ToPointer()) * 0.0254 + 0.5);
+            return (int)(FreeImage_GetDotsPerMeterY(dib.ToPointer()) * 0.0254 + 0.5);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
@@ -313,12 +306,12 @@ namespace CyraNia.Imaging.Wrappers
         {
             // Converts dpi to dots per metre with rounding. Example: 96 / 0.0254 = 3779.5, and
             // adding 0.5 gives 3780.
-            FreeImage_SetDotsPerMeterX(dib.ToPointer(), (uint)((double)res / 0.0254 + 0.5));
+            FreeImage_SetDotsPerMeterX(dib.ToPointer(), (uint)(res / 0.0254 + 0.5));
         }
 
         public static unsafe void SetResolutionY(FIBitmap dib, uint res)
         {
-            FreeImage_SetDotsPerMeterY(dib.ToPointer(), (uint)((double)res / 0.0254 + 0.5));
+            FreeImage_SetDotsPerMeterY(dib.ToPointer(), (uint)(res / 0.0254 + 0.5));
         }
 
         public static unsafe FreeImageFormat GetFileType(string filename)
@@ -329,8 +322,7 @@ namespace CyraNia.Imaging.Wrappers
         public static unsafe FreeImageFormat GetFileTypeFromMemory(byte[] data)
         {
             byte* ptr = (byte*)AllocateMemory((uint)data.Length);
-            nint ptr2 = new IntPtr(ptr);
-            Marshal.Copy(data, 0, ptr2, data.Length);
+            Marshal.Copy(data, 0, new IntPtr(ptr), data.Length);
             // This stream is local and is closed before returning, unlike the load methods,
             // because only the format result is needed.
             FIMEMORY* memory = FreeImage_OpenMemory(ptr, (uint)data.Length);
@@ -442,10 +434,8 @@ namespace CyraNia.Imaging.Wrappers
         public static unsafe void SetTransparencyTable(FIBitmap data, byte[] table, int count)
         {
             byte* ptr = (byte*)AllocateMemory((uint)table.Length);
-            FIBITMAP* ptr2 = data.ToPointer();
-            nint ptr3 = new IntPtr(ptr);
-            Marshal.Copy(table, 0, ptr3, table.Length);
-            FreeImage_SetTransparencyTable(ptr2, ptr, count);
+            Marshal.Copy(table, 0, new IntPtr(ptr), table.Length);
+            FreeImage_SetTransparencyTable(data.ToPointer(), ptr, count);
         }
 
         public static unsafe FIBitmap ConvertTo4Bits(FIBitmap dib)
@@ -676,24 +666,19 @@ namespace CyraNia.Imaging.Wrappers
         [return: MarshalAs(UnmanagedType.U1)]
         public static unsafe bool HasBackgroundColor(FIBitmap dib)
         {
-            byte b = ((FreeImage_HasBackgroundColor(dib.ToPointer()) != 0) ? ((byte)1) : ((byte)0));
-            return b != 0;
+            return FreeImage_HasBackgroundColor(dib.ToPointer()) != 0;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public static unsafe bool GetBackgroundColor(FIBitmap dib, RgbQuad rgb)
         {
-            tagRGBQUAD* ptr = rgb.ToPointer();
-            byte b = ((FreeImage_GetBackgroundColor(dib.ToPointer(), ptr) != 0) ? ((byte)1) : ((byte)0));
-            return b != 0;
+            return FreeImage_GetBackgroundColor(dib.ToPointer(), rgb.ToPointer()) != 0;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public static unsafe bool SetBackgroundColor(FIBitmap dib, RgbQuad rgb)
         {
-            tagRGBQUAD* ptr = rgb.ToPointer();
-            byte b = ((FreeImage_SetBackgroundColor(dib.ToPointer(), ptr) != 0) ? ((byte)1) : ((byte)0));
-            return b != 0;
+            return FreeImage_SetBackgroundColor(dib.ToPointer(), rgb.ToPointer()) != 0;
         }
 
         public static unsafe FIBitmap Threshold(FIBitmap dib, byte t)
@@ -719,8 +704,7 @@ namespace CyraNia.Imaging.Wrappers
                 throw new ArgumentNullException("dib");
             }
             bool result = true;
-            uint num = FreeImage_GetBPP(dib.ToPointer());
-            switch (num)
+            switch (FreeImage_GetBPP(dib.ToPointer()))
             {
                 // Any depth other than 1, 4 or 8 bpp is never considered greyscale here.
                 default:
@@ -791,67 +775,56 @@ namespace CyraNia.Imaging.Wrappers
         public static unsafe bool SetTagValue(FITag tag, byte[] value)
         {
             byte* ptr = (byte*)AllocateMemory((uint)value.Length);
-            nint ptr2 = new IntPtr(ptr);
-            Marshal.Copy(value, 0, ptr2, value.Length);
-            byte b = ((FreeImage_SetTagValue(tag.ToPointer(), ptr) != 0) ? ((byte)1) : ((byte)0));
-            return b != 0;
+            Marshal.Copy(value, 0, new IntPtr(ptr), value.Length);
+            return FreeImage_SetTagValue(tag.ToPointer(), ptr) != 0;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public static unsafe bool SetTagLength(FITag tag, uint length)
         {
-            byte b = ((FreeImage_SetTagLength(tag.ToPointer(), length) != 0) ? ((byte)1) : ((byte)0));
-            return b != 0;
+            return FreeImage_SetTagLength(tag.ToPointer(), length) != 0;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public static unsafe bool SetTagID(FITag tag, ushort id)
         {
-            byte b = ((FreeImage_SetTagID(tag.ToPointer(), id) != 0) ? ((byte)1) : ((byte)0));
-            return b != 0;
+            return FreeImage_SetTagID(tag.ToPointer(), id) != 0;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public static unsafe bool SetTagType(FITag tag, FreeImageMDType type)
         {
-            byte b = ((FreeImage_SetTagType(tag.ToPointer(), (FREE_IMAGE_MDTYPE)type) != 0) ? ((byte)1) : ((byte)0));
-            return b != 0;
+            return FreeImage_SetTagType(tag.ToPointer(), (FREE_IMAGE_MDTYPE)type) != 0;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public static unsafe bool SetMetadata(FreeImageMDModel model, FIBitmap dib, string key, FITag tag)
         {
-            sbyte* key2 = ToAnsiPointer(key);
-            byte b = ((FreeImage_SetMetadata((FREE_IMAGE_MDMODEL)model, dib.ToPointer(), key2, tag.ToPointer()) != 0) ? ((byte)1) : ((byte)0));
-            return b != 0;
+            return FreeImage_SetMetadata((FREE_IMAGE_MDMODEL)model, dib.ToPointer(), ToAnsiPointer(key), tag.ToPointer()) != 0;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public static unsafe bool CloneMetadata(FIBitmap dst, FIBitmap src)
         {
-            byte b = ((FreeImage_CloneMetadata(dst.ToPointer(), src.ToPointer()) != 0) ? ((byte)1) : ((byte)0));
-            return b != 0;
+            return FreeImage_CloneMetadata(dst.ToPointer(), src.ToPointer()) != 0;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public static bool FIFSupportsReading(FreeImageFormat fif)
         {
-            byte b = ((FreeImage_FIFSupportsReading((FREE_IMAGE_FORMAT)fif) != 0) ? ((byte)1) : ((byte)0));
-            return b != 0;
+            return FreeImage_FIFSupportsReading((FREE_IMAGE_FORMAT)fif) != 0;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public static bool FIFSupportsWriting(FreeImageFormat fif)
         {
-            byte b = ((FreeImage_FIFSupportsWriting((FREE_IMAGE_FORMAT)fif) != 0) ? ((byte)1) : ((byte)0));
-            return b != 0;
+            return FreeImage_FIFSupportsWriting((FREE_IMAGE_FORMAT)fif) != 0;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public static bool FIFSupportsExportType(FreeImageFormat fif, FreeImageType type)
         {
-            byte b = ((FreeImage_FIFSupportsExportType((FREE_IMAGE_FORMAT)fif, (FREE_IMAGE_TYPE)type) != 0) ? ((byte)1) : ((byte)0));
-            return b != 0;
+            return FreeImage_FIFSupportsExportType((FREE_IMAGE_FORMAT)fif, (FREE_IMAGE_TYPE)type) != 0;
         }
 
         public static unsafe FIBitmap ConvertToFloat(FIBitmap src)
@@ -900,8 +873,7 @@ namespace CyraNia.Imaging.Wrappers
             // Saving uses the wide-character path, while loading uses an ANSI path, so file names
             // outside the ANSI code page can be saved but may not load.
             char* ptr = ToUnicodePointer(filename);
-            byte b = ((FreeImage_SaveU((FREE_IMAGE_FORMAT)fif, dib.ToPointer(), ptr, (int)flags) != 0) ? ((byte)1) : ((byte)0));
-            return b != 0;
+            return FreeImage_SaveU((FREE_IMAGE_FORMAT)fif, dib.ToPointer(), ptr, (int)flags) != 0;
         }
 
         public static PropertyItem CreatePropertyItem()
@@ -914,8 +886,7 @@ namespace CyraNia.Imaging.Wrappers
         [return: MarshalAs(UnmanagedType.U1)]
         public static unsafe bool CloseMultiBitmap(FIMultiBitmap data, FreeImageSaveFlags flags)
         {
-            int num = ((FreeImage_CloseMultiBitmap(data.ToPointer(), (int)flags) == 0) ? 0 : 1);
-            bool result = num != 0;
+            bool result = FreeImage_CloseMultiBitmap(data.ToPointer(), (int)flags) != 0;
             // Closes the multipage stream and frees its buffer only for the bitmap loaded from it.
             if (memoryMultiBitmap != null && data.ToPointer() == memoryMultiBitmapOwner)
             {
