@@ -6,7 +6,7 @@ using CyraNia.Blazor.Models;
 namespace CyraNia.Blazor.UI
 {
     /// <summary>
-    /// The fields ImgEdit.cs, ImgEdit.2.razor.cs and ImgEdit.5.razor.cs use, and the helpers they call.
+    /// The fields ImgEdit.cs, ImgEdit.PagesFiltersOcrAndSave.cs and ImgEdit.StyleAndToolRequests.cs use, and the helpers they call.
     /// </summary>
     public partial class ImgEdit : ComponentBase, IDisposable
     {
