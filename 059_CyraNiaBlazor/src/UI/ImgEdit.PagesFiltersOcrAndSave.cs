@@ -20,15 +20,15 @@ public partial class ImgEdit : ComponentBase, IDisposable
     /// <returns></returns>
     public async Task AppendPageFile(string imageBase64, int startPage, int endPage)
     {
-        // Every public action checks axj first. Until the module reference exists, or if it is
+        // Every public action checks jsModule first. Until the module reference exists, or if it is
         // never set, the call quietly does nothing, with no exception and no queueing, so an early
         // call is simply lost.
-        if (axj is not null)
+        if (jsModule is not null)
         {
             // startPage and endPage are sent exactly as given, and -1 in both means every page of
             // the source. For example, (0, 2) appends the first three source pages when indexes
             // start at 0.
-            await axj.InvokeVoidAsync(ImgEditJSModule.AppendPageFile,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.AppendPageFile,
                                     ID,
                                     imageBase64,
                                     startPage,
@@ -45,9 +45,9 @@ public partial class ImgEdit : ComponentBase, IDisposable
     /// <returns></returns>
     public async Task AppendPageRemote(string serverFilePath, int startPage, int endPage)
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.AppendPageRemote,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.AppendPageRemote,
                                     ID,
                                     serverFilePath,
                                     startPage,
@@ -65,12 +65,12 @@ public partial class ImgEdit : ComponentBase, IDisposable
     /// <returns></returns>
     public async Task InsertPageUrl(Uri imageUri, int beginPosition, int startPage, int endPage)
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
             // OriginalString passes the URL exactly as the caller wrote it, without the escaping
             // or normalizing that ToString or AbsoluteUri may apply, so a relative URI is sent as
             // well. A null imageUri throws here before anything is sent.
-            await axj.InvokeVoidAsync(ImgEditJSModule.InsertPageUrl,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.InsertPageUrl,
                                     ID,
                                     imageUri.OriginalString,
                                     beginPosition,
@@ -89,9 +89,9 @@ public partial class ImgEdit : ComponentBase, IDisposable
 /// <returns></returns>
 public async Task InsertPageFile(string imageBase64, int beginPosition, int startPage, int endPage)
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.InsertPageFile,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.InsertPageFile,
                                     ID,
                                     imageBase64,
                                     beginPosition,
@@ -110,9 +110,9 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task InsertPageRemote(string serverFilePath, int beginPosition, int startPage, int endPage)
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.InsertPageRemote,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.InsertPageRemote,
                                     ID,
                                     serverFilePath,
                                     beginPosition,
@@ -129,9 +129,9 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     {
         // This overload deletes the page held in the Page property when the call is made; to
         // delete any other page, use DeletePage(int).
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.DeletePage,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.DeletePage,
                                     ID,
                                     Page
                                     );
@@ -146,9 +146,9 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     {
         // The page number is passed as given, and nothing is checked against the page count on
         // this side.
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.DeletePage,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.DeletePage,
                                     ID,
                                     page
                                     );
@@ -162,11 +162,11 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task MovePage(int sourcePage, int targetPage)
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
             // Source and target page numbers are passed as given, with no range or equality checks
             // on this side.
-            await axj.InvokeVoidAsync(ImgEditJSModule.MovePage,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.MovePage,
                                     ID,
                                     sourcePage,
                                     targetPage
@@ -179,9 +179,9 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task Undo()
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.Undo,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.Undo,
                                     ID
                                     );
         }
@@ -192,9 +192,9 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task Redo()
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.Redo,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.Redo,
                                     ID
                                     );
         }
@@ -206,9 +206,9 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task FilterMedian(int matrixSize)
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.FilterMedian,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.FilterMedian,
                                     ID,
                                     matrixSize
                                     );
@@ -221,9 +221,9 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task FilterBlackAndWhite(float value)
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.FilterBlackAndWhite,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.FilterBlackAndWhite,
                                     ID,
                                     value
                                     );
@@ -235,9 +235,9 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task FilterAutoThreshold()
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.FilterAutoThreshold,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.FilterAutoThreshold,
                                     ID
                                     );
         }
@@ -248,9 +248,9 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task FilterInvert()
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.FilterInvert,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.FilterInvert,
                                     ID
                                     );
         }
@@ -261,9 +261,9 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task FilterBayerDithering()
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.FilterBayerDithering,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.FilterBayerDithering,
                                     ID
                                     );
         }
@@ -274,9 +274,9 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task FilterFloydSteinbergDithering()
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.FilterFloydSteinbergDithering,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.FilterFloydSteinbergDithering,
                                     ID
                                     );
         }
@@ -287,9 +287,9 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task FilterOrderedDithering()
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync((ImgEditJSModule.FilterOrderedDithering),
+            await jsModule.InvokeVoidAsync((ImgEditJSModule.FilterOrderedDithering),
                                     ID
                                     );
         }
@@ -300,9 +300,9 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task FilterGrayScale()
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.FilterGrayScale,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.FilterGrayScale,
                                     ID
                                     );
         }
@@ -313,9 +313,9 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task FilterSmooth()
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.FilterSmooth,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.FilterSmooth,
                                     ID
                                     );
         }
@@ -327,9 +327,9 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task FilterBrightness(int value)
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.FilterBrightness,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.FilterBrightness,
                                     ID,
                                     value
                                     );
@@ -342,9 +342,9 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task FilterContrast(int value)
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.FilterContrast,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.FilterContrast,
                                     ID,
                                     value
                                     );
@@ -359,9 +359,9 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task FilterGamma(float red, float green, float blue)
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.FilterGamma,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.FilterGamma,
                                     ID,
                                     red,
                                     green,
@@ -378,9 +378,9 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task FilterColor(int red, int green, int blue)
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.FilterColor,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.FilterColor,
                                     ID,
                                     red,
                                     green,
@@ -395,9 +395,9 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task FilterGaussianBlur(int value)
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.FilterGaussianBlur,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.FilterGaussianBlur,
                                     ID,
                                     value
                                     );
@@ -410,9 +410,9 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task FilterMeanRemoval(int value)
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.FilterMeanRemoval,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.FilterMeanRemoval,
                                     ID,
                                     value
                                     );
@@ -424,9 +424,9 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task FilterSharpen()
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.FilterSharpen,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.FilterSharpen,
                                     ID
                                     );
         }
@@ -437,9 +437,9 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task FilterEdgeDetectQuick()
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.FilterEdgeDetectQuick,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.FilterEdgeDetectQuick,
                                     ID
                                     );
         }
@@ -451,9 +451,9 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task FilterRandomJitter(int value)
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.FilterRandomJitter,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.FilterRandomJitter,
                                     ID,
                                     value
                                     );
@@ -466,9 +466,9 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task FilterMoire(int value)
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.FilterMoire,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.FilterMoire,
                                     ID,
                                     value
                                     );
@@ -480,9 +480,9 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task FilterEdgeHorizontal()
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.FilterEdgeHorizontal,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.FilterEdgeHorizontal,
                                     ID
                                     );
         }
@@ -493,9 +493,9 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task FilterEdgeVertical()
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.FilterEdgeVertical,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.FilterEdgeVertical,
                                     ID
                                     );
         }
@@ -509,9 +509,9 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     {
         // The documented range is 0 to 7, but the byte type only keeps values between 0 and 255.
         // Values from 8 to 255 reach the browser unchecked.
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.FilterEdgeKirsh,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.FilterEdgeKirsh,
                                     ID,
                                     value
                                     );
@@ -524,9 +524,9 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task FilterEdgePrewitt(byte value)
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.FilterEdgePrewitt,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.FilterEdgePrewitt,
                                     ID,
                                     value
                                     );
@@ -539,9 +539,9 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task FilterEdgeSobell(byte value)
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.FilterEdgeSobell,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.FilterEdgeSobell,
                                     ID,
                                     value
                                     );
@@ -554,9 +554,9 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task FilterEdgeHomogeneity(byte value)
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.FilterEdgeHomogeneity,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.FilterEdgeHomogeneity,
                                     ID,
                                     value
                                     );
@@ -569,9 +569,9 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task FilterCharImprovement(byte value)
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.FilterCharImprovement,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.FilterCharImprovement,
                                     ID,
                                     value
                                     );
@@ -584,9 +584,9 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task FilterEdgeDifference(byte value)
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.FilterEdgeDifference,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.FilterEdgeDifference,
                                     ID,
                                     value
                                     );
@@ -599,9 +599,9 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task FilterEdgeEnhance(byte value)
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.FilterEdgeEnhance,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.FilterEdgeEnhance,
                                     ID,
                                     value
                                     );
@@ -615,9 +615,9 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task FilterSwirl(float value, bool antiAlias)
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.FilterSwirl,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.FilterSwirl,
                                     ID,
                                     value,
                                     antiAlias
@@ -631,9 +631,9 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task FilterSphere(bool antiAlias)
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.FilterSphere,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.FilterSphere,
                                     ID,
                                     antiAlias
                                     );
@@ -647,9 +647,9 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task FilterTimeWarp(byte value, bool antiAlias)
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.FilterTimeWarp,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.FilterTimeWarp,
                                     ID,
                                     value,
                                     antiAlias
@@ -664,9 +664,9 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task FilterWater(short value, bool antiAlias)
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.FilterWater,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.FilterWater,
                                     ID,
                                     value,
                                     antiAlias
@@ -681,9 +681,9 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task FilterPixelate(short value, bool grid)
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.FilterPixelate,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.FilterPixelate,
                                     ID,
                                     value,
                                     grid
@@ -696,12 +696,12 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task RemoveBorders()
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
             // The no-argument overload uses fixed defaults: the border color is detected
             // automatically, tolerance is 100 and removed borders are filled with white. In this
             // order the color comes before the tolerance, and the replacement color comes last.
-            await axj.InvokeVoidAsync(ImgEditJSModule.RemoveBorders,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.RemoveBorders,
                                     ID,
                                     ICColorName.Auto,
                                     100,
@@ -718,13 +718,13 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task RemoveBorders(ICColor originalColor, ICColor replaceColor, int tolerance)
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
             // The arguments are reordered for the browser call. tolerance is passed between the
             // two colors, so a caller's (original, replace, tolerance) becomes (original,
             // tolerance, replace). Both colors go over as hex strings, and a null color throws
             // before the call.
-            await axj.InvokeVoidAsync(ImgEditJSModule.RemoveBorders,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.RemoveBorders,
                                     ID,
                                     originalColor.HexColor,
                                     tolerance,
@@ -738,9 +738,9 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task AutoCropImage()
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.AutoCropImage,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.AutoCropImage,
                                     ID
                                     );
         }
@@ -752,9 +752,9 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task DeskewImage(bool preserveEdges)
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.DeskewImage,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.DeskewImage,
                                     ID,
                                     preserveEdges
                                     );
@@ -767,9 +767,9 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task FilterDespeckle(bool extensive)
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.FilterDespeckle,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.FilterDespeckle,
                                     ID,
                                     extensive
                                     );
@@ -785,9 +785,9 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task FilterOpenMorphology(int matrix, bool blue = true, bool green = true, bool red = true)
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.FilterOpenMorphology,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.FilterOpenMorphology,
                                     ID,
                                     matrix,
                                     blue,
@@ -806,9 +806,9 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task FilterCloseMorphology(int matrix, bool blue = true, bool green = true, bool red = true)
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.FilterCloseMorphology,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.FilterCloseMorphology,
                                     ID,
                                     matrix,
                                     blue,
@@ -827,9 +827,9 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task FilterDilate(int matrix, bool blue = true, bool green = true, bool red = true)
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.FilterDilate,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.FilterDilate,
                                     ID,
                                     matrix,
                                     blue,
@@ -848,9 +848,9 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task FilterErode(int matrix, bool blue = true, bool green = true, bool red = true)
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.FilterErode,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.FilterErode,
                                     ID,
                                     matrix,
                                     blue,
@@ -868,9 +868,9 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     public async Task FilterCartoon(int filterSize, byte threshold)
     {
         // A filterSize of -1 asks for automatic sizing, as the parameter doc says.
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.FilterCartoon,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.FilterCartoon,
                                     ID,
                                     filterSize,
                                     threshold
@@ -884,9 +884,9 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task FilterOilPaint(int brushSize)
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.FilterOilPaint,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.FilterOilPaint,
                                     ID,
                                     brushSize
                                     );
@@ -899,11 +899,11 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task HolePunchRemoval(int minSize)
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
             // null in place of a fill color leaves the choice of background to the browser side;
             // the other overload sends an explicit hex color in the same position.
-            await axj.InvokeVoidAsync(ImgEditJSModule.HolePunchRemoval,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.HolePunchRemoval,
                                     ID,
                                     null,
                                     minSize
@@ -918,9 +918,9 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task HolePunchRemoval(ICColor fillColor, int minSize)
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.HolePunchRemoval,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.HolePunchRemoval,
                                     ID,
                                     fillColor.HexColor,
                                     minSize
@@ -937,9 +937,9 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task LineRemoval(ICColor fillColor, int minSize, int maxSize, int lineSize)
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.LineRemoval,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.LineRemoval,
                                     ID,
                                     fillColor.HexColor,
                                     minSize,
@@ -955,13 +955,13 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task Print(CyraNia.Blazor.ImgEdit.ICImagePrintValues printValues)
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
             // Print settings are first turned into a JSON string and sent as text, not as an
             // object for the interop layer to serialize, so the browser receives the property
             // names produced by System.Text.Json defaults.
             string printJson = JsonSerializer.Serialize(printValues);
-                await axj.InvokeVoidAsync(ImgEditJSModule.Print,
+                await jsModule.InvokeVoidAsync(ImgEditJSModule.Print,
                                         ID,
                                         printJson
                                         );
@@ -976,11 +976,11 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task OCRImage(ICImageOCRLanguages ocrLanguage, ICImageOCRType ocrType, CyraNia.Blazor.ImgEdit.ICImageOCRPageType ocrPageType)
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
             // The OCR enums are handed to the interop serializer as they are, so the browser side
             // must accept whatever form that serializer gives them.
-            await axj.InvokeVoidAsync(ImgEditJSModule.OCRImage,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.OCRImage,
                                     ID,
                                     ocrLanguage,
                                     ocrType,
@@ -994,9 +994,9 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task OCRImageAbort()
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.OCRImageAbort,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.OCRImageAbort,
                                     ID
                                     );
         }
@@ -1011,14 +1011,14 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task SearchText(string value, bool matchAllWord, bool matchCase, bool searchUp)
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            // axk is sent between the search text and the flags. Its value comes from component
+            // imagePageCount is sent between the search text and the flags. Its value comes from component
             // state, not from the caller, so a search is always tied to it.
-            await axj.InvokeVoidAsync(ImgEditJSModule.SearchText,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.SearchText,
                                     ID,
                                     value,
-                                    axk,
+                                    imagePageCount,
                                     matchAllWord,
                                     matchCase,
                                     searchUp
@@ -1034,9 +1034,9 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task NextTextSearch(bool matchAllWord, bool matchCase, bool searchUp)
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.NextTextSearch,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.NextTextSearch,
                                     ID,
                                     matchAllWord,
                                     matchCase,
@@ -1050,9 +1050,9 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async Task ClearTextSearch()
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.ClearTextSearch,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.ClearTextSearch,
                                     ID
                                     );
         }
@@ -1064,12 +1064,12 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     /// <returns></returns>
     public async ValueTask<byte[]?> SaveImage(string filename)
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
             // The browser returns the saved image as an ICChunkItem rather than a single string. A
             // large result arrives split into several chunks that are fetched separately by the
             // item's ID, while a small one comes back whole in Value.
-            ICChunkItem itemValue = await axj.InvokeAsync<ICChunkItem>(ImgEditJSModule.SaveImage,
+            ICChunkItem itemValue = await jsModule.InvokeAsync<ICChunkItem>(ImgEditJSModule.SaveImage,
                                                        ID,
                                                        filename
                                                        );
@@ -1092,17 +1092,17 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
                     return null;
             }
         }
-        // Reached when the module is not loaded (axj is null) or when DownloadFile is false, so
+        // Reached when the module is not loaded (jsModule is null) or when DownloadFile is false, so
         // callers must handle null in both cases.
         return null;
     }
     public async Task SaveImageAs(string filename, CyraNia.Blazor.Common.ICImageOutputFormat saveImageFormat, CyraNia.Blazor.Common.ICPritaRiaression savePritaRiaression, CyraNia.Blazor.ImgEdit.ICImageSavePageOptions pageOptions)
     {
-        if (axj is not null)
+        if (jsModule is not null)
         {
             // Format, compression and page options are passed as enums for the browser to write
             // out the file. Nothing comes back, unlike SaveImage, which returns bytes.
-            await axj.InvokeVoidAsync(ImgEditJSModule.SaveImageAs,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.SaveImageAs,
                                     ID,
                                     filename,
                                     saveImageFormat,
@@ -1113,13 +1113,13 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
     }
     public async Task CloseImage()
     {
-        // The connect timer is cleared before the browser call, and whether or not axj is set, so
+        // The connect timer is cleared before the browser call, and whether or not jsModule is set, so
         // a pending timeout cannot fire onConnectTimeout while the image is closing or after the
         // module is gone.
         ClearConnectTimer();
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.CloseImage,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.CloseImage,
                                     ID
                                     );
         }
@@ -1129,29 +1129,29 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
         // Same order as CloseImage: the timer is cleared first so that closing the whole control
         // does not race with a connect timeout.
         ClearConnectTimer();
-        if (axj is not null)
+        if (jsModule is not null)
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.Close,
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.Close,
                                     ID
                                     );
         }
     }
     /// <summary>
     /// Runs as async void, so callers cannot await it and nothing here is awaited; it only releases
-    /// the timer held in azf and never calls into the browser module. Unhooking the Elapsed handler
+    /// the timer held in connectTimer and never calls into the browser module. Unhooking the Elapsed handler
     /// before Stop and Dispose keeps a tick already queued on another thread from calling
     /// onConnectTimeout on a component that is being torn down.
     /// </summary>
     public async void Dispose()
     {
         GC.SuppressFinalize(this);
-        // azf is only dealt with when set, so a component that never started the timer disposes
+        // connectTimer is only dealt with when set, so a component that never started the timer disposes
         // without error, and a second Dispose call finds the same field state.
-        if(azf is not null)
+        if(connectTimer is not null)
         {
-            azf.Elapsed -= _connectTimer_Elapsed;
-            azf.Stop();
-            azf.Dispose();
+            connectTimer.Elapsed -= _connectTimer_Elapsed;
+            connectTimer.Stop();
+            connectTimer.Dispose();
         }
     }
     protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
@@ -1182,7 +1182,7 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
         axs = 1;
         axt = 1;
         axu = new ICColor("#000000");
-        axv = string.Empty;
+        serviceUrl = string.Empty;
         axw = Guid.NewGuid().ToString();
         axy = CyraNia.Blazor.ImgEdit.ICImageDPISize.DPI_100;
         axz = true;
@@ -1226,7 +1226,7 @@ public async Task InsertPageFile(string imageBase64, int beginPosition, int star
         onConnectTimeout();
     }
     /// <summary>
-    /// This is the handler that Dispose detaches from azf. If azf is attached to a different
+    /// This is the handler that Dispose detaches from connectTimer. If connectTimer is attached to a different
     /// handler, the -= in Dispose will not remove it.
     /// </summary>
     private void _connectTimer_Elapsed(object? sender, ElapsedEventArgs? a)

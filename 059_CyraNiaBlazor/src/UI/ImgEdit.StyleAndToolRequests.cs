@@ -35,8 +35,8 @@ namespace CyraNia.Blazor.UI
         {
             string method = "Setting Operation";
 
-            int ip = await axj.InvokeAsync<int>("getInnerProcess", this.ID);
-            ICRectangle paperArea = await axj.InvokeAsync<ICRectangle>("getPaperArea", this.ID);
+            int ip = await jsModule.InvokeAsync<int>("getInnerProcess", this.ID);
+            ICRectangle paperArea = await jsModule.InvokeAsync<ICRectangle>("getPaperArea", this.ID);
 
             // The JS side stores the connection state as an int, so it is cast back to
             // ICConnectionStatus here.
@@ -57,11 +57,11 @@ namespace CyraNia.Blazor.UI
             // side, so CONNECTING, if set, is in place before the request starts.
             await this.CloseImage();
 
-            await axj.InvokeVoidAsync("setInnerProcess", this.ID, oldConnectionStatus);
+            await jsModule.InvokeVoidAsync("setInnerProcess", this.ID, oldConnectionStatus);
 
             this.RequestStarted();
 
-            object obj = await this.bav();
+            object obj = await this.GetCurrentOperation();
 
             var objSetting = new
             {
@@ -80,11 +80,11 @@ namespace CyraNia.Blazor.UI
                 dpiType = 2
             };
 
-            ICResponseStatus outRes = await ServiceClient.RequestService(new ICRequestServiceEventArgs() { MethodName = method, Url = axv, Message = JsonSerializer.Serialize(objSetting) });
+            ICResponseStatus outRes = await ServiceClient.RequestService(new ICRequestServiceEventArgs() { MethodName = method, Url = serviceUrl, Message = JsonSerializer.Serialize(objSetting) });
 
-            // axj is checked again after the awaited request. Results are only passed to the JS
+            // jsModule is checked again after the awaited request. Results are only passed to the JS
             // side while it is still set, but RequestFinished runs either way.
-            if (axj != null)
+            if (jsModule != null)
             {
                 if (outRes.Status)
                 {
@@ -104,7 +104,7 @@ namespace CyraNia.Blazor.UI
 
                             this.ConnectionStatusChanged(oldConnectionStatus);
 
-                            await axj.InvokeVoidAsync("setInnerProcess", this.ID, oldConnectionStatus);
+                            await jsModule.InvokeVoidAsync("setInnerProcess", this.ID, oldConnectionStatus);
 
                             // ImagesCount is optional. When it is absent, azg keeps its previous
                             // value.
@@ -119,16 +119,16 @@ namespace CyraNia.Blazor.UI
                         // The second argument to afterRequestService is the outcome code. Here 0
                         // means the changes were applied and 1 means they were rejected or the
                         // request failed.
-                        await axj.InvokeVoidAsync("afterRequestService", this.ID, 0, outRes);
+                        await jsModule.InvokeVoidAsync("afterRequestService", this.ID, 0, outRes);
                     }
                     else
                     {
-                        await axj.InvokeVoidAsync("afterRequestService", this.ID, 1, outRes);
+                        await jsModule.InvokeVoidAsync("afterRequestService", this.ID, 1, outRes);
                     }
                 }
                 else
                 {
-                    await axj.InvokeVoidAsync("afterRequestService", this.ID, 1, outRes);
+                    await jsModule.InvokeVoidAsync("afterRequestService", this.ID, 1, outRes);
                 }
             }
 
@@ -140,24 +140,24 @@ namespace CyraNia.Blazor.UI
         /// </summary>
         private async Task GetImageProperties()
         {
-            if (axj != null)
+            if (jsModule != null)
             {
                 try
                 {
                     // The values are read one after another. If a call throws, the fields read
                     // before it keep their new values, the later ones keep their old values, and
                     // the error is swallowed.
-                    axk = await axj.InvokeAsync<int>("getPageCount", this.ID);
+                    imagePageCount = await jsModule.InvokeAsync<int>("getPageCount", this.ID);
 
-                    axl = await axj.InvokeAsync<int>("getRotationAngle", this.ID);
+                    rotationAngle = await jsModule.InvokeAsync<int>("getRotationAngle", this.ID);
 
-                    ayi = await axj.InvokeAsync<ImageProperties>("getImageProperties", this.ID);
+                    imageProperties = await jsModule.InvokeAsync<ImageProperties>("getImageProperties", this.ID);
 
-                    ayj = await axj.InvokeAsync<PageProperties>("getPageProperties", this.ID);
+                    pageProperties = await jsModule.InvokeAsync<PageProperties>("getPageProperties", this.ID);
 
-                    ayk = await axj.InvokeAsync<PageMetadata>("getPageMetadata", this.ID);
+                    pageMetadata = await jsModule.InvokeAsync<PageMetadata>("getPageMetadata", this.ID);
 
-                    ayl = await axj.InvokeAsync<PagePaperSize>("getPagePaper", this.ID);
+                    pagePaperSize = await jsModule.InvokeAsync<PagePaperSize>("getPagePaper", this.ID);
                 }
                 catch { }
             }
@@ -168,7 +168,7 @@ namespace CyraNia.Blazor.UI
         /// </summary>
         private async Task ChangeResizingStatus()
         {
-            int ip = await axj.InvokeAsync<int>("getInnerProcess", this.ID);
+            int ip = await jsModule.InvokeAsync<int>("getInnerProcess", this.ID);
 
             ICConnectionStatus status = (ICConnectionStatus)ip;
 
@@ -178,13 +178,13 @@ namespace CyraNia.Blazor.UI
             {
                 this.RequestStarted();
 
-                object obj = await this.bav();
+                object obj = await this.GetCurrentOperation();
 
                 var objSetting = new { operation = obj, page = SelectedPage };
 
-                ICResponseStatus outRes = await ServiceClient.RequestService(new ICRequestServiceEventArgs() { MethodName = MethodsConstants.ChangeResizingStatus, Url = axv, Message = JsonSerializer.Serialize(objSetting) });
+                ICResponseStatus outRes = await ServiceClient.RequestService(new ICRequestServiceEventArgs() { MethodName = MethodsConstants.ChangeResizingStatus, Url = serviceUrl, Message = JsonSerializer.Serialize(objSetting) });
 
-                if (axj != null)
+                if (jsModule != null)
                 {
                     if (outRes.Status)
                     {
@@ -194,16 +194,16 @@ namespace CyraNia.Blazor.UI
                         {
                             // On success an explicit null extra argument is passed, unlike the
                             // failure calls.
-                            await axj.InvokeVoidAsync("afterRequestService", this.ID, 0, outRes, null);
+                            await jsModule.InvokeVoidAsync("afterRequestService", this.ID, 0, outRes, null);
                         }
                         else
                         {
-                            await axj.InvokeVoidAsync("afterRequestService", this.ID, 1, outRes);
+                            await jsModule.InvokeVoidAsync("afterRequestService", this.ID, 1, outRes);
                         }
                     }
                     else
                     {
-                        await axj.InvokeVoidAsync("afterRequestService", this.ID, 1, outRes);
+                        await jsModule.InvokeVoidAsync("afterRequestService", this.ID, 1, outRes);
                     }
                 }
 
@@ -221,22 +221,22 @@ namespace CyraNia.Blazor.UI
         /// <param name="method">Method name to do the operation.</param>
         private async Task ChangedPageFromTool(bool maintainRatio, float value, int width, int height, string method)
         {
-            // If axj is unset, the tool operation is skipped entirely and no request state is
+            // If jsModule is unset, the tool operation is skipped entirely and no request state is
             // raised.
-            if (axj != null)
+            if (jsModule != null)
             {
                 this.RequestStarted();
 
-                object obj = await this.bav();
+                object obj = await this.GetCurrentOperation();
 
                 // value, width and height are sent for every method. Each service method uses only
                 // the ones it needs, for example value for rotation or zoom and width/height for
                 // crop.
                 var objSetting = new { maintainRatio = maintainRatio, value = value, width = width, height = height, operation = obj, page = SelectedPage };
 
-                ICResponseStatus outRes = await ServiceClient.RequestService(new ICRequestServiceEventArgs() { MethodName = method, Url = axv, Message = JsonSerializer.Serialize(objSetting) });
+                ICResponseStatus outRes = await ServiceClient.RequestService(new ICRequestServiceEventArgs() { MethodName = method, Url = serviceUrl, Message = JsonSerializer.Serialize(objSetting) });
 
-                if (axj != null)
+                if (jsModule != null)
                 {
                     if (outRes.Status)
                     {
@@ -246,16 +246,16 @@ namespace CyraNia.Blazor.UI
                         {
                             // The extra object tells the JS side whether the applied operation was
                             // Close, so it can handle that case differently.
-                            await axj.InvokeVoidAsync("afterRequestService", this.ID, 0, outRes, new { method = method == MethodsConstants.Close ? true : false });
+                            await jsModule.InvokeVoidAsync("afterRequestService", this.ID, 0, outRes, new { method = method == MethodsConstants.Close ? true : false });
                         }
                         else
                         {
-                            await axj.InvokeVoidAsync("afterRequestService", this.ID, 1, outRes);
+                            await jsModule.InvokeVoidAsync("afterRequestService", this.ID, 1, outRes);
                         }
                     }
                     else
                     {
-                        await axj.InvokeVoidAsync("afterRequestService", this.ID, 1, outRes);
+                        await jsModule.InvokeVoidAsync("afterRequestService", this.ID, 1, outRes);
                     }
                 }
 

@@ -31,20 +31,20 @@ namespace CyraNia.Blazor.UI
         {
             get
             {
-                return this.ayx;
+                return this.downloadFile;
             }
 
             set
             {
-                // While axj is null, which is before the first render finishes, the value is only
+                // While jsModule is null, which is before the first render finishes, the value is only
                 // stored here. The client call is not awaited, so any failure in it does not reach
                 // the caller of this setter.
-                if (this.axj != null)
+                if (this.jsModule != null)
                 {
-                    this.axj.InvokeAsync<bool>(ICClientInterop.SetDownloadSaveFile.ToString(), this.ID, value);
+                    this.jsModule.InvokeAsync<bool>(ICClientInterop.SetDownloadSaveFile.ToString(), this.ID, value);
                 }
 
-                this.ayx = value;
+                this.downloadFile = value;
             }
         }
 
@@ -58,19 +58,19 @@ namespace CyraNia.Blazor.UI
         {
             get
             {
-                return this.ayu;
+                return this.saveOutputType;
             }
 
             set
             {
                 // The call starts but is not awaited, and the backing field changes right away
                 // whether or not the client call succeeds.
-                if (this.axj != null)
+                if (this.jsModule != null)
                 {
-                    this.axj.InvokeAsync<ICImageOutputType>(ICClientInterop.SetImageOutputType.ToString(), this.ID, value);
+                    this.jsModule.InvokeAsync<ICImageOutputType>(ICClientInterop.SetImageOutputType.ToString(), this.ID, value);
                 }
 
-                this.ayu = value;
+                this.saveOutputType = value;
             }
         }
 
@@ -84,17 +84,17 @@ namespace CyraNia.Blazor.UI
         {
             get
             {
-                return this.ayv;
+                return this.savePDFAsSearchable;
             }
 
             set
             {
-                if (this.axj != null)
+                if (this.jsModule != null)
                 {
-                    this.axj.InvokeAsync<bool>(ICClientInterop.SetPdfPA_pdfSearchable.ToString(), this.ID, value);
+                    this.jsModule.InvokeAsync<bool>(ICClientInterop.SetPdfPA_pdfSearchable.ToString(), this.ID, value);
                 }
 
-                this.ayv = value;
+                this.savePDFAsSearchable = value;
             }
         }
 
@@ -111,7 +111,7 @@ namespace CyraNia.Blazor.UI
             {
                 // The getter returns true for any conformance type other than NONE, not just one
                 // specific PDF/A level.
-                return this.ayw != ICPDFConformanceType.NONE;
+                return this.savePDFConformance != ICPDFConformanceType.NONE;
             }
 
             set
@@ -132,19 +132,19 @@ namespace CyraNia.Blazor.UI
         {
             get
             {
-                return this.ayw;
+                return this.savePDFConformance;
             }
 
             set
             {
                 // As with the other output settings, the client is updated only after the module
                 // reference exists, and the call is not awaited.
-                if (this.axj != null)
+                if (this.jsModule != null)
                 {
-                    this.axj.InvokeAsync<bool>(ICClientInterop.SetPdfConfType.ToString(), this.ID, value);
+                    this.jsModule.InvokeAsync<bool>(ICClientInterop.SetPdfConfType.ToString(), this.ID, value);
                 }
 
-                this.ayw = value;
+                this.savePDFConformance = value;
             }
         }
 
@@ -161,17 +161,17 @@ namespace CyraNia.Blazor.UI
         {
             get
             {
-                return this.ayy;
+                return this.saveBurnAnnotations;
             }
 
             set
             {
-                if (this.axj != null)
+                if (this.jsModule != null)
                 {
-                    this.axj.InvokeAsync<bool>(ICClientInterop.SetSaveBurnAnnotations.ToString(), this.ID, value);
+                    this.jsModule.InvokeAsync<bool>(ICClientInterop.SetSaveBurnAnnotations.ToString(), this.ID, value);
                 }
 
-                this.ayy = value;
+                this.saveBurnAnnotations = value;
             }
         }
 
@@ -188,17 +188,17 @@ namespace CyraNia.Blazor.UI
         {
             get
             {
-                return this.ayz;
+                return this.autoCloseImage;
             }
 
             set
             {
-                if (this.axj != null)
+                if (this.jsModule != null)
                 {
-                    this.axj.InvokeAsync<bool>(ICClientInterop.SetAutoCloseImage.ToString(), this.ID, value);
+                    this.jsModule.InvokeAsync<bool>(ICClientInterop.SetAutoCloseImage.ToString(), this.ID, value);
                 }
 
-                this.ayz = value;
+                this.autoCloseImage = value;
             }
         }
 
@@ -215,17 +215,17 @@ namespace CyraNia.Blazor.UI
         {
             get
             {
-                return this.aza;
+                return this.saveImageIOType;
             }
 
             set
             {
-                if (this.axj != null)
+                if (this.jsModule != null)
                 {
-                    this.axj.InvokeAsync<ICImageIOType>(ICClientInterop.SetImageSaveIoMethod.ToString(), this.ID, value);
+                    this.jsModule.InvokeAsync<ICImageIOType>(ICClientInterop.SetImageSaveIoMethod.ToString(), this.ID, value);
                 }
 
-                this.aza = value;
+                this.saveImageIOType = value;
             }
         }
 
@@ -249,10 +249,10 @@ namespace CyraNia.Blazor.UI
                 var isr = await this.JSRuntime.InvokeAsync<IJSObjectReference>(
                     JSIAction.Import.ToString(), 
                     "./_content/CyraNia.Blazor.UI/scripts/imgEditInterface.js?v=2.9.8");
-                // Until this line runs, axj is null, and the property setters only store their
+                // Until this line runs, jsModule is null, and the property setters only store their
                 // values. That means values set before the first render never reach the client
                 // unless InitializeControl sends them.
-                this.axj = isr;
+                this.jsModule = isr;
                 this._module = isr;
 
                 // This runs only on the first render. Later renders do not set up the control
@@ -480,7 +480,7 @@ namespace CyraNia.Blazor.UI
             await this.OnSelectionFinished.InvokeAsync(new ICSelectionEventArgs() { Point = e });
             // The annotations for the current page are fetched only after the host has handled the
             // selection, and only once the module reference exists.
-            if (this.axj != null)
+            if (this.jsModule != null)
             {
                 await this.GetCurrentPageAnnotations();
             }
@@ -630,12 +630,12 @@ namespace CyraNia.Blazor.UI
         {
             get
             {
-                return this.azn;
+                return this.onComponentInit;
             }
 
             set
             {
-                this.azn = value;
+                this.onComponentInit = value;
             }
         }
 
@@ -648,12 +648,12 @@ namespace CyraNia.Blazor.UI
         {
             get
             {
-                return this.azo;
+                return this.onConnectionStatusChanged;
             }
 
             set
             {
-                this.azo = value;
+                this.onConnectionStatusChanged = value;
             }
         }
 
@@ -666,12 +666,12 @@ namespace CyraNia.Blazor.UI
         {
             get
             {
-                return this.azp;
+                return this.onImageLoaded;
             }
 
             set
             {
-                this.azp = value;
+                this.onImageLoaded = value;
             }
         }
 
@@ -684,12 +684,12 @@ namespace CyraNia.Blazor.UI
         {
             get
             {
-                return this.azq;
+                return this.onImageChanged;
             }
 
             set
             {
-                this.azq = value;
+                this.onImageChanged = value;
             }
         }
 
@@ -702,12 +702,12 @@ namespace CyraNia.Blazor.UI
         {
             get
             {
-                return this.azr;
+                return this.onPageDisplayed;
             }
 
             set
             {
-                this.azr = value;
+                this.onPageDisplayed = value;
             }
         }
 
@@ -720,12 +720,12 @@ namespace CyraNia.Blazor.UI
         {
             get
             {
-                return this.azs;
+                return this.onPageLoaded;
             }
 
             set
             {
-                this.azs = value;
+                this.onPageLoaded = value;
             }
         }
 
@@ -738,12 +738,12 @@ namespace CyraNia.Blazor.UI
         {
             get
             {
-                return this.azt;
+                return this.onPageChanged;
             }
 
             set
             {
-                this.azt = value;
+                this.onPageChanged = value;
             }
         }
 
@@ -756,12 +756,12 @@ namespace CyraNia.Blazor.UI
         {
             get
             {
-                return this.azu;
+                return this.onPageNavigating;
             }
 
             set
             {
-                this.azu = value;
+                this.onPageNavigating = value;
             }
         }
 
@@ -774,12 +774,12 @@ namespace CyraNia.Blazor.UI
         {
             get
             {
-                return this.azv;
+                return this.onPageNavigated;
             }
 
             set
             {
-                this.azv = value;
+                this.onPageNavigated = value;
             }
         }
 
@@ -792,12 +792,12 @@ namespace CyraNia.Blazor.UI
         {
             get
             {
-                return this.azw;
+                return this.onPageRepainted;
             }
 
             set
             {
-                this.azw = value;
+                this.onPageRepainted = value;
             }
         }
 
@@ -810,12 +810,12 @@ namespace CyraNia.Blazor.UI
         {
             get
             {
-                return this.azx;
+                return this.onImageClosed;
             }
 
             set
             {
-                this.azx = value;
+                this.onImageClosed = value;
             }
         }
 
@@ -828,12 +828,12 @@ namespace CyraNia.Blazor.UI
         {
             get
             {
-                return this.azy;
+                return this.onServerFilesListedCompleted;
             }
 
             set
             {
-                this.azy = value;
+                this.onServerFilesListedCompleted = value;
             }
         }
         
@@ -846,12 +846,12 @@ namespace CyraNia.Blazor.UI
         {
             get
             {
-                return this.azz;
+                return this.onImageSaved;
             }
 
             set
             {
-                this.azz = value;
+                this.onImageSaved = value;
             }
         }
 
@@ -864,12 +864,12 @@ namespace CyraNia.Blazor.UI
         {
             get
             {
-                return this.baa;
+                return this.onRequestStarted;
             }
 
             set
             {
-                this.baa = value;
+                this.onRequestStarted = value;
             }
         }
 
@@ -882,12 +882,12 @@ namespace CyraNia.Blazor.UI
         {
             get
             {
-                return this.bab;
+                return this.onRequestFinished;
             }
 
             set
             {
-                this.bab = value;
+                this.onRequestFinished = value;
             }
         }
 
@@ -900,12 +900,12 @@ namespace CyraNia.Blazor.UI
         {
             get
             {
-                return this.bac;
+                return this.onProgressChanged;
             }
 
             set
             {
-                this.bac = value;
+                this.onProgressChanged = value;
             }
         }
 
@@ -918,12 +918,12 @@ namespace CyraNia.Blazor.UI
         {
             get
             {
-                return this.bad;
+                return this.onSelectionStarted;
             }
 
             set
             {
-                this.bad = value;
+                this.onSelectionStarted = value;
             }
         }
 
@@ -936,12 +936,12 @@ namespace CyraNia.Blazor.UI
         {
             get
             {
-                return this.bae;
+                return this.onSelectionChanged;
             }
 
             set
             {
-                this.bae = value;
+                this.onSelectionChanged = value;
             }
         }
 
@@ -954,12 +954,12 @@ namespace CyraNia.Blazor.UI
         {
             get
             {
-                return this.baf;
+                return this.onSelectionFinished;
             }
 
             set
             {
-                this.baf = value;
+                this.onSelectionFinished = value;
             }
         }
 
@@ -972,12 +972,12 @@ namespace CyraNia.Blazor.UI
         {
             get
             {
-                return this.bag;
+                return this.onSelectionMouseDown;
             }
 
             set
             {
-                this.bag = value;
+                this.onSelectionMouseDown = value;
             }
         }
 
@@ -990,12 +990,12 @@ namespace CyraNia.Blazor.UI
         {
             get
             {
-                return this.bah;
+                return this.onSelectionMouseMove;
             }
 
             set
             {
-                this.bah = value;
+                this.onSelectionMouseMove = value;
             }
         }
 
@@ -1008,12 +1008,12 @@ namespace CyraNia.Blazor.UI
         {
             get
             {
-                return this.bai;
+                return this.onSelectionMouseUp;
             }
 
             set
             {
-                this.bai = value;
+                this.onSelectionMouseUp = value;
             }
         }
 
@@ -1026,12 +1026,12 @@ namespace CyraNia.Blazor.UI
         {
             get
             {
-                return this.baj;
+                return this.onOCRCompleted;
             }
 
             set
             {
-                this.baj = value;
+                this.onOCRCompleted = value;
             }
         }
 
@@ -1044,12 +1044,12 @@ namespace CyraNia.Blazor.UI
         {
             get
             {
-                return this.bak;
+                return this.onOCRZonesCompleted;
             }
 
             set
             {
-                this.bak = value;
+                this.onOCRZonesCompleted = value;
             }
         }
 
@@ -1062,12 +1062,12 @@ namespace CyraNia.Blazor.UI
         {
             get
             {
-                return this.bal;
+                return this.onTextSelectionCompleted;
             }
 
             set
             {
-                this.bal = value;
+                this.onTextSelectionCompleted = value;
             }
         }
 
@@ -1080,12 +1080,12 @@ namespace CyraNia.Blazor.UI
         {
             get
             {
-                return this.bam;
+                return this.onTextSearchCompleted;
             }
 
             set
             {
-                this.bam = value;
+                this.onTextSearchCompleted = value;
             }
         }
 
@@ -1098,12 +1098,12 @@ namespace CyraNia.Blazor.UI
         {
             get
             {
-                return this.ban;
+                return this.onErrorOccurred;
             }
 
             set
             {
-                this.ban = value;
+                this.onErrorOccurred = value;
             }
         }
 
@@ -1138,7 +1138,7 @@ namespace CyraNia.Blazor.UI
         /// </summary>
         private async Task RefreshNavigationInfo()
         {
-            if (this.axj == null)
+            if (this.jsModule == null)
             {
                 return;
             }

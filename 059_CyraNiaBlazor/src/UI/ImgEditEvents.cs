@@ -218,7 +218,7 @@ namespace CyraNia.Blazor.UI
             get { return _page; }
             // The field is assigned first, and the new value is then passed on. Reading Page
             // inside that call already returns the new number.
-            set { bbj(_page = value); }
+            set { DisplayPage(_page = value); }
         }
 
         [DefaultValue(ICSelectionType.None)]

@@ -13,9 +13,9 @@ namespace CyraNia.Blazor.UI
         /// <summary>
         /// The viewer's script module (scripts/imgEditInterface.js); null until the first render.
         /// </summary>
-        private IJSObjectReference axj;
-        private int axk;
-        private int axl;
+        private IJSObjectReference jsModule;
+        private int imagePageCount;
+        private int rotationAngle;
         private string axp;
         private string axq;
         private ICColor axr;
@@ -25,7 +25,7 @@ namespace CyraNia.Blazor.UI
         /// <summary>
         /// The image service url; InitializeControl gives it NavigationManager.BaseUri + "api/ImageService" when empty.
         /// </summary>
-        private string axv;
+        private string serviceUrl;
         private string axw;
         private ICImageDPISize axy;
         private bool axz;
@@ -35,55 +35,55 @@ namespace CyraNia.Blazor.UI
         private ICPoint ayf;
         private bool ayg;
         private int ayh;
-        private ImageProperties ayi;
-        private PageProperties ayj;
-        private PageMetadata ayk;
-        private PagePaperSize ayl;
+        private ImageProperties imageProperties;
+        private PageProperties pageProperties;
+        private PageMetadata pageMetadata;
+        private PagePaperSize pagePaperSize;
         private ICImageOutputFormat aym;
         private ICImageSavePageOptions ayo;
         private List<int> ayp;
         private int ayq;
         private ICPNGImageFlags ays;
-        private ICImageOutputType ayu;
-        private bool ayv;
-        private ICPDFConformanceType ayw;
-        private bool ayx;
-        private bool ayy;
-        private bool ayz;
-        private ICImageIOType aza;
+        private ICImageOutputType saveOutputType;
+        private bool savePDFAsSearchable;
+        private ICPDFConformanceType savePDFConformance;
+        private bool downloadFile;
+        private bool saveBurnAnnotations;
+        private bool autoCloseImage;
+        private ICImageIOType saveImageIOType;
         private string azb;
         private string azc;
         private string azd;
-        private System.Timers.Timer azf;
+        private System.Timers.Timer connectTimer;
         private int azg;
         private int azh;
-        private EventCallback<EventArgs> azn;
-        private EventCallback<ICConnectionStatusEventArgs> azo;
-        private EventCallback<EventArgs> azp;
-        private EventCallback<EventArgs> azq;
-        private EventCallback<ICPageEventArgs> azr;
-        private EventCallback<ICPageEventArgs> azs;
-        private EventCallback<ICPageEventArgs> azt;
-        private EventCallback<ICPageEventArgs> azu;
-        private EventCallback<ICPageEventArgs> azv;
-        private EventCallback<EventArgs> azw;
-        private EventCallback<EventArgs> azx;
-        private EventCallback<ICServerFilesArgs> azy;
-        private EventCallback<ICImageSavedEventArgs> azz;
-        private EventCallback<EventArgs> baa;
-        private EventCallback<EventArgs> bab;
-        private EventCallback<ICProgressArgs> bac;
-        private EventCallback<ICSelectionEventArgs> bad;
-        private EventCallback<ICSelectionEventArgs> bae;
-        private EventCallback<ICSelectionEventArgs> baf;
-        private EventCallback<ICSelectionEventArgs> bag;
-        private EventCallback<EventArgs> bah;
-        private EventCallback<ICSelectionEventArgs> bai;
-        private EventCallback<ICOCRResultEventArgs> baj;
-        private EventCallback<ICOCRZoneResultEventArgs> bak;
-        private EventCallback<ICTextSelectionEventArgs> bal;
-        private EventCallback<ICTextSearchEventArgs> bam;
-        private EventCallback<ICErrorOccurredEventArgs> ban;
+        private EventCallback<EventArgs> onComponentInit;
+        private EventCallback<ICConnectionStatusEventArgs> onConnectionStatusChanged;
+        private EventCallback<EventArgs> onImageLoaded;
+        private EventCallback<EventArgs> onImageChanged;
+        private EventCallback<ICPageEventArgs> onPageDisplayed;
+        private EventCallback<ICPageEventArgs> onPageLoaded;
+        private EventCallback<ICPageEventArgs> onPageChanged;
+        private EventCallback<ICPageEventArgs> onPageNavigating;
+        private EventCallback<ICPageEventArgs> onPageNavigated;
+        private EventCallback<EventArgs> onPageRepainted;
+        private EventCallback<EventArgs> onImageClosed;
+        private EventCallback<ICServerFilesArgs> onServerFilesListedCompleted;
+        private EventCallback<ICImageSavedEventArgs> onImageSaved;
+        private EventCallback<EventArgs> onRequestStarted;
+        private EventCallback<EventArgs> onRequestFinished;
+        private EventCallback<ICProgressArgs> onProgressChanged;
+        private EventCallback<ICSelectionEventArgs> onSelectionStarted;
+        private EventCallback<ICSelectionEventArgs> onSelectionChanged;
+        private EventCallback<ICSelectionEventArgs> onSelectionFinished;
+        private EventCallback<ICSelectionEventArgs> onSelectionMouseDown;
+        private EventCallback<EventArgs> onSelectionMouseMove;
+        private EventCallback<ICSelectionEventArgs> onSelectionMouseUp;
+        private EventCallback<ICOCRResultEventArgs> onOCRCompleted;
+        private EventCallback<ICOCRZoneResultEventArgs> onOCRZonesCompleted;
+        private EventCallback<ICTextSelectionEventArgs> onTextSelectionCompleted;
+        private EventCallback<ICTextSearchEventArgs> onTextSearchCompleted;
+        private EventCallback<ICErrorOccurredEventArgs> onErrorOccurred;
 
         /// <summary>
         /// The paging state RefreshNavigationInfo keeps, as the viewer last reported it.
@@ -107,14 +107,14 @@ namespace CyraNia.Blazor.UI
         /// </summary>
         public async Task InitializeControl()
         {
-            if (string.IsNullOrEmpty(axv))
+            if (string.IsNullOrEmpty(serviceUrl))
             {
-                axv = NavigationManager.BaseUri + "api/ImageService";
+                serviceUrl = NavigationManager.BaseUri + "api/ImageService";
             }
 
-            if (axj != null)
+            if (jsModule != null)
             {
-                await axj.InvokeVoidAsync(ImgEditJSModule.InitImage, DotNetObjectReference.Create(this), ID, axv, License);
+                await jsModule.InvokeVoidAsync(ImgEditJSModule.InitImage, DotNetObjectReference.Create(this), ID, serviceUrl, License);
             }
 
             await OnComponentInit.InvokeAsync(new EventArgs());
@@ -133,7 +133,7 @@ namespace CyraNia.Blazor.UI
         /// </summary>
         private async ValueTask<T> CallViewHelper<T>(ICClientInterop method)
         {
-            return await axj.InvokeAsync<T>(method.ToString(), ID);
+            return await jsModule.InvokeAsync<T>(method.ToString(), ID);
         }
 
         /// <summary>
@@ -144,10 +144,10 @@ namespace CyraNia.Blazor.UI
         {
             if (string.IsNullOrEmpty(chunkId))
             {
-                return await axj.InvokeAsync<string>(ImgEditJSModule.GetChunkItem, id);
+                return await jsModule.InvokeAsync<string>(ImgEditJSModule.GetChunkItem, id);
             }
 
-            return await axj.InvokeAsync<int>(ImgEditJSModule.GetChunkItemsCount, id, chunkId);
+            return await jsModule.InvokeAsync<int>(ImgEditJSModule.GetChunkItemsCount, id, chunkId);
         }
 
         /// <summary>
@@ -163,25 +163,25 @@ namespace CyraNia.Blazor.UI
         /// </summary>
         private async Task GetCurrentPageAnnotations()
         {
-            await axj.InvokeVoidAsync(ImgEditJSModule.GetCurrentPageAnnotations, ID);
+            await jsModule.InvokeVoidAsync(ImgEditJSModule.GetCurrentPageAnnotations, ID);
         }
 
         /// <summary>
         /// The state of the viewer's current operation, sent with each image service request.
         /// </summary>
-        private async ValueTask<object> bav()
+        private async ValueTask<object> GetCurrentOperation()
         {
-            return await axj.InvokeAsync<object>(ImgEditJSModule.GetOperation, ID);
+            return await jsModule.InvokeAsync<object>(ImgEditJSModule.GetOperation, ID);
         }
 
         /// <summary>
         /// Displays the given page.
         /// </summary>
-        private void bbj(int page)
+        private void DisplayPage(int page)
         {
-            if (axj != null)
+            if (jsModule != null)
             {
-                _ = axj.InvokeVoidAsync(ImgEditJSModule.SetPage, ID, page);
+                _ = jsModule.InvokeVoidAsync(ImgEditJSModule.SetPage, ID, page);
             }
         }
 
@@ -190,12 +190,12 @@ namespace CyraNia.Blazor.UI
         /// </summary>
         private void ClearConnectTimer()
         {
-            if (azf is not null)
+            if (connectTimer is not null)
             {
-                azf.Elapsed -= _connectTimer_Elapsed;
-                azf.Stop();
-                azf.Dispose();
-                azf = null;
+                connectTimer.Elapsed -= _connectTimer_Elapsed;
+                connectTimer.Stop();
+                connectTimer.Dispose();
+                connectTimer = null;
             }
         }
 
