@@ -131,7 +131,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                 // argument. The local field is not consulted and may hold an older value.
                 if (this.device != null)
                 {
-                    return (WiaDeviceType)h.ag.abs(this.device, k.ll.csm(668011923 ^ 668009123), typeof(WiaDeviceType));
+                    return (WiaDeviceType)DeviceProperty.GetValue(this.device, k.ll.csm(668011923 ^ 668009123), typeof(WiaDeviceType));
                 }
                 return this.deviceType;
             }
@@ -145,7 +145,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                     // value. If the device is later cleared, reads fall back to that older value.
                     if (this.device != null)
                     {
-                        h.ag.abv(this.device, k.ll.csm(-277493762 ^ -277493554), value);
+                        DeviceProperty.SetValue(this.device, k.ll.csm(-277493762 ^ -277493554), value);
                         // The same early return appears in every device-backed setter. Without it,
                         // the local field would also change and the two sources could drift apart
                         // in a different way.
@@ -165,7 +165,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                     // The cast is a plain reference cast, so a null returned by the device passes
                     // through as null. The empty-string default from the constructor applies only
                     // when no device is present.
-                    return (string)h.ag.abs(this.device, k.ll.csm(-742449860 ^ -742452620), null);
+                    return (string)DeviceProperty.GetValue(this.device, k.ll.csm(-742449860 ^ -742452620), null);
                 }
                 return this.deviceID;
             }
@@ -175,7 +175,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                 {
                     if (this.device != null)
                     {
-                        h.ag.abv(this.device, k.ll.csm(735842676 ^ 735845948), value);
+                        DeviceProperty.SetValue(this.device, k.ll.csm(735842676 ^ 735845948), value);
                         return;
                     }
                     this.deviceID = value;
@@ -189,7 +189,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
             {
                 if (this.device != null)
                 {
-                    return (string)h.ag.abs(this.device, k.ll.csm(-1241636552 ^ -1241633180), null);
+                    return (string)DeviceProperty.GetValue(this.device, k.ll.csm(-1241636552 ^ -1241633180), null);
                 }
                 return this.vendorDescription;
             }
@@ -199,7 +199,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                 {
                     if (this.device != null)
                     {
-                        h.ag.abv(this.device, k.ll.csm(754509394 ^ 754510094), value);
+                        DeviceProperty.SetValue(this.device, k.ll.csm(754509394 ^ 754510094), value);
                         return;
                     }
                     this.vendorDescription = value;
@@ -213,7 +213,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
             {
                 if (this.device != null)
                 {
-                    return (string)h.ag.abs(this.device, k.ll.csm(-794202440 >> 2 ^ -198552532), null);
+                    return (string)DeviceProperty.GetValue(this.device, k.ll.csm(-794202440 >> 2 ^ -198552532), null);
                 }
                 return this.deviceDescription;
             }
@@ -223,7 +223,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                 {
                     if (this.device != null)
                     {
-                        h.ag.abv(this.device, k.ll.csm(unchecked(1526645848 - 117764099) ^ 1408883671), value);
+                        DeviceProperty.SetValue(this.device, k.ll.csm(unchecked(1526645848 - 117764099) ^ 1408883671), value);
                         return;
                     }
                     this.deviceDescription = value;
@@ -237,7 +237,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
             {
                 if (this.device != null)
                 {
-                    return (string)h.ag.abs(this.device, k.ll.csm(-864758654 ^ -864756950), null);
+                    return (string)DeviceProperty.GetValue(this.device, k.ll.csm(-864758654 ^ -864756950), null);
                 }
                 return this.portName;
             }
@@ -247,7 +247,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                 {
                     if (this.device != null)
                     {
-                        h.ag.abv(this.device, k.ll.csm(unchecked(3976838 - 308291415) ^ -304314233), value);
+                        DeviceProperty.SetValue(this.device, k.ll.csm(unchecked(3976838 - 308291415) ^ -304314233), value);
                         return;
                     }
                     this.portName = value;
@@ -261,7 +261,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
             {
                 if (this.device != null)
                 {
-                    return (string)h.ag.abs(this.device, k.ll.csm(-165771428 >> 1 ^ -82883566), null);
+                    return (string)DeviceProperty.GetValue(this.device, k.ll.csm(-165771428 >> 1 ^ -82883566), null);
                 }
                 return this.deviceName;
             }
@@ -271,7 +271,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                 {
                     if (this.device != null)
                     {
-                        h.ag.abv(this.device, k.ll.csm(-1053523211 ^ -1053520567), value);
+                        DeviceProperty.SetValue(this.device, k.ll.csm(-1053523211 ^ -1053520567), value);
                         return;
                     }
                     this.deviceName = value;
@@ -285,7 +285,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
             {
                 if (this.device != null)
                 {
-                    return (string)h.ag.abs(this.device, k.ll.csm(2054446155 << 6 ^ -1659429612), null);
+                    return (string)DeviceProperty.GetValue(this.device, k.ll.csm(2054446155 << 6 ^ -1659429612), null);
                 }
                 return this.serverName;
             }
@@ -295,7 +295,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                 {
                     if (this.device != null)
                     {
-                        h.ag.abv(this.device, k.ll.csm(~1774277593 ^ -1774279694), value);
+                        DeviceProperty.SetValue(this.device, k.ll.csm(~1774277593 ^ -1774279694), value);
                         return;
                     }
                     this.serverName = value;
@@ -309,7 +309,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
             {
                 if (this.device != null)
                 {
-                    return (string)h.ag.abs(this.device, k.ll.csm(-961616155 << 6 ^ -1413892436), null);
+                    return (string)DeviceProperty.GetValue(this.device, k.ll.csm(-961616155 << 6 ^ -1413892436), null);
                 }
                 return this.remoteDeviceID;
             }
@@ -319,7 +319,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                 {
                     if (this.device != null)
                     {
-                        h.ag.abv(this.device, k.ll.csm(unchecked(711062647 - 1571713389) ^ -860648218), value);
+                        DeviceProperty.SetValue(this.device, k.ll.csm(unchecked(711062647 - 1571713389) ^ -860648218), value);
                         return;
                     }
                     this.remoteDeviceID = value;
@@ -333,7 +333,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
             {
                 if (this.device != null)
                 {
-                    return (string)h.ag.abs(this.device, k.ll.csm(179671201 ^ 179667117), null);
+                    return (string)DeviceProperty.GetValue(this.device, k.ll.csm(179671201 ^ 179667117), null);
                 }
                 return this.uiClassID;
             }
@@ -343,7 +343,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                 {
                     if (this.device != null)
                     {
-                        h.ag.abv(this.device, k.ll.csm(244702510 ^ 244698402), value);
+                        DeviceProperty.SetValue(this.device, k.ll.csm(244702510 ^ 244698402), value);
                         return;
                     }
                     this.uiClassID = value;
@@ -357,7 +357,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
             {
                 if (this.device != null)
                 {
-                    return (HardwareConfiguration)h.ag.abs(this.device, k.ll.csm(1360748093 ^ 1360743967), typeof(HardwareConfiguration));
+                    return (HardwareConfiguration)DeviceProperty.GetValue(this.device, k.ll.csm(1360748093 ^ 1360743967), typeof(HardwareConfiguration));
                 }
                 return this.hardwareConfiguration;
             }
@@ -367,7 +367,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                 {
                     if (this.device != null)
                     {
-                        h.ag.abv(this.device, k.ll.csm(796537511 << 6 ^ -561202718), value);
+                        DeviceProperty.SetValue(this.device, k.ll.csm(796537511 << 6 ^ -561202718), value);
                         return;
                     }
                     this.hardwareConfiguration = value;
@@ -381,7 +381,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
             {
                 if (this.device != null)
                 {
-                    return (string)h.ag.abs(this.device, k.ll.csm(-1985197032 ^ -88994475 ^ 1931366685), null);
+                    return (string)DeviceProperty.GetValue(this.device, k.ll.csm(-1985197032 ^ -88994475 ^ 1931366685), null);
                 }
                 return this.baudrate;
             }
@@ -391,7 +391,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                 {
                     if (this.device != null)
                     {
-                        h.ag.abv(this.device, k.ll.csm(unchecked(956977574 - -242355227) ^ 1199328657), value);
+                        DeviceProperty.SetValue(this.device, k.ll.csm(unchecked(956977574 - -242355227) ^ 1199328657), value);
                         return;
                     }
                     this.baudrate = value;
@@ -405,7 +405,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
             {
                 if (this.device != null)
                 {
-                    return (string)h.ag.abs(this.device, k.ll.csm(~-474105250 ^ 474109381), null);
+                    return (string)DeviceProperty.GetValue(this.device, k.ll.csm(~-474105250 ^ 474109381), null);
                 }
                 return this.wiaVersion;
             }
@@ -415,7 +415,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                 {
                     if (this.device != null)
                     {
-                        h.ag.abv(this.device, k.ll.csm(~-479232044 ^ 479236175), value);
+                        DeviceProperty.SetValue(this.device, k.ll.csm(~-479232044 ^ 479236175), value);
                         return;
                     }
                     this.wiaVersion = value;
@@ -429,7 +429,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
             {
                 if (this.device != null)
                 {
-                    return (string)h.ag.abs(this.device, k.ll.csm(-1396525421 ^ -1396529425), null);
+                    return (string)DeviceProperty.GetValue(this.device, k.ll.csm(-1396525421 ^ -1396529425), null);
                 }
                 return this.driverVersion;
             }
@@ -439,7 +439,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                 {
                     if (this.device != null)
                     {
-                        h.ag.abv(this.device, k.ll.csm(-1053523211 ^ -1053519223), value);
+                        DeviceProperty.SetValue(this.device, k.ll.csm(-1053523211 ^ -1053519223), value);
                         return;
                     }
                     this.driverVersion = value;
@@ -453,7 +453,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
             {
                 if (this.device != null)
                 {
-                    return (string)h.ag.abs(this.device, k.ll.csm(unchecked(-(-1244905566)) ^ 1244909764), null);
+                    return (string)DeviceProperty.GetValue(this.device, k.ll.csm(unchecked(-(-1244905566)) ^ 1244909764), null);
                 }
                 return this.pnpID;
             }
@@ -463,7 +463,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                 {
                     if (this.device != null)
                     {
-                        h.ag.abv(this.device, k.ll.csm(1161945921 << 3 ^ 705628818), value);
+                        DeviceProperty.SetValue(this.device, k.ll.csm(1161945921 << 3 ^ 705628818), value);
                         return;
                     }
                     this.pnpID = value;
@@ -477,7 +477,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
             {
                 if (this.device != null)
                 {
-                    return (string)h.ag.abs(this.device, k.ll.csm(2122760052 ^ 2122756060), null);
+                    return (string)DeviceProperty.GetValue(this.device, k.ll.csm(2122760052 ^ 2122756060), null);
                 }
                 return this.firmwareVersion;
             }
@@ -487,7 +487,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                 {
                     if (this.device != null)
                     {
-                        h.ag.abv(this.device, k.ll.csm(2054446155 << 6 ^ -1659436440), value);
+                        DeviceProperty.SetValue(this.device, k.ll.csm(2054446155 << 6 ^ -1659436440), value);
                         return;
                     }
                     this.firmwareVersion = value;
@@ -501,7 +501,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
             {
                 if (this.device != null)
                 {
-                    return (ConnectionStatus)h.ag.abs(this.device, k.ll.csm(540010531 ^ 540014825), typeof(ConnectionStatus));
+                    return (ConnectionStatus)DeviceProperty.GetValue(this.device, k.ll.csm(540010531 ^ 540014825), typeof(ConnectionStatus));
                 }
                 return this.connectionStatus;
             }
@@ -511,7 +511,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                 {
                     if (this.device != null)
                     {
-                        h.ag.abv(this.device, k.ll.csm(840232207 ^ 840236485), value);
+                        DeviceProperty.SetValue(this.device, k.ll.csm(840232207 ^ 840236485), value);
                         return;
                     }
                     this.connectionStatus = value;
@@ -529,7 +529,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                     // throws NullReferenceException. If it returns a boxed value of any other
                     // type, such as a long or a short, it throws InvalidCastException. The same
                     // holds for every int, ushort and bool getter below.
-                    return (int)h.ag.abs(this.device, k.ll.csm(-1016691639 >> 3 ^ -127090585), null);
+                    return (int)DeviceProperty.GetValue(this.device, k.ll.csm(-1016691639 >> 3 ^ -127090585), null);
                 }
                 return this.horizontalBedSize;
             }
@@ -539,7 +539,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                 {
                     if (this.device != null)
                     {
-                        h.ag.abv(this.device, k.ll.csm(unchecked(621854897 + 2081499481) ^ -1591608604), value);
+                        DeviceProperty.SetValue(this.device, k.ll.csm(unchecked(621854897 + 2081499481) ^ -1591608604), value);
                         return;
                     }
                     this.horizontalBedSize = value;
@@ -553,7 +553,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
             {
                 if (this.device != null)
                 {
-                    return (int)h.ag.abs(this.device, k.ll.csm(-1253389777 ^ 258775861 ^ -1171897868), null);
+                    return (int)DeviceProperty.GetValue(this.device, k.ll.csm(-1253389777 ^ 258775861 ^ -1171897868), null);
                 }
                 return this.verticalBedSize;
             }
@@ -563,7 +563,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                 {
                     if (this.device != null)
                     {
-                        h.ag.abv(this.device, k.ll.csm(-1278162157 ^ -383534123 ^ 1525899730), value);
+                        DeviceProperty.SetValue(this.device, k.ll.csm(-1278162157 ^ -383534123 ^ 1525899730), value);
                         return;
                     }
                     this.verticalBedSize = value;
@@ -577,7 +577,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
             {
                 if (this.device != null)
                 {
-                    return (int)h.ag.abs(this.device, k.ll.csm(-864758654 ^ -864762444), null);
+                    return (int)DeviceProperty.GetValue(this.device, k.ll.csm(-864758654 ^ -864762444), null);
                 }
                 return this.horizontalSheetFeedSize;
             }
@@ -587,7 +587,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                 {
                     if (this.device != null)
                     {
-                        h.ag.abv(this.device, k.ll.csm(~2014981674 ^ -2014986013), value);
+                        DeviceProperty.SetValue(this.device, k.ll.csm(~2014981674 ^ -2014986013), value);
                         return;
                     }
                     this.horizontalSheetFeedSize = value;
@@ -601,7 +601,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
             {
                 if (this.device != null)
                 {
-                    return (int)h.ag.abs(this.device, k.ll.csm(-1365922177 ^ -1365917929), null);
+                    return (int)DeviceProperty.GetValue(this.device, k.ll.csm(-1365922177 ^ -1365917929), null);
                 }
                 return this.verticalSheetFeedSize;
             }
@@ -611,7 +611,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                 {
                     if (this.device != null)
                     {
-                        h.ag.abv(this.device, k.ll.csm(unchecked(-(-805073612)) ^ 805069732), value);
+                        DeviceProperty.SetValue(this.device, k.ll.csm(unchecked(-(-805073612)) ^ 805069732), value);
                         return;
                     }
                     this.verticalSheetFeedSize = value;
@@ -625,7 +625,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
             {
                 if (this.device != null)
                 {
-                    return (HorizontalRegistration)h.ag.abs(this.device, k.ll.csm(unchecked(317773829 - -1297000200) ^ 1614769819), typeof(HorizontalRegistration));
+                    return (HorizontalRegistration)DeviceProperty.GetValue(this.device, k.ll.csm(unchecked(317773829 - -1297000200) ^ 1614769819), typeof(HorizontalRegistration));
                 }
                 return this.sheetFeederRegistration;
             }
@@ -635,7 +635,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                 {
                     if (this.device != null)
                     {
-                        h.ag.abv(this.device, k.ll.csm(1415376406 ^ 1415380864), value);
+                        DeviceProperty.SetValue(this.device, k.ll.csm(1415376406 ^ 1415380864), value);
                         return;
                     }
                     this.sheetFeederRegistration = value;
@@ -649,7 +649,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
             {
                 if (this.device != null)
                 {
-                    return (HorizontalRegistration)h.ag.abs(this.device, k.ll.csm(unchecked(956977574 - -242355227) ^ 1199328265), typeof(HorizontalRegistration));
+                    return (HorizontalRegistration)DeviceProperty.GetValue(this.device, k.ll.csm(unchecked(956977574 - -242355227) ^ 1199328265), typeof(HorizontalRegistration));
                 }
                 return this.horizontalBedRegistration;
             }
@@ -659,7 +659,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                 {
                     if (this.device != null)
                     {
-                        h.ag.abv(this.device, k.ll.csm(~-479232044 ^ 479236579), value);
+                        DeviceProperty.SetValue(this.device, k.ll.csm(~-479232044 ^ 479236579), value);
                         return;
                     }
                     this.horizontalBedRegistration = value;
@@ -673,7 +673,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
             {
                 if (this.device != null)
                 {
-                    return (VerticalRegistration)h.ag.abs(this.device, k.ll.csm(-601863895 ^ -601859881), typeof(VerticalRegistration));
+                    return (VerticalRegistration)DeviceProperty.GetValue(this.device, k.ll.csm(-601863895 ^ -601859881), typeof(VerticalRegistration));
                 }
                 return this.verticalBedRegistration;
             }
@@ -683,7 +683,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                 {
                     if (this.device != null)
                     {
-                        h.ag.abv(this.device, k.ll.csm(1313271915 ^ 1313268117), value);
+                        DeviceProperty.SetValue(this.device, k.ll.csm(1313271915 ^ 1313268117), value);
                         return;
                     }
                     this.verticalBedRegistration = value;
@@ -697,7 +697,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
             {
                 if (this.device != null)
                 {
-                    return (int)h.ag.abs(this.device, k.ll.csm(unchecked(-1379676171 - -773788086) ^ -605883493), null);
+                    return (int)DeviceProperty.GetValue(this.device, k.ll.csm(unchecked(-1379676171 - -773788086) ^ -605883493), null);
                 }
                 return this.platenColor;
             }
@@ -707,7 +707,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                 {
                     if (this.device != null)
                     {
-                        h.ag.abv(this.device, k.ll.csm(1977977766 ^ 1977981334), value);
+                        DeviceProperty.SetValue(this.device, k.ll.csm(1977977766 ^ 1977981334), value);
                         return;
                     }
                     this.platenColor = value;
@@ -721,7 +721,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
             {
                 if (this.device != null)
                 {
-                    return (int)h.ag.abs(this.device, k.ll.csm(2054446155 << 6 ^ -1659436918), null);
+                    return (int)DeviceProperty.GetValue(this.device, k.ll.csm(2054446155 << 6 ^ -1659436918), null);
                 }
                 return this.filterSelect;
             }
@@ -731,7 +731,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                 {
                     if (this.device != null)
                     {
-                        h.ag.abv(this.device, k.ll.csm(-2048417170 >> 2 ^ -512099631), value);
+                        DeviceProperty.SetValue(this.device, k.ll.csm(-2048417170 >> 2 ^ -512099631), value);
                         return;
                     }
                     this.filterSelect = value;
@@ -745,7 +745,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
             {
                 if (this.device != null)
                 {
-                    return (int)h.ag.abs(this.device, k.ll.csm(2030313310 ^ 2030308664), null);
+                    return (int)DeviceProperty.GetValue(this.device, k.ll.csm(2030313310 ^ 2030308664), null);
                 }
                 return this.ditherSelect;
             }
@@ -755,7 +755,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                 {
                     if (this.device != null)
                     {
-                        h.ag.abv(this.device, k.ll.csm(1250413130 ^ 1250416684), value);
+                        DeviceProperty.SetValue(this.device, k.ll.csm(1250413130 ^ 1250416684), value);
                         return;
                     }
                     this.ditherSelect = value;
@@ -769,7 +769,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
             {
                 if (this.device != null)
                 {
-                    return (int)h.ag.abs(this.device, k.ll.csm(-554709973 ^ -554705239), null);
+                    return (int)DeviceProperty.GetValue(this.device, k.ll.csm(-554709973 ^ -554705239), null);
                 }
                 return this.ditherPatternData;
             }
@@ -779,7 +779,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                 {
                     if (this.device != null)
                     {
-                        h.ag.abv(this.device, k.ll.csm(2083483196 ^ 2083486910), value);
+                        DeviceProperty.SetValue(this.device, k.ll.csm(2083483196 ^ 2083486910), value);
                         return;
                     }
                     this.ditherPatternData = value;
@@ -793,7 +793,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
             {
                 if (this.device != null)
                 {
-                    return (int)h.ag.abs(this.device, k.ll.csm(unchecked(-1908914457 - 1204669458) ^ 1181378685), null);
+                    return (int)DeviceProperty.GetValue(this.device, k.ll.csm(unchecked(-1908914457 - 1204669458) ^ 1181378685), null);
                 }
                 return this.maxScanTime;
             }
@@ -803,7 +803,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                 {
                     if (this.device != null)
                     {
-                        h.ag.abv(this.device, k.ll.csm(-1501521400 ^ -1501525856), value);
+                        DeviceProperty.SetValue(this.device, k.ll.csm(-1501521400 ^ -1501525856), value);
                         return;
                     }
                     this.maxScanTime = value;
@@ -817,7 +817,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
             {
                 if (this.device != null)
                 {
-                    return (ShowPreviewControl)h.ag.abs(this.device, k.ll.csm(unchecked(-2018347049 - 455052280) ^ 1821571357), typeof(ShowPreviewControl));
+                    return (ShowPreviewControl)DeviceProperty.GetValue(this.device, k.ll.csm(unchecked(-2018347049 - 455052280) ^ 1821571357), typeof(ShowPreviewControl));
                 }
                 return this.showPreviewControl;
             }
@@ -827,7 +827,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                 {
                     if (this.device != null)
                     {
-                        h.ag.abv(this.device, k.ll.csm(1159372134 ^ 1159368612), value);
+                        DeviceProperty.SetValue(this.device, k.ll.csm(1159372134 ^ 1159368612), value);
                         return;
                     }
                     this.showPreviewControl = value;
@@ -841,7 +841,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
             {
                 if (this.device != null)
                 {
-                    return (int)h.ag.abs(this.device, k.ll.csm(-1396525421 ^ -1396530055), null);
+                    return (int)DeviceProperty.GetValue(this.device, k.ll.csm(-1396525421 ^ -1396530055), null);
                 }
                 return this.minHorizontalSheetFeedSize;
             }
@@ -851,7 +851,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                 {
                     if (this.device != null)
                     {
-                        h.ag.abv(this.device, k.ll.csm(-1698140878 ^ -1698136104), value);
+                        DeviceProperty.SetValue(this.device, k.ll.csm(-1698140878 ^ -1698136104), value);
                         return;
                     }
                     this.minHorizontalSheetFeedSize = value;
@@ -865,7 +865,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
             {
                 if (this.device != null)
                 {
-                    return (int)h.ag.abs(this.device, k.ll.csm(-1985389221 ^ 1364142952 ^ -655989487), null);
+                    return (int)DeviceProperty.GetValue(this.device, k.ll.csm(-1985389221 ^ 1364142952 ^ -655989487), null);
                 }
                 return this.minVerticalSheetFeedSize;
             }
@@ -875,7 +875,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                 {
                     if (this.device != null)
                     {
-                        h.ag.abv(this.device, k.ll.csm(-1112390731 ^ -1112387433), value);
+                        DeviceProperty.SetValue(this.device, k.ll.csm(-1112390731 ^ -1112387433), value);
                         return;
                     }
                     this.minVerticalSheetFeedSize = value;
@@ -889,7 +889,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
             {
                 if (this.device != null)
                 {
-                    return (string)h.ag.abs(this.device, k.ll.csm(~-1178353699 ^ 1178358644), null);
+                    return (string)DeviceProperty.GetValue(this.device, k.ll.csm(~-1178353699 ^ 1178358644), null);
                 }
                 return this.userName;
             }
@@ -899,7 +899,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                 {
                     if (this.device != null)
                     {
-                        h.ag.abv(this.device, k.ll.csm(2083483196 ^ 2083487082), value);
+                        DeviceProperty.SetValue(this.device, k.ll.csm(2083483196 ^ 2083487082), value);
                         return;
                     }
                     this.userName = value;
@@ -913,7 +913,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
             {
                 if (this.device != null)
                 {
-                    return (string)h.ag.abs(this.device, k.ll.csm(-601863895 ^ -601859517), null);
+                    return (string)DeviceProperty.GetValue(this.device, k.ll.csm(-601863895 ^ -601859517), null);
                 }
                 return this.serviceID;
             }
@@ -923,7 +923,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                 {
                     if (this.device != null)
                     {
-                        h.ag.abv(this.device, k.ll.csm(-929772638 << 1 ^ -1859550162), value);
+                        DeviceProperty.SetValue(this.device, k.ll.csm(-929772638 << 1 ^ -1859550162), value);
                         return;
                     }
                     this.serviceID = value;
@@ -937,7 +937,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
             {
                 if (this.device != null)
                 {
-                    return (string)h.ag.abs(this.device, k.ll.csm(45993355 << 5 ^ 1471783648), null);
+                    return (string)DeviceProperty.GetValue(this.device, k.ll.csm(45993355 << 5 ^ 1471783648), null);
                 }
                 return this.scannerDeviceID;
             }
@@ -947,7 +947,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                 {
                     if (this.device != null)
                     {
-                        h.ag.abv(this.device, k.ll.csm(-742449860 ^ -742453572), value);
+                        DeviceProperty.SetValue(this.device, k.ll.csm(-742449860 ^ -742453572), value);
                         return;
                     }
                     this.scannerDeviceID = value;
@@ -961,7 +961,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
             {
                 if (this.device != null)
                 {
-                    return (string)h.ag.abs(this.device, k.ll.csm(-999455641 ^ 1974462398 ^ -1312657285), null);
+                    return (string)DeviceProperty.GetValue(this.device, k.ll.csm(-999455641 ^ 1974462398 ^ -1312657285), null);
                 }
                 return this.globalIdentity;
             }
@@ -971,7 +971,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                 {
                     if (this.device != null)
                     {
-                        h.ag.abv(this.device, k.ll.csm(unchecked(-(-1244905566)) ^ 1244910588), value);
+                        DeviceProperty.SetValue(this.device, k.ll.csm(unchecked(-(-1244905566)) ^ 1244910588), value);
                         return;
                     }
                     this.globalIdentity = value;
@@ -996,7 +996,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                     // The value and the current device are handed on before the field is stored.
                     // The device may be null at this point, and the list is kept whether or not a
                     // device exists.
-                    h.ag.abt(value, k.ll.csm(-1253389777 ^ 258775861 ^ -1171897640), this.device);
+                    DeviceProperty.TrySetValue(value, k.ll.csm(-1253389777 ^ 258775861 ^ -1171897640), this.device);
                     // The caller's list instance is stored, not a copy, so later changes made
                     // through that reference show up in this property.
                     this.documentHandlingCapabilities = value;
@@ -1016,7 +1016,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                 {
                     // Same pattern as DocumentHandlingCapabilities: pass the list and the device
                     // along, then keep the caller's list locally.
-                    h.ag.abt(value, k.ll.csm(2030313310 ^ 2030308512), this.device);
+                    DeviceProperty.TrySetValue(value, k.ll.csm(2030313310 ^ 2030308512), this.device);
                     this.horizontalResolutions = value;
                 }
             }
@@ -1034,7 +1034,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                 {
                     // Same pattern again: the vertical list is handed over with the device, then
                     // stored as given.
-                    h.ag.abt(value, k.ll.csm(unchecked(814347033 + -1548520652) ^ -734170527), this.device);
+                    DeviceProperty.TrySetValue(value, k.ll.csm(unchecked(814347033 + -1548520652) ^ -734170527), this.device);
                     this.verticalResolutions = value;
                 }
             }
@@ -1046,7 +1046,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
             {
                 if (this.device != null)
                 {
-                    return (int)h.ag.abs(this.device, k.ll.csm(2135006333 ^ 2135001131), null);
+                    return (int)DeviceProperty.GetValue(this.device, k.ll.csm(2135006333 ^ 2135001131), null);
                 }
                 return this.endorserCharacters;
             }
@@ -1056,7 +1056,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                 {
                     if (this.device != null)
                     {
-                        h.ag.abv(this.device, k.ll.csm(754509394 ^ 754512388), value);
+                        DeviceProperty.SetValue(this.device, k.ll.csm(754509394 ^ 754512388), value);
                         return;
                     }
                     this.endorserCharacters = value;
@@ -1082,7 +1082,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
             {
                 if (this.device != null)
                 {
-                    return (DocumentHandlingSelect)h.ag.abs(this.device, k.ll.csm(693534356 ^ -951392244 ^ -300121370), typeof(DocumentHandlingSelect));
+                    return (DocumentHandlingSelect)DeviceProperty.GetValue(this.device, k.ll.csm(693534356 ^ -951392244 ^ -300121370), typeof(DocumentHandlingSelect));
                 }
                 return this.documentHandlingSelect;
             }
@@ -1092,7 +1092,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                 {
                     if (this.device != null)
                     {
-                        h.ag.abv(this.device, k.ll.csm(925979324 ^ 925976258), value);
+                        DeviceProperty.SetValue(this.device, k.ll.csm(925979324 ^ 925976258), value);
                         return;
                     }
                     this.documentHandlingSelect = value;
@@ -1107,7 +1107,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                 {
                     // Unboxed to ushort, so the device must return a boxed ushort. An int holding
                     // the same number still throws InvalidCastException.
-                    return (ushort)h.ag.abs(this.device, k.ll.csm(-945099606 << 4 ^ 2058280462), null);
+                    return (ushort)DeviceProperty.GetValue(this.device, k.ll.csm(-945099606 << 4 ^ 2058280462), null);
                 }
                 return this.deviceTime;
             }
@@ -1117,7 +1117,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                 {
                     if (this.device != null)
                     {
-                        h.ag.abv(this.device, k.ll.csm(179671201 ^ 179667983), value);
+                        DeviceProperty.SetValue(this.device, k.ll.csm(179671201 ^ 179667983), value);
                         return;
                     }
                     this.deviceTime = value;
@@ -1131,7 +1131,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                 if (this.device != null)
                 {
                     // As with DeviceTime, only a boxed ushort unboxes without an exception.
-                    return (ushort)h.ag.abs(this.device, k.ll.csm(~9665422 ^ -9662281), null);
+                    return (ushort)DeviceProperty.GetValue(this.device, k.ll.csm(~9665422 ^ -9662281), null);
                 }
                 return this.padColor;
             }
@@ -1141,7 +1141,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                 {
                     if (this.device != null)
                     {
-                        h.ag.abv(this.device, k.ll.csm(unchecked(1936122671 + 1986731919) ^ -372107656), value);
+                        DeviceProperty.SetValue(this.device, k.ll.csm(unchecked(1936122671 + 1986731919) ^ -372107656), value);
                         return;
                     }
                     this.padColor = value;
@@ -1154,7 +1154,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
             {
                 if (this.device != null)
                 {
-                    return (int)h.ag.abs(this.device, k.ll.csm(unchecked(-1887782933 - 652043297) ^ 1755137808), null);
+                    return (int)DeviceProperty.GetValue(this.device, k.ll.csm(unchecked(-1887782933 - 652043297) ^ 1755137808), null);
                 }
                 return this.scanAheadPages;
             }
@@ -1164,7 +1164,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                 {
                     if (this.device != null)
                     {
-                        h.ag.abv(this.device, k.ll.csm(unchecked(309641614 - 906454216) ^ -596817892), value);
+                        DeviceProperty.SetValue(this.device, k.ll.csm(unchecked(309641614 - 906454216) ^ -596817892), value);
                         return;
                     }
                     this.scanAheadPages = value;
@@ -1179,7 +1179,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                 {
                     // Unboxing a null or a non-bool value throws here instead of falling back to
                     // the local default of true.
-                    return (bool)h.ag.abs(this.device, k.ll.csm(2054443561 ^ 2054445629), null);
+                    return (bool)DeviceProperty.GetValue(this.device, k.ll.csm(2054443561 ^ 2054445629), null);
                 }
                 return this.abortWhenNoPaperDetected;
             }
@@ -1189,7 +1189,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                 {
                     if (this.device != null)
                     {
-                        h.ag.abv(this.device, k.ll.csm(175842791 ^ 175844851), value);
+                        DeviceProperty.SetValue(this.device, k.ll.csm(175842791 ^ 175844851), value);
                         return;
                     }
                     this.abortWhenNoPaperDetected = value;
@@ -1202,7 +1202,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
             {
                 if (this.device != null)
                 {
-                    return (bool)h.ag.abs(this.device, k.ll.csm(-1224390544 ^ -1224392648), null);
+                    return (bool)DeviceProperty.GetValue(this.device, k.ll.csm(-1224390544 ^ -1224392648), null);
                 }
                 return this.showProgressIndicator;
             }
@@ -1212,7 +1212,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                 {
                     if (this.device != null)
                     {
-                        h.ag.abv(this.device, k.ll.csm(-1278162157 ^ -383534123 ^ 1525905550), value);
+                        DeviceProperty.SetValue(this.device, k.ll.csm(-1278162157 ^ -383534123 ^ 1525905550), value);
                         return;
                     }
                     this.showProgressIndicator = value;
@@ -1225,7 +1225,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
             {
                 if (this.device != null)
                 {
-                    return (string)h.ag.abs(this.device, k.ll.csm(-266260370 ^ -266263404), null);
+                    return (string)DeviceProperty.GetValue(this.device, k.ll.csm(-266260370 ^ -266263404), null);
                 }
                 return this.endorserString;
             }
@@ -1235,7 +1235,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                 {
                     if (this.device != null)
                     {
-                        h.ag.abv(this.device, k.ll.csm(1337763046 ^ 1337765916), value);
+                        DeviceProperty.SetValue(this.device, k.ll.csm(1337763046 ^ 1337765916), value);
                         return;
                     }
                     this.endorserString = value;
@@ -1248,7 +1248,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
             {
                 if (this.device != null)
                 {
-                    return (int)h.ag.abs(this.device, k.ll.csm(~-474105250 ^ 474108091), null);
+                    return (int)DeviceProperty.GetValue(this.device, k.ll.csm(~-474105250 ^ 474108091), null);
                 }
                 return this.pages;
             }
@@ -1258,7 +1258,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                 {
                     if (this.device != null)
                     {
-                        h.ag.abv(this.device, k.ll.csm(unchecked(-(1232021696)) ^ -1232027046), value);
+                        DeviceProperty.SetValue(this.device, k.ll.csm(unchecked(-(1232021696)) ^ -1232027046), value);
                         return;
                     }
                     this.pages = value;
@@ -1274,7 +1274,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                     // Unlike the other enum getters, no target type is passed for the conversion,
                     // so the direct cast depends on the device returning a value that is already
                     // of type PageSize.
-                    return (PageSize)h.ag.abs(this.device, k.ll.csm(unchecked(-1379676171 - -773788086) ^ -605883261), null);
+                    return (PageSize)DeviceProperty.GetValue(this.device, k.ll.csm(unchecked(-1379676171 - -773788086) ^ -605883261), null);
                 }
                 return this.pageSize;
             }
@@ -1284,7 +1284,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                 {
                     if (this.device != null)
                     {
-                        h.ag.abv(this.device, k.ll.csm(-1278162157 ^ -383534123 ^ 1525900782), value);
+                        DeviceProperty.SetValue(this.device, k.ll.csm(-1278162157 ^ -383534123 ^ 1525900782), value);
                         return;
                     }
                     this.pageSize = value;
@@ -1299,7 +1299,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                 {
                     // As with PageSize, no target type is passed, and the result is cast directly
                     // to Preview.
-                    return (Preview)h.ag.abs(this.device, k.ll.csm(45993355 << 5 ^ 1471784028), null);
+                    return (Preview)DeviceProperty.GetValue(this.device, k.ll.csm(45993355 << 5 ^ 1471784028), null);
                 }
                 return this.preview;
             }
@@ -1309,7 +1309,7 @@ namespace CyraNia.Blazor.ImgScan.WIA
                 {
                     if (this.device != null)
                     {
-                        h.ag.abv(this.device, k.ll.csm(1360748093 ^ 1360743169), value);
+                        DeviceProperty.SetValue(this.device, k.ll.csm(1360748093 ^ 1360743169), value);
                         return;
                     }
                     this.preview = value;
