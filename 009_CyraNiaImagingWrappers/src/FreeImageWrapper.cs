@@ -10,11 +10,10 @@ namespace CyraNia.Imaging.Wrappers
         public static Array FreeImageMDModels = Enum.GetValues(typeof(FreeImageMDModel));
 
         /// <summary>
-        /// One static stream per kind is shared across all instances. Each load from memory
-        /// overwrites the previous pointer, so only the most recent stream can later be closed.
+        /// One static multipage stream is shared across all instances. Each multipage load from
+        /// memory overwrites the previous pointer, so only the most recent stream can later be closed.
         /// </summary>
         private static unsafe FIMEMORY* memoryMultiBitmap;
-        private static unsafe FIMEMORY* memoryBitmap;
         private static unsafe byte* memoryMultiBitmapBuffer;
         private static unsafe FIMULTIBITMAP* memoryMultiBitmapOwner;
 
@@ -92,10 +91,9 @@ namespace CyraNia.Imaging.Wrappers
             Marshal.Copy(data, 0, new IntPtr(ptr), data.Length);
             // The bitmap is fully decoded by the load, so the stream and its buffer are released
             // before returning.
-            memoryBitmap = FreeImage_OpenMemory(ptr, (uint)data.Length);
-            FIBITMAP* loaded = FreeImage_LoadFromMemory((FREE_IMAGE_FORMAT)fif, memoryBitmap, (int)flags);
-            FreeImage_CloseMemory(memoryBitmap);
-            memoryBitmap = null;
+            FIMEMORY* memory = FreeImage_OpenMemory(ptr, (uint)data.Length);
+            FIBITMAP* loaded = FreeImage_LoadFromMemory((FREE_IMAGE_FORMAT)fif, memory, (int)flags);
+            FreeImage_CloseMemory(memory);
             delete(ptr);
             return new FIBitmap(loaded);
         }
@@ -323,7 +321,7 @@ namespace CyraNia.Imaging.Wrappers
         {
             byte* ptr = (byte*)AllocateMemory((uint)data.Length);
             Marshal.Copy(data, 0, new IntPtr(ptr), data.Length);
-            // This stream is local and is closed before returning, unlike the load methods,
+            // This stream is local and is closed before returning, unlike the multipage load,
             // because only the format result is needed.
             FIMEMORY* memory = FreeImage_OpenMemory(ptr, (uint)data.Length);
             FREE_IMAGE_FORMAT result = FreeImage_GetFileTypeFromMemory(memory, data.Length);
@@ -523,7 +521,6 @@ namespace CyraNia.Imaging.Wrappers
                             // (PaletteSize, ReserveSize, ReservePalette).
                             converted = ColorQuantizeEx(bitmap24, quantizationMethod, 2, 1, palette);
                             // The 24-bit intermediate belongs to this method and is released here.
-                            // Unload also closes the shared memoryBitmap stream.
                             Unload(bitmap24);
                         }
                         break;
@@ -654,8 +651,7 @@ namespace CyraNia.Imaging.Wrappers
             {
                 return dib;
             }
-            // The source is released only when a new bitmap was produced. Unload also closes the
-            // shared memoryBitmap stream.
+            // The source is released only when a new bitmap was produced.
             if (unloadSource)
             {
                 Unload(dib);
@@ -902,9 +898,6 @@ namespace CyraNia.Imaging.Wrappers
         public static unsafe void Unload(FIBitmap data)
         {
             FreeImage_Unload(data.ToPointer());
-            // Also closes any single-image memory stream still recorded, and clears the handle.
-            FreeImage_CloseMemory(memoryBitmap);
-            memoryBitmap = null;
         }
 
         /// <summary>
