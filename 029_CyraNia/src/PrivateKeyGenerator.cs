@@ -23,9 +23,8 @@ internal sealed class PrivateKeyGenerator : KeyGeneratorBase
 		// order are rejected.
 		do
 		{
-			// Each candidate is drawn with a bit length of 160, so the loop needs q to allow
-			// values in that range.
-			x = new BigNumber(160, (Random)random);
+			// Each candidate is drawn with the bit length of q, so every value below q can occur.
+			x = new BigNumber(q.BitLength(), (Random)random);
 		}
 		while (x.SignValue() == 0 || x.CompareTo(q) >= 0);
 		// The public value is g to the power x, modulo p, and both halves share the same domain.
