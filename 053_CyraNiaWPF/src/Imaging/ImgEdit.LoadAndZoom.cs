@@ -259,6 +259,11 @@ namespace CyraNia.WPF.Imaging
 								animator.Remove(LineItem.Tag as ImageRectangle);
 								LineItem.Tag = null;
 								LineItem.IsSelected = false;
+								var selectedWordItemInSelection = from selectedword in wordList.ICImageWordItems
+																  where (selectedword.X == LineItem.X) && (selectedword.Y == LineItem.Y) && (selectedword.Width == LineItem.Width) && (selectedword.Height == LineItem.Height)
+																  select selectedword;
+								if (selectedWordItemInSelection.Count() > 0)
+									wordList.ICImageWordItems.Remove(selectedWordItemInSelection.First());
 							}
 						}
 					}
