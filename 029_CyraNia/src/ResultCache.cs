@@ -101,6 +101,7 @@ internal sealed class ResultCache
 	{
 		BindingRunner runner = new BindingRunner(writer, source);
 		runner.Execute(writer);
+		messages[key] = runner.GetId().ToString();
 		return true;
 	}
 
