@@ -63,7 +63,8 @@ internal sealed class StreamBlockWriter : StreamCodec
 	public override int Process(byte[] h, int w, bool @as, bool by, bool @do)
 	{
 		// The size counts 6 header bytes and 2 trailer bytes when requested. When @as is true
-		// nothing is written and this full size is returned.
+		// nothing is written and this full size is returned; otherwise at most the bytes left under
+		// Level are written, counted and returned.
 		int num = w + (by ? 6 : 0) + (@do ? 2 : 0);
 		if (!@as)
 		{
@@ -79,18 +80,18 @@ internal sealed class StreamBlockWriter : StreamCodec
 					// 65535 to 0.
 					HeaderBuffer[4] = (byte)(SequenceCounter >> 8);
 					HeaderBuffer[5] = (byte)SequenceCounter;
-					Output.Write(HeaderBuffer, 0, 6);
+					Output.Write(HeaderBuffer, 0, System.Math.Min(6, num));
 					SequenceCounter++;
 					if (SequenceCounter > 65535)
 					{
 						SequenceCounter = 0;
 					}
 				}
-				Output.Write(h, 0, w);
+				Output.Write(h, 0, System.Math.Max(0, System.Math.Min(w, num - (by ? 6 : 0))));
 				BytesWritten += num;
 				if (@do)
 				{
-					Output.Write(TrailerBytes, 0, 2);
+					Output.Write(TrailerBytes, 0, System.Math.Max(0, num - w - (by ? 6 : 0)));
 				}
 				PendingCount += num;
 			}
