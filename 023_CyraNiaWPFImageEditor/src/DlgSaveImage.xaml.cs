@@ -332,19 +332,19 @@ namespace CyraNia.WPF.ImageEditor
                     saveAs.FilterIndex = 1;
                     break;
                 case ICImageOutputFormat.JPEG:
-                    saveAs.FilterIndex = 2;
-                    break;
-                case ICImageOutputFormat.TIFF:
                     saveAs.FilterIndex = 3;
                     break;
+                case ICImageOutputFormat.TIFF:
+                    saveAs.FilterIndex = 6;
+                    break;
                 case ICImageOutputFormat.GIF:
-                    saveAs.FilterIndex = 4;
+                    saveAs.FilterIndex = 2;
                     break;
                 case ICImageOutputFormat.PNG:
                     saveAs.FilterIndex = 5;
                     break;
                 case ICImageOutputFormat.PDF:
-                    saveAs.FilterIndex = 6;
+                    saveAs.FilterIndex = 8;
                     break;
             }
 
