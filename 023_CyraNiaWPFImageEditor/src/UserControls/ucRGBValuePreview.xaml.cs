@@ -202,10 +202,10 @@ namespace CyraNia.WPF.ImageEditor.UserControls
         private void sValue_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
             Slider slider = sender as System.Windows.Controls.Slider;
-            // The label name is "I" plus the slider name with every lowercase 's' removed, and
-            // Replace is case-sensitive. With no matching label the text stays as it is, but the
-            // preview still renders.
-            Label label = Helper.FindChildElement<Label>(previewPanel, "I" + slider.Name.Replace("s", ""));
+            // The label name is the slider name with "Slider" replaced by "Label" (redSlider,
+            // redLabel). With no matching label the text stays as it is, but the preview still
+            // renders.
+            Label label = Helper.FindChildElement<Label>(previewPanel, slider.Name.Replace("Slider", "Label"));
             float Value=0;
             if (label != null)
             {

@@ -162,10 +162,10 @@ namespace CyraNia.WPF.ImageEditor.UserControls
         private void sValue_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
             Slider slider = sender as System.Windows.Controls.Slider;
-            // The label name is the slider name with every lowercase 's' removed, with no prefix.
+            // The label name is the slider name with "Slider" replaced by "Label" (redSlider, redLabel).
             // Without a matching label nothing is shown, and the computed value is only for
             // display.
-            Label label = Helper.FindChildElement<Label>(slidersPanel, slider.Name.Replace("s", ""));
+            Label label = Helper.FindChildElement<Label>(slidersPanel, slider.Name.Replace("Slider", "Label"));
             float Value = 0;
             if (GetWholeNumbers())
             {
