@@ -126,9 +126,8 @@ namespace CyraNia.WPF.Imaging
                 {
                     if (items != null && items.Count > 0)
                     {
-                        // Matches on the object's GUID key, not on ThumbnailFilePath, despite the
-                        // parameter name.
-                        filterObjs = items.Where(item => item.GetKey() == ThumbnailFilePath);
+                        // Matches on the object's file path, case-sensitively.
+                        filterObjs = items.Where(item => item.ThumbnailFilePath == ThumbnailFilePath);
 
                         // Returns the first match, or null when the list is empty or nothing
                         // matches.
