@@ -37,8 +37,8 @@ namespace CyraNia.WPF.PropertyGrid.Converters
             IList<Type> list = GetSupportTypes();
             foreach (Type mType in list)
             {
-                // A DateTime input skips the only listed type, so it reaches the MinValue return
-                // below rather than being passed through.
+                // A DateTime input skips the only listed type, so it reaches the return below and
+                // is passed through.
                 if (mType != etType)
                 {
                     // Convert.ChangeType throws if the value cannot become a DateTime.
@@ -46,7 +46,7 @@ namespace CyraNia.WPF.PropertyGrid.Converters
                     if (result != null) return result;
                 }
             }
-            return DateTime.MinValue;
+            return etValue;
         }
 
         protected override IList<Type> GetSupportTypes()
