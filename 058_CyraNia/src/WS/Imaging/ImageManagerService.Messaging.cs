@@ -128,10 +128,10 @@ namespace CyraNia.WS.Imaging
             {
                 try
                 {
-                    // a folder passed at runtime is taken relative to the configured folder
-                    if (result.FolderFilesPath != null && !string.IsNullOrEmpty(this.defaultFolderPath))
+                    // a folder passed at runtime is taken relative to the configured folder (else to the application path)
+                    if (result.FolderFilesPath != null)
                     {
-                        folder = ResolveInsideFolder(this.defaultFolderPath, folder);
+                        folder = ResolveInsideFolder(string.IsNullOrEmpty(this.defaultFolderPath) ? this.ApplicationPath : this.defaultFolderPath, folder);
                     }
 
                     string[] filters = ApplicationUtils.SupportedImageTypesFilter.Split(';');
