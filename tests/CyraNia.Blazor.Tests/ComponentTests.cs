@@ -109,6 +109,23 @@ namespace CyraNia.Tests.Blazor
         }
 
         [Fact]
+        public async Task ImgEditObsoletePdfaFlagAsksTheViewerForPdfA1A()
+        {
+            using var ctx = new BunitContext();
+            ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+            var viewer = ctx.JSInterop.SetupModule(i => i.Identifier == "Import");
+            viewer.Mode = JSRuntimeMode.Loose;
+            var edit = ctx.Render<ImgEdit>(p => p.Add(c => c.ID, "edit1"));
+
+#pragma warning disable CS0618
+            await edit.InvokeAsync(() => edit.Instance.SavePDFAsPDFA = true);
+            Assert.True(edit.Instance.SavePDFAsPDFA);
+#pragma warning restore CS0618
+            Assert.Equal(CyraNia.Blazor.Common.ICPDFConformanceType.PDFA1A, edit.Instance.SavePDFConformance);
+            Assert.Equal(new object[] { "edit1", CyraNia.Blazor.Common.ICPDFConformanceType.PDFA1A }, viewer.Invocations["SetPdfConfType"].Single().Arguments);
+        }
+
+        [Fact]
         public async Task ImgBarCoderJoinsAResultSentInChunks()
         {
             using var ctx = new BunitContext();

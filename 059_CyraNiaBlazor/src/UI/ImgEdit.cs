@@ -116,9 +116,8 @@ namespace CyraNia.Blazor.UI
 
             set
             {
-                // This setter ignores the value it is given and always sets the conformance to
-                // NONE. After that, the getter returns false whatever was assigned.
-                this.SavePDFConformance = ICPDFConformanceType.NONE;
+                // As the obsolete message says, true sets the conformance to PDF/A 1A and false to NONE.
+                this.SavePDFConformance = value ? ICPDFConformanceType.PDFA1A : ICPDFConformanceType.NONE;
             }
         }
 
