@@ -80,19 +80,23 @@ namespace CyraNia.Blazor.UI.Utilities {
                             list = Activator.CreateInstance(property.PropertyType) as IList;
                         }
 
-                        // The existing list instance is cleared and refilled in place, so other
-                        // holders of the same list see the new contents.
-                        list.Clear();
-
                         // Assumes the property type has at least one generic argument; otherwise
                         // indexing throws and the catch leaves the target unchanged.
                         var itemType = property.PropertyType.GetGenericArguments()[0];
 
+                        // Every item is converted before the list is touched, so a failed
+                        // conversion also leaves the target unchanged.
+                        var converted = items == null ? null : items.Cast<object>().Select(item => ConvertValue(item, itemType)).ToList();
+
+                        // The existing list instance is cleared and refilled in place, so other
+                        // holders of the same list see the new contents.
+                        list.Clear();
+
                         if (items != null)
                         {
-                            foreach (var item in items)
+                            foreach (var item in converted)
                             {
-                                list.Add(ConvertValue(item, itemType));
+                                list.Add(item);
                             }
                         }
                         else
