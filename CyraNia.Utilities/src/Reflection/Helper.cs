@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using System.Reflection;
@@ -365,24 +366,26 @@ namespace CyraNia.Utilities.Reflection
         }
 
         /// <summary>
-        /// Assumes parent is a List of object and child enumerates as objects; other types fail the
-        /// casts.
+        /// Refills parent (the second argument, the caller's list) in place with copies of the items
+        /// of child (the first argument, the source). Each copy has its source item's type, which
+        /// needs a parameterless constructor and must fit parent's item type.
         /// </summary>
-        public static void CopyListObject(object parent, object child)
+        public static void CopyListObject(object child, object parent)
         {
-            object pCopy = Activator.CreateInstance(parent.GetType());
+            IList pCopy = (IList)parent;
+            pCopy.Clear();
             int indx = 0;
             // First pass makes a blank item of each source item's type at the same index.
             foreach (object item in (IEnumerable<object>)child)
             {
-                ((List<object>)pCopy).Insert(indx,Activator.CreateInstance(item.GetType()));
+                pCopy.Insert(indx,Activator.CreateInstance(item.GetType()));
                 ++indx;
             }
             indx = 0;
             // Second pass fills each blank item from the source item at that index.
             foreach (object item in (IEnumerable<object>)child)
             {
-                object child2 = ((List<object>)pCopy)[indx];
+                object child2 = pCopy[indx];
                 PropertyInfo[] pi = child2.GetType().GetProperties();
                 foreach (PropertyInfo p in pi)
                 {

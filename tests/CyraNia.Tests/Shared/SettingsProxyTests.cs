@@ -69,6 +69,26 @@ namespace CyraNia.Tests.Shared
             Assert.Equal("Top", values.WIAImageSettings.ItemName);
         }
 
+        public class HostCaptureSize
+        {
+            public int Width { get; set; }
+            public int Height { get; set; }
+        }
+
+        [Fact]
+        public void CameraCaptureSizes_TheKeptListIsRefilledFromTheDevicesList()
+        {
+            // As ICCamera.CaptureSizes passes them: the device's list, then the list it keeps.
+            List<HostCaptureSize> device = new List<HostCaptureSize> { new HostCaptureSize { Width = 640, Height = 480 }, new HostCaptureSize { Width = 320, Height = 240 } };
+            List<HostCaptureSize> kept = new List<HostCaptureSize> { new HostCaptureSize { Width = 160, Height = 120 } };
+            CyraNia.Utilities.Reflection.Helper.CopyListObject(device, kept);
+
+            Assert.Equal(2, kept.Count);
+            Assert.Equal(640, kept[0].Width);
+            Assert.Equal(240, kept[1].Height);
+            Assert.NotSame(device[0], kept[0]);
+        }
+
         public class HostZone
         {
             public float X { get; set; }
