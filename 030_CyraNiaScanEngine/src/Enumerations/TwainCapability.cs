@@ -98,9 +98,9 @@ namespace CyraNia.ScanEngine.Enumerations
                 switch (container.ItemType)
                 {
                     case TWTY.INT16:
-                    case TWTY.INT32:
                         container.Item = ReadTwainInt16(pContainer, ref pos);
                         break;
+                    case TWTY.INT32:
                     case TWTY.UINT32:
                         container.Item = ReadTwainInt32(pContainer, ref pos);
                         break;
