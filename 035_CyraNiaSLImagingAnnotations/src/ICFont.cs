@@ -9,8 +9,9 @@ namespace CyraNia.SL.Imaging.Annotations
     {
         #region Variables
         /// <summary>
-        /// Wrapped annotation font that every public property reads and writes; it stays null until
-        /// _SetNative is called, so those properties need it set first.
+        /// Wrapped annotation font that every public property reads and writes; the family and size
+        /// constructor creates it, otherwise it stays null until _SetNative is called, so those
+        /// properties need it set first.
         /// </summary>
         private CyraNia.Imaging.Annotations.ICFont _font;
 
@@ -38,10 +39,9 @@ namespace CyraNia.SL.Imaging.Annotations
         /// <param name="emSize">Em size (in points) of the new ICFont.</param>
         internal ICFont(string familyName, double emSize)
         {
-            // The family and size are kept in local fields only and are not pushed to a wrapped
-            // font, which this constructor does not create.
             _fontFamily = familyName;
             _fontSize = emSize;
+            _font = new CyraNia.Imaging.Annotations.ICFont { FontFamily = familyName, FontSize = emSize };
         }
         #endregion
 

@@ -11,8 +11,9 @@ namespace CyraNia.Win32.Imaging.Annotations
         #region m_class
 
         /// <summary>
-        /// Stays null until SetNativeFont is called. Every public property reads through
-        /// GetNativeFont(), so before that call they throw NullReferenceException.
+        /// Set by the family and size constructor, otherwise null until InitializeICFont is called.
+        /// Every public property reads through GetNativeFont(), so before that call they throw
+        /// NullReferenceException.
         /// </summary>
         CyraNia.Imaging.Annotations.ICFont _font;
         #endregion
@@ -34,6 +35,7 @@ namespace CyraNia.Win32.Imaging.Annotations
         {
             _FontFamaily = FontFamaily;
             _FontSize = FontSize;
+            _font = new CyraNia.Imaging.Annotations.ICFont { FontFamily = FontFamaily, FontSize = FontSize };
         }
         #endregion
         #region g_method
