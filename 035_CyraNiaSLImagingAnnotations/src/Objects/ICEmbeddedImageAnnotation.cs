@@ -61,7 +61,7 @@
                     // reference, so assigning a new array with the same bytes still counts as a
                     // change.
                     if (IsSettingInitialized())
-                        if (!((byte[])Properties["EmbeddedImage"]).Equals(value))
+                        if (!object.Equals(Properties["EmbeddedImage"], value))
                             SetInValidState(true);
                     Properties["EmbeddedImage"] = value;
                 }

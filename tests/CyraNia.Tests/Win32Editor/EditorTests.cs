@@ -379,6 +379,28 @@ namespace CyraNia.Tests.Win32Editor
         }
 
         [Fact]
+        public void EmbeddedImageSetAfterTheStoredBytesWereCleared_IsStoredAndDrawn()
+        {
+            string path = Path.Combine(folder, "white.png");
+            File.WriteAllBytes(path, Png(Filled(100, 80, Color.White)));
+            Open(path);
+
+            DrawAnnotation("addEmbeddedImageButton", 20, 10, 60, 50);
+            CyraNia.Imaging.ICImage.ICImagePage page = Viewer.ICActualImage.ImagePages[0];
+            var shown = (CyraNia.Win32.Imaging.Annotations.Objects.ICEmbeddedImageAnnotation)((CyraNia.Win32.Imaging.Annotations.ICAnnotationObjects)page.Tag).Items.Single();
+            var stored = (CyraNia.Imaging.Annotations.Objects.ICEmbeddedImageAnnotation)page.ImageAnnotations.Items.Single();
+            shown.EmbeddedBitmap = new Bitmap(new MemoryStream(Png(Filled(40, 40, Color.Red))));
+            Assert.Equal(Color.Red.ToArgb(), Painted(40, 30).ToArgb());
+
+            // Drawn once, the annotation tracks its changes; the host then clears its image.
+            stored.EmbeddedImage = null;
+            shown.EmbeddedBitmap = new Bitmap(new MemoryStream(Png(Filled(40, 40, Color.Blue))));
+
+            Assert.NotNull(stored.EmbeddedImage);
+            Assert.Equal(Color.Blue.ToArgb(), Painted(40, 30).ToArgb());
+        }
+
+        [Fact]
         public void AnnotationsDrawnOnOnePage_EachKeepItsOwnData()
         {
             string path = Path.Combine(folder, "white.png");

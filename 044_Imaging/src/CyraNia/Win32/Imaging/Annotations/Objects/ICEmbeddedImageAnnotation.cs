@@ -33,7 +33,7 @@ namespace CyraNia.Win32.Imaging.Annotations.Objects
         {
             // Equals on byte[] compares references. Writing a new array with identical contents
             // therefore still calls SetDirty.
-            if (GetChangeTracking() && !AnnotationPropertyAccessor.GetAnnotationProperty(GetWrappedObject(), "EmbeddedImage").Equals(EmbeddedImage))
+            if (GetChangeTracking() && !object.Equals(AnnotationPropertyAccessor.GetAnnotationProperty(GetWrappedObject(), "EmbeddedImage"), EmbeddedImage))
                 SetDirty(true);
 
             AnnotationPropertyAccessor.SetAnnotationProperty(GetWrappedObject(), "EmbeddedImage", EmbeddedImage);
