@@ -34,13 +34,11 @@ namespace CyraNia.Imaging.Plugins.Color.Boxes
         /// </summary>
         public JP2Box(IIntegerSink output, int offset)
         {
-            var header = new byte[16];
             Output = output;
-            Type = offset;
-            Output.WriteValue(Type);
-            Output.WriteRange(header, 0, 8);
+            Output.WriteValue(offset);
+            Length = Output.ReadInt();
+            Type = Output.ReadInt();
             ContentOffset = offset + 8;
-            Length = ICCProfile.ReadBigEndianInt(header, 0);
             EndOffset = offset + Length;
             // In JPEG 2000 a length of 1 means an 8-byte extended length follows, which these int
             // fields cannot hold. A length of 0 passes, leaving EndOffset equal to the start
