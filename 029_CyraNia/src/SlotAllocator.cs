@@ -14,7 +14,7 @@ internal sealed class SlotAllocator : LayoutNode
 	/// </summary>
 	protected int SlotCount;
 	/// <summary>
-	/// The accumulated extra span of the elements put into this table.
+	/// The accumulated span of the elements put into this table.
 	/// </summary>
 	protected int SpanOverhead;
 	/// <summary>
@@ -159,13 +159,13 @@ internal sealed class SlotAllocator : LayoutNode
 	}
 	
 	/// <summary>
-	/// Puts an object at the index given by the accumulated span overhead.
+	/// Puts an object at the index given by the accumulated span.
 	/// </summary>
 	/// <param name="obj">The object to set.</param>
 	/// <returns>The index that obj got put at.</returns>
 	internal int Add(object obj)
 	{
-		// The index is the sum of (span - 1) over earlier successful inserts, not the next free
+		// The index is the sum of the spans of earlier successful inserts, not the next free
 		// slot.
 		return InsertAt(obj,SpanOverhead);
 	}
@@ -207,8 +207,8 @@ internal sealed class SlotAllocator : LayoutNode
 		if (ReserveRange(index, size))
 		{
 			SlotOwners[index] = obj;
-			// A span of 3 adds 2 here, which moves the index Add uses next.
-			SpanOverhead += size - 1;
+			// A span of 3 adds 3 here, which moves the index Add uses next.
+			SpanOverhead += size;
 			return index;
 		}
 		else
