@@ -102,8 +102,7 @@ internal sealed class TableLayout : ContentWriter
     }
 
     /// <summary>
-    /// Does the same copy as CopyG but with no header, hidden flag or fill. The table's y is also
-    /// taken from the left margin here, not from a top margin.
+    /// Does the same copy as CopyG but with no header, hidden flag or fill.
     /// </summary>
     private void CopyMask(ImageKernel g)
     {
@@ -111,7 +110,7 @@ internal sealed class TableLayout : ContentWriter
         this.height = g.GetHeight();
         this.columnWidths = g.GetColumnWidths();
         this.x = (float)(g.GetLeftMargin() * 20d);
-        this.y = (float)(g.GetLeftMargin() * 20d);
+        this.y = (float)(g.GetTopMargin() * 20d);
         this.columnCount = g.GetColumnCount();
         int i = 0;
         foreach (KernelCell child in g.GetCells())
