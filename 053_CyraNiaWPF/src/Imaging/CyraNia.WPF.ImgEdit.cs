@@ -500,7 +500,6 @@ namespace CyraNia.WPF.Imaging
                             ClearImagePreferences(true);
                             break;
                         case CyraNia.WPF.ImgEdit.ICSelectionType.Selection:
-                            if (selectionFinishedHandler != null) { selectionFinishedHandler(this, selectionArgs); }
                             DisplayImage();
                             break;
 
