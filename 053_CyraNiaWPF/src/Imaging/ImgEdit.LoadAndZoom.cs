@@ -223,7 +223,7 @@ namespace CyraNia.WPF.Imaging
 			if (compareWordLine >= firstLineIndex)
 			{
 				var addSelectWordsItems = from word in ICWordList.ICImageWordItems
-										  where (word.LineIndex == SelectedWordLine) && ((word.WordIndex <= compareWordLine))
+										  where (word.LineIndex == SelectedWordLine)
 										  select word;
 				if (addSelectWordsItems != null)
 				{
