@@ -339,7 +339,8 @@ namespace CyraNia.WPF.Imaging
         /// </summary>
         internal void PrepareICImageObject()
         {
-            if (isBitmapLoaded() == true)
+            // A preset bitmap alone counts as loaded; the page objects need a loaded ICImage.
+            if (isBitmapLoaded() == true && imageManager != null && imageManager.ICImage != null)
             {
                 pageCount = imageManager.ICImage.ImagePagesCount;
                 if (imageManager != null) { imageProperties = new ImageProperties(imageManager); };
