@@ -298,11 +298,10 @@ namespace CyraNia.Shared.ImgEdit
                             if (!String.IsNullOrEmpty(Utils.Reflection.Helper.LastError))
                                 throw new System.Exception(Utils.Reflection.Helper.LastError);
 
+                            // Set only once the command was created and run without an error.
+                            lResult = true;
                         }
                     }
-                    // Set inside the MakeTestConnection branch but outside the state and command
-                    // checks, so true is returned even if the command was never created or run.
-                    lResult = true;
                 }
             }
             catch (System.Exception ex)

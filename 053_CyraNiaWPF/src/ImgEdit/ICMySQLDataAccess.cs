@@ -315,10 +315,10 @@ namespace CyraNia.WPF.ImgEdit
                             if (string.IsNullOrEmpty(Helper.LastError) == false)
                                 throw (new Exception(Helper.LastError));
 
+                            // Returned only once the set command ran without an error.
+                            return (true);
                         }
                     }
-                    // Returned whenever OpenConnection succeeded and no error was raised.
-                    return (true);
                 }
                 return (false);
             }
