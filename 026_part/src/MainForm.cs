@@ -23,13 +23,10 @@ internal sealed partial class MainForm : Form
         if (textSource != null)
         {
             string s = textSource();
-            // Draws only when the text differs from the last drawn value. With no provider set,
-            // nothing is drawn.
-            if (_prevString != s)
-            {
-                e.Graphics.DrawString(s, this.Font, new SolidBrush(Color.Black), new Point(3, 3));
-                _prevString = s;
-            }
+            // Draws on every paint, as the background has just been erased, and keeps the last
+            // drawn value. With no provider set, nothing is drawn.
+            e.Graphics.DrawString(s, this.Font, new SolidBrush(Color.Black), new Point(3, 3));
+            _prevString = s;
         }
     }
 
