@@ -40,7 +40,7 @@ namespace CyraNia.Imaging.OCR
                 private ImageOCR.Languages OCRLanguage;
                 private ICImageOCRType PrivateOCRType;
                 /// <summary>
-                /// Starts at -1 so that the first page run moves it to 0 before reading a page.
+                /// Set to -1 at the start of a page run so that it moves to 0 before the first page.
                 /// </summary>
                 private int PrivateItemIndex = -1;
                 private ICImage OCRImageObject;
@@ -243,6 +243,7 @@ namespace CyraNia.Imaging.OCR
                                         this.OCREngine.ProgressEvent -= new OCREngine.Tesseract.ProgressHandler(this.OCREngine_ProgressEvent);
                                         this.OCREngine.ProgressEvent += new OCREngine.Tesseract.ProgressHandler(this.OCREngine_ProgressEvent);
                                         OCREngine.OcrDone = new OCREngine.Tesseract.OcrDoneHandler(this.DonePage);
+                                        this.PrivateItemIndex = -1;
                                         this.DoOCR();
                                 }
                         }
@@ -302,10 +303,9 @@ namespace CyraNia.Imaging.OCR
                         {
                                 if (ImageObject != null && ImageOCRZones != null && ImageOCRZones.Count > 0)
                                 {
-                                        // Moves the index from its starting value of -1 to 0,
-                                        // which is the first zone. It relies on no earlier run
-                                        // having moved the index.
-                                        this.PrivateItemIndex += 1;
+                                        // Sets the index to 0, the first zone, whatever an
+                                        // earlier run left in it.
+                                        this.PrivateItemIndex = 0;
                                         this.ImageOCRZones = ImageOCRZones;
                                         this.OCRImageObject = ImageObject;
                                         this.OCREngine.ProgressEvent -= new OCREngine.Tesseract.ProgressHandler(this.OCREngine_ProgressEvent);
