@@ -53,7 +53,7 @@ namespace CyraNia.Imaging.OCR
                 private int CurrentOCRZoneID = -1;
                 /// <summary>
                 /// Checked only when an engine result comes back, so an abort takes effect after
-                /// the current item and not during it.
+                /// the current item and not during it. Each run clears it when it starts.
                 /// </summary>
                 private bool AbortOCRRequested = false;
                 private string PrivateOCRLanguagesPath;
@@ -244,6 +244,7 @@ namespace CyraNia.Imaging.OCR
                                         this.OCREngine.ProgressEvent += new OCREngine.Tesseract.ProgressHandler(this.OCREngine_ProgressEvent);
                                         OCREngine.OcrDone = new OCREngine.Tesseract.OcrDoneHandler(this.DonePage);
                                         this.PrivateItemIndex = -1;
+                                        this.AbortOCRRequested = false;
                                         this.DoOCR();
                                 }
                         }
@@ -266,6 +267,7 @@ namespace CyraNia.Imaging.OCR
                                 // any event.
                                 if (ImagePage != null && ImagePage.Page != null)
                                 {
+                                        this.AbortOCRRequested = false;
                                         if (OCRProgress != null)
                                         {
                                                 OCRProgress(this, 0);
@@ -306,6 +308,7 @@ namespace CyraNia.Imaging.OCR
                                         // Sets the index to 0, the first zone, whatever an
                                         // earlier run left in it.
                                         this.PrivateItemIndex = 0;
+                                        this.AbortOCRRequested = false;
                                         this.ImageOCRZones = ImageOCRZones;
                                         this.OCRImageObject = ImageObject;
                                         this.OCREngine.ProgressEvent -= new OCREngine.Tesseract.ProgressHandler(this.OCREngine_ProgressEvent);
