@@ -516,11 +516,12 @@ namespace CyraNia.Shared.ImgEdit {
 							// this method then returns false.
 							if (!string.IsNullOrEmpty(Reflection.Helper.LastError))
 								throw new Exception(Reflection.Helper.LastError);
+
+							// True is returned only once the set command was created and run
+							// without an error.
+							return true;
 						}
 					}
-					// True is returned once the connection was opened here and no exception
-					// occurred.
-					return true;
 				}
 			}
 			catch (Exception e) {

@@ -283,9 +283,9 @@ namespace CyraNia.WPF.ImgEdit
                             CyraNia.WPF.Utilities.Reflection.Helper.InvokeMember(m_Command, "ExecuteNonQuery", null);
                             if (!string.IsNullOrEmpty(CyraNia.WPF.Utilities.Reflection.Helper.LastError))
                                 throw new Exception(CyraNia.WPF.Utilities.Reflection.Helper.LastError);
+                            return true;
                         }
                     }
-                    return true;
                 }
                 return false;
             }
