@@ -1952,10 +1952,10 @@ namespace CyraNia.ScanEngine
             try
             {
                 Log_Message(3, "ApplySettings_IsDuplexEnabled...");
-                // The flag is cleared before the comparison and raised only by a successful set in
-                // this method. When the value is unchanged or the set fails, IsDuplexEnabled()
-                // returns false after ApplySettings.
-                SetDuplexEnabled(false);
+                // The flag starts from the source's current value and changes only by a successful set
+                // in this method. When the value is unchanged or the set fails, IsDuplexEnabled()
+                // returns the source's current value after ApplySettings.
+                SetDuplexEnabled(Settings.CurrentValues.TwainCapabilities.IsDuplexEnabled == true);
                 if (Settings.Values.TwainCapabilities.IsDuplexEnabled.HasValue &&
                     Settings.Values.TwainCapabilities.IsDuplexEnabled != Settings.CurrentValues.TwainCapabilities.IsDuplexEnabled)
                 {
