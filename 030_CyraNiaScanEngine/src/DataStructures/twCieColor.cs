@@ -27,6 +27,7 @@ namespace CyraNia.ScanEngine.DataStructures
         /// <summary>
         /// TW_FIX32[]
         /// </summary>
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 1)]
         public twFix32[] Samples;
     }
 }
