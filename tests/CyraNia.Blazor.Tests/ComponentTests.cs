@@ -145,5 +145,21 @@ namespace CyraNia.Tests.Blazor
             coder.WaitForAssertion(() => Assert.Equal(40, result?.BarcodeWidth));
             Assert.Equal(2, barCoder.Invocations["GetEncodedBarcode"].Count);
         }
+
+        [Fact]
+        public async Task ImgBarCoderKeepsTheResultOfAVoidEncode()
+        {
+            using var ctx = new BunitContext();
+            ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+            var barCoder = ctx.JSInterop.SetupModule("./ICCyraNiaModule.js");
+            barCoder.Mode = JSRuntimeMode.Loose;
+            barCoder.Setup<CyraNia.Blazor.Models.ICChunkItem>("EncodeBarcode", _ => true)
+                .SetResult(new CyraNia.Blazor.Models.ICChunkItem { ID = "r1", Value = "{\"BarcodeWidth\":40}", TotalChunks = 1 });
+            var coder = ctx.Render<ImgBarCoder>(p => p.Add(c => c.ID, "coder1"));
+
+            await coder.InvokeAsync(() => coder.Instance.EncodeBarcode(CyraNia.Blazor.ImgBarcodes.ICImageBarcodeType.AUTO, "12345", 40, 20));
+
+            Assert.Equal(40, coder.Instance.EncodedBarcodeResult?.BarcodeWidth);
+        }
     }
 }

@@ -584,6 +584,7 @@ namespace CyraNia.Blazor.UI
                         // encoding fails.
                         string manuCode = await JSModule.InvokeAsync<string>("getManufacturerCode", ID);
                         _manCode = manuCode;
+                        _EncodedBarcodeResult = evt;
                         return evt;
                     }
 
