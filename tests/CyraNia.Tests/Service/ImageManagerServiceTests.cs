@@ -67,6 +67,12 @@ namespace CyraNia.Tests.Service
             Assert.Null(site.Steps.Run(nameof(ServiceSteps.Refusal)));
         }
 
+        [Fact]
+        public void InitiateDuplex_AnswersEachOfTwoClientsInitiatingAtOnceOnItsOwnChannel()
+        {
+            Assert.Null(site.Steps.Run(nameof(ServiceSteps.TwoClients)));
+        }
+
     }
 
     /// <summary>
@@ -179,6 +185,43 @@ namespace CyraNia.Tests.Service
             Assert.All(LicenceAnswers.Received, answer => Assert.Contains("Not licensed: the licence server grants no licence", answer));
         }
 
+        public void TwoClients()
+        {
+            ClientChannel first = new ClientChannel(), second = new ClientChannel();
+            ImageManagerService firstService = new ImageManagerService(), secondService = new ImageManagerService();
+            // The second client, with no licence, initiates its session while the first client's licence is checked.
+            LicenceAnswers.Answered = () =>
+            {
+                OperationContext current = OperationContext.Current;
+                OperationContext.Current = new OperationContext((IContextChannel)second.GetTransparentProxy());
+                try
+                {
+                    secondService.InitiateDuplex(Request(new MessageData { SecurityValues = new ICSecurityValues { CallingIdentifier = "second" } }));
+                }
+                finally
+                {
+                    OperationContext.Current = current;
+                }
+            };
+            OperationContext.Current = new OperationContext((IContextChannel)first.GetTransparentProxy());
+            try
+            {
+                firstService.InitiateDuplex(Request(Data("first")));
+            }
+            finally
+            {
+                OperationContext.Current = null;
+                LicenceAnswers.Answered = null;
+            }
+
+            foreach (ClientChannel channel in new[] { first, second })
+            {
+                Assert.Equal("Service Has License issues.", channel.WaitFor(r => r.ResponseInformationType == MessageData.InformationType.ErrorInformation).ErrorMessage);
+                Assert.Single(channel.Replies);
+                Assert.Equal(1, channel.Acknowledgements);
+            }
+        }
+
     }
 
     /// <summary>
@@ -187,6 +230,8 @@ namespace CyraNia.Tests.Service
     public sealed class LicenceAnswers : BehaviorExtensionElement, IEndpointBehavior, IClientMessageInspector
     {
         public static readonly List<string> Received = new List<string>();
+        /// <summary>Run once, at the next answer.</summary>
+        public static Action Answered;
 
         public override Type BehaviorType
         {
@@ -208,6 +253,9 @@ namespace CyraNia.Tests.Service
             MessageBuffer buffer = reply.CreateBufferedCopy(int.MaxValue);
             reply = buffer.CreateMessage();
             lock (Received) Received.Add(buffer.CreateMessage().ToString());
+            Action answered = Answered;
+            Answered = null;
+            if (answered != null) answered();
         }
 
         public object BeforeSendRequest(ref Message request, IClientChannel channel) { return null; }

@@ -35,7 +35,7 @@ namespace CyraNia.WS.Imaging
     #region Private / Public Fields
 
     //the local client proxy implemented to subscribe to remote events
-    private static IImageManagerClient callbackClient;
+    private IImageManagerClient callbackClient;
 
     //the image files path.
     private string defaultFolderPath;
