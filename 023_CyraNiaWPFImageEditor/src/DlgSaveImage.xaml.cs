@@ -252,6 +252,7 @@ namespace CyraNia.WPF.ImageEditor
             }
             catch
             {
+                retVal = null;
             }
             return retVal;
         }
