@@ -87,16 +87,11 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
             m_lineContainer.EndSize = new ICSize(Width, Height);
             m_lineContainer.LineThickness = LineWidth;
             Color stroke = LineColor;
-            // Without fill, the fill colour is forced to transparent; with fill, only the stroke's
-            // alpha takes the fill transparency, and that same colour is the brush passed to the
-            // container.
+            // With fill, only the stroke's alpha takes the fill transparency, and that same colour
+            // is the brush passed to the container; the stored fill colour is left as it is.
             if (Fill)
             {
                 stroke.A = FillTransparency;
-            }
-            else
-            {
-                FillColor = Colors.Transparent;
             }
             m_lineContainer.LineColor = new SolidColorBrush(stroke);
             m_lineContainer.AllowDrag = !IsProtected;

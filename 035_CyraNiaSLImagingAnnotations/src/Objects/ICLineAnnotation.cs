@@ -98,8 +98,6 @@ namespace CyraNia.SL.Imaging.Annotations.Objects
             Color cLineColor = LineColor;
             if (Fill)
                 cLineColor.A = FillTransparency;
-            else
-                FillColor = Colors.Transparent;
             _lineContainer.LineColor = new SolidColorBrush(cLineColor);
             _lineContainer.AllowDrag = !this.IsProtected;
 
