@@ -114,12 +114,8 @@ namespace CyraNia.Win32.Imaging.Annotations.Objects
                     ct.Canvas.Transform = saveMatrix;
                 }
 
-                Image Img = null;
-
-                using (MemoryStream ms = new MemoryStream(ReadImageBytes()))
-                {
-                    Img = Image.FromStream(ms);
-                }
+                // The stream is left open: GDI+ reads from it for as long as Img lives.
+                Image Img = Image.FromStream(new MemoryStream(ReadImageBytes()));
 
                 // Resets the stored size from the image pixels divided by the zoom: a
                 // 400-pixel-wide image at scale 2.0 gives Width 200. sz was already computed, so
