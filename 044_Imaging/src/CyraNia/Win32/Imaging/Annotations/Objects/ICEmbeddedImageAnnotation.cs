@@ -131,6 +131,7 @@ namespace CyraNia.Win32.Imaging.Annotations.Objects
 
                 Rectangle FinalRect = GetRotatedRectangle(pt, sz);
                 ct.Canvas.DrawImage(Img, FinalRect.X, FinalRect.Y, FinalRect.Width, FinalRect.Height);
+                Img.Dispose();
                 ct.Canvas.EndContainer(backedUpState);
 
                 GetHitTester().DrawHandles(ct, ct.Scale, pt, sz, IsSelected);
