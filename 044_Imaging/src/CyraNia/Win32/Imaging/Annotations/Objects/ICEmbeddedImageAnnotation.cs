@@ -53,10 +53,8 @@ namespace CyraNia.Win32.Imaging.Annotations.Objects
             {
                 try
                 {
-                    using (MemoryStream ms = new MemoryStream(ReadImageBytes()))
-                    {
-                        return new Bitmap(ms);
-                    }
+                    // The stream is left open: GDI+ reads from it for as long as the bitmap lives.
+                    return new Bitmap(new MemoryStream(ReadImageBytes()));
                 }
                 catch
                 {
