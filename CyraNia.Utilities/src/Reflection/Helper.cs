@@ -276,7 +276,7 @@ namespace CyraNia.Utilities.Reflection
         }
 
         /// <summary>
-        /// Matches by the parent's type, not its instance, and removes only the first matching
+        /// Matches by the parent instance, not just its type, and removes only the first matching
         /// record; leaving the loop right after Remove keeps the enumerator from being used after
         /// the list changes.
         /// </summary>
@@ -286,7 +286,7 @@ namespace CyraNia.Utilities.Reflection
             {
                 foreach (AttachedEventHandlers ehnd in _handlers)
                 {
-                    if (ehnd.ParentObject.GetType() == parentObj.GetType() && ehnd.ObjectEvent.Name == eventName)
+                    if (ehnd.ParentObject == parentObj && ehnd.ObjectEvent.Name == eventName)
                     {
                         EventInfo eventinfo = ehnd.ParentObject.GetType().GetEvent(eventName);
                         MethodInfo removeHandler = eventinfo.GetRemoveMethod();
@@ -316,7 +316,7 @@ namespace CyraNia.Utilities.Reflection
                 List<AttachedEventHandlers> rQueue = new List<AttachedEventHandlers>();
                 foreach (AttachedEventHandlers ehnd in _handlers)
                 {
-                    if (ehnd.ParentObject.GetType() == parentObj.GetType())
+                    if (ehnd.ParentObject == parentObj)
                     {
                         EventInfo eventinfo = ehnd.ParentObject.GetType().GetEvent(ehnd.ObjectEvent.Name);
                         MethodInfo removeHandler = eventinfo.GetRemoveMethod();

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using CyraNia.Shared.ImgEdit;
 using CyraNia.Shared.ImgScan.Twain;
@@ -87,6 +88,36 @@ namespace CyraNia.Tests.Shared
             Assert.Equal(640, kept[0].Width);
             Assert.Equal(240, kept[1].Height);
             Assert.NotSame(device[0], kept[0]);
+        }
+
+        public class HostEngine
+        {
+            public event EventHandler Done;
+            public void RaiseDone() { if (Done != null) Done(this, EventArgs.Empty); }
+        }
+
+        public class HostListener
+        {
+            public int Calls;
+            public void OnDone(object sender, EventArgs e) { Calls++; }
+        }
+
+        [Fact]
+        public void EngineHandlers_RemovingOneEnginesHandlersKeepsTheOthers()
+        {
+            // As ICOCREngine attaches to its own engine and removes that engine's handlers at Dispose.
+            HostEngine first = new HostEngine(), second = new HostEngine();
+            HostListener listener = new HostListener();
+            CyraNia.Utilities.Reflection.Helper.AddEventHandler(first, "Done", listener, "OnDone");
+            CyraNia.Utilities.Reflection.Helper.AddEventHandler(second, "Done", listener, "OnDone");
+            CyraNia.Utilities.Reflection.Helper.RemoveEventHandlers(first);
+            first.RaiseDone();
+            second.RaiseDone();
+            Assert.Equal(1, listener.Calls);
+
+            CyraNia.Utilities.Reflection.Helper.RemoveEventHandlers(second);
+            second.RaiseDone();
+            Assert.Equal(1, listener.Calls);
         }
 
         public class HostZone
