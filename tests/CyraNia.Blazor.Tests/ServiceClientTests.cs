@@ -1,3 +1,4 @@
+using CyraNia.Blazor.Utilities.Reflection;
 using CyraNia.Blazor.Utilities.Services;
 using Xunit;
 
@@ -16,6 +17,24 @@ namespace CyraNia.Tests.Blazor
             Assert.All(chunks, c => Assert.Equal(3, c.TotalChunks));
             Assert.All(chunks, c => Assert.Equal(10, c.TotalLength));
             Assert.Single(chunks.Select(c => c.ID).Distinct());
+        }
+
+        public class Page { public int Number { get; set; } }
+
+        public class PageModel { public int Number { get; set; } }
+
+        public class Document { public List<Page> Pages { get; set; } }
+
+        public class DocumentModel { public List<PageModel> Pages { get; set; } }
+
+        [Fact]
+        public void CopyOntoAnExistingObjectFillsItsNullCollection()
+        {
+            var source = new Document { Pages = new List<Page> { new Page { Number = 3 } } };
+            var target = new DocumentModel();
+            source.Copy(target);
+
+            Assert.Equal(3, Assert.Single(target.Pages).Number);
         }
     }
 }

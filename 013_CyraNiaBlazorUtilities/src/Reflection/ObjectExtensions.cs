@@ -172,8 +172,9 @@ namespace CyraNia.Blazor.Utilities.Reflection
                                 {
                                     // 1. List
                                     CopyCollection(parentValue, childValue);
-                                    // The collection was filled in place, so the property itself
-                                    // is not reassigned.
+                                    // The filled collection is assigned back, since a fresh one
+                                    // made above for a null child member is not on the child yet.
+                                    childProperty.SetValue(child, childValue, null);
                                     continue;
                                 }
                                 else if(childProperty.PropertyType.IsClass && parentProperty.PropertyType.IsClass)
