@@ -339,14 +339,15 @@ namespace CyraNia.Utilities.Reflection
 
         /// <summary>
         /// Copies child (the first argument, the source) into parent. Copies only properties declared
-        /// on the child's own type, not inherited ones; value types and strings are assigned directly.
+        /// on the child's own type, not inherited ones, and skips indexers and properties without
+        /// both a getter and a setter; value types and strings are assigned directly.
         /// </summary>
         public static void CopyObject(object child, object parent)
         {
             PropertyInfo[] pi = child.GetType().GetProperties();
             foreach (PropertyInfo p in pi)
             {
-                if (p.DeclaringType == child.GetType())
+                if (p.DeclaringType == child.GetType() && p.CanRead && p.CanWrite && p.GetIndexParameters().Length == 0)
                 {
                     object value = p.GetValue(child, null);
                     Type valType = p.PropertyType;
@@ -389,7 +390,7 @@ namespace CyraNia.Utilities.Reflection
                 PropertyInfo[] pi = child2.GetType().GetProperties();
                 foreach (PropertyInfo p in pi)
                 {
-                    if (p.DeclaringType == child2.GetType())
+                    if (p.DeclaringType == child2.GetType() && p.CanRead && p.CanWrite && p.GetIndexParameters().Length == 0)
                     {
                         object value = p.GetValue(item, null);
                         Type valType = p.PropertyType;

@@ -90,6 +90,25 @@ namespace CyraNia.Tests.Shared
             Assert.NotSame(device[0], kept[0]);
         }
 
+        public class HostReading
+        {
+            public int Level { get; set; }
+            public string Label { get { return "Level " + Level; } }
+            public int this[int step] { get { return Level * step; } }
+            public int Step { get; set; }
+        }
+
+        [Fact]
+        public void CopyObject_SkipsGetOnlyPropertiesAndIndexers()
+        {
+            // As ICCamera's capability getters copy the device's object into the one they keep.
+            HostReading kept = new HostReading();
+            CyraNia.Utilities.Reflection.Helper.CopyObject(new HostReading { Level = 4, Step = 2 }, kept);
+
+            Assert.Equal(4, kept.Level);
+            Assert.Equal(2, kept.Step);
+        }
+
         public class HostEngine
         {
             public event EventHandler Done;
