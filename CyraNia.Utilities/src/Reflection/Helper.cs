@@ -340,7 +340,8 @@ namespace CyraNia.Utilities.Reflection
         /// <summary>
         /// Copies child (the first argument, the source) into parent. Copies only properties declared
         /// on the child's own type, not inherited ones, and skips indexers and properties without
-        /// both a getter and a setter; value types and strings are assigned directly.
+        /// both a getter and a setter; value types and strings, also when held in an object-typed
+        /// property, are assigned directly.
         /// </summary>
         public static void CopyObject(object child, object parent)
         {
@@ -351,7 +352,7 @@ namespace CyraNia.Utilities.Reflection
                 {
                     object value = p.GetValue(child, null);
                     Type valType = p.PropertyType;
-                    if (valType.IsValueType || valType == typeof(string))
+                    if (valType.IsValueType || valType == typeof(string) || value is ValueType || value is string)
                     {
                         p.SetValue(parent, value, null);
                         continue;
@@ -394,7 +395,7 @@ namespace CyraNia.Utilities.Reflection
                     {
                         object value = p.GetValue(item, null);
                         Type valType = p.PropertyType;
-                        if (valType.IsValueType || valType == typeof(string))
+                        if (valType.IsValueType || valType == typeof(string) || value is ValueType || value is string)
                         {
                             p.SetValue(child2, value, null);
                             continue;

@@ -109,6 +109,17 @@ namespace CyraNia.Tests.Shared
             Assert.Equal(2, kept.Step);
         }
 
+        [Fact]
+        public void TwainCustomCapabilities_KeepTheNumberInTheirObjectValue()
+        {
+            // CustomCapabilities copies each of the parent's entries with Helper.CopyObject.
+            CapabilityValues copy = new CapabilityValues();
+            CyraNia.Utilities.Reflection.Helper.CopyObject(new CapabilityValues { CustomCapability = 0x8001, Value = 3 }, copy);
+
+            Assert.Equal(0x8001, copy.CustomCapability);
+            Assert.Equal(3, copy.Value);
+        }
+
         public class HostEngine
         {
             public event EventHandler Done;
