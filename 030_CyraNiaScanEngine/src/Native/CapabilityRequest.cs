@@ -122,6 +122,10 @@ namespace CyraNia.ScanEngine
     public class CapabilityResponse : CapabilityValues
     {
         private object m_Current;
+        private TWON m_ContainerType;
+        private TWTY m_ItemType;
+        private object[] m_EnumeratedArray;
+        private TW_FIX32 m_ItemOne;
 
         public CapabilityResponse(TWRC returnCode, TWCC conditionCode)
         {
@@ -129,15 +133,17 @@ namespace CyraNia.ScanEngine
             ConditionCode = conditionCode;
         }
 
-        public TWON ContainerType { get; private set; }
+        // Read-only to callers, so TwainSource's Helper.CopyObject of a response into the caller's
+        // request skips them (the request's type has no such properties).
+        public TWON ContainerType { get { return m_ContainerType; } }
 
-        public TWTY ItemType { get; private set; }
+        public TWTY ItemType { get { return m_ItemType; } }
 
         /// <summary>The items of an enumeration or array; null for other containers.</summary>
-        public object[] EnumeratedArray { get; private set; }
+        public object[] EnumeratedArray { get { return m_EnumeratedArray; } }
 
         /// <summary>The first value of a range (its minimum), or the one value.</summary>
-        public TW_FIX32 ItemOne { get; private set; }
+        public TW_FIX32 ItemOne { get { return m_ItemOne; } }
 
         public double NumericValue
         {
@@ -170,8 +176,8 @@ namespace CyraNia.ScanEngine
             IntPtr p = DsmMemory.Lock(handle);
             try
             {
-                ContainerType = containerType;
-                ItemType = (TWTY)Marshal.ReadInt16(p);
+                m_ContainerType = containerType;
+                m_ItemType = (TWTY)Marshal.ReadInt16(p);
                 RawType = ContainerType;
                 Type = ItemType;
                 switch (containerType)
@@ -186,7 +192,7 @@ namespace CyraNia.ScanEngine
                         object[] items = new object[count];
                         for (int i = 0; i < count; i++)
                             items[i] = ReadItem(p, first + i * ItemSize(ItemType));
-                        EnumeratedArray = items;
+                        m_EnumeratedArray = items;
                         int index = containerType == TWON.TWON_ENUMERATION ? Marshal.ReadInt32(p, 6) : 0;
                         m_Current = index < count ? items[index] : null;
                         break;
@@ -195,13 +201,13 @@ namespace CyraNia.ScanEngine
                         m_Current = ReadItem(p, 18);
                         object min = ReadItem(p, 2);
                         if (min is TW_FIX32)
-                            ItemOne = (TW_FIX32)min;
+                            m_ItemOne = (TW_FIX32)min;
                         else
-                            ItemOne = new TW_FIX32(Convert.ToSingle(min));
+                            m_ItemOne = new TW_FIX32(Convert.ToSingle(min));
                         break;
                 }
                 if (m_Current is TW_FIX32 && containerType != TWON.TWON_RANGE)
-                    ItemOne = (TW_FIX32)m_Current;
+                    m_ItemOne = (TW_FIX32)m_Current;
                 Value = m_Current;
             }
             finally
