@@ -388,24 +388,8 @@ namespace CyraNia.Utilities.Reflection
             foreach (object item in (IEnumerable<object>)child)
             {
                 object child2 = pCopy[indx];
-                PropertyInfo[] pi = child2.GetType().GetProperties();
-                foreach (PropertyInfo p in pi)
-                {
-                    if (p.DeclaringType == child2.GetType() && p.CanRead && p.CanWrite && p.GetIndexParameters().Length == 0)
-                    {
-                        object value = p.GetValue(item, null);
-                        Type valType = p.PropertyType;
-                        if (valType.IsValueType || valType == typeof(string) || value is ValueType || value is string)
-                        {
-                            p.SetValue(child2, value, null);
-                            continue;
-                        }
-                        object copyValue = Activator.CreateInstance(valType);
-                        if (value != null)
-                            CopyObject(value, copyValue);
-                        p.SetValue(child2, copyValue, null);
-                    }
-                }
+                // The blank item has the source item's type, so this is CopyObject's copy.
+                CopyObject(item, child2);
                 ++indx;
             }
         }
