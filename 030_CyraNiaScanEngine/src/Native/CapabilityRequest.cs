@@ -122,10 +122,6 @@ namespace CyraNia.ScanEngine
     public class CapabilityResponse : CapabilityValues
     {
         private object m_Current;
-        private TWON m_ContainerType;
-        private TWTY m_ItemType;
-        private object[] m_EnumeratedArray;
-        private TW_FIX32 m_ItemOne;
 
         public CapabilityResponse(TWRC returnCode, TWCC conditionCode)
         {
@@ -133,17 +129,15 @@ namespace CyraNia.ScanEngine
             ConditionCode = conditionCode;
         }
 
-        // Read-only to callers, so TwainSource's Helper.CopyObject of a response into the caller's
-        // request skips them (the request's type has no such properties).
-        public TWON ContainerType { get { return m_ContainerType; } }
+        public TWON ContainerType { get; private set; }
 
-        public TWTY ItemType { get { return m_ItemType; } }
+        public TWTY ItemType { get; private set; }
 
         /// <summary>The items of an enumeration or array; null for other containers.</summary>
-        public object[] EnumeratedArray { get { return m_EnumeratedArray; } }
+        public object[] EnumeratedArray { get; private set; }
 
         /// <summary>The first value of a range (its minimum), or the one value.</summary>
-        public TW_FIX32 ItemOne { get { return m_ItemOne; } }
+        public TW_FIX32 ItemOne { get; private set; }
 
         public double NumericValue
         {
@@ -176,8 +170,8 @@ namespace CyraNia.ScanEngine
             IntPtr p = DsmMemory.Lock(handle);
             try
             {
-                m_ContainerType = containerType;
-                m_ItemType = (TWTY)Marshal.ReadInt16(p);
+                ContainerType = containerType;
+                ItemType = (TWTY)Marshal.ReadInt16(p);
                 RawType = ContainerType;
                 Type = ItemType;
                 switch (containerType)
@@ -192,7 +186,7 @@ namespace CyraNia.ScanEngine
                         object[] items = new object[count];
                         for (int i = 0; i < count; i++)
                             items[i] = ReadItem(p, first + i * ItemSize(ItemType));
-                        m_EnumeratedArray = items;
+                        EnumeratedArray = items;
                         int index = containerType == TWON.TWON_ENUMERATION ? Marshal.ReadInt32(p, 6) : 0;
                         m_Current = index < count ? items[index] : null;
                         break;
@@ -201,13 +195,13 @@ namespace CyraNia.ScanEngine
                         m_Current = ReadItem(p, 18);
                         object min = ReadItem(p, 2);
                         if (min is TW_FIX32)
-                            m_ItemOne = (TW_FIX32)min;
+                            ItemOne = (TW_FIX32)min;
                         else
-                            m_ItemOne = new TW_FIX32(Convert.ToSingle(min));
+                            ItemOne = new TW_FIX32(Convert.ToSingle(min));
                         break;
                 }
                 if (m_Current is TW_FIX32 && containerType != TWON.TWON_RANGE)
-                    m_ItemOne = (TW_FIX32)m_Current;
+                    ItemOne = (TW_FIX32)m_Current;
                 Value = m_Current;
             }
             finally

@@ -339,7 +339,8 @@ namespace CyraNia.Utilities.Reflection
 
         /// <summary>
         /// Copies child (the first argument, the source) into parent. Copies only properties declared
-        /// on the child's own type, not inherited ones, and skips indexers and properties without
+        /// on the child's own type, not inherited ones, and of those only the ones parent has (a
+        /// response copied into its base-typed request); skips indexers and properties without
         /// both a getter and a setter; value types and strings, also when held in an object-typed
         /// property, are assigned directly.
         /// </summary>
@@ -348,7 +349,7 @@ namespace CyraNia.Utilities.Reflection
             PropertyInfo[] pi = child.GetType().GetProperties();
             foreach (PropertyInfo p in pi)
             {
-                if (p.DeclaringType == child.GetType() && p.CanRead && p.CanWrite && p.GetIndexParameters().Length == 0)
+                if (p.DeclaringType == child.GetType() && p.DeclaringType.IsInstanceOfType(parent) && p.CanRead && p.CanWrite && p.GetIndexParameters().Length == 0)
                 {
                     object value = p.GetValue(child, null);
                     Type valType = p.PropertyType;
