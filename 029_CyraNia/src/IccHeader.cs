@@ -27,7 +27,7 @@ internal sealed class IccHeader
     private static readonly int ColorSpaceOffset = DeviceClassOffset + 4;
     private static readonly int ConnectionSpaceOffset = ColorSpaceOffset + 4;
     private static readonly int DateTimeOffset = ConnectionSpaceOffset + 4;
-    private static readonly int PlatformOffset = DateTimeOffset + IccDateTime.jeo;
+    private static readonly int PlatformOffset = DateTimeOffset + IccDateTime.RecordSize;
     private static readonly int FlagsOffset = PlatformOffset + 4;
     private static readonly int ManufacturerOffset = FlagsOffset + 4;
     private static readonly int ModelOffset = ManufacturerOffset + 4;
