@@ -118,7 +118,7 @@ internal sealed class IccHeader
         stream.Seek((long) ConnectionSpaceOffset, SeekOrigin.Begin);
         stream.WriteByte((byte) this.ConnectionSpace);
         stream.Seek((long) DateTimeOffset, SeekOrigin.Begin);
-        this.DateTime.__nc91082c6c0373e0ac1199731(stream);
+        this.DateTime.Save(stream);
         stream.Seek((long) PlatformOffset, SeekOrigin.Begin);
         stream.WriteByte((byte) this.Platform);
         stream.Seek((long) FlagsOffset, SeekOrigin.Begin);
