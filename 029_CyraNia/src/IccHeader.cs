@@ -13,8 +13,8 @@ internal sealed class IccHeader
     /// Built from ASCII marker text through the same integer reader used for header fields, so it
     /// compares directly with a field read from the data.
     /// </summary>
-    private static readonly int MarkerTagFirst = ICCProfile.zrz(Encoding.ASCII.GetBytes(StringTable.fvc(-1510091235)), 0);
-    public static int MarkerTagSecond = ICCProfile.zrz(Encoding.ASCII.GetBytes(StringTable.fvc(-1510091256)), 0);
+    private static readonly int MarkerTagFirst = ICCProfile.ReadBigEndianInt(Encoding.ASCII.GetBytes(StringTable.fvc(-1510091235)), 0);
+    public static int MarkerTagSecond = ICCProfile.ReadBigEndianInt(Encoding.ASCII.GetBytes(StringTable.fvc(-1510091256)), 0);
     /// <summary>
     /// Each offset adds the previous field's width, so resizing one field shifts every later
     /// offset; widths come from IccHeaderVersion, IccDateTime and IccProfileId where they are not
@@ -72,25 +72,25 @@ internal sealed class IccHeader
     /// </summary>
     public IccHeader(byte[] data)
     {
-        this.ProfileSize = ICCProfile.zrz(data, IccHeader.ProfileSizeOffset);
-        this.CmmType = ICCProfile.zrz(data, IccHeader.CmmTypeOffset);
-        this.DeviceClass = ICCProfile.zrz(data, IccHeader.DeviceClassOffset);
-        this.ColorSpace = ICCProfile.zrz(data, IccHeader.ColorSpaceOffset);
-        this.ConnectionSpace = ICCProfile.zrz(data, IccHeader.ConnectionSpaceOffset);
-        this.Platform = ICCProfile.zrz(data, IccHeader.PlatformOffset);
-        this.Flags = ICCProfile.zrz(data, IccHeader.FlagsOffset);
-        this.Manufacturer = ICCProfile.zrz(data, IccHeader.ManufacturerOffset);
-        this.Model = ICCProfile.zrz(data, IccHeader.ModelOffset);
-        this.Attributes = ICCProfile.zrz(data, IccHeader.AttributesOffset);
-        this.RenderingIntent = ICCProfile.zrz(data, IccHeader.RenderingIntentOffset);
-        this.Illuminant = ICCProfile.zrz(data, IccHeader.IlluminantOffset);
-        this.Creator = ICCProfile.zrz(data, IccHeader.CreatorOffset);
-        this.Checksum = ICCProfile.zrz(data, IccHeader.ChecksumOffset);
+        this.ProfileSize = ICCProfile.ReadBigEndianInt(data, IccHeader.ProfileSizeOffset);
+        this.CmmType = ICCProfile.ReadBigEndianInt(data, IccHeader.CmmTypeOffset);
+        this.DeviceClass = ICCProfile.ReadBigEndianInt(data, IccHeader.DeviceClassOffset);
+        this.ColorSpace = ICCProfile.ReadBigEndianInt(data, IccHeader.ColorSpaceOffset);
+        this.ConnectionSpace = ICCProfile.ReadBigEndianInt(data, IccHeader.ConnectionSpaceOffset);
+        this.Platform = ICCProfile.ReadBigEndianInt(data, IccHeader.PlatformOffset);
+        this.Flags = ICCProfile.ReadBigEndianInt(data, IccHeader.FlagsOffset);
+        this.Manufacturer = ICCProfile.ReadBigEndianInt(data, IccHeader.ManufacturerOffset);
+        this.Model = ICCProfile.ReadBigEndianInt(data, IccHeader.ModelOffset);
+        this.Attributes = ICCProfile.ReadBigEndianInt(data, IccHeader.AttributesOffset);
+        this.RenderingIntent = ICCProfile.ReadBigEndianInt(data, IccHeader.RenderingIntentOffset);
+        this.Illuminant = ICCProfile.ReadBigEndianInt(data, IccHeader.IlluminantOffset);
+        this.Creator = ICCProfile.ReadBigEndianInt(data, IccHeader.CreatorOffset);
+        this.Checksum = ICCProfile.ReadBigEndianInt(data, IccHeader.ChecksumOffset);
         // Version, date and identifier are read by their own helpers because their widths differ
         // from the 4-byte integer fields.
-        this.Version = ICCProfile.zrw(data, IccHeader.VersionOffset);
-        this.DateTime = ICCProfile.zrx(data, IccHeader.DateTimeOffset);
-        this.ProfileId = ICCProfile.vtm(data, IccHeader.ProfileIdOffset);
+        this.Version = ICCProfile.ReadColorant(data, IccHeader.VersionOffset);
+        this.DateTime = ICCProfile.ReadPrimaryShorts(data, IccHeader.DateTimeOffset);
+        this.ProfileId = ICCProfile.ReadVector(data, IccHeader.ProfileIdOffset);
         for (int i = 0; i < this.Padding.Length; i++)
         {
             this.Padding[i] = data[IccHeader.PaddingOffset + i];
