@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Net;
 using System.Text;
 using CyraNia.Imaging.Plugins.Icc;
 /// <summary>
@@ -104,41 +105,41 @@ internal sealed class IccHeader
     public void WriteHeader(FileStream stream)
     {
         stream.Seek((long) ProfileSizeOffset, SeekOrigin.Begin);
-        // Only the low byte of each integer field is written at its offset; the remaining bytes of
-        // the 4-byte slot are left as they are in the file.
-        stream.WriteByte((byte) this.ProfileSize);
+        // Each integer field fills its 4-byte slot most significant byte first, as ReadBigEndianInt
+        // reads it back.
+        stream.Write(BitConverter.GetBytes(IPAddress.HostToNetworkOrder(this.ProfileSize)), 0, 4);
         stream.Seek((long) CmmTypeOffset, SeekOrigin.Begin);
-        stream.WriteByte((byte) this.CmmType);
+        stream.Write(BitConverter.GetBytes(IPAddress.HostToNetworkOrder(this.CmmType)), 0, 4);
         stream.Seek((long) VersionOffset, SeekOrigin.Begin);
         this.Version.WriteVersion(stream);
         stream.Seek((long) DeviceClassOffset, SeekOrigin.Begin);
-        stream.WriteByte((byte) this.DeviceClass);
+        stream.Write(BitConverter.GetBytes(IPAddress.HostToNetworkOrder(this.DeviceClass)), 0, 4);
         stream.Seek((long) ColorSpaceOffset, SeekOrigin.Begin);
-        stream.WriteByte((byte) this.ColorSpace);
+        stream.Write(BitConverter.GetBytes(IPAddress.HostToNetworkOrder(this.ColorSpace)), 0, 4);
         stream.Seek((long) ConnectionSpaceOffset, SeekOrigin.Begin);
-        stream.WriteByte((byte) this.ConnectionSpace);
+        stream.Write(BitConverter.GetBytes(IPAddress.HostToNetworkOrder(this.ConnectionSpace)), 0, 4);
         stream.Seek((long) DateTimeOffset, SeekOrigin.Begin);
         this.DateTime.Save(stream);
         stream.Seek((long) PlatformOffset, SeekOrigin.Begin);
-        stream.WriteByte((byte) this.Platform);
+        stream.Write(BitConverter.GetBytes(IPAddress.HostToNetworkOrder(this.Platform)), 0, 4);
         stream.Seek((long) FlagsOffset, SeekOrigin.Begin);
-        stream.WriteByte((byte) this.Flags);
+        stream.Write(BitConverter.GetBytes(IPAddress.HostToNetworkOrder(this.Flags)), 0, 4);
         stream.Seek((long) ManufacturerOffset, SeekOrigin.Begin);
-        stream.WriteByte((byte) this.Manufacturer);
+        stream.Write(BitConverter.GetBytes(IPAddress.HostToNetworkOrder(this.Manufacturer)), 0, 4);
         stream.Seek((long) ModelOffset, SeekOrigin.Begin);
-        stream.WriteByte((byte) this.Model);
+        stream.Write(BitConverter.GetBytes(IPAddress.HostToNetworkOrder(this.Model)), 0, 4);
         stream.Seek((long) AttributesOffset, SeekOrigin.Begin);
-        stream.WriteByte((byte) this.Attributes);
+        stream.Write(BitConverter.GetBytes(IPAddress.HostToNetworkOrder(this.Attributes)), 0, 4);
         stream.Seek((long) RenderingIntentOffset, SeekOrigin.Begin);
-        stream.WriteByte((byte) this.RenderingIntent);
+        stream.Write(BitConverter.GetBytes(IPAddress.HostToNetworkOrder(this.RenderingIntent)), 0, 4);
         stream.Seek((long) IlluminantOffset, SeekOrigin.Begin);
-        stream.WriteByte((byte) this.Illuminant);
+        stream.Write(BitConverter.GetBytes(IPAddress.HostToNetworkOrder(this.Illuminant)), 0, 4);
         stream.Seek((long) CreatorOffset, SeekOrigin.Begin);
-        stream.WriteByte((byte) this.Creator);
+        stream.Write(BitConverter.GetBytes(IPAddress.HostToNetworkOrder(this.Creator)), 0, 4);
         stream.Seek((long) ProfileIdOffset, SeekOrigin.Begin);
         this.ProfileId.__na74153f7fd54ba5cc5733be3(stream);
         stream.Seek((long) ChecksumOffset, SeekOrigin.Begin);
-        stream.WriteByte((byte) this.Checksum);
+        stream.Write(BitConverter.GetBytes(IPAddress.HostToNetworkOrder(this.Checksum)), 0, 4);
         stream.Seek((long) PaddingOffset, SeekOrigin.Begin);
         // Padding is written whole, filling the 44 bytes at PaddingOffset.
         stream.Write(this.Padding, 0, this.Padding.Length);
