@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Net;
 
 internal sealed class IccDateTime {
 /// <summary>
@@ -28,15 +29,15 @@ FifthValue = fifthValue ;
 SixthValue = sixthValue ; }
 
 /// <summary>
-/// Writes the six fields in declaration order. BinaryWriter writes each short low byte first.
+/// Writes the six fields in declaration order, each short high byte first as ReadPrimaryShorts reads it.
 /// </summary>
 public void Save ( FileStream stream ) {
-new BinaryWriter ( stream ) . Write ( FirstValue ) ;
-new BinaryWriter ( stream ) . Write ( SecondValue ) ;
-new BinaryWriter ( stream ) . Write ( ThirdValue ) ;
-new BinaryWriter ( stream ) . Write ( FourthValue ) ;
-new BinaryWriter ( stream ) . Write ( FifthValue ) ;
-new BinaryWriter ( stream ) . Write ( SixthValue ) ; }
+stream . Write ( BitConverter . GetBytes ( IPAddress . HostToNetworkOrder ( FirstValue ) ) , 0 , 2 ) ;
+stream . Write ( BitConverter . GetBytes ( IPAddress . HostToNetworkOrder ( SecondValue ) ) , 0 , 2 ) ;
+stream . Write ( BitConverter . GetBytes ( IPAddress . HostToNetworkOrder ( ThirdValue ) ) , 0 , 2 ) ;
+stream . Write ( BitConverter . GetBytes ( IPAddress . HostToNetworkOrder ( FourthValue ) ) , 0 , 2 ) ;
+stream . Write ( BitConverter . GetBytes ( IPAddress . HostToNetworkOrder ( FifthValue ) ) , 0 , 2 ) ;
+stream . Write ( BitConverter . GetBytes ( IPAddress . HostToNetworkOrder ( SixthValue ) ) , 0 , 2 ) ; }
 
 /// <summary>
 /// Values are not zero-padded, so 5 prints as "5" and 12 as "12". The text length varies and does
