@@ -123,10 +123,12 @@ namespace CyraNia.WPF.ImageEditor
         void dialog_Loaded(object sender, RoutedEventArgs e)
         {
             // Minimum and Maximum go first. Otherwise Value would be clamped to the slider's
-            // default range.
+            // default range. The value is read before them, as raising Minimum moves the slider
+            // and sldValues_ValueChanged stores that position.
+            double value = GetValue();
             valueSlider.Minimum = GetMinimum();
             valueSlider.Maximum = GetMaximum();
-            valueSlider.Value = GetValue();
+            valueSlider.Value = value;
             valueSlider.SmallChange = GetSmallChange();
 
             minimumText.Text = GetMinimum().ToString() + GetUnit();
