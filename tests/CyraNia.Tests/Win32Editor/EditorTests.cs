@@ -401,6 +401,25 @@ namespace CyraNia.Tests.Win32Editor
         }
 
         [Fact]
+        public void NoteTextSetAfterItWasCleared_IsStored()
+        {
+            string path = Path.Combine(folder, "white.png");
+            File.WriteAllBytes(path, Png(Filled(100, 80, Color.White)));
+            Open(path);
+
+            DrawAnnotation("addNotesButton", 20, 10, 60, 50);
+            Viewer.Refresh();
+            CyraNia.Imaging.ICImage.ICImagePage page = Viewer.ICActualImage.ImagePages[0];
+            var shown = (CyraNia.Win32.Imaging.Annotations.Objects.ICTextAnnotation)((CyraNia.Win32.Imaging.Annotations.ICAnnotationObjects)page.Tag).Items.Single();
+
+            // Drawn once, the note tracks its changes; its text is cleared, then written again.
+            shown.Text = null;
+            shown.Text = "Checked";
+
+            Assert.Equal("Checked", ((CyraNia.Imaging.Annotations.Objects.ICTextAnnotation)page.ImageAnnotations.Items.Single()).Text);
+        }
+
+        [Fact]
         public void AnnotationsDrawnOnOnePage_EachKeepItsOwnData()
         {
             string path = Path.Combine(folder, "white.png");

@@ -38,9 +38,9 @@ namespace CyraNia.Win32.Imaging.Annotations.Objects
             {
                 // Only when GetChangeTracking() is true is the old value compared. If it
                 // differs, SetDirty(true) runs before the new value is stored.
-                // Assigning an equal value skips that call. A null stored value makes Equals throw
-                // NullReferenceException.
-                if (GetChangeTracking() && !AnnotationPropertyAccessor.GetAnnotationProperty(GetWrappedObject(), "BarcodeResult").Equals(value))
+                // Assigning an equal value skips that call. object.Equals also takes a null stored
+                // value.
+                if (GetChangeTracking() && !object.Equals(AnnotationPropertyAccessor.GetAnnotationProperty(GetWrappedObject(), "BarcodeResult"), value))
                     SetDirty(true);
 
                 AnnotationPropertyAccessor.SetAnnotationProperty(GetWrappedObject(), "BarcodeResult", value);

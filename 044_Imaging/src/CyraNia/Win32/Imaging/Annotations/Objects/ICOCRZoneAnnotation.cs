@@ -34,7 +34,7 @@ namespace CyraNia.Win32.Imaging.Annotations.Objects
             {
                 // The object is marked dirty only while change tracking is on and the new value
                 // differs from the stored one, so assigning the same value again leaves it clean.
-                if (GetChangeTracking() && !AnnotationPropertyAccessor.GetAnnotationProperty(GetWrappedObject(), "ICOCRZoneAnnotationPropertyOCRResult").Equals(value))
+                if (GetChangeTracking() && !object.Equals(AnnotationPropertyAccessor.GetAnnotationProperty(GetWrappedObject(), "ICOCRZoneAnnotationPropertyOCRResult"), value))
                 {
                     SetDirty(true);
                 }

@@ -67,7 +67,7 @@ namespace CyraNia.Win32.Imaging.Annotations.Objects
             {
                 // Dirty is tested against the stored text. Setting the same text keeps the object
                 // clean.
-                if (GetChangeTracking() && !AnnotationPropertyAccessor.GetAnnotationProperty(GetWrappedObject(), "ICTextAnnotationPropertyText").Equals(value))
+                if (GetChangeTracking() && !object.Equals(AnnotationPropertyAccessor.GetAnnotationProperty(GetWrappedObject(), "ICTextAnnotationPropertyText"), value))
                 {
                     SetDirty(true);
                 }

@@ -162,7 +162,7 @@ namespace CyraNia.Win32.Imaging.Annotations.Objects
             }
             set
             {
-                if (GetChangeTracking() && !AnnotationPropertyAccessor.GetAnnotationProperty(GetWrappedObject(), "ICTextAnnotationPropertyText").Equals(value))
+                if (GetChangeTracking() && !object.Equals(AnnotationPropertyAccessor.GetAnnotationProperty(GetWrappedObject(), "ICTextAnnotationPropertyText"), value))
                 {
                     SetDirty(true);
                 }
