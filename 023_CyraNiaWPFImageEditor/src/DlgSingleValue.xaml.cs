@@ -96,9 +96,12 @@ namespace CyraNia.WPF.ImageEditor
         #region Events
         private void Window_Loaded(System.Object sender, System.Windows.RoutedEventArgs e)
         {
+            // The value is read before the range, as raising Minimum moves the slider and
+            // sldSelectedValue_ValueChanged stores that position.
+            double value = this.Value;
             this.sldSelectedValue.Minimum = this.MinValue;
             this.sldSelectedValue.Maximum = this.MaxValue;
-            this.sldSelectedValue.Value = this.Value;
+            this.sldSelectedValue.Value = value;
             this.sldSelectedValue.SmallChange = this.SmallChange;
 
             tbMinValue.Text = this.MinValue.ToString() + ValueChar;
