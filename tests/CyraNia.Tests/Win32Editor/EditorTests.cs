@@ -290,6 +290,13 @@ namespace CyraNia.Tests.Win32Editor
             typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Viewer, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x2, y2, 0) });
         }
 
+        private void OpenWhitePage(int width, int height)
+        {
+            string path = Path.Combine(folder, "white.png");
+            File.WriteAllBytes(path, Png(Filled(width, height, Color.White)));
+            Open(path);
+        }
+
         [Fact]
         public void AppendPages_TakesTheTypedRange_FromItsFirstToItsLastPage()
         {
@@ -353,9 +360,7 @@ namespace CyraNia.Tests.Win32Editor
         [Fact]
         public void AnnotationFromTheToolbar_IsDrawnByADragAndEditedInItsPropertiesDialog()
         {
-            string path = Path.Combine(folder, "white.png");
-            File.WriteAllBytes(path, Png(Filled(100, 80, Color.White)));
-            Open(path);
+            OpenWhitePage(100, 80);
 
             DrawAnnotation("addHideButton", 20, 10, 60, 50);
 
@@ -381,9 +386,7 @@ namespace CyraNia.Tests.Win32Editor
         [Fact]
         public void EmbeddedImageSetAfterTheStoredBytesWereCleared_IsStoredAndDrawn()
         {
-            string path = Path.Combine(folder, "white.png");
-            File.WriteAllBytes(path, Png(Filled(100, 80, Color.White)));
-            Open(path);
+            OpenWhitePage(100, 80);
 
             DrawAnnotation("addEmbeddedImageButton", 20, 10, 60, 50);
             CyraNia.Imaging.ICImage.ICImagePage page = Viewer.ICActualImage.ImagePages[0];
@@ -403,9 +406,7 @@ namespace CyraNia.Tests.Win32Editor
         [Fact]
         public void NoteTextSetAfterItWasCleared_IsStored()
         {
-            string path = Path.Combine(folder, "white.png");
-            File.WriteAllBytes(path, Png(Filled(100, 80, Color.White)));
-            Open(path);
+            OpenWhitePage(100, 80);
 
             DrawAnnotation("addNotesButton", 20, 10, 60, 50);
             Viewer.Refresh();
@@ -422,9 +423,7 @@ namespace CyraNia.Tests.Win32Editor
         [Fact]
         public void AnnotationsDrawnOnOnePage_EachKeepItsOwnData()
         {
-            string path = Path.Combine(folder, "white.png");
-            File.WriteAllBytes(path, Png(Filled(200, 100, Color.White)));
-            Open(path);
+            OpenWhitePage(200, 100);
 
             DrawAnnotation("addNotesButton", 5, 5, 45, 45);
             DrawAnnotation("addStampButton", 50, 5, 90, 45);
